@@ -1,0 +1,44 @@
+using System.Windows.Forms;
+
+using Vallera.DalmeRio.Project;
+using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Service;
+using Vallera.DalmeRio.UI;
+using Vallera.DalmeRio.UI.DockView;
+using Vallera.DalmeRio.Developer.Const;
+
+namespace Vallera.DalmeRio.Compiler
+{
+	/// <summary>
+	/// Checks an extend object component before compiling.
+	/// </summary>
+	public class SF_ExtendObjectChecked : SF_ComponentChecked
+	{
+		private WorkbenchService _ws;
+		private IOutputPad _outputPad;
+		private SF_ExtendObject _component;
+
+		public SF_ExtendObjectChecked()
+		{
+		}
+		/// <summary>
+		/// This runs only the base checks. It also looks up the workbench service and output pad,
+		/// which throws if the service is missing.
+		/// </summary>
+		public override bool Checked(IProject project,BaseComponent source)
+		{
+			bool needContinue = true;
+
+			_ws = ServiceManager.GetService("WorkbenchService") as WorkbenchService;
+			_outputPad = _ws.PadViewManager.FindViewByID("OutputPad") as IOutputPad;
+
+			_component = source as SF_ExtendObject;
+
+			if(!base.Checked(project,source))
+				needContinue = false;
+		
+			//----
+			return needContinue;
+		}
+	}
+}

@@ -1,0 +1,270 @@
+using System;
+using System.IO;
+using System.Data;
+using System.Drawing;
+
+namespace Vallera.DalmeRio.Compiler
+{
+	/// <summary>
+	/// Writes a jog button in the panel's binary format; every field is written in a fixed order,
+	/// so any change here must match the reader on the panel side.
+	/// </summary>
+	public class SF_JogButtonCompiler :SF_ComponentCompiler
+	{
+		private const int _Version=1003;
+		private const	int _ID=67;	
+		public SF_JogButtonCompiler()
+		{
+
+		}
+
+		public override int GetObjectID(Vallera.DalmeRio.Component.BaseComponent c)
+		{
+			return _ID;
+		}
+
+		public override void Compiler(Component.BaseComponent c,DataSet resData,Stream stream)
+		{
+			Vallera.DalmeRio.Component.SF_JogButton obj=(Vallera.DalmeRio.Component.SF_JogButton)c;
+			base.Compiler (c, resData, stream);
+			BinaryWriter os=new BinaryWriter(stream);
+
+			os.Write(_Version);	//版本別
+	
+			// OFF colours come before ON colours, three of each, and the count 3 written first
+			// must match both loops.
+			os.Write(obj.PropSurface.SurfaceType);	
+			os.Write(3);
+			for(int t=0;t<3;t++)
+			{
+			   os.Write(DataConvert.ColorToInt(obj.PropSurface.OffColor[t]));
+			}
+			for(int t=0;t<3;t++)
+			{
+				os.Write(DataConvert.ColorToInt(obj.PropSurface.OnColor[t]));
+			}	
+			os.Write(DataConvert.AlignToInt(obj.PropFonts.Align));
+
+
+			//LanguageTable
+			DataTable tabl=resData.Tables["LanguageTable"];
+			os.Write(1);	//版本別
+			os.Write((int)StringType.Constant);
+			os.Write(0);
+			os.Write(0);
+			os.Write(tabl.Rows.Count);
+			// Strings are reordered by the table's "Index" column so the output follows the
+			// language table order, not the button's own order; each Index must be below the row
+			// count or the array store throws.
+			string[] gs=new string[tabl.Rows.Count];
+			int oi,ei;
+			foreach(DataRow r in tabl.Rows)
+			{
+				oi=(int)r["OriginalIndex"];
+				ei=(int)r["Index"];
+				gs[ei]=obj.PropOffText.Text[oi];
+			}
+			// An empty language table writes a count of zero and no strings.
+			for(int g=0;g<gs.Length;g++)
+			{
+				StringProcess.WriteString(os,gs[g]);
+			}
+			
+			os.Write(DataConvert.ColorToInt(obj.PropOffText.ForeColor));
+			os.Write(DataConvert.ColorToInt(obj.PropOffText.BackColor));
+			os.Write(Convert.ToInt32(obj.PropOffText.BackTransparent));
+			os.Write(0);	//字型編號
+						
+			os.Write(DataConvert.AlignToInt(obj.PropFonts.Align));
+
+			//ON 的字	
+			//LanguageTable
+			
+			os.Write(1);	//版本別
+			os.Write(1);
+			os.Write(tabl.Rows.Count);
+			gs=new string[tabl.Rows.Count];
+			foreach(DataRow r in tabl.Rows)
+			{
+				oi=(int)r["OriginalIndex"];
+				ei=(int)r["Index"];
+				gs[ei]=obj.PropOnText.Text[oi];
+			}
+			for(int g=0;g<gs.Length;g++)
+			{
+				StringProcess.WriteString(os,gs[g]);
+			}
+			
+			os.Write(DataConvert.ColorToInt(obj.PropOnText.ForeColor));
+			os.Write(DataConvert.ColorToInt(obj.PropOnText.BackColor));
+			os.Write(Convert.ToInt32(obj.PropOnText.BackTransparent));
+			os.Write(0);	//字型編號
+						
+			os.Write(DataConvert.AlignToInt(obj.PropFonts.Align));
+
+			//OFF 的圖
+			os.Write(1);
+			os.Write(2);
+			os.Write(0);
+			os.Write(0);
+			os.Write(1);	//圖形的個數
+			//Picture
+			Vallera.DalmeRio.Component.BaseComponent bComponent = (Vallera.DalmeRio.Component.BaseComponent)obj;
+			// Registers the image in resData and writes the index it returns, so the same image
+			// used by several buttons is stored under one index.
+			os.Write(CompilerHelper.AddImage(bComponent, obj.PropOffPicture.ImageID, resData));
+			os.Write((int)obj.PropOffPicture.SizeMode);
+			os.Write(Convert.ToInt32(obj.PropOffPicture.UseTransparent));
+			// The transparent colour is converted to the panel's colour depth before writing, so
+			// it matches the converted image pixels.
+			Color trans=ImageProcess.ColorConvert(obj.PropOffPicture.TransparentColor,obj.ColorType);
+			os.Write(DataConvert.ColorToInt(trans));
+			os.Write(0);		//版面配置
+			os.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
+
+			//ON 的圖
+			os.Write(1);
+			os.Write(1);
+			os.Write(1);	//圖形的個數
+			//Picture
+			os.Write(CompilerHelper.AddImage(bComponent, obj.PropOnPicture.ImageID, resData));
+			os.Write((int)obj.PropOnPicture.SizeMode);
+			os.Write(Convert.ToInt32(obj.PropOnPicture.UseTransparent));
+			trans=ImageProcess.ColorConvert(obj.PropOnPicture.TransparentColor,obj.ColorType);
+			os.Write(DataConvert.ColorToInt(trans));
+			os.Write(0);		//版面配置
+			os.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
+
+			CompilerHelper.WriterMultiFont(os,resData,obj.PropFonts);
+			os.Write(Convert.ToInt32(obj.PropShadow.IsUse));
+			os.Write(DataConvert.ColorToInt(obj.PropShadow.ShadowColor));
+			os.Write(obj.PropShadow.Offset_X);
+			os.Write(obj.PropShadow.Offset_Y);
+	
+			os.Write(obj.PropAuthority);
+
+			// The write tag's data type decides how the limit and interval are encoded below, so
+			// both must be read with the same type on the panel.
+			DataTypes writeType=DataConvert.GetVarDataType(obj.PropFunction.PropWriteTag.ID,resData);	
+			os.Write((int)obj.PropFunction.IncreaseMode);
+			os.Write(DataConvert.VarGuidToInt(obj.PropFunction.PropWriteTag.ID,resData));	
+			os.Write(DataConvert.VarGuidToInt(obj.PropFunction.PropReadTag.ID,resData));		
+			os.Write(obj.PropFunction.LimitType);
+			// A constant limit is written inline; otherwise only the limit tag's index is written.
+			if(obj.PropFunction.LimitType==(int)LimitSelect.Constant)
+			{//常數
+				this.WriterConstant (os, writeType, obj.PropFunction.Limit);
+			}
+			else
+			{//記憶體位址
+				os.Write(DataConvert.VarGuidToInt(obj.PropFunction.LimitTag.ID,resData));
+			}
+			// Float tags get a 4-byte float interval; every other type gets a 4-byte integer,
+			// which rounds a fractional interval.
+			if(writeType==DataTypes.Float)
+			{
+				os.Write(Convert.ToSingle(obj.PropFunction.Interval));
+			}
+			else
+			{
+				os.Write(Convert.ToInt32(obj.PropFunction.Interval));
+			}
+			os.Write(obj.PropFunction.Timer1);
+			os.Write(obj.PropFunction.Timer2);
+
+			// MouseDown macro is written before MouseUp; the reader expects this order.
+			CompilerHelper.WriterMacroData(obj.PropEventTable.GetEvent("MouseDown").MacroCode,os,resData);
+			CompilerHelper.WriterMacroData(obj.PropEventTable.GetEvent("MouseUp").MacroCode,os,resData);   
+		}
+		/// <summary>
+		/// Writes a constant clamped to the range of the target type, always as 4 bytes. Signed
+		/// types are those with bit 128 set; for example 300 for SChar becomes 127, and -5 for
+		/// Short becomes 0.
+		/// </summary>
+		private void WriterConstant(BinaryWriter writer,DataTypes type,decimal value)
+		{
+			if(type==DataTypes.Float)
+			{
+				writer.Write((float)value);
+				return;
+			}
+			if(((int)type & 128)!=0)
+			{
+					
+				switch(type)
+				{
+					case DataTypes.SChar:
+						if(value<-128)
+						{
+							value=-128;
+						}
+						if(value>127)
+						{
+							value=127;
+						}
+						break;
+					case DataTypes.SShort:
+						if(value<-32768)
+						{
+							value=-32768;
+						}
+						if(value>32767)
+						{
+							value=32767;
+						}
+						break;
+					case DataTypes.SInt:
+						if(value<Int32.MinValue)
+						{
+							value=Int32.MinValue;
+						}
+						if(value>Int32.MaxValue)
+						{
+							value=Int32.MaxValue;
+						}
+						break;
+				}
+				// Signed values are written as Int32 and unsigned ones as UInt32, so small types
+				// still take 4 bytes.
+				writer.Write((Int32)value);		
+			}
+			else
+			{
+				switch(type)
+				{
+					case DataTypes.Char:
+						if(value<0)
+						{
+							value=0;
+						}
+						if(value>255)
+						{
+							value=255;
+						}
+						break;
+					case DataTypes.Short:
+						if(value<0)
+						{
+							value=0;
+						}
+						if(value>65535)
+						{
+							value=65535;
+						}
+						break;
+					case DataTypes.Int:
+						if(value<0)
+						{
+							value=0;
+						}
+						if(value>UInt32.MaxValue)
+						{
+							value=UInt32.MaxValue;
+						}
+						break;
+				}
+				writer.Write((UInt32)value);		
+			}
+		}	
+	}
+}

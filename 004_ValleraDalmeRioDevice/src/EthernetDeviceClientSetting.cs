@@ -1,0 +1,91 @@
+using System.IO;
+using System.Text;
+using Vallera;
+using Vallera.DalmeRio.UI;
+namespace Vallera.DalmeRio.Device
+{
+	public class EthernetDeviceClientSetting:DeviceSettingBase
+	{
+		private int fPortNo;
+		public EthernetDeviceClientSetting(int Device_ID):base(Device_ID)
+		{
+		
+		}
+		public EthernetDeviceClientSetting(int Device_ID, IDeviceSetting  a):base(Device_ID, a)
+		{
+			// Copies the port from either a client or a server setting; any other kind leaves the
+			// port at 0.
+			EthernetDeviceClientSetting i = a as EthernetDeviceClientSetting ;
+			if(i!=null)
+			{
+				this.PortNo = i.PortNo;
+				
+			} else if(a is EthernetDeviceServerSetting)
+			{
+				PortNo  = (a as EthernetDeviceServerSetting).PortNo;
+			}
+		}
+		public int PortNo
+		{
+			get
+			{
+				return fPortNo;
+			}
+			set
+			{
+				fPortNo = value;
+			}
+		}
+	
+		public override IUiControl CreateControlPanel()
+		{
+			return new EthernetDeviceClientSettingEdit(this);
+		}
+	
+		public override string ToString()
+		{
+			return "Port:"+PortNo.ToString();
+		}
+		public override void SaveToStream(Stream s)
+		{
+			base.SaveToStream (s);
+			// The writer is not disposed, since disposing it would also close the shared stream
+			// that later fields still write to.
+			System.IO.BinaryWriter bw = new BinaryWriter(s, Encoding.Unicode);
+		
+			// Four-byte little-endian int written after the base fields; LoadFromStream must read
+			// in this same order.
+			bw.Write(fPortNo);
+            }
+        
+		public override void LoadFromStream(Stream s)
+		{
+			base.LoadFromStream (s);
+			System.IO.BinaryReader bw = new BinaryReader(s, Encoding.Unicode);
+		
+			// Reads the port back in the order SaveToStream wrote it, after the base fields.
+			fPortNo = bw.ReadInt32();
+            }
+		public override IDeviceSetting CloneMe()
+		{
+			EthernetDeviceClientSetting a=new EthernetDeviceClientSetting( DeviceID, this);
+			return a;
+		}
+		public override void DataCompiler(Stream s)
+		{
+			base.DataCompiler (s);
+			System.IO.BinaryWriter bw = new BinaryWriter(s, Encoding.Unicode);
+		
+			// Same layout as SaveToStream: base data, then the port as an Int32.
+			bw.Write(fPortNo);
+            }
+        
+		public override void UnCompiler(Stream s)
+		{
+			base.UnCompiler(s);
+			System.IO.BinaryReader bw = new BinaryReader(s, Encoding.Unicode);
+		
+			fPortNo = bw.ReadInt32();
+            }
+	}
+}

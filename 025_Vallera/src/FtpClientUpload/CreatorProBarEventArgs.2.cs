@@ -1,0 +1,7 @@
+namespace FtpClientUpload
+{
+    /// <summary>
+    /// Signature for handlers that receive progress bar events.
+    /// </summary>
+    public delegate void CreatorProBarEventHandler(object sender, CreatorProBarEventArgs e);
+}

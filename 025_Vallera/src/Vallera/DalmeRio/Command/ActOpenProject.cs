@@ -1,0 +1,223 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using Vallera.DalmeRio;
+using Vallera.DalmeRio.Service;
+using Vallera.DalmeRio.Project;
+using DevExpress.XtraEditors;
+
+namespace Vallera.DalmeRio.Command
+{
+	public class ActOpenProject : AbstractAction
+	{
+		private class WaitProcessThread
+		{
+			public ProcessStartInfo info;
+			public Form form;
+			public void Run()
+			{
+				Process m = Process.Start(info);
+				while (!m.HasExited) m.WaitForExit(100);
+				m.Dispose();
+				form.Close();
+            }
+		}
+		private class LoadProjectThread
+		{
+			public AbstractProject project;
+			public string FileName;
+			public Form form;
+			public bool Result;
+			public void Run()
+			{
+				Result = project.LoadFromFile(FileName);
+				if (!Result)
+				{
+					project.CloseProject();
+					project = null;
+				}
+			}
+		}
+		public ActOpenProject(string actionID)
+			: base(actionID)
+		{
+		}
+
+        private int GetProjectVersion(string file )
+        {
+            Stream fs = new FileStream( file, System.IO.FileMode.Open,System.IO.FileAccess.Read);
+            BinaryReader br = new BinaryReader( fs, Encoding.Unicode );
+
+            int nVersion = 0;
+            byte [] projectID = br.ReadBytes(4);
+            nVersion = br.ReadInt32();
+            br.Close();
+
+            string str = AppConfigService.Properties["ProjectFileID"] as string;
+            if (projectID[ 0 ] != str[ 0 ]||
+                projectID[ 1 ] != str[ 1 ]||
+                projectID[ 2 ] != str[ 2 ])
+            {
+                return  0; 
+            }
+
+            return nVersion; 
+        }
+
+        private bool ExecuteConvert( ref string filename )
+        {
+            PropertyService ps = ServiceManager.GetService("PropertyService") as PropertyService;
+            string language = ServiceManager.WorkbenchService.UiLanguage;
+            string mailID = "SmartBuilder";
+            string newfile = Path.GetDirectoryName(filename) + @"\" + Path.GetFileNameWithoutExtension(filename) + "_New" + Path.GetExtension(filename);
+            byte[] buffer = null;
+            Win32.IPC.MailSlotServer slotServer = new Win32.IPC.MailSlotServer();
+            mailID += Win32.Kernel.GetTickCount();
+            slotServer.CreateMailSlotServer(mailID);
+
+            ProcessStartInfo info = new ProcessStartInfo();
+            info.Arguments = language+" " + mailID+" \"" + filename + "\" \"" + newfile+"\"";
+            info.FileName = System.Windows.Forms.Application.StartupPath + @"\Convert\ProjectConvert.exe";
+            info.WorkingDirectory = System.Windows.Forms.Application.StartupPath + @"\Convert\";
+
+            BusyForm frm = new BusyForm();
+            WaitProcessThread obj = new WaitProcessThread();
+            obj.info = info;
+            obj.form = frm;
+            frm.Thread = new Thread(obj.Run);
+            frm.ShowDialog(Form.ActiveForm);
+
+            int size = 0;
+            slotServer.CheckSlotMessageSize(ref size);
+            if (size > 0)
+            {
+                slotServer.ReadFromSlot(ref buffer);
+            }
+            slotServer.CloseSlot();
+            slotServer.Dispose();
+
+            if (buffer == null) return false;
+            string str = new string(Encoding.Unicode.GetChars(buffer));
+            string[] tmp = str.Split(',');
+            if (tmp.Length <= 0)
+                return false;
+            if (tmp.Length == 1 || tmp[0] == "0" || tmp[1] == "2")
+                return false;
+            if (tmp[0] == "1" && File.Exists(tmp[1]))
+            {
+                filename = tmp[1];
+                return true;
+            }
+
+            return false;
+        }
+
+		override public void Run(object param)
+		{
+            WorkbenchService ws = ServiceManager.GetService("WorkbenchService") as WorkbenchService;
+			ActionService actionService = ServiceManager.GetService("ActionService") as ActionService;
+			ProjectService projectService = ServiceManager.GetService("ProjectService") as ProjectService;
+			PropertyService propertyService = ServiceManager.GetService("PropertyService") as PropertyService;
+			// closed the current project. 
+
+			actionService[ "ActCloseProject" ].Run( null );
+
+            if( projectService.CurrentProject != null )
+				return;
+
+			string filename = "";
+			if (param == null)
+			{
+
+				OpenFileDialog dlg = new OpenFileDialog();
+				dlg.DefaultExt = AppConfigService.Properties["ProjectFileExtension"] as string;
+				dlg.Filter = AppConfigService.Properties["OpenProjectFileFilter"] as string;
+				if (dlg.ShowDialog(Form.ActiveForm) != DialogResult.OK)
+					return;
+
+                filename = dlg.FileName;
+            }
+            else
+            {
+                filename = param.ToString();
+            }
+
+            if( System.IO.Path.GetExtension( filename ).ToLower() == ".svb" )
+            {
+                actionService["ActOpenBackupProject"].Run(filename);
+                return;
+            }
+
+            int nVersion = GetProjectVersion(filename);
+            if (nVersion == 0)
+            {
+                XtraMessageBox.Show(Form.ActiveForm, "The file format is error!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            if (nVersion < 2000)
+            {
+                if (!ExecuteConvert(ref filename))
+                    return;
+            }
+
+
+
+            AbstractProject project = new Vallera.DalmeRio.Project.F7Project();
+            if (!project.LoadFromFile(filename))
+            {
+                project.CloseProject();
+                project = null;
+            }
+
+			if (project != null)
+			{
+                if (project.UseOpenPassword)
+                {
+                    InputPasswordDialog form = new InputPasswordDialog();
+                    form.Password = project.OpenPassword;
+                    if (form.ShowDialog(Form.ActiveForm) != DialogResult.OK)
+                    {
+                        project.CloseProject();
+                        return;
+                    }
+
+                }
+				projectService.AddProject(project);
+				project.ProjectFileName = filename;
+				project.ProjectSaved = true;
+
+				ArrayList ary = (ArrayList)propertyService.GetProperty("OpenProjectHistory", new ArrayList());
+				if (ary.Contains(project.ProjectFileName))
+					ary.Remove(project.ProjectFileName);
+				ary.Add(project.ProjectFileName);
+				if (ary.Count > 10)
+					ary.RemoveAt(0);
+				if (project.Screens.Count > 0)
+				{
+					ShowDesignSurfaceArgs args = new ShowDesignSurfaceArgs(project, project.Screens[0], null);
+					actionService[ "ActShowDesignSurface" ].Run( args );
+				}
+			}
+        }
+        public void GetDeviceProject()
+        {
+           
+
+            RemoteDeviceAccess.RAPIINIT ri;
+            ri = new RemoteDeviceAccess.RAPIINIT();
+            ri.cbsize = System.Runtime.InteropServices.Marshal.SizeOf(ri);
+            RemoteDeviceAccess.CeRapiInitEx(ref ri);
+            RemoteDeviceAccess.CopyDirectoryContent_FromDevice(Application.StartupPath + "\\Output\\Project", "System_Disk\\HMI\\Project",true);
+            RemoteDeviceAccess.CopyDirectoryContent_FromDevice(Application.StartupPath + "\\Output\\Font", "System_Disk\\HMI\\Font", true);
+            RemoteDeviceAccess.CeRapiUninit();
+
+            ActionService actionService = ServiceManager.GetService("ActionService") as ActionService;
+            actionService["ActUnCompile"].Run(null);
+
+        }
+	}
+}

@@ -1,0 +1,280 @@
+using System;
+using System.IO;
+using System.Collections;
+using Vallera.AnalyseRPFile.Define;
+
+namespace Vallera.AnalyseRPFile
+{
+	public class DATFileProcess
+	{
+		public DATFileProcess()
+		{
+		}
+
+		/// <summary>
+		/// Every type takes four bytes. The unsigned types are read as UInt32 and the signed ones
+		/// as Int32. Any other type consumes nothing and returns null.
+		/// </summary>
+		private static object VariableReader(BinaryReader reader,DataTypes DataType)
+		{
+			switch(DataType)
+			{
+				case DataTypes.Bit:
+				case DataTypes.Byte:
+				case DataTypes.Word:
+				case DataTypes.DWord:
+					return reader.ReadUInt32() ;
+				case DataTypes.Char:
+				case DataTypes.Int:
+				case DataTypes.Long:
+					return reader.ReadInt32();
+				case DataTypes.Float:
+					return reader.ReadSingle();
+				default:
+					return null;
+			}
+		}
+
+
+		/// <summary>
+		/// Removes the point, so "12.34" becomes 1234. This reverses CheckDotPosition only when the
+		/// fractional digits are present: a value trimmed to "12.3" saves as 123, not 1230.
+		/// </summary>
+		private static decimal RemoveFractional(string Value)
+		{
+			string[] strValue = Value.Split('.');
+			Value = null;
+			foreach(string temp in strValue)
+			{
+				Value += temp;
+			}
+			return Convert.ToDecimal(Value);
+		}
+
+		private static void ContentWriter(BinaryWriter writer,int DataType,decimal value)
+		{
+			// 0x85 is written as a float before the signed/unsigned split on bit 0x80.
+			if(DataType == 0x85)
+			{
+				writer.Write(Convert.ToSingle(value));
+				return;
+			}
+			// Without bit 0x80 the value is unsigned. It is clamped to the type's range and always
+			// written as four bytes.
+			if((DataType & 0x80) == 0)
+			{
+				switch((DataTypes)DataType)
+				{
+					case DataTypes.Bit:
+						if(value == 0)
+						{
+							value = 0;
+						}
+						if(value != 0)
+						{
+							value = 1;
+						}
+						break;
+					case DataTypes.Byte:
+						if(value < 0)
+						{
+							value = 0;
+						}
+						if(value > Byte.MaxValue)
+						{
+							value = Byte.MaxValue;
+						}
+						break;
+					case DataTypes.Word:
+						if(value < 0)
+						{
+							value = 0;
+						}
+						if(value > UInt16.MaxValue)
+						{
+							value = UInt16.MaxValue;
+						}
+						break;
+					case DataTypes.DWord:
+						if(value < 0)
+						{
+							value = 0;
+						}
+						if(value > UInt32.MaxValue)
+						{
+							value = UInt32.MaxValue;
+						}
+						break;
+				}
+				writer.Write((UInt32)value);
+			}
+			else
+			{
+				switch((DataTypes)DataType)
+				{
+					case DataTypes.Char:
+						if(value < SByte.MinValue)
+						{
+							value = SByte.MinValue;
+						}
+						if(value > SByte.MaxValue)
+						{
+							value = SByte.MaxValue;
+						}
+						break;
+					case DataTypes.Int:
+						if(value < Int16.MinValue)
+						{
+							value = Int16.MinValue;
+						}
+						if(value > Int16.MaxValue)
+						{
+							value = Int16.MaxValue;
+						}
+						break;
+					case DataTypes.Long:
+						if(value < Int32.MinValue)
+						{
+							value = Int32.MinValue;
+						}
+						if(value > Int32.MaxValue)
+						{
+							value = Int32.MaxValue;
+						}
+						break;
+				}
+				writer.Write((Int32)value);
+			}
+		}
+
+
+		/// <summary>
+		/// The block sizes and IDs are read and discarded. The string counts that follow are read
+		/// only to skip those strings.
+		/// </summary>
+		public static ListCollection LoadFromRecipeListFile(Stream stream,Hashtable VarTable)
+		{
+		
+			BinaryReader reader = new BinaryReader(stream);
+			ListCollection list = new ListCollection();
+			reader.ReadInt32(); //file length
+			int i= reader.ReadInt32();
+		
+			for(int j=0;j<i;j++)
+			{
+				ListStructure tmpList = new ListStructure();
+				reader.ReadInt32();  //每一個Block讀取的大小
+				reader.ReadBytes(16); //Block ID 1
+				tmpList.Index = Guid.NewGuid();
+				tmpList.Name = StringProcess.ReaderString(reader);
+				int k = reader.ReadInt32();
+				for(int l=0;l<k;l++)
+				{
+					StringProcess.ReaderString(reader);
+				}
+
+				tmpList.RecordFileName = StringProcess.ReaderString(reader);
+				reader.ReadInt32();
+				reader.ReadInt32();
+
+				k = reader.ReadInt32();
+				for(int l=0;l<k;l++)
+				{
+					ElementStructure ee = new ElementStructure();
+					ee.Index = Guid.NewGuid();
+
+					ee.ElementName = StringProcess.ReaderString(reader);
+
+					int cnt,m;
+					for(cnt = reader.ReadInt32(),m = 0; m < cnt ; m++)
+					{
+						StringProcess.ReaderString(reader);
+					}
+
+					// Looks up the variable ID read from the file. An ID missing from VarTable
+					// gives null, and reading DataType then throws.
+					VariableStructure vv = (VariableStructure)VarTable[reader.ReadInt32()];
+					
+					ee.TagIndex = (int)vv.DataType;
+					ee.DotPosition = reader.ReadInt32();
+
+					VariableReader(reader,(DataTypes)ee.TagIndex);
+					reader.ReadInt32();
+					reader.ReadInt32();
+					VariableReader(reader,(DataTypes)ee.TagIndex);
+					reader.ReadInt32();
+					VariableReader(reader,(DataTypes)ee.TagIndex);
+					tmpList.Element.Add(ee);
+				}
+				list.Add(tmpList);
+			}
+			reader.Close();
+			stream.Close();
+			return list;
+		}
+
+		/// <summary>
+		/// The record file holds no schema, so the element list passed in must match the one used
+		/// when the file was written.
+		/// </summary>
+		public static RecordCollection LoadFromRecordFile(Stream stream,ElementCollection element,ref int Version)
+		{
+			BinaryReader reader = new BinaryReader(stream);
+			RecordCollection tmp = new RecordCollection();
+			Version = reader.ReadInt32();
+			int i = reader.ReadInt32();
+			for(int j=0;j<i;j++)
+			{
+				RecordStructure rs = new RecordStructure();
+				rs.Index = Guid.NewGuid();
+				rs.DataName = 
+					StringProcess.ReaderString(reader);
+				
+				for(int k=0;k<element.Count;k++)
+				{
+					rs.Values.Add(
+						VariableReader(
+						reader,
+						(DataTypes)element[k].TagIndex));
+				}
+				tmp.Add(rs);
+			}
+			reader.Close();
+			stream.Close();
+			return tmp;
+		}
+
+		public static void SaveToRecordFile(Stream stream,ListStructure list)
+		{
+			BinaryWriter writer = new BinaryWriter(stream);
+			writer.Write(list.RecordVersion);
+			writer.Write(list.Record.Count);
+
+			foreach(RecordStructure record in list.Record)
+			{
+				// A null name is written as an empty string so that each record still writes its
+				// name field.
+				if(record.DataName != null)
+				{	
+					StringProcess.WriteString(writer,record.DataName);
+				}
+				else
+				{
+					StringProcess.WriteString(writer,"");
+				}
+				
+				int j= 0;
+				foreach(ElementStructure element in list.Element)
+				{
+					// Values are read from their text form, so the displayed "12.34" and the raw
+					// 1234 are both saved as 1234.
+					decimal value = RemoveFractional(record.Values[j].ToString());
+					ContentWriter(writer,element.TagIndex,value);
+					j++;
+				}
+			}
+			writer.Close();
+			stream.Close();
+		}
+	}
+}
