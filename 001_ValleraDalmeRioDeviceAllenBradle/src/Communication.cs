@@ -58,11 +58,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			DataType NewType = GetDeviceType(DeviceID);
             if (NewType == DataType.Word)
             {
-                if (Type == (int)PlcAddress.DataType.Word)
+                if (Type == (int)DataTypes.Word)
                     Count = Number;
-                else if (Type == (int)PlcAddress.DataType.DWord || Type == (int)PlcAddress.DataType.Float)
+                else if (Type == (int)DataTypes.DWord || Type == (int)DataTypes.Float)
                     Count = Number * 2;
-                else if (Type == (int)PlcAddress.DataType.Bit)
+                else if (Type == (int)DataTypes.Bit)
                     Count = 1;
             }
 
@@ -94,7 +94,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 
 			//Memory Device Configure...
 			newTask.Count = GetDeviceCount(newTask.RegNo, newTask.DataType & 0xF, newTask.Count);
-			newTask.DataType = (Int32)PlcAddress.DataType.Word;
+			newTask.DataType = (Int32)DataTypes.Word;
 			newTask.SubAddress = 0;
 			// Elements are treated as 2 bytes here, even for 48-bit registers.
 			newTask.VirtualAddress = newTask.Address * 2;
@@ -248,7 +248,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 				row["ArrayLength"] = task.Count;
 				row["MemOffset"] = task.MemoryOffset;
 				row["Priority"] = 2;
-				row["Access"] = (int)PlcAddress.AccessMode.ReadOnly;
+				row["Access"] = 1;
 				row["Index"] = task.Index;
 				row["VirtualAddress"] = task.VirtualAddress;
 				row["LengthOfByte"] = task.LengthOfByte;

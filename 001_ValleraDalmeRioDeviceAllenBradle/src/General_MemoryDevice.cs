@@ -42,15 +42,15 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 		{
 			switch (str.ToUpper())
 			{
-				case "BIT": return (int)PlcAddress.DataType.Bit;
-				case "CHAR": return (int)PlcAddress.DataType.Char;
-				case "BYTE": return (int)PlcAddress.DataType.Byte;
+				case "BIT": return (int)DataTypes.Bit;
+				case "CHAR": return (int)DataTypes.Char;
+				case "BYTE": return (int)DataTypes.Byte;
 				// "INT" maps to Short, not Word.
-				case "INT": return (int)PlcAddress.DataType.Short;
-				case "WORD": return (int)PlcAddress.DataType.Word;
-				case "LONG": return (int)PlcAddress.DataType.Long;
-				case "DWORD": return (int)PlcAddress.DataType.DWord;
-				case "FLOAT": return (int)PlcAddress.DataType.Float;
+				case "INT": return (int)DataTypes.Int;
+				case "WORD": return (int)DataTypes.Word;
+				case "LONG": return (int)DataTypes.Long;
+				case "DWORD": return (int)DataTypes.DWord;
+				case "FLOAT": return (int)DataTypes.Float;
 			}
 			return 0;
 		}
@@ -73,7 +73,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 				return false;
 			if (address.Length > 1 && !this.SupportArray)
 				return false;
-            if (address.Length > 1 && address.DataType == (int)PlcAddress.DataType.Bit)
+            if (address.Length > 1 && address.DataType == (int)DataTypes.Bit)
                 return false;
 
 			//Check Supported DataType...
@@ -110,11 +110,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			// length check.
 			switch (address.DataType & 0xF)
 			{
-				case (int)PlcAddress.DataType.Bit: BitLength = address.Length; break;
-				case (int)PlcAddress.DataType.Byte: BitLength = address.Length * 8; break;
-				case (int)PlcAddress.DataType.Word: BitLength = address.Length * 16; break;
-				case (int)PlcAddress.DataType.DWord:
-				case (int)PlcAddress.DataType.Float: BitLength = address.Length * 32; break;
+				case (int)DataTypes.Bit: BitLength = address.Length; break;
+				case (int)DataTypes.Byte: BitLength = address.Length * 8; break;
+				case (int)DataTypes.Word: BitLength = address.Length * 16; break;
+				case (int)DataTypes.DWord:
+				case (int)DataTypes.Float: BitLength = address.Length * 32; break;
 			}
 			BitLength += address.SubAddress;
 			// The index of the last element touched, counted from Element; e.g. 3 words of 16-bit
@@ -124,14 +124,14 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 				return false;
             
 			//Check SubAddress...
-			if (address.DataType == (int)PlcAddress.DataType.Bit)
+			if (address.DataType == (int)DataTypes.Bit)
 			{
 				// Bit addresses carry the bit number in SubAddress and must lie inside one
 				// element; every other type must have SubAddress 0.
 				if (address.SubAddress < 0 || address.SubAddress >= _numberOfBits)
 					return false;
 			}
-			if (address.DataType != (int)PlcAddress.DataType.Bit && address.SubAddress != 0)
+			if (address.DataType != (int)DataTypes.Bit && address.SubAddress != 0)
 				return false;
 			
 			return true;
@@ -175,7 +175,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			int FileNo = (address.Address >> 16) & 0xFF;
 			int Element = (address.Address >> 0) & 0xFF;
 			str += FileNo.ToString() + ":" + Element.ToString();
-			if (address.DataType == (int)PlcAddress.DataType.Bit)
+			if (address.DataType == (int)DataTypes.Bit)
 				str += "/" + address.SubAddress.ToString();
 				
 			return str;
@@ -207,7 +207,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			int FileNo = _defaultFileNo;
 			if (i > 0)//Read FileNo...
 			{
-				if (NumericConvert.IsNumeric(str.Substring(0, i)))
+				if (NumericConvert.IsNumeric(str.Substring(0, i), NumericConvert.NumericType.Decimal))
 				{
 					FileNo = Convert.ToInt32(str.Substring(0, i));
 					str = str.Substring(i + 1);
@@ -223,14 +223,14 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 
             //Check Bit is in SubAddress
             int Bit = 0;
-            if (type == (Int32)PlcAddress.DataType.Bit)
+            if (type == (Int32)DataTypes.Bit)
             {
                 i = str.IndexOf("/", 0);
                 // A bit address needs digits on both sides of the slash.
                 if (i <= 0 || i == str.Length - 1)
                     return false;
 
-                if (NumericConvert.IsNumeric(str.Substring(i + 1, str.Length - i - 1)))
+                if (NumericConvert.IsNumeric(str.Substring(i + 1, str.Length - i - 1), NumericConvert.NumericType.Decimal))
                 {
                     Bit = Convert.ToInt32(str.Substring(i + 1, str.Length - i - 1));
                     str = str.Substring(0, i);
@@ -246,7 +246,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 
 			//Read Element Number...
 			int Element = 0;
-			if (NumericConvert.IsNumeric(str))
+			if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.Decimal))
 			{
 				Element = Convert.ToInt32(str);
 			}
@@ -365,10 +365,10 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			// advance by SubAddress only.
 			switch (address.DataType)
 			{
-				case (int)PlcAddress.DataType.Bit: BitLength = address.Length; break;
-				case (int)PlcAddress.DataType.Word: BitLength = address.Length * 16; break;
-				case (int)PlcAddress.DataType.DWord: 
-				case (int)PlcAddress.DataType.Float: BitLength = address.Length * 32; break;
+				case (int)DataTypes.Bit: BitLength = address.Length; break;
+				case (int)DataTypes.Word: BitLength = address.Length * 16; break;
+				case (int)DataTypes.DWord: 
+				case (int)DataTypes.Float: BitLength = address.Length * 32; break;
 			}
 			BitLength += address.SubAddress;
 

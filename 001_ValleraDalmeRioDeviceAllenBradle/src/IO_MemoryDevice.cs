@@ -40,14 +40,14 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 		{
 			switch(str.ToUpper())
 			{
-				case "BIT":return DeviceDataType.bit;
-				case "CHAR":return DeviceDataType.charSigned;
-				case "BYTE":return DeviceDataType.byteUnsigned;
-				case "INT":return DeviceDataType.intSigned;
-				case "WORD":return DeviceDataType.wordUnsigned;
-				case "LONG":return DeviceDataType.longSigned;
-				case "DWORD":return DeviceDataType.dwordUnsigned;
-				case "FLOAT":return DeviceDataType.floatType;
+				case "BIT":return (int)DataTypes.Bit;
+				case "CHAR":return (int)DataTypes.Char;
+				case "BYTE":return (int)DataTypes.Byte;
+				case "INT":return (int)DataTypes.Int;
+				case "WORD":return (int)DataTypes.Word;
+				case "LONG":return (int)DataTypes.Long;
+				case "DWORD":return (int)DataTypes.DWord;
+				case "FLOAT":return (int)DataTypes.Float;
 				default:return 0;
 			}
 		}
@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			if(address.DeviceID != this.DeviceID) return false;
 			if(address.Length == 0)return false;
 			if(address.Length > 1 && this.SupportArray == false)return false;
-			if(address.Length>1 && address.DataType==DeviceDataType.bit)return false;
+			if(address.Length>1 && address.DataType==(int)DataTypes.Bit)return false;
 			bool isSupported = false;
 			foreach(int d in this.SupportDataType)
 			{
@@ -96,10 +96,10 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			// Only the low four bits of the type choose the bit width used here.
 			switch(address.DataType&0xf)
 			{
-				case DeviceDataType.bit:maxElementByBits = address.Length;break;
-				case DeviceDataType.byteUnsigned:maxElementByBits = address.Length*8;break;
-				case DeviceDataType.wordUnsigned:maxElementByBits = address.Length*16;break;
-				case DeviceDataType.dwordUnsigned:case DeviceDataType.floatType&0xf:maxElementByBits = address.Length*32;break;
+				case (int)DataTypes.Bit:maxElementByBits = address.Length;break;
+				case (int)DataTypes.Byte:maxElementByBits = address.Length*8;break;
+				case (int)DataTypes.Word:maxElementByBits = address.Length*16;break;
+				case (int)DataTypes.DWord:case (int)DataTypes.Float&0xf:maxElementByBits = address.Length*32;break;
 			}
 			// The starting bit offset counts towards the span, so a block that starts mid-element
 			// reaches further.
@@ -109,13 +109,13 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			// element+2 must not pass ElementMax.
 			maxElementByBits = (maxElementByBits-1)/this.NumberOfBits;
 			if(element+maxElementByBits > this._elementMax)return false;
-			if(address.DataType == DeviceDataType.bit)
+			if(address.DataType == (int)DataTypes.Bit)
 			{
 				// The bit index must lie within one element.
 				if(address.SubAddress<0 || address.SubAddress >= this.NumberOfBits)return false;
 			}
 			// A sub-address is meaningful only for bit addresses; every other type must carry 0.
-			if(address.DataType != DeviceDataType.bit && address.SubAddress!=0)return false;
+			if(address.DataType != (int)DataTypes.Bit && address.SubAddress!=0)return false;
 			return true;
 		}
 		#endregion
@@ -199,7 +199,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			int slot = (address.Address>>8)&0xff;
 			int element = (address.Address)&0xff;
 			ret += ":" + slot.ToString() + "." + element.ToString();
-			if(address.DataType == DeviceDataType.bit)
+			if(address.DataType == (int)DataTypes.Bit)
 			{
 				ret += "/" + address.SubAddress.ToString();
 			}
@@ -228,7 +228,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			// number.
 			if(pointer > 0)
 			{
-				if(NumericConvert.IsNumeric(targetSymbol.Substring(0,pointer),NumericConvert.NumericType.intSigned))
+				if(NumericConvert.IsNumeric(targetSymbol.Substring(0,pointer),NumericConvert.NumericType.Decimal))
 				{
 					fileNo = Convert.ToInt32(targetSymbol.Substring(0,pointer));
 					targetSymbol = targetSymbol.Substring(pointer+1);
@@ -249,7 +249,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			pointer = targetSymbol.IndexOf( ".", 0 );
 			// The slot must be present and must be followed by a dot.
 			if(pointer <= 0) return false;
-			if(NumericConvert.IsNumeric(targetSymbol.Substring(0,pointer),NumericConvert.NumericType.intSigned))
+			if(NumericConvert.IsNumeric(targetSymbol.Substring(0,pointer),NumericConvert.NumericType.Decimal))
 			{
 				slot = Convert.ToInt32(targetSymbol.Substring(0,pointer));
 				targetSymbol = targetSymbol.Substring(pointer+1);
@@ -261,12 +261,12 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			if(slot < this._slotMin || slot > this._slotMax)return false;				// Slot check
 			// Check bit
 			int subAddr = 0;
-			if(type == DeviceDataType.bit)
+			if(type == (int)DataTypes.Bit)
 			{
 				pointer = targetSymbol.IndexOf("/",0);
 				// A bit address needs a / with text on both sides.
 				if(pointer <= 0 || pointer == targetSymbol.Length-1) return false;
-				if(NumericConvert.IsNumeric(targetSymbol.Substring(pointer+1,targetSymbol.Length-pointer-1),NumericConvert.NumericType.intSigned))
+				if(NumericConvert.IsNumeric(targetSymbol.Substring(pointer+1,targetSymbol.Length-pointer-1),NumericConvert.NumericType.Decimal))
 				{
 					subAddr = Convert.ToInt32(targetSymbol.Substring(pointer+1, targetSymbol.Length-pointer-1));
 					targetSymbol = targetSymbol.Substring(0,pointer);
@@ -280,7 +280,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			// NumberOfBits.
 			if(subAddr < 0 || subAddr > 15)return false;								// Bit check
 			int element = 0;
-			if(NumericConvert.IsNumeric(targetSymbol,NumericConvert.NumericType.intSigned))
+			if(NumericConvert.IsNumeric(targetSymbol,NumericConvert.NumericType.Decimal))
 			{
 				element = Convert.ToInt32(targetSymbol);
 			}
@@ -371,9 +371,9 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			int maxElementByBits = 0;
 			switch(address.DataType)
 			{
-				case DeviceDataType.bit:maxElementByBits = address.Length*1;break;
-				case DeviceDataType.wordUnsigned:maxElementByBits = address.Length*16;break;
-				case DeviceDataType.dwordUnsigned:case DeviceDataType.floatType&0xf:maxElementByBits = address.Length*32;break;
+				case (int)DataTypes.Bit:maxElementByBits = address.Length*1;break;
+				case (int)DataTypes.Word:maxElementByBits = address.Length*16;break;
+				case (int)DataTypes.DWord:case (int)DataTypes.Float&0xf:maxElementByBits = address.Length*32;break;
 			}
 			maxElementByBits += address.SubAddress;
 			int fileNo = (address.Address>>16)&0xff;

@@ -35,14 +35,14 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 		{
 			switch(str.ToUpper())
 			{
-				case "BIT":return DeviceDataType.bit;
-				case "CHAR":return DeviceDataType.charSigned;
-				case "BYTE":return DeviceDataType.byteUnsigned;
-				case "INT":return DeviceDataType.intSigned;
-				case "WORD":return DeviceDataType.wordUnsigned;
-				case "LONG":return DeviceDataType.longSigned;
-				case "DWORD":return DeviceDataType.dwordUnsigned;
-				case "FLOAT":return DeviceDataType.floatType;
+				case "BIT":return (int)DataTypes.Bit;
+				case "CHAR":return (int)DataTypes.Char;
+				case "BYTE":return (int)DataTypes.Byte;
+				case "INT":return (int)DataTypes.Int;
+				case "WORD":return (int)DataTypes.Word;
+				case "LONG":return (int)DataTypes.Long;
+				case "DWORD":return (int)DataTypes.DWord;
+				case "FLOAT":return (int)DataTypes.Float;
 				default:return 0;
 			}
 		}
@@ -132,7 +132,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			if(address.DeviceID != this.DeviceID) return false;
 			if(address.Length <= 0  || address.Length > 1)return false;
 			if(address.Length > 1 && this.SupportArray == false)return false;
-			if(address.Length>1 && address.DataType==DeviceDataType.bit)return false;
+			if(address.Length>1 && address.DataType==(int)DataTypes.Bit)return false;
 			bool isSupported = false;
 			foreach(int d in this.SupportDataType)
 			{
@@ -152,7 +152,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			if(element < this._elementMin)return false;
 			if(element > this._elementMax)return false;
 			// Only bit addresses may set the low four bits.
-			if(address.DataType != DeviceDataType.bit && (address.SubAddress&0x000f)!=0)return false;
+			if(address.DataType != (int)DataTypes.Bit && (address.SubAddress&0x000f)!=0)return false;
 
 			// The sub-element number must equal a listed Value. Sub-element 0, the plain element,
 			// passes only if some entry has Value 0.
@@ -266,7 +266,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 					break;
 				}
 			}
-			if(address.DataType == DeviceDataType.bit)
+			if(address.DataType == (int)DataTypes.Bit)
 			{
 				foreach(RegisterSubElement obj in this._bitElementList)
 				{
@@ -300,7 +300,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			int fileNo = this._defaultFileNo;
 			if(pointer > 0)
 			{
-				if(NumericConvert.IsNumeric(targetSymbol.Substring(0,pointer),NumericConvert.NumericType.intSigned))
+				if(NumericConvert.IsNumeric(targetSymbol.Substring(0,pointer),NumericConvert.NumericType.Decimal))
 				{
 					fileNo = Convert.ToInt32(targetSymbol.Substring(0,pointer));
 					targetSymbol = targetSymbol.Substring(pointer+1);
@@ -317,7 +317,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			if(fileNo < this._fileNoMin || fileNo > this._fileNoMax)return false;		// FileNo check
 			// Check bit
 			int subAddr = 0;
-			if(type == DeviceDataType.bit)
+			if(type == (int)DataTypes.Bit)
 			{
 				pointer = targetSymbol.IndexOf("/",0);
 				if(pointer < 0 || pointer == targetSymbol.Length-1) return false;
@@ -337,7 +337,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 				}
 				if(subAddr == -1)
 				{
-					if(NumericConvert.IsNumeric(targetSymbol.Substring(pointer+1),NumericConvert.NumericType.intSigned))
+					if(NumericConvert.IsNumeric(targetSymbol.Substring(pointer+1),NumericConvert.NumericType.Decimal))
 					{
 						subAddr = Convert.ToInt32(targetSymbol.Substring(pointer+1));
 						targetSymbol = targetSymbol.Substring(0,pointer);
@@ -376,7 +376,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			}
 			// Get Element No.
 			int element = 0;
-			if(NumericConvert.IsNumeric(targetSymbol,NumericConvert.NumericType.intSigned))
+			if(NumericConvert.IsNumeric(targetSymbol,NumericConvert.NumericType.Decimal))
 			{
 				element = Convert.ToInt32(targetSymbol);
 			}

@@ -1,5 +1,4 @@
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Profile;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;

@@ -10,7 +10,8 @@ namespace Vallera.DalmeRio
     {
         General,
         Warning,
-        Error
+        Error,
+        MACROERROR
     }
 
     /// <summary>

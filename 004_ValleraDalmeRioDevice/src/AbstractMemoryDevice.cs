@@ -79,23 +79,23 @@ namespace Vallera.DalmeRio.Device
 			switch(str.ToUpper())
 			{
 				case "BIT":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.BIT ;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.BIT ;
 				case "CHAR":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.CHAR;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.CHAR;
 				case "BYTE":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.BYTE;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.BYTE;
 				case "INT":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.INT;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.INT;
 				case "WORD":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.WORD;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.WORD;
 				case "LONG":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.LONG;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.LONG;
 				case "DWORD":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.DWORD;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.DWORD;
 				case "FLOAT":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.FLOAT;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.FLOAT;
 				case "STRING":
-					return (int)ValleRa.DalmeRio.Device.DataTypeMode.STRING;
+					return (int)Vallera.DalmeRio.Device.DataTypeMode.STRING;
 				default:
 					return 0;
 			}

@@ -2,7 +2,6 @@ using System.Xml;
 using System.IO;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Util;
 using Vallera.DalmeRio.Device;
 namespace Vallera.DalmeRio.Device
 {

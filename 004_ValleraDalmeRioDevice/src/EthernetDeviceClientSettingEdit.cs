@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
-using DevExpress.XtraTreeList;
 using Vallera.DalmeRio.Service;
 namespace Vallera.DalmeRio.Device
 {

@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Device
         }
 
 
-        public override UI.IUiControl CreateControlPanel()
+        public override IUiControl CreateControlPanel()
         {
             return new EthernetDeviceServerSettingEdit(this);
         }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Vallera.DalmeRio.Service;
 using System.ComponentModel;
 using System.Resources;
-using DevExpress.XtraEditors.DXErrorProvider;
 
 namespace Vallera.DalmeRio.Device
 {

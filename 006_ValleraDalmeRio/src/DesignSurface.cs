@@ -633,7 +633,7 @@ namespace Vallera.DalmeRio
 				sg.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit; // for high display speed
 	
 				DrawingEventArgs drawingEventArgs
-					= new DrawingEventArgs(sg, GridSize, _displyGrid, Rectangle.Empty, DrawMode.Normal, Project);
+					= new DrawingEventArgs(sg, GridSize, _displyGrid, Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Design, Project);
 				_frame.PaintWindow(drawingEventArgs);
 				sg.Dispose();
 				_refreshScreen = false;

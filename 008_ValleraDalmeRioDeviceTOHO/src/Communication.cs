@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio.Device.TOHO
             {
                 task.VirtualAddress = task.Address * 4;
                 task.LengthOfByte = task.Count * 4;
-                task.DataType = PlcConstants.DataType_DWord;
+                task.DataType = (int)DataTypes.DWord;
             }
             task.Tag = row;
 

@@ -62,7 +62,7 @@ namespace Vallera.DalmeRio.Device.TOHO
 				return false;
 			if(address.Length > 1 && !this.SupportArray)
 				return false;
-			if(address.Length > 1 && address.DataType == PlcConstants.DataType_Bit)
+			if(address.Length > 1 && address.DataType == (int)DataTypes.Bit)
 				return false;
 			bool typeAvailable = false;
 			foreach(int type in base.SupportDataType)
@@ -85,17 +85,17 @@ namespace Vallera.DalmeRio.Device.TOHO
 			// above 1.
 			switch(address.DataType&15)
 			{
-				case PlcConstants.DataType_Bit:
+				case (int)DataTypes.Bit:
 					total = address.Length;
 					break;
-				case PlcConstants.DataType_Byte:
+				case (int)DataTypes.Byte:
 					total = address.Length*8;
 					break;
-				case PlcConstants.DataType_Word:
+				case (int)DataTypes.Word:
 					total = address.Length*16;
 					break;
-				case PlcConstants.DataType_DWord:
-				case PlcConstants.DataType_Float:
+				case (int)DataTypes.DWord:
+				case (int)DataTypes.Float:
 					total = address.Length*32;
 					break;
 			}
@@ -154,13 +154,13 @@ namespace Vallera.DalmeRio.Device.TOHO
 			PlcAddress next = address;
 			switch(address.DataType)
 			{
-				case PlcConstants.DataType_Word:
-				case PlcConstants.DataType_WordArray:
+				case (int)DataTypes.Word:
+				// case PlcConstants.DataType_WordArray: no array type code is declared (DataTypes); arrays use PlcAddress.Length
 					offset = address.Length*16;
 					break;
-				case PlcConstants.DataType_DWord:
-				case PlcConstants.DataType_DWordArray:
-				case PlcConstants.DataType_FloatArray:
+				case (int)DataTypes.DWord:
+				// case PlcConstants.DataType_DWordArray: no array type code is declared (DataTypes); arrays use PlcAddress.Length
+				// case PlcConstants.DataType_FloatArray: no array type code is declared (DataTypes); arrays use PlcAddress.Length
 					offset = address.Length*32;
 					break;
 			}

@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 				case AddressFormats.Octal:
 					output += NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
 					break;
-				case AddressFormats.Hex:
+				case AddressFormats.Hexadecimal:
 					output += address.Address.ToString("X");
 					break;
 				default:
@@ -130,7 +130,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 			t = t.Substring(this.DeviceSymbol.Length);
 			// No dot part is accepted here, and the text must pass the decimal check whatever
 			// AddressFormat says.
-			if ( !NumericConvert.IsNumeric(t, NumericConvert.NumericType.DecimalMode) )
+			if ( !NumericConvert.IsNumeric(t, NumericConvert.NumericType.Decimal) )
 				return false;
 			
 			PlcAddress addr = new PlcAddress(this.DeviceID, 0, 0, 0, length);

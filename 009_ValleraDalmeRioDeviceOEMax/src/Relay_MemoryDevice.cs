@@ -124,7 +124,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 				case AddressFormats.Octal:
 					output += NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
 					break;
-				case AddressFormats.Hex:
+				case AddressFormats.Hexadecimal:
 					output += address.Address.ToString("X");
 					break;
 				default:
@@ -178,7 +178,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 			switch(this.AddressFormat)
 			{
 				case AddressFormats.Decimal:
-					if (!NumericConvert.IsNumeric(t1, NumericConvert.NumericType.DecimalMode))
+					if (!NumericConvert.IsNumeric(t1, NumericConvert.NumericType.Decimal))
 						return false;
 					break;
 				default:
@@ -190,7 +190,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 				switch(this.SubAddressFormat)
 				{
 					case AddressFormats.Decimal:
-						if (!NumericConvert.IsNumeric(t2, NumericConvert.NumericType.DecimalMode))
+						if (!NumericConvert.IsNumeric(t2, NumericConvert.NumericType.Decimal))
 							return false;
 						break;
 					default:

@@ -21,13 +21,13 @@ namespace Vallera.DalmeRio.Device.LG
             string s = DeviceSymbol;
             switch (AddressFormat)
             {
-                case AddressFormats.DECIMAL:
+                case AddressFormats.Decimal:
                     s += address.Address.ToString();
                     break;
-                case AddressFormats.OCTAL:
+                case AddressFormats.Octal:
                     s += Vallera.DalmeRio.NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.HEX:
+                case AddressFormats.Hexadecimal:
                     s += address.Address.ToString("X");
                     break;
                 default:
@@ -137,7 +137,7 @@ namespace Vallera.DalmeRio.Device.LG
 
 
             // Chech address
-            if (NumericConvert.IsNumeric(s, NumericConvert.NumericType.DECIMAL))
+            if (NumericConvert.IsNumeric(s, NumericConvert.NumericType.Decimal))
                 address = Convert.ToInt32(s);
             else
                 return false;

@@ -26,13 +26,13 @@ namespace Vallera.DalmeRio.Device.LG
             string s = DeviceSymbol;
             switch (AddressFormat)
             {
-                case AddressFormats.DECIMAL:
+                case AddressFormats.Decimal:
                     s += address.Address.ToString();
                     break;
-                case AddressFormats.OCTAL:
+                case AddressFormats.Octal:
                     s += Vallera.DalmeRio.NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.HEX:
+                case AddressFormats.Hexadecimal:
                     s += address.Address.ToString("X");
                     break;
                 default:
@@ -179,7 +179,7 @@ namespace Vallera.DalmeRio.Device.LG
             {
                 string e;
                 e = s.Substring(s.Length - 1, 1);
-                if (!NumericConvert.IsNumeric(e, NumericConvert.NumericType.HEXADECIMAL))
+                if (!NumericConvert.IsNumeric(e, NumericConvert.NumericType.Hexadecimal))
                     return false;
                 subaddress = Convert.ToInt32(e, 16);
 
@@ -189,7 +189,7 @@ namespace Vallera.DalmeRio.Device.LG
 
 
             // Chech address
-            if (NumericConvert.IsNumeric(s, NumericConvert.NumericType.DECIMAL))
+            if (NumericConvert.IsNumeric(s, NumericConvert.NumericType.Decimal))
                 address = Convert.ToInt32(s);
             else
                 return false;

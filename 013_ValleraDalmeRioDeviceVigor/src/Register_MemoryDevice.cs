@@ -32,7 +32,7 @@ namespace Vallera.DalmeRio.Device.Vigor
                 case AddressFormats.Octal:
                     output+=Vallera.DalmeRio.NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.Hex:
+                case AddressFormats.Hexadecimal:
                     output+=address.Address.ToString("X");
                     break;
                 default:
@@ -52,7 +52,7 @@ namespace Vallera.DalmeRio.Device.Vigor
                     case AddressFormats.Octal:
                         output+=Vallera.DalmeRio.NumericConvert.ToOctal(Convert.ToUInt32(address.SubAddress));
                         break;
-                    case AddressFormats.Hex:
+                    case AddressFormats.Hexadecimal:
                         output+=address.SubAddress.ToString("X");
                         break;
                     default:
@@ -213,8 +213,8 @@ namespace Vallera.DalmeRio.Device.Vigor
                             return false;
                         }
                         break;
-                    case AddressFormats.Hex:
-                        if(Vallera.DalmeRio.NumericConvert.IsNumeric(NumberString,NumericConvert.NumericType.Hex))
+                    case AddressFormats.Hexadecimal:
+                        if(Vallera.DalmeRio.NumericConvert.IsNumeric(NumberString,NumericConvert.NumericType.Hexadecimal))
                         {
                             SubAddress=Convert.ToInt32(NumberString,16);
                         }
@@ -252,8 +252,8 @@ namespace Vallera.DalmeRio.Device.Vigor
                         return false;
                     }
                     break;
-                case AddressFormats.Hex:
-                    if(Vallera.DalmeRio.NumericConvert.IsNumeric(Symbol,NumericConvert.NumericType.Hex))
+                case AddressFormats.Hexadecimal:
+                    if(Vallera.DalmeRio.NumericConvert.IsNumeric(Symbol,NumericConvert.NumericType.Hexadecimal))
                     {
                         Address=Convert.ToInt32(Symbol,16);
                     }

@@ -283,13 +283,13 @@ namespace Vallera.DalmeRio.Device.Siemens {
                     return false;
 
                 string temp = symb.Substring(0, iPos);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                     addr = System.Convert.ToInt32(temp);
                 else
                     return false;
 
                 temp = symb.Substring(iPos + 1, symb.Length - iPos - 1);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                     sub = System.Convert.ToInt32(temp);
                 else
                     return false;
@@ -318,7 +318,7 @@ namespace Vallera.DalmeRio.Device.Siemens {
                 }
 
                 string temp = symb.Substring(1, symb.Length - 1);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                     addr = System.Convert.ToInt32(temp);
                 else
                     return false;
@@ -379,7 +379,7 @@ namespace Vallera.DalmeRio.Device.Siemens {
                 return false;
 
             string temp = symb.Substring(0, iPos).Trim();
-            if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+            if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                 block = System.Convert.ToInt32(temp);
             else
                 return false;
@@ -427,20 +427,20 @@ namespace Vallera.DalmeRio.Device.Siemens {
                     return false;
 
                 temp = symb.Substring(0, iPos);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                     addr = System.Convert.ToInt32(temp);
                 else
                     return false;
 
                 temp = symb.Substring(iPos + 1, symb.Length - iPos - 1);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                     sub = System.Convert.ToInt32(temp);
                 else
                     return false;
             }
             else {
                 temp = symb.Substring(0, symb.Length);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Dec_Integer))
+                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
                     addr = System.Convert.ToInt32(temp);
                 else
                     return false;
@@ -492,7 +492,7 @@ namespace Vallera.DalmeRio.Device.Siemens {
             if (symb.Length == 0)
                 return false;
 
-            if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Dec_Integer))
+            if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Decimal))
                 addr = System.Convert.ToInt32(symb);
             else
                 return false;
@@ -795,14 +795,14 @@ namespace Vallera.DalmeRio.Device.Siemens {
 
             string symb_add_device = DeviceSymbol;
             switch (AddressFormat) {
-                case AddressFormats.Dec:
+                case AddressFormats.Decimal:
                     symb_add_device += address.Address.ToString();
                     break;
                 case AddressFormats.Octal:
                     // An octal address is formatted from its unsigned value.
                     symb_add_device += NumericConvert.ToOctal(System.Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.Hex:
+                case AddressFormats.Hexadecimal:
                     symb_add_device += address.Address.ToString("X");
                     break;
                 default:
@@ -885,20 +885,20 @@ namespace Vallera.DalmeRio.Device.Siemens {
             // The number after the symbol is read in the base set by AddressFormat. For example
             // "1F" in Hex gives 31.
             switch (AddressFormat) {
-                case AddressFormats.Dec:
-                    if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Dec_Integer))
+                case AddressFormats.Decimal:
+                    if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Decimal))
                         addr = System.Convert.ToInt32(symb);
                     else
                         return false;
                     break;
                 case AddressFormats.Octal:
-                    if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Oct_Integer))
+                    if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Octal))
                         addr = System.Convert.ToInt32(symb, 8);
                     else
                         return false;
                     break;
-                case AddressFormats.Hex:
-                    if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Hex_Integer))
+                case AddressFormats.Hexadecimal:
+                    if (NumericConvert.IsNumeric(symb, NumericConvert.NumericType.Hexadecimal))
                         addr = System.Convert.ToInt32(symb, 16);
                     else
                         return false;

@@ -79,7 +79,7 @@ namespace Vallera.DalmeRio.Device.Dcl
 			if (addr.Length <= 0) return false;
 			if (addr.Length > 1 && !SupportArray) return false;
 			
-			if (NumericConvert.IsNumeric(temp , NumericConvert.NumericType.Hex))
+			if (NumericConvert.IsNumeric(temp , NumericConvert.NumericType.Hexadecimal))
 			{
 				address = Convert.ToInt32(temp, 16);
 			}

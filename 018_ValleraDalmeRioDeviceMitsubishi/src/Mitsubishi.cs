@@ -88,16 +88,16 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			switch (this.AddressFormat)
 			{
 				
-				case AddressFormats.DecimalSystem:		//10進位
+				case AddressFormats.Decimal:		//10進位
 					//不需轉換
 					res+=address.Address.ToString ();
 					break;
-				case AddressFormats.OctalSystem:		//8進位
+				case AddressFormats.Octal:		//8進位
 					//轉換成8進位
 					res+=NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
 					
 					break;
-				case AddressFormats.HexSystem:			//16進位
+				case AddressFormats.Hexadecimal:			//16進位
 					// For example, address 255 in hex format becomes the symbol followed by "FF".
 					res+=address.Address.ToString ("X");
 					break;
@@ -225,7 +225,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			{
 				
 					//共有 兩大類連線設定位址格式 一種十進位, 一種 8進位
-				case AddressFormats.DecimalSystem:		//10進位
+				case AddressFormats.Decimal:		//10進位
 					//不需轉換
 
 					if(NumericConvert.IsNumeric (s,Vallera.DalmeRio.NumericConvert.NumericType.Decimal ))
@@ -233,7 +233,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					else
 						return false;
 					break;
-				case AddressFormats.OctalSystem:		//8進位
+				case AddressFormats.Octal:		//8進位
 					//轉換成8進位
 					if(NumericConvert.IsNumeric (s,Vallera.DalmeRio.NumericConvert.NumericType.Octal ))
 						n=Convert.ToInt32 (s,8);		//將八進位轉成10進位 在指定給  n位址
@@ -241,8 +241,8 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 						return false;
 					
 					break;
-				case AddressFormats.HexSystem:			//16進位
-					if(NumericConvert.IsNumeric (s,Vallera.DalmeRio.NumericConvert.NumericType.Hex))
+				case AddressFormats.Hexadecimal:			//16進位
+					if(NumericConvert.IsNumeric (s,Vallera.DalmeRio.NumericConvert.NumericType.Hexadecimal))
 						n=Convert.ToInt32 (s,16);		//將16進位轉成10進位 在指定給  n位址
 					else
 						return false; 

@@ -313,7 +313,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                 AbstractMemoryDevice dev = (AbstractMemoryDevice)regcombo.SelectedItem;
                 // Radix, range and value follow the chosen device. Every change of device resets
                 // the address to its minimum.
-                if (dev.AddressFormat == AddressFormats.Hex)
+                if (dev.AddressFormat == AddressFormats.Hexadecimal)
                     AddrUpDown.Hexadecimal = true;
                 else
                     AddrUpDown.Hexadecimal = false;

@@ -292,7 +292,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					AbstractMemoryDevice info = regcombo.SelectedItem as AbstractMemoryDevice;
 					// Addresses are stored in decimal. An octal register shows its octal digits as
 					// a decimal number, e.g. stored 15 displays as 17.
-					if (info.AddressFormat == AddressFormats.Oct)
+					if (info.AddressFormat == AddressFormats.Octal)
 					{
 						// 轉換 10 進位 ==> 8 進位
 						AddrUpDown.Value = DecToOct(_address.Address);
@@ -399,7 +399,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			else 
 			{
 				AbstractMemoryDevice resItem = (AbstractMemoryDevice)regcombo.SelectedItem ;
-				if(resItem.AddressFormat == AddressFormats.Oct)
+				if(resItem.AddressFormat == AddressFormats.Octal)
 				{
 					// Octal registers set their limits in the same octal-digit form that is
 					// displayed, so typed values are compared as octal digits.
@@ -442,7 +442,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			AbstractMemoryDevice resItem = (AbstractMemoryDevice)regcombo.SelectedItem ;
 			_address.DeviceID = resItem.DeviceID;
 			
-			if(resItem.AddressFormat == AddressFormats.Oct)
+			if(resItem.AddressFormat == AddressFormats.Octal)
 			{
 				if(!IsOct(AddrUpDown.Value)) 
 				{

@@ -434,7 +434,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
             _address.DataType = _type;
             _address.SubAddress = (int)bitUpDown.Value;
 
-            if (md.AddressFormat == AddressFormats.OctalSystem)
+            if (md.AddressFormat == AddressFormats.Octal)
             {
                 if (!IsOct(AddrUpDown.Value))
                 {

@@ -274,7 +274,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 				{
 					AbstractMemoryDevice	p = regcombo.SelectedItem as AbstractMemoryDevice;
 
-					if (p.AddressFormat == AddressFormats.OCTDigital)
+					if (p.AddressFormat == AddressFormats.Octal)
 					{
 						// The stored address is a plain number, e.g. 15 is shown as 17.
 						AddrUpDown.Value = DecToOct(_address.Address);
@@ -382,7 +382,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			}
 			AbstractMemoryDevice Device = (AbstractMemoryDevice)regcombo.SelectedItem;
 
-			if (Device.AddressFormat == AddressFormats.OCTDigital)
+			if (Device.AddressFormat == AddressFormats.Octal)
 			{
 				// Bounds are converted to octal-digit form so the limits match what the spinner
 				// shows.
@@ -424,7 +424,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			{
 				AbstractMemoryDevice Device = (AbstractMemoryDevice)regcombo.SelectedItem;
 				_address.DeviceID = Device.DeviceID;
-				if (Device.AddressFormat == AddressFormats.OCTDigital)
+				if (Device.AddressFormat == AddressFormats.Octal)
 				{
 					if (IsOct(AddrUpDown.Value))
 					{

@@ -292,7 +292,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                 if (regcombo.SelectedIndex != -1)
                 {
                     Register = regcombo.SelectedItem as AbstractMemoryDevice;
-                    if (Register.AddressFormat == AddressFormats.OCT)
+                    if (Register.AddressFormat == AddressFormats.Octal)
                         AddrUpDown.Value = DecToOct(_address.Address);
                     else
                         AddrUpDown.Value = _address.Address;
@@ -393,7 +393,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
             AbstractMemoryDevice Register = (AbstractMemoryDevice)regcombo.SelectedItem;
 
             // Octal registers show their limits in octal-digit form, matching what the user types.
-            if (Register.AddressFormat == AddressFormats.OCT)
+            if (Register.AddressFormat == AddressFormats.Octal)
             {
                 AddrUpDown.Maximum = DecToOct(Register.Address_Max);
                 AddrUpDown.Minimum = DecToOct(Register.Address_Min);
@@ -438,7 +438,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
             // already written.
             _address.DeviceID = Register.DeviceID;
 
-            if (Register.AddressFormat == AddressFormats.OCT)
+            if (Register.AddressFormat == AddressFormats.Octal)
             {
                 if (!IsOct(AddrUpDown.Value))
                 {

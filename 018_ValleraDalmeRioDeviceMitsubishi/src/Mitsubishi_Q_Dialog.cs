@@ -276,7 +276,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi {
 				return;
 			}
 			AbstractMemoryDevice Device = (AbstractMemoryDevice)regcombo.SelectedItem;
-			if (Device.AddressFormat == AddressFormats.HexDigital)
+			if (Device.AddressFormat == AddressFormats.Hexadecimal)
 			{
 				// This changes only the display, e.g. 255 is shown as FF while Value stays 255.
 				AddrUpDown.Hexadecimal = true;			

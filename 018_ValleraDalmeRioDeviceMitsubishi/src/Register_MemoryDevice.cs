@@ -27,13 +27,13 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			AddressFormats aFormat = this.AddressFormat ;
 			switch(aFormat) 
 			{
-				case AddressFormats.Dec:   // 10進位
+				case AddressFormats.Decimal:   // 10進位
 					content += address.Address.ToString();
 					break;
-				case AddressFormats.Oct:   // 8進位
+				case AddressFormats.Octal:   // 8進位
 					content += NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
 					break;
-				case AddressFormats.Hex:   // 16進位
+				case AddressFormats.Hexadecimal:   // 16進位
 					content += address.Address.ToString("X");
 					break;
 				default:
@@ -46,13 +46,13 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 				content += "." ; 
 				switch(this.SubAddressFormat) 
 				{
-					case AddressFormats.Dec:   // 10進位
+					case AddressFormats.Decimal:   // 10進位
 						content += address.SubAddress.ToString();
 						break;
-					case AddressFormats.Oct:   // 8進位
+					case AddressFormats.Octal:   // 8進位
 						content += NumericConvert.ToOctal(Convert.ToUInt32(address.SubAddress));
 						break;
-					case AddressFormats.Hex:   // 16進位
+					case AddressFormats.Hexadecimal:   // 16進位
                         content += address.SubAddress.ToString("X");
 						break;
 					default:
@@ -159,22 +159,22 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 				// 找出此記憶元件的索引字格式 
 				switch(this.SubAddressFormat) 
 				{
-					case AddressFormats.Dec:   // 10進位
-						if(NumericConvert.IsNumeric(subAddr,NumericConvert.NumericType.Dec)) // 判斷是否為數字
+					case AddressFormats.Decimal:   // 10進位
+						if(NumericConvert.IsNumeric(subAddr,NumericConvert.NumericType.Decimal)) // 判斷是否為數字
 						{
 							subAddress = Convert.ToInt32(subAddr);
 						}
 						else
 							return false ;
 						break;
-					case AddressFormats.Oct:   // 8進位
-						if(NumericConvert.IsNumeric(subAddr,NumericConvert.NumericType.Oct)) // 判斷是否為數字
+					case AddressFormats.Octal:   // 8進位
+						if(NumericConvert.IsNumeric(subAddr,NumericConvert.NumericType.Octal)) // 判斷是否為數字
 							subAddress = Convert.ToInt32(subAddr,8);
 						else 
 							return false ;
 						break;
-					case AddressFormats.Hex:   // 16進位
-						if(NumericConvert.IsNumeric(subAddr,NumericConvert.NumericType.Hex)) // 判斷是否為數字
+					case AddressFormats.Hexadecimal:   // 16進位
+						if(NumericConvert.IsNumeric(subAddr,NumericConvert.NumericType.Hexadecimal)) // 判斷是否為數字
 							subAddress = Convert.ToInt32(subAddr,16);
 						else 
 							return false ;
@@ -189,22 +189,22 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			// 找出此記憶元件的變數格式 
 			switch(this.AddressFormat) 
 			{
-				case AddressFormats.Dec:   // 10進位
-					if(NumericConvert.IsNumeric(content,NumericConvert.NumericType.Dec)) // 判斷是否為數字
+				case AddressFormats.Decimal:   // 10進位
+					if(NumericConvert.IsNumeric(content,NumericConvert.NumericType.Decimal)) // 判斷是否為數字
 					{
 						address = Convert.ToInt32(content);
 					}
 					else
 						return false ;
 					break;
-				case AddressFormats.Oct:   // 8進位
-					if(NumericConvert.IsNumeric(content,NumericConvert.NumericType.Oct)) // 判斷是否為數字
+				case AddressFormats.Octal:   // 8進位
+					if(NumericConvert.IsNumeric(content,NumericConvert.NumericType.Octal)) // 判斷是否為數字
 						address = Convert.ToInt32(content,8);
 					else 
 						return false ;
 					break;
-				case AddressFormats.Hex:   // 16進位
-					if(NumericConvert.IsNumeric(content,NumericConvert.NumericType.Hex)) // 判斷是否為數字
+				case AddressFormats.Hexadecimal:   // 16進位
+					if(NumericConvert.IsNumeric(content,NumericConvert.NumericType.Hexadecimal)) // 判斷是否為數字
 						address = Convert.ToInt32(content,16);
 					else 
 						return false ;

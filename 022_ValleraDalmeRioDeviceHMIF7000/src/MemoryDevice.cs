@@ -28,13 +28,13 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
 
             switch (AddressFormat)
             {
-                case AddressFormats.DEC:
+                case AddressFormats.Decimal:
                     _out += address.Address.ToString();
                     break;
-                case AddressFormats.OCT:
+                case AddressFormats.Octal:
                     _out += NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.HEX:
+                case AddressFormats.Hexadecimal:
                     _out += address.Address.ToString("X");
                     break;
                 default:
@@ -47,13 +47,13 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
 
                 switch (SubAddressFormat)
                 {
-                    case AddressFormats.DEC:
+                    case AddressFormats.Decimal:
                         _out += address.SubAddress.ToString();
                         break;
-                    case AddressFormats.OCT:
+                    case AddressFormats.Octal:
                         _out += NumericConvert.ToOctal(Convert.ToUInt32(address.SubAddress));
                         break;
-                    case AddressFormats.HEX:
+                    case AddressFormats.Hexadecimal:
                         _out += address.SubAddress.ToString("X");
                         break;
                     default:
@@ -232,8 +232,8 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
 
                 switch (SubAddressFormat)
                 {
-                    case AddressFormats.DEC:
-                        if (NumericConvert.IsNumeric(substr, NumericConvert.NumericType.DEC))
+                    case AddressFormats.Decimal:
+                        if (NumericConvert.IsNumeric(substr, NumericConvert.NumericType.Decimal))
                         {
                             sub = Convert.ToInt32(substr);
                         }
@@ -242,8 +242,8 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
                             return false;
                         }
                         break;
-                    case AddressFormats.OCT:
-                        if (NumericConvert.IsNumeric(substr, NumericConvert.NumericType.OCT))
+                    case AddressFormats.Octal:
+                        if (NumericConvert.IsNumeric(substr, NumericConvert.NumericType.Octal))
                         {
                             sub = Convert.ToInt32(substr, 8);
                         }
@@ -252,8 +252,8 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
                             return false;
                         }
                         break;
-                    case AddressFormats.HEX:
-                        if (NumericConvert.IsNumeric(substr, NumericConvert.NumericType.HEX))
+                    case AddressFormats.Hexadecimal:
+                        if (NumericConvert.IsNumeric(substr, NumericConvert.NumericType.Hexadecimal))
                         {
                             sub = Convert.ToInt32(substr, 16);
                         }
@@ -272,8 +272,8 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
             
             switch (AddressFormat)
             {
-                case AddressFormats.DEC:
-                    if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.DEC))
+                case AddressFormats.Decimal:
+                    if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.Decimal))
                     {
                         addr = Convert.ToInt32(str);
                     }
@@ -282,8 +282,8 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
                         return false;
                     }
                     break;
-                case AddressFormats.OCT:
-                    if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.OCT))
+                case AddressFormats.Octal:
+                    if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.Octal))
                     {
                         addr = Convert.ToInt32(str, 8);
                     }
@@ -292,8 +292,8 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
                         return false;
                     }
                     break;
-                case AddressFormats.HEX:
-                    if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.HEX))
+                case AddressFormats.Hexadecimal:
+                    if (NumericConvert.IsNumeric(str, NumericConvert.NumericType.Hexadecimal))
                     {
                         addr = Convert.ToInt32(str, 16);
                     }

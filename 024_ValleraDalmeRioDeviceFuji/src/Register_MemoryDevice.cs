@@ -26,7 +26,7 @@ namespace Vallera.DalmeRio.Device.Fuji
 					// In octal areas the address is written in base 8.
 					ans+=NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
 					break;
-				case AddressFormats.Hex:
+				case AddressFormats.Hexadecimal:
 					ans+=address.Address.ToString("X");
 					break;
 				default:
@@ -110,14 +110,14 @@ namespace Vallera.DalmeRio.Device.Fuji
 				// The bit number is read from the last two characters, matching the two-digit form
 				// of ConvertToString.
 				string temp=Symbol.Substring(Symbol.Length-2,2);
-				if (NumericConvert.IsNumeric(temp,NumericConvert.NumericType.D))	// 看是不是符號啊
+				if (NumericConvert.IsNumeric(temp,NumericConvert.NumericType.Decimal))	// 看是不是符號啊
 					Subaddr=Convert.ToInt32(temp);
 				else
 					return false;
 				Symbol=Symbol.Substring(0,Symbol.Length-2);
 			}
 			// The address is always read as decimal, whatever AddressFormat says.
-			if (NumericConvert.IsNumeric(Symbol,NumericConvert.NumericType.D))	// 看是不是符號啊
+			if (NumericConvert.IsNumeric(Symbol,NumericConvert.NumericType.Decimal))	// 看是不是符號啊
 				Addr=Convert.ToInt32(Symbol);
 			else
 				return false;

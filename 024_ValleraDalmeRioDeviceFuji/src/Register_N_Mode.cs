@@ -103,7 +103,7 @@ namespace Vallera.DalmeRio.Device.Fuji
 
 			tagname = tagname.Substring(base.DeviceSymbol.Length);			//取出寄存器后的地址
 			
-			if (NumericConvert.IsNumeric(tagname, NumericConvert.NumericType.hex))
+			if (NumericConvert.IsNumeric(tagname, NumericConvert.NumericType.Hexadecimal))
 			{
 				// The text after the symbol is parsed as hexadecimal.
 				address = Convert.ToInt32(tagname,16);

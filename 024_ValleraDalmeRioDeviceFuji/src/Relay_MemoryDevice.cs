@@ -119,14 +119,14 @@ namespace Vallera.DalmeRio.Device.Fuji
 
 			int Addr=0,Subaddr=0;
 			// Address
-			if (NumericConvert.IsNumeric(splits[1],NumericConvert.NumericType.D))
+			if (NumericConvert.IsNumeric(splits[1],NumericConvert.NumericType.Decimal))
 				Addr=Convert.ToInt32(splits[1],10);
 			else
 				return false;
 			// SubAddress
 			if (type==PlcData.BIT)
 			{
-				if (NumericConvert.IsNumeric(splits[2],NumericConvert.NumericType.D))
+				if (NumericConvert.IsNumeric(splits[2],NumericConvert.NumericType.Decimal))
 					Subaddr=Convert.ToInt32(splits[2],10);
 				else
 					return false;

@@ -134,7 +134,7 @@ namespace Vallera.DalmeRio.Device.Fuji
 			int address = 0;
 			if (isWord)
 			{
-				if (NumericConvert.IsNumeric(tagname, NumericConvert.NumericType.hex))
+				if (NumericConvert.IsNumeric(tagname, NumericConvert.NumericType.Hexadecimal))
 				{
 					// Word numbers are stored as bit addresses: text WM13 (with symbol M) becomes
 					// 0x13 << 4 = 0x130.
@@ -147,7 +147,7 @@ namespace Vallera.DalmeRio.Device.Fuji
 			}
 			else
 			{
-				if (NumericConvert.IsNumeric(tagname, NumericConvert.NumericType.hex))
+				if (NumericConvert.IsNumeric(tagname, NumericConvert.NumericType.Hexadecimal))
 				{
 					address = Convert.ToInt32(tagname, 16);
 				}

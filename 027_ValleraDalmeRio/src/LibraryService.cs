@@ -103,7 +103,7 @@ namespace Vallera.DalmeRio
             
             foreach (BaseComponent bc in list)
             {
-                DrawingEventArgs args = new DrawingEventArgs(g, Size.Empty, false, Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Normal, project);                
+                DrawingEventArgs args = new DrawingEventArgs(g, Size.Empty, false, Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Design, project);                
                 // Shifts so the union's top-left draws at (0,0). It is undone after each component
                 // so every component starts from the same transform.
                 g.TranslateTransform(-bounds.Left, -bounds.Top, System.Drawing.Drawing2D.MatrixOrder.Append);                                

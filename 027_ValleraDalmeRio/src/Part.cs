@@ -149,7 +149,7 @@ namespace Vallera.DalmeRio
 		public BaseComponent[] CreatePart(Vallera.DalmeRio.Project.ScreenCollection manager)
 		{
 			MemoryStream ms = new MemoryStream(this._Data);
-			Vallera.DalmeRio.Component.ComponentPersistentArgs args = new Vallera.DalmeRio.Component.ComponentPersistentArgs(PersistentAction.Paste, manager.Project.DesignerHost);
+			Vallera.DalmeRio.Component.ComponentPersistentArgs args = new Vallera.DalmeRio.Component.ComponentPersistentArgs(PersistentAction.Paster, manager.Project.DesignerHost);
 			Vallera.DalmeRio.PersistentHelper p = new Vallera.DalmeRio.PersistentHelper();
 
 			PersistentReader reader = new PersistentReader(ms, System.Text.Encoding.Unicode);
@@ -172,7 +172,7 @@ namespace Vallera.DalmeRio
 
 				string[] md5List = args.ImagePersistent.GetMD5s();
 			
-				ImageItem[] items = args.ImagePersistent.GetItems();
+				string[] items = args.ImagePersistent.GetItems();
 
 				foreach(string md5key in md5List)
 				{

@@ -7,7 +7,6 @@ namespace Vallera.DalmeRio
 	using System.Collections;
 	using System.Drawing.Imaging;
 	using Vallera.DalmeRio.Component;
-	using Vallera.DalmeRio.Error;
 	using Vallera.DalmeRio.Project;
 
 	public class PartLibrary : IDisposable
@@ -117,7 +116,7 @@ namespace Vallera.DalmeRio
 		{
 			string strFormat = "Part Library";
 			PersistentReader reader = new PersistentReader(input, Encoding.Unicode);
-			PersistentArgs args = new PersistentArgs(PersistentAction.Restore);
+			PersistentArgs args = new PersistentArgs(PersistentAction.Load);
 			char[] chars;
 
 			// 12 is the length of "Part Library"; the signature and this count must change

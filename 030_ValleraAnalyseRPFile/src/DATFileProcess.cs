@@ -149,6 +149,67 @@ namespace Vallera.AnalyseRPFile
 
 
 		/// <summary>
+		/// Reads the panel's Variable.dat (layouts 1000 to 1600) into a table of VariableStructure
+		/// keyed by the variable ID that the recipe list file refers to.
+		/// </summary>
+		public static Hashtable LoadFromVariableFile(Stream stream)
+		{
+			BinaryReader reader = new BinaryReader(stream);
+			Hashtable table = new Hashtable();
+			int version = reader.ReadInt32();
+			int count = reader.ReadInt32();
+			for(int i=0;i<count;i++)
+			{
+				VariableStructure var = new VariableStructure();
+				var.ID = reader.ReadInt32();
+				if(version < 1200)
+				{
+					reader.ReadBytes(16);	//connection
+					reader.ReadBytes(8);
+				}
+				else
+				{
+					var.Index = new Guid(reader.ReadBytes(16));
+					reader.ReadBytes(8);
+				}
+				reader.ReadBytes(12);	//register, address, sub address
+				var.DataType = (DataTypes)reader.ReadInt32();
+				reader.ReadBytes(8);	//length
+				if(version < 1200)
+				{
+					var.Index = new Guid(reader.ReadBytes(16));
+				}
+				if(version >= 1100)
+				{
+					StringProcess.ReaderString(reader);	//name
+					StringProcess.ReaderString(reader);	//comment
+					reader.ReadInt32();
+				}
+				if(version >= 1300)
+				{
+					reader.ReadBytes(20);	//cycle
+				}
+				if(version >= 1400)
+				{
+					StringProcess.ReaderString(reader);	//address text
+					reader.ReadBytes(12);
+				}
+				if(version == 1500)
+				{
+					reader.ReadByte();
+				}
+				else if(version >= 1600)
+				{
+					reader.ReadInt32();
+				}
+				table[var.ID] = var;
+			}
+			reader.Close();
+			stream.Close();
+			return table;
+		}
+
+		/// <summary>
 		/// The block sizes and IDs are read and discarded. The string counts that follow are read
 		/// only to skip those strings.
 		/// </summary>

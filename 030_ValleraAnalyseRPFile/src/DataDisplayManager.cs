@@ -107,6 +107,35 @@ namespace Vallera.AnalyseRPFile
 		}
 
 		/// <summary>
+		/// Builds a record from a row: the Guid, the name and the values as shown (with the point
+		/// placed).
+		/// </summary>
+		public RecordStructure GetRecord(DataRow row)
+		{
+			RecordStructure record = new RecordStructure();
+			record.Index = new Guid((string)row[0]);
+			record.DataName = row[1] as string;
+			for(int i = 2 ; i < this._table.Columns.Count ; i++)
+			{
+				record.Values.Add(row[i]);
+			}
+			return record;
+		}
+
+		/// <summary>
+		/// Returns the record of the row with this Guid, or null when there is no such row.
+		/// </summary>
+		public RecordStructure GetRecord(Guid Index)
+		{
+			DataRow[] rows = this._table.Select(this._table.Columns[0].ColumnName + " = '" + Index.ToString() + "'");
+			if(rows.Length == 0)
+			{
+				return null;
+			}
+			return GetRecord(rows[0]);
+		}
+
+		/// <summary>
 		/// Finds the row by its Guid text. If there is no match or more than one, the call does
 		/// nothing.
 		/// </summary>

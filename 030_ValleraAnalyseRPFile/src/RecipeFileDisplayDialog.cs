@@ -433,7 +433,7 @@ namespace Vallera.AnalyseRPFile
 		private void LoadFromTMFFile()
 		{
 			string fileFulName = this.GetType().Assembly.CodeBase;
-			fileFulName = fileFulName.Substring(8,fileFulName.LastIndexOf(@"/")+1) + ".tmf";
+			fileFulName = Path.GetDirectoryName(new Uri(fileFulName).LocalPath) + Path.DirectorySeparatorChar + ".tmf";
 			FileInfo file = new FileInfo(fileFulName);
 			// With no settings file, the defaults stay in force: language 2057 and a new
 			// ConnectStructure.
@@ -455,7 +455,7 @@ namespace Vallera.AnalyseRPFile
 		private void SaveToTMFFile()
 		{
 			string fileFulName = this.GetType().Assembly.CodeBase;
-			fileFulName = fileFulName.Substring(8,fileFulName.LastIndexOf(@"/")+1) + ".tmf";
+			fileFulName = Path.GetDirectoryName(new Uri(fileFulName).LocalPath) + Path.DirectorySeparatorChar + ".tmf";
 			// OpenOrCreate does not truncate, so a shorter write leaves old bytes at the end. The
 			// loader only reads the four leading fields.
 			FileStream fs = new FileStream(fileFulName,FileMode.OpenOrCreate);

@@ -76,8 +76,8 @@ namespace Vallera.DalmeRio
 			this.fKeywordMap.Add( "MOD", TokenType.isKeyWordD );
 			this.fKeywordMap.Add( "MOV", TokenType.isKeyWordD );
 
-			this.fKeywordMap.Add( "RET", TokenType.isKeyWord );
-			this.fKeywordMap.Add( "GOTO", TokenType.isKeyWord );
+			this.fKeywordMap.Add( "RET", TokenType.isFlowControlKeyWord );
+			this.fKeywordMap.Add( "GOTO", TokenType.isFlowControlKeyWord );
 			this.fKeywordMap.Add( "CALL", TokenType.isCall );
 			this.fKeywordMap.Add( "ON", TokenType.isKeyWord );
 			this.fKeywordMap.Add( "OFF", TokenType.isKeyWord );

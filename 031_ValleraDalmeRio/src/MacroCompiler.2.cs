@@ -407,12 +407,17 @@ namespace Vallera.DalmeRio
         isKeyWord, isKeyWordS, isKeyWordD, isKeyWordSS, isKeyWordSD,
         isTag, isConditionSymbol, isOperationSymbol, isTagSymbol, isOtherSymbol,
         isSplit, isUnknow, isString, isValue, isSymbol, isBlockKeyWord, isFloat,
-        isCall
+        isCall, isFlowControlKeyWord
     }
 
     public enum CommandType
     {
-        isNormal, isSingleIf, isMultipleIf
+        isNormal, isSingleIf, isMultipleIf, isEnd,
+        /// <summary>
+        /// ELSE, ELSEIF and ENDIF not yet tied to a block IF; they keep the value a new Token
+        /// starts with.
+        /// </summary>
+        isExtensiveCommand = isNormal
     }
 
     public enum ParameterType

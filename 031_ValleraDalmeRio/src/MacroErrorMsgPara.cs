@@ -1,5 +1,4 @@
 using System;
-using Vallera.DalmeRio.Communication;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
 
@@ -64,7 +63,7 @@ namespace Vallera.DalmeRio
 		{
 			get
 			{
-				return MessageType.Macro;
+				return MessageType.MACROERROR;
 			}
 		}
 

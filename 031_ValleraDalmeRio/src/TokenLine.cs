@@ -122,7 +122,7 @@ namespace Vallera.DalmeRio
             }
             else if (fMacroLine.Count == 2)
             {
-                if (fMacroLine[0].Type == TokenType.isEndLine ||
+                if (fMacroLine[0].Type == TokenType.isFlowControlKeyWord ||
                     fMacroLine[0].Type == TokenType.isBlockKeyWord)
                 {
                     fCommand = fMacroLine[0];
@@ -173,7 +173,7 @@ namespace Vallera.DalmeRio
                 // Order matters: a leading keyword or block token wins over a keyword in the third
                 // place.
                 if (fMacroLine[0].Type == TokenType.isKeyWordD ||
-                    fMacroLine[0].Type == TokenType.isEndLine  ||
+                    fMacroLine[0].Type == TokenType.isFlowControlKeyWord  ||
                     fMacroLine[0].Type == TokenType.isBlockKeyWord)
                 {
                     fCommand = fMacroLine[0];

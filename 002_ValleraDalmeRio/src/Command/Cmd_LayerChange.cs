@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;
 
-using Vallera.DalmeRio.Title;
 
 namespace Vallera.DalmeRio.Command {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Vallera.DalmeRio.Designer;
 using Vallera.DalmeRio.Component;
 
 namespace Vallera.DalmeRio.Command

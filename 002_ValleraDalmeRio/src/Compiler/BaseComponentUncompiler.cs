@@ -1,6 +1,5 @@
 using System.Data;
 using System.IO;
-using Vallera.DalmeRio.Editor;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.ToolBox;
 using Vallera.DalmeRio.Project;

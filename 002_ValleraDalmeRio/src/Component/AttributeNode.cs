@@ -1,6 +1,5 @@
 using Vallera.DalmeRio.Properties;
 using System.ComponentModel;
-using Vallera.DalmeRio.Designer;
 
 namespace Vallera.DalmeRio.Component 
 {

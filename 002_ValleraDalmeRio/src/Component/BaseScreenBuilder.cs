@@ -1,4 +1,3 @@
-using Vallera.DalmeRio.Designer;
 using Vallera.DalmeRio.Compiler;
 
 namespace Vallera.DalmeRio.Component 

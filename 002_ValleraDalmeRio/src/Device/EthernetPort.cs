@@ -1,9 +1,7 @@
 using System;
 using System.Xml;
 
-using Vallera.DalmeRio.Lib;
 
-using Vallera.DalmeRio.Lib.Device;
 
 namespace Vallera.DalmeRio.Device
 {

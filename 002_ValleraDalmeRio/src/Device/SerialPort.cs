@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Xml;
 
-using Vallera.DalmeRio.Lib;
-using Vallera.DalmeRio.Lib.Device;
 
 namespace Vallera.DalmeRio.Device
 {

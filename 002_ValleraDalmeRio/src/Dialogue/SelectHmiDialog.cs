@@ -7,7 +7,6 @@ using DevExpress.Utils;
 using System.Resources;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Profile;
 using Vallera.DalmeRio.Device;
 using Vallera.DalmeRio.Service;
 

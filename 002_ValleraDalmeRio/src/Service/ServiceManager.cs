@@ -85,6 +85,13 @@ namespace Vallera.DalmeRio.Service
 		}
 		#endregion
 
+		/// <summary>Keys under which Initialize registers the services.</summary>
+		public class Services
+		{
+			public const string WorkbenchService = "WorkbenchService";
+			public const string PropertyService = "PropertyService";
+		}
+
 		private ServiceManager()
 		{
 		}

@@ -202,7 +202,7 @@ namespace Vallera.DalmeRio.Design
 		public void Copy(DesignSurface source,SelectionCollection list)
 		{
 			System.IO.MemoryStream stream=new System.IO.MemoryStream();
-			ComponentPersistentArgs parg=new ComponentPersistentArgs(PersistentAction.CopyToClipboard,source.DesignerHost);
+			ComponentPersistentArgs parg=new ComponentPersistentArgs(PersistentAction.Copy,source.DesignerHost);
 			PersistentHelper helper=new PersistentHelper();
 			PersistentWriter writer=new PersistentWriter(stream,System.Text.Encoding.Unicode);
 			helper.SaveToStream(list.ToArray(),writer,parg);
@@ -224,7 +224,7 @@ namespace Vallera.DalmeRio.Design
 				return null;
 			
 			ObjectStorage myData=(ObjectStorage)cilpboardData.GetData(typeof(ObjectStorage));
-            ComponentPersistentArgs parg = new ComponentPersistentArgs(PersistentAction.PasteFromClipboard,
+            ComponentPersistentArgs parg = new ComponentPersistentArgs(PersistentAction.Paster,
                 source.DesignerHost);
 			PersistentHelper helper=new PersistentHelper();
             PersistentReader reader = new PersistentReader(myData.DataStream, System.Text.Encoding.Unicode);

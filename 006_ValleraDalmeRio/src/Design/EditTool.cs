@@ -63,7 +63,7 @@ namespace Vallera.DalmeRio.Design
 				path.Dispose();
 			}
 			
-			_component.Paint(new DrawingEventArgs(e.Graphics,doc.GridSize,false,e.ClipRectangle,DrawMode.Normal, doc.Project));
+			_component.Paint(new DrawingEventArgs(e.Graphics,doc.GridSize,false,e.ClipRectangle,Vallera.DalmeRio.Component.DrawMode.Design, doc.Project));
 			// Undo the earlier translation so later painters on the same Graphics are not offset.
 			e.Graphics.TranslateTransform(-rect.X,-rect.Y,MatrixOrder.Append);
 

@@ -433,7 +433,7 @@ namespace Vallera.DalmeRio.Design
 				g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
 				g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
 				DrawingEventArgs eg = new DrawingEventArgs( g,
-					doc.GridSize,doc.DisplyGrid ,Rectangle.Empty,DrawMode.Designer,doc.Project );
+					doc.GridSize,doc.DisplyGrid ,Rectangle.Empty,Vallera.DalmeRio.Component.DrawMode.Design,doc.Project );
 				Pen drawingPen = new Pen( Color.FromArgb(128,255,128) );
 
 				foreach(BaseComponent shape in doc.Selections)

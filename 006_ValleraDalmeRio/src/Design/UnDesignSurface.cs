@@ -365,7 +365,7 @@ namespace Vallera.DalmeRio.Design
 									doc.GridSize,
 									doc.DisplyGrid,
 									Rectangle.Empty,
-									Vallera.DalmeRio.Component.DrawMode.Normal,
+									Vallera.DalmeRio.Component.DrawMode.Design,
 									doc.Project);
 								// The transform is appended, shifted to the snapshot origin before
 								// each component paints and shifted back afterwards, so every

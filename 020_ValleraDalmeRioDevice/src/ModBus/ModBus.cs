@@ -129,7 +129,7 @@ namespace Vallera.DalmeRio.Device.ModBus
                 case AddressFormats.Octal:
                     ret += NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.Hex:
+                case AddressFormats.Hexadecimal:
                     // "X" gives upper-case hex digits with no prefix, e.g. 255 becomes "FF".
                     ret += address.Address.ToString("X");
                     break;
@@ -245,8 +245,8 @@ namespace Vallera.DalmeRio.Device.ModBus
                     else
                         return false;
                     break;
-                case AddressFormats.Hex:
-                    if (NumericConvert.IsNumeric(upet, NumericConvert.NumericType.Hex))
+                case AddressFormats.Hexadecimal:
+                    if (NumericConvert.IsNumeric(upet, NumericConvert.NumericType.Hexadecimal))
                         addr = Convert.ToInt32(upet, 16);
                     else
                         return false;

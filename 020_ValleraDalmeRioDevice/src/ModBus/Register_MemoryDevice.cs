@@ -35,7 +35,7 @@ namespace Vallera.DalmeRio.Device.ModBus
                 case AddressFormats.Octal:
                     ret += NumericConvert.ToOctal(Convert.ToUInt32(address.Address));
                     break;
-                case AddressFormats.Hex:
+                case AddressFormats.Hexadecimal:
                     ret += address.Address.ToString("X");
                     break;
                 default:
@@ -54,7 +54,7 @@ namespace Vallera.DalmeRio.Device.ModBus
                     case AddressFormats.Octal:
                         ret += NumericConvert.ToOctal(Convert.ToUInt32(address.SubAddress));
                         break;
-                    case AddressFormats.Hex:
+                    case AddressFormats.Hexadecimal:
                         ret += address.SubAddress.ToString("X");
                         break;
                     default:
@@ -104,8 +104,8 @@ namespace Vallera.DalmeRio.Device.ModBus
                         else
                             return false;
                         break;
-                    case AddressFormats.Hex:
-                        if (NumericConvert.IsNumeric(SubAddress_temp, NumericConvert.NumericType.Hex))
+                    case AddressFormats.Hexadecimal:
+                        if (NumericConvert.IsNumeric(SubAddress_temp, NumericConvert.NumericType.Hexadecimal))
                             SubAddress = Convert.ToInt32(SubAddress_temp, 16);
                         else
                             return false;
@@ -130,8 +130,8 @@ namespace Vallera.DalmeRio.Device.ModBus
                     else
                         return false;
                     break;
-                case AddressFormats.Hex:
-                    if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Hex))
+                case AddressFormats.Hexadecimal:
+                    if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Hexadecimal))
                         Address = Convert.ToInt32(temp, 16);
                     else
                         return false;

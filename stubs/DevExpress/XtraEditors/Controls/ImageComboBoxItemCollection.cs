@@ -1,0 +1,31 @@
+// Stand-in for DevExpress DevExpress.XtraEditors.Controls.ImageComboBoxItemCollection, written from this project's callers.
+namespace DevExpress.XtraEditors.Controls
+{
+    /// <summary>The items of an image combo box editor.</summary>
+    public class ImageComboBoxItemCollection : ComboBoxItemCollection
+    {
+        public new ImageComboBoxItem this[int index]
+        {
+            get { return (ImageComboBoxItem)base[index]; }
+            set { base[index] = value; }
+        }
+
+        /// <summary>The item holding <paramref name="value"/>, or null.</summary>
+        internal ImageComboBoxItem GetItem(object value)
+        {
+            int index = IndexOfValue(value);
+            return index < 0 ? null : this[index];
+        }
+
+        internal int IndexOfValue(object value)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                object v = this[i].Value;
+                if (Equals(v, value) || (v != null && value != null && v.ToString() == value.ToString()))
+                    return i;
+            }
+            return -1;
+        }
+    }
+}

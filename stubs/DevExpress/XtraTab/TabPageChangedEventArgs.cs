@@ -1,0 +1,19 @@
+// Stand-in for DevExpress DevExpress.XtraTab.TabPageChangedEventArgs, written from this project's callers.
+using System;
+
+namespace DevExpress.XtraTab
+{
+    /// <summary>The selected tab page has changed.</summary>
+    public class TabPageChangedEventArgs : EventArgs
+    {
+        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        {
+            PrevPage = prevPage;
+            Page = page;
+        }
+
+        public XtraTabPage PrevPage { get; private set; }
+
+        public XtraTabPage Page { get; private set; }
+    }
+}
