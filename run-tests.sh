@@ -4,10 +4,12 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Vallera.sln -nologo -v q -clp:ErrorsOnly
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The runner runs from the tests' folder, so that Application.StartupPath is the folder of the DLLs,
+# as it is bin/ for the programs.
+cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* tests/Vallera.Tests/bin/
 log=$(mktemp)
 status=0
-(cd tests/Vallera.Tests/bin && MONO_IOMAP=all xvfb-run -a mono "$runner" Vallera.Tests.dll -noappdomain -parallel none) 2>&1 | tee "$log" || status=$?
+(cd tests/Vallera.Tests/bin && MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Vallera.Tests.dll -noappdomain -parallel none) 2>&1 | tee "$log" || status=$?
 summary=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$log" | tail -n 1 || true)
 rm -f "$log"
 if [ -z "$summary" ]; then

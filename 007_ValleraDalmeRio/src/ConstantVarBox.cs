@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using Vallera.DalmeRio.Script;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.UI;
 

@@ -3,7 +3,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 using System.Collections;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.Tag;
 using Vallera.DalmeRio.Project;
 
 namespace Vallera.DalmeRio

@@ -349,7 +349,7 @@ namespace Vallera.DalmeRio.Device.LG
 
             // The bit spinner is shown only when editing bit addresses on a device with
             // sub-addresses.
-            if (_supportDataType == DataType.BIT)
+            if (_supportDataType == (int)DataTypeMode.BIT)
             {
                 spanel.Visible = ammoryDevice.HaveSubAddress;
                 bitUpDown.Value = 0;
@@ -376,7 +376,7 @@ namespace Vallera.DalmeRio.Device.LG
             _address.DataType = _supportDataType;
 
             // A sub-address is stored only for bit addresses; every other case gets 0.
-            if (x.HaveSubAddress == true &&  _address.DataType == DataType.BIT)
+            if (x.HaveSubAddress == true &&  _address.DataType == (int)DataTypeMode.BIT)
             {
                 _address.SubAddress = (int)bitUpDown.Value;
             }

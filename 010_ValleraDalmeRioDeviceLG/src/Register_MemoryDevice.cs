@@ -51,7 +51,7 @@ namespace Vallera.DalmeRio.Device.LG
                 return false;
             if (address.Length > 1 && SupportArray == false)
                 return false;
-            if (address.Length > 1 && address.DataType == DataType.BIT)
+            if (address.Length > 1 && address.DataType == (int)DataTypeMode.BIT)
                 return false;
 
 
@@ -82,17 +82,17 @@ namespace Vallera.DalmeRio.Device.LG
             // Only the low four bits of DataType choose the width here.
             switch (address.DataType & (int)0x0F)
             {
-                case DataType.BIT:
+                case (int)DataTypeMode.BIT:
                     offset = address.Length;
                     break;
-                case DataType.BYTE:
+                case (int)DataTypeMode.BYTE:
                     offset = address.Length * 8;
                     break;
-                case DataType.WORD:
+                case (int)DataTypeMode.WORD:
                     offset = address.Length * 16;
                     break;
-                case DataType.DWORD:
-                case DataType.FLOAT:
+                case (int)DataTypeMode.DWORD:
+                case (int)DataTypeMode.FLOAT:
                     offset = address.Length * 32;
                     break;
             }
@@ -168,11 +168,11 @@ namespace Vallera.DalmeRio.Device.LG
             // Types not listed leave offset at 0, which returns the same address.
             switch (address.DataType)
             {
-                case DataType.WORD:
+                case (int)DataTypeMode.WORD:
                 case 131:
                     offset = address.Length * 16;
                     break;
-                case DataType.DWORD:
+                case (int)DataTypeMode.DWORD:
                 case 132:
                 case 133:
                     offset = address.Length * 32;

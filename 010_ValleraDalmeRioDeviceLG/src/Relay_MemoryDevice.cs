@@ -60,7 +60,7 @@ namespace Vallera.DalmeRio.Device.LG
             if (address.Length > 1 && SupportArray == false)
                 return false;
             // Bit arrays are never accepted.
-            if (address.Length > 1 && address.DataType == DataType.BIT)
+            if (address.Length > 1 && address.DataType == (int)DataTypeMode.BIT)
                 return false;
 
 
@@ -93,15 +93,15 @@ namespace Vallera.DalmeRio.Device.LG
             // so Address + 1 must not pass Address_Max.
             switch (address.DataType)
             {
-                case DataType.BIT:
+                case (int)DataTypeMode.BIT:
                     offset = address.Length - 1;
                     offset += address.SubAddress;
                     break;
-                case DataType.WORD:
+                case (int)DataTypeMode.WORD:
                 case 131:
                     offset = address.Length * 16 - 1;
                     break;
-                case DataType.DWORD:
+                case (int)DataTypeMode.DWORD:
                 case 132:
                 case 133:
                     offset = address.Length * 32 - 1;
@@ -125,7 +125,7 @@ namespace Vallera.DalmeRio.Device.LG
 
             // Wider-than-bit types must start on a word: sub-address 0, or on devices without
             // sub-addresses, (Address - Address_Min) a multiple of Alignment.
-            if ((address.DataType & (int)0x0F) > DataType.BIT)
+            if ((address.DataType & (int)0x0F) > (int)DataTypeMode.BIT)
             {
 
                 if (HaveSubAddress == true)
@@ -224,14 +224,14 @@ namespace Vallera.DalmeRio.Device.LG
 
             switch (address.DataType)
             {
-                case DataType.BIT:
+                case (int)DataTypeMode.BIT:
                     offset = address.Length;
                     break;
-                case DataType.WORD:
+                case (int)DataTypeMode.WORD:
                 case 131:
                     offset = address.Length * 16;
                     break;
-                case DataType.DWORD:
+                case (int)DataTypeMode.DWORD:
                 case 132:
                 case 133:
                     offset = address.Length * 32;

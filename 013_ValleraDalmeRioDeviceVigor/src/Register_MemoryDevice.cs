@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Device.Vigor
 
             // Any Bit-type address gets a "." sub-address suffix, even on a device whose elements
             // are single bits.
-            if(address.DataType==PlcDataType.Bit)
+            if(address.DataType==(int)DataTypes.Bit)
             {
                 output+=".";
                 switch(base.SubAddressFormat)
@@ -85,7 +85,7 @@ namespace Vallera.DalmeRio.Device.Vigor
                 return false;
             }
 
-            if(address.Length>1&&address.DataType==PlcDataType.Bit)
+            if(address.Length>1&&address.DataType==(int)DataTypes.Bit)
             {
                 return false;
             }
@@ -122,17 +122,17 @@ namespace Vallera.DalmeRio.Device.Vigor
 			int count=0;
 			switch(address.DataType&0xF)
 			{
-				case PlcDataType.Bit:
+				case (int)DataTypes.Bit:
 					count=address.Length;
 					break;
-				case PlcDataType.Byte:
+				case (int)DataTypes.Byte:
 					count=address.Length*8;
 					break;
-				case PlcDataType.Word:
+				case (int)DataTypes.Word:
 					count=address.Length*16;
 					break;
-				case PlcDataType.DWord:
-				case PlcDataType.Float:
+				case (int)DataTypes.DWord:
+				case (int)DataTypes.Float:
 					count=address.Length*32;
 					break;
 			}
@@ -180,7 +180,7 @@ namespace Vallera.DalmeRio.Device.Vigor
 
             // Only an exact Bit type takes the "address.sub" form; every other type must be a
             // plain number.
-            if(type==PlcDataType.Bit)
+            if(type==(int)DataTypes.Bit)
             {
                 int FindIndex=Symbol.IndexOf(".");
 
@@ -300,13 +300,13 @@ namespace Vallera.DalmeRio.Device.Vigor
 			PlcAddress output=address;
 			switch(address.DataType)
 			{
-				case PlcDataType.Word:
-				case (PlcDataType.Array|PlcDataType.Word):
+				case (int)DataTypes.Word:
+				// case (PlcDataType.Array|PlcDataType.Word): no array type code is declared (DataTypes); arrays use PlcAddress.Length
 					length=address.Length*16;
 					break;
-				case PlcDataType.DWord:
-				case (PlcDataType.Array|PlcDataType.DWord):
-				case (PlcDataType.Array|PlcDataType.Float):
+				case (int)DataTypes.DWord:
+				// case (PlcDataType.Array|PlcDataType.DWord): no array type code is declared (DataTypes); arrays use PlcAddress.Length
+				// case (PlcDataType.Array|PlcDataType.Float): no array type code is declared (DataTypes); arrays use PlcAddress.Length
 					length=address.Length*32;
 					break;
 			}

@@ -414,7 +414,7 @@ namespace Vallera.DalmeRio.Device.Vigor
 			
 			// The bit picker appears only when bits are picked inside a word-sized device. Its
 			// range is 0 to NumberOfBits-1, e.g. 0..15 for a 16-bit device.
-			if(memoryDevice.DataType!=PlcDataType.Bit&&_supportDataType==PlcDataType.Bit)
+			if(memoryDevice.DataType!=(int)DataTypes.Bit&&_supportDataType==(int)DataTypes.Bit)
 			{
 				spanel.Visible=true;
                 bitUpDown.Maximum=memoryDevice.NumberOfBits-1;
@@ -464,7 +464,7 @@ namespace Vallera.DalmeRio.Device.Vigor
 
 			_address.DataType=_supportDataType;
 
-			if(memoryDevice.DataType!=PlcDataType.Bit&&_supportDataType==PlcDataType.Bit)
+			if(memoryDevice.DataType!=(int)DataTypes.Bit&&_supportDataType==(int)DataTypes.Bit)
 			{
 			    _address.SubAddress=(int)bitUpDown.Value;
 			}

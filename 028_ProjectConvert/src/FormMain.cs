@@ -11,7 +11,6 @@ using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Device;
-using Vallera.DalmeRio.HMI;
 
 namespace ProjectConvert
 {

@@ -53,8 +53,9 @@ namespace Vallera.DalmeRio.Service {
 		/// <summary>根據註冊資料，建立對應的類別</summary>
 		private Object CreateInstance(String dll,String typeName) {
 			// LoadFile needs an absolute path, which is why the callers prefix the DLL name with
-			// Application.StartupPath.
-			Assembly asm   = Assembly.LoadFile(dll);
+			// Application.StartupPath; the path is given in this system's form so that an assembly
+			// already loaded from it is not loaded a second time.
+			Assembly asm   = Assembly.LoadFile(dll.Replace('\\', Path.DirectorySeparatorChar));
 			// GetType returns null for a type name that is not in the assembly, and CreateInstance
 			// then throws on that null.
 			Type t         = asm.GetType(typeName);

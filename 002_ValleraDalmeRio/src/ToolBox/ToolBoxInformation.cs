@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.ToolBox
         {
             // The tool assembly is loaded from a path under the application start-up folder, so
             // ToolDll is a file name relative to that folder, for example "Tools.dll".
-            Assembly a = Assembly.LoadFile(Application.StartupPath + "\\" + ToolDll);
+            Assembly a = Assembly.LoadFile(System.IO.Path.Combine(Application.StartupPath, ToolDll));
             Type t = a.GetType (ToolClassFullName );
             // The type named by ToolClassFullName must have a public parameterless constructor and
             // derive from BuildTool.

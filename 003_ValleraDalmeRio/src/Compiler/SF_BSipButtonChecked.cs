@@ -1,7 +1,6 @@
 using System.Resources ;
 
 using Vallera.DalmeRio ;
-using Vallera.DalmeRio.Conn ;
 using Vallera.DalmeRio.UI ;
 using Vallera.DalmeRio.Service ;
 using Vallera.DalmeRio.Project;

@@ -6,7 +6,6 @@ using System.Reflection;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Component;
 

@@ -5,11 +5,8 @@ using System.Data;
 using System.Drawing;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.IO;
 using Vallera.DalmeRio.Command;
-using Vallera.DalmeRio.Tag;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Macro;
 
 namespace Vallera.DalmeRio.Compiler
 {

@@ -5,18 +5,10 @@ using System.Data;
 
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Agent;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Data;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.ResourceManagement;
-using Vallera.DalmeRio.DataDefine;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.UI.DockView;
-using Vallera.DalmeRio.Developer.Const;
-using Vallera.DalmeRio.CompilerDefine;
-using Vallera.DalmeRio.Macro;
 
 namespace Vallera.DalmeRio.Compiler
 {

@@ -7,12 +7,7 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.ResourceManagement;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.UI.DockView;
-using Vallera.DalmeRio.Developer.Const;
-using Vallera.DalmeRio.DataDefine;
-using Vallera.DalmeRio.Developer.BaseObject;
 
 namespace Vallera.DalmeRio.Compiler
 {

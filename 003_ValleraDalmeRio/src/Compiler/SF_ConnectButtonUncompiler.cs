@@ -6,8 +6,6 @@ using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.IO;
-using Vallera.DalmeRio.Tag;
 
 namespace Vallera.DalmeRio.Compiler
 {

@@ -4,7 +4,6 @@ using System.IO;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Tag;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;

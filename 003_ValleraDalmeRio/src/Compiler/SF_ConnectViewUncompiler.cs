@@ -4,7 +4,6 @@ namespace Vallera.DalmeRio.Compiler
 	using System.Data;
 	using System.Collections;
 	using System.Windows.Forms;
-	using Vallera.DalmeRio.Resource;
 	using Vallera.DalmeRio.Project;
 	using Vallera.DalmeRio.Component;
 	using Vallera.DalmeRio.Project.F7000;

@@ -4,7 +4,6 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.ComponentDesigner;
 using Vallera.DalmeRio.UI;
 
 namespace Vallera.DalmeRio.Compiler

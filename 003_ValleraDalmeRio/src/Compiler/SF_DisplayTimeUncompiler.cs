@@ -5,7 +5,6 @@ using System.IO;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Component.Macro;
 
 namespace Vallera.DalmeRio.Compiler
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.EditorDocument;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Component;
 using System.Drawing.Drawing2D;

@@ -4,8 +4,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.UI.DockView;
-using Vallera.DalmeRio.Developer.Const;
 
 namespace Vallera.DalmeRio.Compiler
 {

@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Drawing;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.EditorDocument;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;

@@ -2,11 +2,7 @@ using System;
 using System.IO;
 using System.Drawing;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Design.SupportClass;
-using Vallera.DalmeRio.Loader;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.DrawObject;
-using Vallera.DalmeRio.Attribute;
 using Vallera.DalmeRio.Component;
 using System.Data;
 

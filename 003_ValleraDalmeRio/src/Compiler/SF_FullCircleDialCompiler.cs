@@ -7,16 +7,12 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Exceptions;
-using Vallera.DalmeRio.Draw;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.GraphControl;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Component.Part;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.DialogEx;
 
 
 namespace Vallera.DalmeRio.Compiler{

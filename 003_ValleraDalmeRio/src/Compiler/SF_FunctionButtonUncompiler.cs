@@ -9,7 +9,6 @@ using Vallera.DalmeRio.Component.Buttons;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Control;
 using Vallera.DalmeRio.Property;
 
 namespace Vallera.DalmeRio.Compiler

@@ -2,12 +2,10 @@ using System.Data;
 using System.Resources;
 using System.Windows.Forms;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.SuperMacro;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Function;
 using Vallera.DalmeRio.UI;
 
 

@@ -1,11 +1,9 @@
 using System.Resources;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.SuperMacro;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Function;
 using Vallera.DalmeRio.UI;
 
 

@@ -8,8 +8,6 @@ using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Macro;
-using Vallera.DalmeRio.Macro.SuperMacroEngine;
 using Vallera.DalmeRio;
 //-------------------------------------------------------------------------------------------
 

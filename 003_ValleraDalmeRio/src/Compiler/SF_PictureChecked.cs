@@ -5,7 +5,6 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.AmCtrl;
 
 
 namespace Vallera.DalmeRio.Compiler

@@ -1,12 +1,9 @@
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.AmCtrl;
-using Vallera.DalmeRio.AmCtrl.GraphQuery;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Security;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 

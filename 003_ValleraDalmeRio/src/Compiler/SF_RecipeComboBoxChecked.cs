@@ -2,7 +2,6 @@ using System;
 using System.Resources;
 using System.Collections;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Comm;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;

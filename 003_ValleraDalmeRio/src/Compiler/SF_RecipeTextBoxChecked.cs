@@ -8,7 +8,6 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Project.F6000;
 using Vallera.DalmeRio.Project.F7000;
 
 namespace Vallera.DalmeRio.Compiler

@@ -4,7 +4,6 @@ using System.IO;
 using Vallera.DalmeRio.Component;
 using System.Data;
 using Vallera.DalmeRio.Service;
-using Vallera.Protocol;
 
 namespace Vallera.DalmeRio.Compiler
 {

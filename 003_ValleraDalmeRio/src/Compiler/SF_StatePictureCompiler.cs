@@ -5,7 +5,6 @@ using System.IO;
 using System.Drawing;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio; 
-using Vallera.DalmeRio.DataHelper;
 
 namespace Vallera.DalmeRio.Compiler
 {

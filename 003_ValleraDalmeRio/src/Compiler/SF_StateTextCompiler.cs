@@ -2,7 +2,6 @@ using System;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.FileHelper;
 using System.Data;
 
 namespace Vallera.DalmeRio.Compiler

@@ -12,28 +12,15 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.Data;
 using DevExpress.Utils.Menu;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Configuration.AddIns;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Design.Project;
-using Vallera.DalmeRio.Design.Tools;
-using Vallera.DalmeRio.Design.Utility;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.TaskProvider;
-using Vallera.DalmeRio.CustomUI;
-using Vallera.DalmeRio.CustomUI.Controls;
-using Vallera.DalmeRio.CustomUI.Win32;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Design.International;
-using Vallera.DalmeRio.Design.EzUI;
-using Vallera.DalmeRio.SuperMacro;
 
 namespace Vallera.DalmeRio.Component
 {

@@ -23,12 +23,9 @@ using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Views.Card;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Service;
 
 namespace Vallera.DalmeRio.Component

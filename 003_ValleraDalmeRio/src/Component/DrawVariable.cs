@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using BaseCore.Interface;
-using BaseCore.Tools;
 using DevExpress.XtraEditors.Controls;
 using System.ComponentModel;
-using BaseCore.Common;
 namespace Vallera.DalmeRio.Component
 {
     /// <summary>

@@ -10,7 +10,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Utility;
 
 #endregion
 

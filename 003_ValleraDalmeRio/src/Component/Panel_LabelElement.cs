@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Util;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.InSpection;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.UI;
 

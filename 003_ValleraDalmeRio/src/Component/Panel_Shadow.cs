@@ -8,7 +8,6 @@ using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Macro;
 
 namespace Vallera.DalmeRio.Component
 {

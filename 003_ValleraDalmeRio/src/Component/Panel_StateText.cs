@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DevExpress.XtraExport;
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio.Project;
 

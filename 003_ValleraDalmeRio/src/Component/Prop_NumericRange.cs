@@ -3,7 +3,6 @@ using System.Drawing.Design;
 using System.ComponentModel;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Configuration.Binder.Attributes;
 using Vallera.DalmeRio.Property;
 namespace Vallera.DalmeRio.Component
 {	

@@ -4,9 +4,6 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using Vallera.DalmeRio.Property;
 
-using Vallera.DalmeRio.DataHelper;
-using Vallera.DalmeRio.ObjectCollection;
-using Vallera.DalmeRio.SamThelper;
 
 namespace Vallera.DalmeRio.Component
 {

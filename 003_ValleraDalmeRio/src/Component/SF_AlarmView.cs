@@ -11,10 +11,7 @@ using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Component.Part;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Command;
-using Vallera.DalmeRio.Actions;
-using Vallera.DalmeRio.Forms;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.DataManager;
 
 namespace Vallera.DalmeRio.Component
 {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Attributes;
 
 namespace Vallera.DalmeRio.Component
 {

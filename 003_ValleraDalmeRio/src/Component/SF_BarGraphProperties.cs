@@ -6,7 +6,6 @@ namespace Vallera.DalmeRio.Component
 	using System.ComponentModel;
 	using System.Drawing;
 	using Vallera.DalmeRio;
-	using Vallera.DalmeRio.Resource;
 	using Vallera.DalmeRio.Service;
 	using Vallera.DalmeRio.Property;
 	using Vallera.DalmeRio.Component;

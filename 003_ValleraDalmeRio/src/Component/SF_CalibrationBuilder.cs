@@ -6,7 +6,6 @@ using Vallera.DalmeRio;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.Project;
 
 namespace Vallera.DalmeRio.Component

@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Data.OleDb;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Factory;
-using Vallera.DalmeRio.Tag;
 using System.IO;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Compiler;

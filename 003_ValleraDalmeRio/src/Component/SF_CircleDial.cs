@@ -9,10 +9,8 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing.Drawing2D;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Graphic;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.NetConstantDefine;
 using Vallera.DalmeRio.Project.F7000;
 
 namespace Vallera.DalmeRio.Component

@@ -4,12 +4,8 @@ using System.Drawing;
 using System.Drawing.Design;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.Attribute;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Tag.SceneTag;
-using Vallera.DalmeRio.Property.UITypeEditor;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Component.Macro;
 using System.Drawing.Drawing2D;
 
 namespace Vallera.DalmeRio.Component

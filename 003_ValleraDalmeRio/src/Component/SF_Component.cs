@@ -6,7 +6,6 @@ using System.Drawing.Text;
 using System.Resources;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Win32;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
 

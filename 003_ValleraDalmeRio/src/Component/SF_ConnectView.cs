@@ -5,14 +5,11 @@ using System.IO;
 using System.Xml.Serialization;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Unpacker;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Component.Part;
-using Vallera.DalmeRio.Exceptions;
-using Vallera.DalmeRio.Draw;
 namespace Vallera.DalmeRio.Component
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.Project.F7000;
 namespace Vallera.DalmeRio.Component
 {

@@ -2,7 +2,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Compiler;
 using System.ComponentModel;
-using Vallera.DalmeRio.Resources;
 using System.Drawing;
 
 namespace Vallera.DalmeRio.Component

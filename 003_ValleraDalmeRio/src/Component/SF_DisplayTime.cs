@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.EditorDocument;
 
 using Vallera.DalmeRio.Property;
 namespace Vallera.DalmeRio.Component

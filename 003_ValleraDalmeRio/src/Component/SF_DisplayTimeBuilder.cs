@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Compiler.CSharp;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
 using  Vallera.DalmeRio.Project;

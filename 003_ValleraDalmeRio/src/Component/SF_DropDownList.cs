@@ -4,7 +4,6 @@ using System.IO;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Project.DataServer;
 using Vallera.DalmeRio.Design;
 
 namespace Vallera.DalmeRio.Component

@@ -4,11 +4,7 @@ using System.Drawing;
 using Vallera.DalmeRio ;
 using Vallera.DalmeRio.Component ;
 using Vallera.DalmeRio.Project ;
-using Vallera.DalmeRio.Gui;
-using Vallera.DalmeRio.Project.F8000;
-using Vallera.DalmeRio.Conn;
 using Vallera.DalmeRio.UI ;
-using Vallera.DalmeRio.Macro;
 
 namespace Vallera.DalmeRio.Component
 {

@@ -3,7 +3,6 @@ using System.IO;
 using System.ComponentModel;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Draw2D;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Compiler;

@@ -6,16 +6,10 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Factory;
-using Vallera.DalmeRio.Script;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Db;
-using Vallera.DalmeRio.Collections;
-using Vallera.DalmeRio.Commands;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.GraphComponent;
 
 namespace Vallera.DalmeRio.Component
 {

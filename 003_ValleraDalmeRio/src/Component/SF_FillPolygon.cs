@@ -7,16 +7,10 @@ using System.Resources;
 using System.Collections;
 using System.Drawing.Drawing2D;
 
-using Vallera.DalmeRio.UI.PageDesign;
-using Vallera.DalmeRio.UI.PageDesign.Draggers;
-using Vallera.DalmeRio.UI.PageDesign.Components;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Data;
-using Vallera.DalmeRio.Data.Compilers;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Developer.Const;
 
 namespace Vallera.DalmeRio.Component
 {

@@ -1,7 +1,6 @@
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Resources;
 
 namespace Vallera.DalmeRio.Component
 {

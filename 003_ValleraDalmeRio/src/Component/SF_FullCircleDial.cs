@@ -7,15 +7,10 @@ using System.Xml.Serialization;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Unpacker;
-using Vallera.DalmeRio.Draw;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Manager;
-using Vallera.DalmeRio.GraphControl;
-using Vallera.DalmeRio.Exceptions;
 using Vallera.DalmeRio.Component.Part;
 
 

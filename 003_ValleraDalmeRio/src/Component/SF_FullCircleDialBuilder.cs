@@ -1,7 +1,5 @@
 using System.Drawing;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Script;
-using Vallera.DalmeRio.Tag;
 using System.IO;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Compiler;

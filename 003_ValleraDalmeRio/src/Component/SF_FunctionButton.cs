@@ -11,7 +11,6 @@ using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Component.Designer;
 
 
 namespace Vallera.DalmeRio.Component

@@ -6,10 +6,8 @@ using System.Resources;
 using System.Drawing.Drawing2D;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Event;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Function;
 using Vallera.DalmeRio;
 
 

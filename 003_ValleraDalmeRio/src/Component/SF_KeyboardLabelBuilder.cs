@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 namespace Vallera.DalmeRio.Component
 {
-    using Vallera.DalmeRio.UI.ComponentPropertyPanel;
     using Vallera.DalmeRio.Compiler;
     using Vallera.DalmeRio.Service;
     using Vallera.DalmeRio.Project;

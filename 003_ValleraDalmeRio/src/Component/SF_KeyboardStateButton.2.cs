@@ -1,10 +1,7 @@
 using System;
 using System.Drawing;
-using Vallera.DalmeRio.IO;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Macro;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.UI.CustomPanel;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;

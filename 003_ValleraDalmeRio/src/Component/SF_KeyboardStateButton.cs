@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Comm;
 
 namespace Vallera.DalmeRio.Component
 {

@@ -10,7 +10,6 @@ using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Macro;
 
 namespace Vallera.DalmeRio.Component
 {

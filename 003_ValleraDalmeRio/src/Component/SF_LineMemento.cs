@@ -4,14 +4,9 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Scripting;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.DataObjectLayer;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.MacroCommand;
-using Vallera.CustomControl;
 using Vallera.DalmeRio.Component;
 
 namespace Vallera.DalmeRio.Component

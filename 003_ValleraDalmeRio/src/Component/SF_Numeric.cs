@@ -7,13 +7,9 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Reflection;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.Property;
-using Vallera.CustomControl;
-using Vallera.DalmeRio.Scripting;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.MacroCommand;
 using System.Resources;
 
 namespace Vallera.DalmeRio.Component

@@ -10,9 +10,7 @@ using System.Resources;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component.Part;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Mapper;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Property.Editors;
 using Vallera.DalmeRio.Service;
 namespace Vallera.DalmeRio.Component
 {

@@ -5,11 +5,6 @@ using System.Drawing;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Configuration.AddIns;
-using Vallera.DalmeRio.Configuration.Binder;
-using Vallera.DalmeRio.CustomUI;
-using Vallera.DalmeRio.Design.Translate;
-using Vallera.DalmeRio.Design.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 

@@ -6,7 +6,6 @@ using System.IO;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;

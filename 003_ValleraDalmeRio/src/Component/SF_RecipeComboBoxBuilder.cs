@@ -11,7 +11,6 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.UI;
 using System.Resources;
 using System.IO;
-using Vallera.DalmeRio.CustomControls;
 
 namespace Vallera.DalmeRio.Component
 {

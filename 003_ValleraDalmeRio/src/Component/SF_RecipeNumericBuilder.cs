@@ -8,14 +8,9 @@ using DevExpress.XtraEditors;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.AmCtrl;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Exec;
-using Vallera.DalmeRio.Instrument;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Macro;
-using Vallera.DalmeRio.Event;
 using UiEvent = Vallera.DalmeRio.Event;
 
 namespace Vallera.DalmeRio.Component

@@ -6,12 +6,10 @@ using System.Drawing;
 using System.Drawing.Design;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.ComponentDesigner;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Component.Part;
-using Vallera.DalmeRio.Component.PropertyEdit;
 
 namespace Vallera.DalmeRio.Component
 {

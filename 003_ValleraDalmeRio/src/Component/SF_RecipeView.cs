@@ -9,7 +9,6 @@ using System.Drawing.Drawing2D;
 
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
@@ -21,7 +20,6 @@ using DevExpress.Data;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Communication;
 using Vallera.DalmeRio.Project;
 
 namespace Vallera.DalmeRio.Component

@@ -5,7 +5,6 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Updater;
 
 namespace Vallera.DalmeRio.Component
 {	

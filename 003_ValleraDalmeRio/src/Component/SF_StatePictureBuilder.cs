@@ -1,6 +1,5 @@
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;

@@ -9,7 +9,6 @@ using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
-using Vallera.Protocol;
 using DevExpress.XtraEditors;
 
 namespace Vallera.DalmeRio.Component

@@ -5,7 +5,6 @@ using System.Resources;
 using System.Collections;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Configuration.Binder.Attributes;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;

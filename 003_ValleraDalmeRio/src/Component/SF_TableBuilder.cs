@@ -4,11 +4,8 @@ using System.Windows.Forms;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Design.UI;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.Configuration.Binder;
-using Vallera.DalmeRio.Configuration.AddIns;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 

@@ -8,12 +8,8 @@ using System.Windows.Forms;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Property.Converter;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Config;
-using Vallera.DalmeRio.Drawing.Toolkit;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.UI.Framework.F7000;
 namespace Vallera.DalmeRio.Component
 {
     /// <summary>

@@ -10,10 +10,7 @@ using System.ComponentModel;
 
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Component.UI;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.SuperMacro;
-using Vallera.DalmeRio.SuperMacro.UI;
 using Vallera.DalmeRio.GraphTemplate;
 
 namespace Vallera.DalmeRio.Component

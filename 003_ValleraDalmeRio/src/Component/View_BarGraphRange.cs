@@ -10,8 +10,6 @@ using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Script;
-using Vallera.DalmeRio.Action;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
 

@@ -6,7 +6,6 @@ using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
-using SuperMacro;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,12 +1,10 @@
 namespace Vallera.DalmeRio.Component
 {
-    using CustomUI;
     using DevExpress.Utils;
     using DevExpress.XtraBars;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
     using Vallera.DalmeRio;
-    using Vallera.DalmeRio.Control;
     using Vallera.DalmeRio.Component;
     using Vallera.DalmeRio.Design;
     using Vallera.DalmeRio.Project;

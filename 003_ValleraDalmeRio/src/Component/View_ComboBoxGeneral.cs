@@ -9,10 +9,7 @@ using DevExpress.XtraEditors;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Output.Service;
-using Vallera.DalmeRio.Options.Variable;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Output;
 
 namespace Vallera.DalmeRio.Component
 {

@@ -8,8 +8,6 @@ using System.ComponentModel;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
 using DevExpress.XtraGrid.Columns;
-using Vallera.DalmeRio.InstanceManager;
-using Vallera.DalmeRio.Project.PropertyMode;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project;
 

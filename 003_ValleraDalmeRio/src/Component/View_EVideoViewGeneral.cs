@@ -7,7 +7,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Property.Converter;
 using System.Resources;
 using DevExpress.XtraTab;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Macro;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.UI;
 

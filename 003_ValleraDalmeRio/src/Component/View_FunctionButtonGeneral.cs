@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Resources;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Aid;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Component.Buttons;

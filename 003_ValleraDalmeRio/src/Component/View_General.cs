@@ -8,7 +8,6 @@ using DevExpress.XtraEditors.Controls;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Project.F5000;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Design;

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.IO;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
@@ -15,7 +14,6 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.UI.CustomPanel;
 
 namespace Vallera.DalmeRio.Component
 {

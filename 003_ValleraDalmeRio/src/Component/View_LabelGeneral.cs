@@ -10,7 +10,6 @@ using DevExpress.XtraEditors;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Data;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Util;
 using Vallera.DalmeRio.Service;
 
 namespace Vallera.DalmeRio.Component

@@ -7,7 +7,6 @@ using System.Resources;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Collections;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.UI;

@@ -12,9 +12,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 
-using Vallera.DalmeRio.Manager;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Project;

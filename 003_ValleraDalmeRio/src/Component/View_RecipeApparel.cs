@@ -10,8 +10,6 @@ namespace Vallera.DalmeRio.Component
   using Vallera.DalmeRio.Design;
   using Vallera.DalmeRio.Project;
 	using Vallera.DalmeRio.Component;
-	using Vallera.DalmeRio.SmartComponent;
-	using Vallera.DalmeRio.Services.VisualStyles;
   
   /// <summary>
   /// View_RecipeApparel ªºÂ£­±±¨î¶µ¡C

@@ -5,11 +5,8 @@ using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Core;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.FileTypes;
 //---------------------------
 
 namespace Vallera.DalmeRio.Component

@@ -5,7 +5,6 @@ namespace Vallera.DalmeRio.Component {
     using System.Windows.Forms;
     using Vallera.DalmeRio.Design;
     using Vallera.DalmeRio.Project;
-	using Vallera.DalmeRio.Controller;
 	using Vallera.DalmeRio.Property;
     using Vallera.DalmeRio.UI;
 	using Vallera.DalmeRio.Service;

@@ -7,7 +7,6 @@ using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Tools;
 
 
 namespace Vallera.DalmeRio.Component

@@ -5,7 +5,6 @@ using Vallera.DalmeRio.UI;
 
 using System.Resources;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Graphics;
 
 namespace Vallera.DalmeRio.Component
 {

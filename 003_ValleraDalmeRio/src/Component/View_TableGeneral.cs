@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Updater;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;

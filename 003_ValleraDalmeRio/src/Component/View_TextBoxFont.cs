@@ -12,7 +12,6 @@ using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Component.PropertyGrid;
 using Common;
 
 

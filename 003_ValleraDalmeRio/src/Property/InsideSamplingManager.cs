@@ -6,25 +6,17 @@ using System.Resources;
 				
 using DevExpress.Utils;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Blending;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Registrator;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.GraphDesigner;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.GraphDesigner.SuperMacro;
-using Vallera.DalmeRio.GraphDesigner.GraphTemplate;
-using Vallera.DalmeRio.CustomUI.GraphDesigner;
 
 #endregion
 namespace Vallera.DalmeRio.Property{

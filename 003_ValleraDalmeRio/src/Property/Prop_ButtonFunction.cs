@@ -1,9 +1,7 @@
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.IO;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Component.Buttons;
-using Vallera.DalmeRio.Component.Indicators;
 using Vallera.DalmeRio.Project.F7000;
 
 namespace Vallera.DalmeRio.Property

@@ -4,7 +4,6 @@ using System.Drawing ;
 
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Design ;
-using Vallera.DalmeRio.FrameLayout;
 using Vallera.DalmeRio.Service ;
 using Vallera.DalmeRio.Command ;
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Macros;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Device;
 using System.Resources;

@@ -4,7 +4,6 @@ using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Device;
-using Vallera.DalmeRio.MacroManageProcess;
 
 namespace Vallera.DalmeRio.Compiler
 {

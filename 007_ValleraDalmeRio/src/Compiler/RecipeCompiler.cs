@@ -5,7 +5,6 @@ namespace Vallera.DalmeRio.Compiler {
 	using System.CodeDom;
 	using System.Windows.Forms;
 
-	using Vallera.DalmeRio.Script;
 	using Vallera.DalmeRio.Project;
 	using Microsoft.CSharp;
 	using Vallera.DalmeRio.Project.F7000;

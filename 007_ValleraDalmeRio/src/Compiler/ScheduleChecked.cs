@@ -1,5 +1,3 @@
-using Vallera.DalmeRio.Collection;
-using Vallera.DalmeRio.Element;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.UI;

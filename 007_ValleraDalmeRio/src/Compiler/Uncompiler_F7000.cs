@@ -8,15 +8,10 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Controller;
-using Vallera.DalmeRio.Controller.Macro;
 using Vallera.DalmeRio.Device;
-using Vallera.DalmeRio.Management;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.Project.Uncompiler;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Tag;
 
 namespace Vallera.DalmeRio.Compiler
 {

@@ -9,9 +9,7 @@ using System.Resources;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.UI.Util;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.DeviceBrowser;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;

@@ -5,7 +5,6 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Data;
-using Controller;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project;

@@ -26,11 +26,9 @@ using DevExpress.XtraGrid.Columns;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Configuration;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Project.Functions;
 
 namespace Vallera.DalmeRio.Functions
 {

@@ -5,12 +5,10 @@ namespace Vallera.DalmeRio.Functions
     using System.Drawing;
     using System.Resources;
     using System.Windows.Forms;
-    using Vallera.Base;
     using Vallera.DalmeRio;
     using Vallera.DalmeRio.Component;
     using Vallera.DalmeRio.Project;
     using Vallera.DalmeRio.Project.F7000;
-    using Vallera.DalmeRio.Project.MacroProject;
     using Vallera.DalmeRio.Service;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Data;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Communication;
 
 namespace Vallera.DalmeRio.Functions
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Project.Functions;
 
 namespace Vallera.DalmeRio.Functions
 {

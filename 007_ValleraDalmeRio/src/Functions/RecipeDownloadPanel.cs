@@ -5,7 +5,6 @@ using DevExpress.XtraEditors;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Project.Functions;
 
 namespace Vallera.DalmeRio.Functions
 {

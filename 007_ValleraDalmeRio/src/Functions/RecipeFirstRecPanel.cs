@@ -7,9 +7,6 @@ using System.Reflection;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Util;
-using Vallera.DalmeRio.Controller;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Service;
 
 namespace Vallera.DalmeRio.Functions 

@@ -10,7 +10,6 @@ using DevExpress.XtraEditors;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Proj.Data;
 
 namespace Vallera.DalmeRio.Functions
 {

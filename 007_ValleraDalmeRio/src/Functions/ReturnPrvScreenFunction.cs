@@ -8,7 +8,6 @@ using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Functions;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Extend;
 
 namespace Vallera.DalmeRio.Functions
 {

@@ -11,7 +11,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using System.Reflection;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.BaseUI;
 
 namespace Vallera.DalmeRio.Functions
 {

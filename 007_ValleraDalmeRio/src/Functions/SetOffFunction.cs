@@ -6,7 +6,6 @@ using System.Drawing.Design;
 using System.Resources;
 using System.IO;
 
-using Vallera.LanguageSupport;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;

@@ -9,7 +9,6 @@ using Vallera.DalmeRio.Functions;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Extend;
 
 namespace Vallera.DalmeRio.Functions
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Parsing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 

@@ -1,6 +1,5 @@
 using System;
 
-using Vallera.DalmeRio.Project.F3000;
 using Vallera.DalmeRio.Property;
 
 namespace Vallera.DalmeRio.Property

@@ -5,9 +5,7 @@ using System.Runtime.Serialization;
 
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.Base;
 
-using Vallera.DalmeRio.Property.Editor;
 
 
 namespace Vallera.DalmeRio.Property

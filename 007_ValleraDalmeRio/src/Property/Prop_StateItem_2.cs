@@ -7,7 +7,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.CustomUI;
 using Vallera.DalmeRio.UI;
 
 namespace Vallera.DalmeRio.Property

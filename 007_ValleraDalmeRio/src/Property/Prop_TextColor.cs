@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Vallera.DalmeRio.MyControl;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Component;

@@ -39,15 +39,32 @@ namespace DevExpress.Utils
             get { return images; }
         }
 
+        /// <summary>The pictures as one strip, cut into ImageSize pieces when set.</summary>
         public ImageCollectionStreamer ImageStream
         {
-            get { return new ImageCollectionStreamer(this); }
+            get
+            {
+                if (images.Count == 0)
+                    return new ImageCollectionStreamer(null);
+                Bitmap strip = new Bitmap(imageSize.Width * images.Count, imageSize.Height);
+                using (Graphics g = Graphics.FromImage(strip))
+                    for (int i = 0; i < images.Count; i++)
+                        g.DrawImage(images[i], new Rectangle(i * imageSize.Width, 0, imageSize.Width, imageSize.Height));
+                return new ImageCollectionStreamer(strip);
+            }
             set
             {
                 images.Clear();
-                if (value != null)
-                    foreach (Image image in value.Images)
-                        AddImage(image);
+                Image strip = value == null ? null : value.Strip;
+                if (strip == null || imageSize.Width <= 0)
+                    return;
+                for (int x = 0; x + imageSize.Width <= strip.Width; x += imageSize.Width)
+                {
+                    Bitmap piece = new Bitmap(imageSize.Width, imageSize.Height);
+                    using (Graphics g = Graphics.FromImage(piece))
+                        g.DrawImage(strip, new Rectangle(0, 0, imageSize.Width, imageSize.Height), new Rectangle(x, 0, imageSize.Width, imageSize.Height), GraphicsUnit.Pixel);
+                    AddImage(piece);
+                }
             }
         }
 

@@ -92,7 +92,7 @@ namespace DevExpress.XtraBars
         /// <summary>Shows the popup menu when the control is right-clicked.</summary>
         public void SetPopupContextMenu(Control control, PopupMenu menu)
         {
-            if (menu.Manager == null)
+            if (menu != null && menu.Manager == null)
                 menu.Manager = this;
             control.ContextMenuStrip = menu != null ? menu.Strip : null;
         }

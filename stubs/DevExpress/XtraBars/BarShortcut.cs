@@ -13,7 +13,7 @@ namespace DevExpress.XtraBars
             _key = key;
         }
 
-        public Keys Key
+        internal Keys Key
         {
             get { return _key; }
         }

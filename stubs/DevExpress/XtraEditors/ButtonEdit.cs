@@ -1,5 +1,4 @@
 // Stand-in for DevExpress DevExpress.XtraEditors.ButtonEdit, written from this project's callers.
-using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;

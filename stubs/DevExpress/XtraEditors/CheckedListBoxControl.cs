@@ -1,5 +1,4 @@
 // Stand-in for DevExpress DevExpress.XtraEditors.CheckedListBoxControl, written from this project's callers.
-using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -145,12 +145,12 @@ namespace DevExpress.XtraEditors
                     if (item != null)
                         Combo.Items.Add(item);
                 Combo.EndUpdate();
+                UpdateDisplay();
             }
             finally
             {
                 syncing = false;
             }
-            UpdateDisplay();
         }
 
         protected override void UpdateDisplay()

@@ -107,12 +107,12 @@ namespace DevExpress.XtraEditors
                     foreach (object row in rows)
                         Combo.Items.Add(FieldText(row, Properties.DisplayMember));
                 Combo.EndUpdate();
+                UpdateDisplay();
             }
             finally
             {
                 syncing = false;
             }
-            UpdateDisplay();
         }
 
         private static string FieldText(object row, string field)

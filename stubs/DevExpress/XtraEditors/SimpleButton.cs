@@ -1,5 +1,4 @@
 // Stand-in for DevExpress DevExpress.XtraEditors.SimpleButton, written from this project's callers.
-using System;
 using System.Windows.Forms;
 using DevExpress.Utils;
 

@@ -54,7 +54,7 @@ namespace DevExpress.XtraTabbedMdi
         {
             strip = new TabControl();
             strip.Dock = DockStyle.Top;
-            strip.Height = strip.ItemSize.Height + 4;
+            strip.Height = strip.Font.Height + 12;
             strip.SelectedIndexChanged += OnStripSelectedIndexChanged;
             mdiParent.Controls.Add(strip);
             mdiParent.MdiChildActivate += OnMdiChildActivate;

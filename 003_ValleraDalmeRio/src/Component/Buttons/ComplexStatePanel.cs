@@ -11,11 +11,9 @@ namespace Vallera.DalmeRio.Component.Buttons
 	using Vallera.DalmeRio.UI;
 	using Vallera.DalmeRio.Property;
 	using Vallera.DalmeRio.Design;
-	using Vallera.DalmeRio.Manager;
     using System.Resources;
     using DevExpress.XtraEditors;
     using DevExpress.Utils;
-    using Vallera.DalmeRio.Controls;
 
 	/// <summary>
 	/// Property panel of the complex state function.

@@ -7,7 +7,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Macro;
 
 namespace Vallera.DalmeRio.Component.Buttons
 {

@@ -9,8 +9,6 @@ using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Core.Collections;
-using Vallera.DalmeRio.Data;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Project.F7000;
 using F7000 = Vallera.DalmeRio.Project.F7000;

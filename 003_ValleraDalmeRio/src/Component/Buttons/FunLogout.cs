@@ -5,9 +5,6 @@ using System.Data;
 using System.IO;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Util;
-using Vallera.DalmeRio.Forms;
-using Vallera.DalmeRio.Designer;
 
 using DevExpress.XtraEditors;
 using DevExpress.Utils;

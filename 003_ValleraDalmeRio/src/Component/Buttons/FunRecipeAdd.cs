@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 
 
-using Vallera.DalmeRio.IO;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;

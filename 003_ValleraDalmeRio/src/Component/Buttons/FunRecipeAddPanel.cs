@@ -8,8 +8,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
-using Vallera.ControlLibrary.ScreenObject;
-using Vallera.ControlLibrary.FunctionalForm;
 
 namespace Vallera.DalmeRio.Component.Buttons
 {

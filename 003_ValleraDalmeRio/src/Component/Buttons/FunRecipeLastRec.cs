@@ -3,15 +3,8 @@ using System.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.I;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.ControlAdapter;
-using Vallera.DalmeRio.ToolParameterType;
-using Vallera.DalmeRio.ToolValue;
-using Component;
-using CCLinkToolValue;
 
 namespace Vallera.DalmeRio.Component.Buttons
 {

@@ -7,12 +7,7 @@ using System.Resources;
 using DevExpress.XtraEditors;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Control;
-using Vallera.DalmeRio.Loader;
-using Vallera.DalmeRio.Macro;
 using Vallera.DalmeRio.Component.Buttons;
-using Vallera.DalmeRio.ToolParameterType;
-using Vallera.DalmeRio.ToolValue;
 
 
 namespace Vallera.DalmeRio.Component.Buttons

@@ -6,7 +6,6 @@ using System.Resources;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
-using Vallera.DalmeRio.Definitions;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Property;

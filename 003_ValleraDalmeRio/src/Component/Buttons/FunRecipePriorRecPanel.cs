@@ -8,11 +8,7 @@ using System.Windows.Forms ;
 using DevExpress.XtraEditors ;
 using DevExpress.XtraEditors.Controls ;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Function;
-using Vallera.DalmeRio.Script ;
 using Vallera.DalmeRio.Project ;
-using Vallera.DalmeRio.Client ;
-using Vallera.DalmeRio.Communication ;
 
 namespace Vallera.DalmeRio.Component.Buttons
 {

@@ -8,12 +8,8 @@ using System.IO;
 using System.Resources;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Util;
-using Vallera.DalmeRio.Instruction;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Forms;
-using Vallera.DalmeRio.Designer;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Component.Buttons;
-using Vallera.DalmeRio.Component.Resources;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;

@@ -11,7 +11,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Db;
 
 namespace Vallera.DalmeRio.Component.Buttons
 {

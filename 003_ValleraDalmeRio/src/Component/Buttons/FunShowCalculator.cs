@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Resource;
 using Vallera.DalmeRio.Component ;
 using Vallera.DalmeRio.Service ;
 using Vallera.DalmeRio.Project ;

@@ -11,7 +11,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Component.Buttons;
-using Vallera.DalmeRio.Instruction;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Project.F7000;
 

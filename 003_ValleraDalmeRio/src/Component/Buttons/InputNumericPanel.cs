@@ -10,7 +10,6 @@ using System.Data;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;

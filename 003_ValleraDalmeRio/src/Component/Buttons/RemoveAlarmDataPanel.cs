@@ -7,7 +7,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 {
     using Vallera.DalmeRio.Service;
     using Vallera.DalmeRio.UI;
-    using Vallera.DalmeRio.UI.ComponentPropertyPanel;
     using Vallera.DalmeRio.Property;
     using Vallera.DalmeRio.Project;
 

@@ -1,6 +1,5 @@
 using System;
 using Vallera.DalmeRio.Property;
-using Vallera.DalmeRio.Element;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

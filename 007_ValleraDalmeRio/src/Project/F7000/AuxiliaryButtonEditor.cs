@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Vallera.LanguageSupport;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
 namespace Vallera.DalmeRio.Project.F7000

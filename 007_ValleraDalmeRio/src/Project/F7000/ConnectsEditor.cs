@@ -11,10 +11,8 @@ using DevExpress.Data;
 using DevExpress.Utils;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Project.Manager.ConnectManager.UI;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Device;
-using Vallera.DalmeRio.IO;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

@@ -7,9 +7,6 @@ using System.Data;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Variable;
-using Vallera.DalmeRio.Core;
-using Vallera.DalmeRio.BaseModule;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Vallera.DalmeRio.FrameWork;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

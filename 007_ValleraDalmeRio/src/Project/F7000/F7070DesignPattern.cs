@@ -2,13 +2,7 @@ using System.IO;
 using System.Drawing;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.SysEvent;
-using Vallera.DalmeRio.Collection;
-using Vallera.DalmeRio.Element;
-using Vallera.DalmeRio.Operation;
-using Vallera.DalmeRio.Reaction;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Instruction;
 namespace Vallera.DalmeRio.Project.F7000
 {
     /// <summary>

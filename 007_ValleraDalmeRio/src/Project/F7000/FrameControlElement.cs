@@ -7,8 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.VarCommon;
-using Vallera.DalmeRio.VarService.Manager;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

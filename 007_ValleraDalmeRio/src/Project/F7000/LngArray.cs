@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 
 using Vallera;
-using Vallera.Common;
-using Vallera.Controller.Data;
 using Vallera.DalmeRio;
 
 namespace Vallera.DalmeRio.Project.F7000

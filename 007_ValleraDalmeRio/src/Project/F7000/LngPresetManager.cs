@@ -10,7 +10,6 @@ using System.Drawing;
 
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Core.Expansion;
 
 namespace Vallera.DalmeRio.Project.F7000 
 {

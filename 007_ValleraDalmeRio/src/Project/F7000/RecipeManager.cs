@@ -6,7 +6,6 @@ using System.Collections;
 using Vallera.DalmeRio.Service;
 using System.Text;
 using System.Resources;
-using Vallera.DalmeRio.F7000;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

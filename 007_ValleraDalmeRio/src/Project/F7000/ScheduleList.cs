@@ -9,8 +9,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Controller;
-using Vallera.DalmeRio.Common;
 
 namespace Vallera.DalmeRio.Project.F7000
 {

@@ -6,7 +6,6 @@ namespace Vallera.DalmeRio.Project.F7000
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Repository;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
     using Vallera.DalmeRio.Component;

@@ -7,7 +7,6 @@ namespace Vallera.DalmeRio.Project.F7000
     using System.Text;
     using Vallera.DalmeRio.UI;
     using Vallera.DalmeRio;
-    using Vallera.DalmeRio.Funtech;
 
     /// <summary>
     /// Timer schedule whose count is held in milliseconds and kept at a whole multiple of 1000,

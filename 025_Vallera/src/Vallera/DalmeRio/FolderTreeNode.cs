@@ -10,7 +10,6 @@ using Vallera.DalmeRio.Properties;
 using Vallera.DalmeRio.UI;
 using Components = Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Command;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Device;

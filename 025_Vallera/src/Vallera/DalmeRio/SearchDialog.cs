@@ -10,7 +10,6 @@ using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Service;
 using System.Collections;
 
-using BaseCore;
 
 namespace Vallera.DalmeRio
 {

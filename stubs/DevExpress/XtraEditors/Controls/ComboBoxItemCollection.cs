@@ -13,19 +13,19 @@ namespace DevExpress.XtraEditors.Controls
         public void AddRange(object[] items)
         {
             foreach (object item in items)
-                Items.Add(item);
+                Items.Add(Own(item));
             OnChanged();
         }
 
         protected override void InsertItem(int index, object item)
         {
-            base.InsertItem(index, item);
+            base.InsertItem(index, Own(item));
             OnChanged();
         }
 
         protected override void SetItem(int index, object item)
         {
-            base.SetItem(index, item);
+            base.SetItem(index, Own(item));
             OnChanged();
         }
 
@@ -41,7 +41,13 @@ namespace DevExpress.XtraEditors.Controls
             OnChanged();
         }
 
-        private void OnChanged()
+        /// <summary>Links an item to this collection so that its changes are reported.</summary>
+        internal virtual object Own(object item)
+        {
+            return item;
+        }
+
+        internal void OnChanged()
         {
             if (Changed != null)
                 Changed(this, EventArgs.Empty);

@@ -4,6 +4,10 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>An item of an image combo box: text shown, value stored, picture index.</summary>
     public class ImageComboBoxItem
     {
+        private string description;
+        private object value;
+        internal ImageComboBoxItemCollection owner;
+
         public ImageComboBoxItem()
         {
             ImageIndex = -1;
@@ -16,11 +20,25 @@ namespace DevExpress.XtraEditors.Controls
             ImageIndex = imageIndex;
         }
 
-        public string Description { get; set; }
+        public string Description
+        {
+            get { return description; }
+            set { description = value; Changed(); }
+        }
 
-        public object Value { get; set; }
+        public object Value
+        {
+            get { return value; }
+            set { this.value = value; Changed(); }
+        }
 
         public int ImageIndex { get; set; }
+
+        private void Changed()
+        {
+            if (owner != null)
+                owner.OnChanged();
+        }
 
         public override string ToString()
         {

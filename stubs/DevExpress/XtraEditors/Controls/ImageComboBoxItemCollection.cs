@@ -4,6 +4,14 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>The items of an image combo box editor.</summary>
     public class ImageComboBoxItemCollection : ComboBoxItemCollection
     {
+        internal override object Own(object item)
+        {
+            ImageComboBoxItem imageItem = item as ImageComboBoxItem;
+            if (imageItem != null)
+                imageItem.owner = this;
+            return item;
+        }
+
         public new ImageComboBoxItem this[int index]
         {
             get { return (ImageComboBoxItem)base[index]; }
@@ -11,7 +19,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         /// <summary>The item holding <paramref name="value"/>, or null.</summary>
-        internal ImageComboBoxItem GetItem(object value)
+        public ImageComboBoxItem GetItem(object value)
         {
             int index = IndexOfValue(value);
             return index < 0 ? null : this[index];

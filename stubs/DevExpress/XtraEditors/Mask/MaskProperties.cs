@@ -1,6 +1,4 @@
 // Stand-in for DevExpress DevExpress.XtraEditors.Mask.MaskProperties, written from this project's callers.
-using DevExpress.XtraEditors.Mask;
-
 namespace DevExpress.XtraEditors.Mask
 {
     /// <summary>Input mask of a text editor. EditMask is a .NET numeric format for spin editors.</summary>

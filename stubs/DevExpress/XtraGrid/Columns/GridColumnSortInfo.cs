@@ -15,12 +15,12 @@ namespace DevExpress.XtraGrid.Columns
             _sortOrder = sortOrder;
         }
 
-        public GridColumn Column
+        internal GridColumn Column
         {
             get { return _column; }
         }
 
-        public ColumnSortOrder SortOrder
+        internal ColumnSortOrder SortOrder
         {
             get { return _sortOrder; }
         }

@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using Vallera.DalmeRio.Common;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Compiler;
-using Vallera.DalmeRio.ScriptClass;
 
 
 namespace Vallera.DalmeRio.Command

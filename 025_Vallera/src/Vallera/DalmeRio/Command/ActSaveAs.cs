@@ -6,11 +6,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraTreeList;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
-using Vallera.DalmeRio.Drawing;
 using Vallera.DalmeRio.UI;
-using Design;
-using Vallera.DalmeRio.Controller;
-using Vallera.DalmeRio.Configuration;
 
 namespace Vallera.DalmeRio.Command
 {

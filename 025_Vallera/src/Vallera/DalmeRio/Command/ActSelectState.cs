@@ -5,7 +5,6 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.UI.BarItems;
 using Vallera.DalmeRio.Component;
 
 namespace Vallera.DalmeRio.Command {

@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.CodeDom;
-using Vallera.DalmeRio.CodeDom.Compiler;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Security.Principal;
 
 namespace Vallera.DalmeRio.Command {
 	/// <summary>

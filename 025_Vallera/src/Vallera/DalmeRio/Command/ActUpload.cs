@@ -5,12 +5,9 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using Vallera.DalmeRio.Project;
-using RemoteDeviceAccess;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Design;
-using Vallera.DalmeRio.CodeDom;
-using Vallera.DalmeRio.CodeDom.Compiler;
 using Vallera.DalmeRio;
 
 namespace Vallera.DalmeRio.Command {

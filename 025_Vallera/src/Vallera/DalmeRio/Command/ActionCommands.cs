@@ -10,7 +10,6 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.Component;
-using Vallera.DalmeRio.Component.UI;
 
 namespace Vallera.DalmeRio.Command
 {

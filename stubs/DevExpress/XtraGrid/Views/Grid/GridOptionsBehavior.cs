@@ -11,6 +11,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal Action Changed;
 
         public bool AllowIncrementalSearch { get; set; }
+
         public bool Editable
         {
             get { return _editable; }

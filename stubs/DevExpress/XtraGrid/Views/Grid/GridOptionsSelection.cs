@@ -12,6 +12,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool EnableAppearanceFocusedCell { get; set; }
         public bool EnableAppearanceHideSelection { get; set; }
+
         public bool MultiSelect
         {
             get { return _multiSelect; }

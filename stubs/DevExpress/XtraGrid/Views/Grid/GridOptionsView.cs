@@ -23,6 +23,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public GroupDrawMode GroupDrawMode { get; set; }
+
         public NewItemRowPosition NewItemRowPosition
         {
             get { return _newItemRowPosition; }

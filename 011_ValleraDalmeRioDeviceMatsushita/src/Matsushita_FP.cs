@@ -1,0 +1,24 @@
+namespace Vallera.DalmeRio.Device.Matsushita
+{
+    using System.Collections;
+    using System.Data;
+
+    /// <summary>
+    /// Matsushita FP series. Its description file names the relay and register memory devices
+    /// (word number plus one hex bit digit, e.g. X12A), which this plug-in compiles in from part
+    /// 010; there is no address dialog, so ShowDialog keeps the base behaviour (Cancel).
+    /// </summary>
+    public class Matsushita_FP : AbstractController
+    {
+        public Matsushita_FP(int id, string company, string modelName, string file)
+            : base(id, company, modelName, file)
+        {
+        }
+
+        public override void BuildBestCommunication(ArrayList list, DataTable table)
+        {
+            Communication communication = new Communication();
+            communication.BuildBestCommunication(list, table);
+        }
+    }
+}
