@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.UI;
 

@@ -337,7 +337,7 @@ namespace Vallera.DalmeRio.Device.Siemens
                 mudBlock.Enabled = (mdd.ParseType == ParseType.DB);
                 mudBlock.Value = 0;
 
-                if (this._supportDataType == (int)PlcAddress.DataTypeDefine.BIT)
+                if (this._supportDataType == (int)DataTypeMode.BIT)
                 {
                     spanel.Visible = true;
                     mudBit.Maximum = mdd.SubAddress_Max;
@@ -384,7 +384,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 
             _address.DataType = this._supportDataType;
 
-            if (_supportDataType == (int)PlcAddress.DataTypeDefine.BIT)
+            if (_supportDataType == (int)DataTypeMode.BIT)
                 _address.SubAddress = (int)mudBit.Value;
             else
                 _address.SubAddress = 0;

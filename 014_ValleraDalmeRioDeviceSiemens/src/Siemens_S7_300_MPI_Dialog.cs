@@ -362,7 +362,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 				mudBlock.Value = 0;
 
 				// A bit number applies only to bit data; otherwise it is pinned at 0.
-				if( this._supportDataType == (int)PlcAddress.DataTypeDefine.BIT )
+				if( this._supportDataType == (int)DataTypeMode.BIT )
 				{
 					spanel.Visible = true;
 					mudBit.Maximum = mdd.SubAddress_Max;
@@ -411,7 +411,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 
 			_address.DataType = this._supportDataType;
 
-			if( _supportDataType == (int)PlcAddress.DataTypeDefine.BIT )
+			if( _supportDataType == (int)DataTypeMode.BIT )
 				_address.SubAddress = (int)mudBit.Value;
 			else
 				_address.SubAddress = 0;

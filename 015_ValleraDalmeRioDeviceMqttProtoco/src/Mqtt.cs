@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Device.Socket;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Device.MqttProtocol;
 

@@ -159,7 +159,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					task.Count = endSegment - task.Address;
 					if (task.Count % 16 != 0)
 						task.Count += (16 - task.Count%16);
-					task.DataType = (int)Vallera.DalmeRio.PlcDataType.Bit ; 
+					task.DataType = (int)Vallera.DalmeRio.DataTypes.Bit ; 
 
 					// 換算虛擬位址
 					task.VirtualAddress = (int)task.Address/8;
@@ -169,13 +169,13 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					// 換算虛擬位址
 					task.VirtualAddress = task.Address*2;
 					task.LengthOfByte = task.Count*2;
-					task.DataType = (int)Vallera.DalmeRio.PlcDataType.Word ;
+					task.DataType = (int)Vallera.DalmeRio.DataTypes.Word ;
 					break;
 				case DataType.DWord :
 					// 換算虛擬位址
 					task.VirtualAddress = task.Address*4;
 					task.LengthOfByte = task.Count*4;
-					task.DataType = (int)Vallera.DalmeRio.PlcDataType.DWord ;
+					task.DataType = (int)Vallera.DalmeRio.DataTypes.DWord ;
 					break;
 			}
 			task.Tag = row ;

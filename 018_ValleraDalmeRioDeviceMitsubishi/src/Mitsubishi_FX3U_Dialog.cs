@@ -309,7 +309,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 		
 			// For octal devices the up-down shows the octal digits as a decimal number. For
 			// example, stored 15 is shown as 17.
-			if(md1.AddressFormat ==AddressFormats .OctalSystem )
+			if(md1.AddressFormat ==AddressFormats .Octal )
 			{
 				//改成 Oct Format
 				//如果是8進位  所有的數字都要轉成 Octal
@@ -390,7 +390,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			}
             AbstractMemoryDevice md = (AbstractMemoryDevice)regcombo.SelectedItem;
 
-			if(md.AddressFormat ==AddressFormats .OctalSystem)
+			if(md.AddressFormat ==AddressFormats .Octal)
 			{
 				// The limits are converted the same way as the displayed value, so octal range
 				// checks compare like with like.

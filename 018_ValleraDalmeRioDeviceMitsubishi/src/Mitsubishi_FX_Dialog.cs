@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.Definition;
 using Vallera.DalmeRio.Service;
 
 namespace Vallera.DalmeRio.Device.Mitsubishi

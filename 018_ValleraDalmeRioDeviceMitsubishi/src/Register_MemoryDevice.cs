@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			}
 
 			// 檢查所指定的SubAddress 是否正確
-			if(address.DataType == (int)PlcDataType.Bit)
+			if(address.DataType == (int)DataTypes.Bit)
 			{
 				content += "." ; 
 				switch(this.SubAddressFormat) 
@@ -100,16 +100,16 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			// Masking the low four bits makes the flagged type codes count like their base types.
 			switch(address.DataType & 0xF)
 			{
-				case (int)PlcDataType.Bit :
+				case (int)DataTypes.Bit :
 					adr = address.Length;
 					break;
-				case (int)PlcDataType.Byte:
+				case (int)DataTypes.Byte:
 					adr = address.Length * 8 ;
 					break;
-				case (int)PlcDataType.Word :
+				case (int)DataTypes.Word :
 					adr = address.Length*16 ;
 					break;
-				case (int)PlcDataType.DWord : case (int)PlcDataType.Float :
+				case (int)DataTypes.DWord : case (int)DataTypes.Float :
 					adr = address.Length*32 ; 
 					break;
 			}
@@ -148,7 +148,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 
 			// 開始解析來源變數內容 
 			content = content.Substring(this.DeviceSymbol.Length);
-			if (type == (int)PlcDataType.Bit) // 若類型為 Bit 類型 , 則代表其是要使用索引字 
+			if (type == (int)DataTypes.Bit) // 若類型為 Bit 類型 , 則代表其是要使用索引字 
 			{
 				int pos = content.IndexOf(".") ;
 				// The dot needs text on both sides, so "12." and ".3" are rejected.

@@ -3,7 +3,6 @@ namespace Vallera.DalmeRio.Property
 	using System;
 	using System.Drawing;
 	using System.Drawing.Imaging;
-	using Vallera.DalmeRio.Converter;
 	using System.Runtime.Serialization;
 	using Vallera.DalmeRio.Project;
 

@@ -2,7 +2,6 @@ namespace Vallera.DalmeRio.Property
 {
 	using System;
 	using System.Drawing.Imaging;
-	using Vallera.DalmeRio.Converter;
 
 	/// <summary>
 	/// Shifts the component by the values of two integer tags, each with its own on/off flag.

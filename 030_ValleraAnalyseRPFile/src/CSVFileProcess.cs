@@ -326,6 +326,7 @@ namespace Vallera.AnalyseRPFile
 				{
 					RtnValue = RtnValue.Insert(0,"0");
 				}
+				RtnValue = RtnValue.Insert(1,".");
 			}
 			
 			while(RtnValue[RtnValue.Length - 1] == '0' || RtnValue[RtnValue.Length - 1] == '.')

@@ -718,7 +718,7 @@ namespace Vallera.AnalyseRPFile
 				copylist.Record.Add(record);
 			}
 
-			Clipboard.SetDataObject(copylist);
+			Clipboard.SetDataObject(new DataObject(copylist));
 		}
 
 		private void PasteRecord()

@@ -6,7 +6,6 @@ using Vallera.DalmeRio.Service ;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000 ;
 using Vallera.DalmeRio.Compiler ;
-using Macro = Vallera.DalmeRio.Macro ;
 
 
 

@@ -38,7 +38,7 @@ namespace Vallera.DalmeRio.Compiler
 		/// </summary>
 		public virtual bool CheckMacro(IProject project, SF_Component source, string eventID)
 		{
-			System.IO.Stream OutStream = new MemoryStream();
+			System.IO.MemoryStream OutStream = new MemoryStream();
 			Prop_Event Data = null;
 
 			ArrayList ExecuteableVarID=new ArrayList();

@@ -81,7 +81,7 @@ namespace Vallera.DalmeRio.Compiler
 
             // Only SubScreen and Window ids read past the common header; any other id leaves the
             // frame with just the header fields.
-            if (id == (int)Vallera.DalmeRio.Component.Compiler.SubScreen)
+            if (id == 65) // sub-screen frame, the ID SF_FrameCompiler writes
             {
                 com.ScreenType = ScreenTypes.Child;
                 //Version
@@ -98,7 +98,7 @@ namespace Vallera.DalmeRio.Compiler
                     com.PropEventTable.GetEvent("Leave").MacroCode = UncompilerHelper.ReadMacroData(reader, ds);
                 }
             }
-            else if (id == (int)Vallera.DalmeRio.Component.Compiler.Window)
+            else if (id == 21) // window frame (modal dialog), the ID SF_FrameCompiler writes
             {
                 com.ScreenType = ScreenTypes.Pop;
                 //Version

@@ -40,7 +40,7 @@ namespace Vallera.DalmeRio.Compiler
 			//--------------------------------------------
 			// Surface
 			//--------------------------------------------
-			Functions function = (Functions)reader.ReadInt32();
+			Vallera.DalmeRio.Component.Functions function = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
 			obj.PropSurface.SurfaceType = reader.ReadInt32();
 
 			// One state count sizes both the OffColor and the OnColor loops, so the file holds
@@ -136,7 +136,7 @@ namespace Vallera.DalmeRio.Compiler
 			//--------------------------------------------
 			Prop_ButtonFunction btFuc = new Prop_ButtonFunction();
 			btFuc.FunctionCode = function;
-			btFuc.Function = FunctionBuilder.CreateFunction(obj,function);
+			btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(obj,function);
 			obj.PropFunctions.Add(btFuc);
 			// The function reads its own trailing data from the same stream, so it has to be
 			// created and called last.
@@ -158,7 +158,7 @@ namespace Vallera.DalmeRio.Compiler
 			// Surface
 			//--------------------------------------------
 			obj.PropSurface.SurfaceType = reader.ReadInt32();
-			Functions function;
+			Vallera.DalmeRio.Component.Functions function;
 
 			int state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
@@ -252,10 +252,10 @@ namespace Vallera.DalmeRio.Compiler
 			// before the next code. For example, count 2 means code, data, code, data.
 			for(int i = 0; i < count; i ++)
 			{
-				function = (Functions)reader.ReadInt32();
+				function = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
 				Prop_ButtonFunction btFuc = new Prop_ButtonFunction();
 				btFuc.FunctionCode = function;
-				btFuc.Function = FunctionBuilder.CreateFunction(obj,function);
+				btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(obj,function);
 
 				obj.PropFunctions.Add(btFuc);
 				btFuc.Function.Uncompiler(version,obj,ds,stream);
@@ -295,7 +295,7 @@ namespace Vallera.DalmeRio.Compiler
 			// Surface
 			//--------------------------------------------
 			obj.PropSurface.SurfaceType = reader.ReadInt32();
-			Functions function;
+			Vallera.DalmeRio.Component.Functions function;
 
 			int state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
@@ -396,10 +396,10 @@ namespace Vallera.DalmeRio.Compiler
 			int count = reader.ReadInt32();
 			for(int i = 0; i < count; i ++)
 			{
-				function = (Functions)reader.ReadInt32();
+				function = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
 				Prop_ButtonFunction btFuc = new Prop_ButtonFunction();
 				btFuc.FunctionCode = function;
-				btFuc.Function = FunctionBuilder.CreateFunction(obj,function);
+				btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(obj,function);
 				obj.PropFunctions.Add(btFuc);
 				btFuc.Function.Uncompiler(version,obj,ds,stream);
 			}

@@ -35,7 +35,7 @@ namespace  Vallera.DalmeRio.Compiler
 			int varindex=br.ReadInt32();
 			picture.PropReadTag.ID=GetTagGuid(varindex,ds);
 			picture.PropReadTag.Name=GetTagName(varindex,ds);
-			int varType=this.GetTagType(varindex,ds);
+			int varType=(int)this.GetTagType(varindex,ds);
 
 			picture.PropState.StateFormat=(StateFormats)br.ReadInt32();
 

@@ -17,7 +17,7 @@ namespace Vallera.DalmeRio.Component
 	/// <summary>
 	/// BitSwitch (BitButton) 組件建立器
 	/// </summary>
-	public class SF_BitSwitchBuilder : Vallera.DalmeRio.Compiler.ComponentBuilder
+	public class SF_BitSwitchBuilder : Vallera.DalmeRio.Component.ComponentBuilder
 	{
 		public SF_BitSwitchBuilder()
 		{

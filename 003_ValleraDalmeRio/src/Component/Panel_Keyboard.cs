@@ -174,7 +174,7 @@ namespace Vallera.DalmeRio.Component
 			ScreenNoCB.Properties.Items.Clear();
 			foreach(BaseScreen i in Screens)
 			{
-				if (i.ScreenType == Vallera.DalmeRio.Property.ScreenTypes.Screen)
+				if (i.ScreenType == ScreenTypes.BaseScreen)
 					ScreenNoCB.Properties.Items.Add(i.PageCode);
 			}
 			// Only pages of ordinary screens are offered, so a stored ScreenNo that is not among
@@ -207,7 +207,7 @@ namespace Vallera.DalmeRio.Component
 			this.ScreenNoCB.SelectedItem = null;
 			foreach(BaseScreen i in Screens)
 			{
-				if (i.ScreenType == Vallera.DalmeRio.Property.ScreenTypes.Screen)
+				if (i.ScreenType == ScreenTypes.BaseScreen)
 					this.ScreenNoCB.Properties.Items.Add(i.PageCode);
 			}
 			if(ScreenNoCB.Properties.Items.Contains(Page))

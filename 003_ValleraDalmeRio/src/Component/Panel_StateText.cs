@@ -45,7 +45,7 @@ namespace Vallera.DalmeRio.Component
 		#endregion
 
 		#region --------- Event --------- //
-		public event Vallera.DalmeRio.SelectChangedHandler SelectChanged;
+		public event Vallera.DalmeRio.Component.SelectChangedHandler SelectChanged;
 		#endregion
 
 		#region --------- Properties --------- //

@@ -16,7 +16,7 @@ namespace Vallera.DalmeRio.Component
 		/// <summary>
 		/// classID is ignored, because this builder only ever produces bar graph objects.
 		/// </summary>
-		public override Vallera.DalmeRio.BaseComponent CreateComponent(string classID)
+		public override Vallera.DalmeRio.Component.BaseComponent CreateComponent(string classID)
 		{
 			return new SF_BarGraph();
 		}

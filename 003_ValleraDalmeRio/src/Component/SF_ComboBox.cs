@@ -6,6 +6,7 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Property.UITypeEditor;
 using System.Drawing.Drawing2D;
 
 namespace Vallera.DalmeRio.Component

@@ -466,7 +466,7 @@ namespace Vallera.DalmeRio.Component
 			if(e.Type!=SearchType.TagName){
 				return;
 			}
-			IResourceService rs=(IResourceService)ServiceManager.GetService("ResourceService");
+			Vallera.DalmeRio.Service.IResourceService rs=(Vallera.DalmeRio.Service.IResourceService)ServiceManager.GetService("ResourceService");
 			ResourceManager rm=rs.CreateResourceManager("Search.Component.SF_FunctionButton");
 			foreach(Prop_ButtonFunction func in this._propFunctions)
 			{

@@ -11,7 +11,6 @@ using Vallera.DalmeRio.Design;
 using Vallera.DalmeRio.UI;
 using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
-using UiEvent = Vallera.DalmeRio.Event;
 
 namespace Vallera.DalmeRio.Component
 {

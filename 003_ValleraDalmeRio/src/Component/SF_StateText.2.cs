@@ -121,7 +121,7 @@ namespace Vallera.DalmeRio.Component
 	{
 		private System.Windows.Forms.FontDialog fontDialog1;
 		private DevExpress.XtraEditors.GroupControl groupBox1;
-		private Vallera.DalmeRio.Common.FontControl fontControl1;
+		private Common.FontControl fontControl1;
 		private DevExpress.XtraEditors.GroupControl groupBox2;
 		private DevExpress.XtraEditors.ComboBoxEdit cbFormat;
 		private Vallera.DalmeRio.VarComboBox varComboBox1;
@@ -169,7 +169,7 @@ namespace Vallera.DalmeRio.Component
 		{
             this.fontDialog1 = new System.Windows.Forms.FontDialog();
             this.groupBox1 = new DevExpress.XtraEditors.GroupControl();
-            this.fontControl1 = new Vallera.DalmeRio.Common.FontControl();
+            this.fontControl1 = new Common.FontControl();
             this.groupBox2 = new DevExpress.XtraEditors.GroupControl();
             this.cbFormat = new DevExpress.XtraEditors.ComboBoxEdit();
             this.varComboBox1 = new Vallera.DalmeRio.VarComboBox();

@@ -7,7 +7,6 @@ using System.Reflection;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Vallera.DalmeRio.UI;
-using MsgKind = Vallera.DalmeRio.UI.TreeView.MessageKind;
 
 
 namespace Vallera.DalmeRio.Component

@@ -265,7 +265,7 @@ namespace Vallera.DalmeRio.Component
 		#endregion
 
 		#region IAttributePanel
-		public Vallera.DalmeRio.BaseComponent Component 
+		public Vallera.DalmeRio.Component.BaseComponent Component 
 		{
 			get { return _Button; }
 		}
@@ -292,7 +292,7 @@ namespace Vallera.DalmeRio.Component
 		/// The design surface is always stored, even when the component is the same one. A source
 		/// that is not an SF_BitSwitch leaves _Button null, so every handler then does nothing.
 		/// </summary>
-		public void DataSource(Vallera.DalmeRio.Project.IProject project, Vallera.DalmeRio.BaseComponent source, Vallera.DalmeRio.Design.IDesignSurface ds)
+		public void DataSource(Vallera.DalmeRio.Project.IProject project, Vallera.DalmeRio.Component.BaseComponent source, Vallera.DalmeRio.Design.IDesignSurface ds)
 		{
 			_ds = ds;
 			if((object)_Button == (object)source) return;

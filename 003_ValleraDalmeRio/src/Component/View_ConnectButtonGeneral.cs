@@ -12,7 +12,6 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Property;
 
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.Utils;
 
 namespace Vallera.DalmeRio.Component
@@ -91,7 +90,7 @@ namespace Vallera.DalmeRio.Component
 		#endregion
 
 
-		public Vallera.DalmeRio.BaseComponent Component
+		public Vallera.DalmeRio.Component.BaseComponent Component
 		{
 			get { return _Component; }
 		}
@@ -117,7 +116,7 @@ namespace Vallera.DalmeRio.Component
 		/// <summary>
 		/// Only stores the references. The list is filled when UpdateData() is called.
 		/// </summary>
-		public void DataSource(Vallera.DalmeRio.Project.IProject project, Vallera.DalmeRio.BaseComponent source, 
+		public void DataSource(Vallera.DalmeRio.Project.IProject project, Vallera.DalmeRio.Component.BaseComponent source, 
 			Vallera.DalmeRio.Design.IDesignSurface ds)
 		{
 			_ds = ds ; 

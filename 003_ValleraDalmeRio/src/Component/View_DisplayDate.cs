@@ -34,7 +34,7 @@ namespace Vallera.DalmeRio.Component
         private Common.FontControl fontControl1;
         private CheckEdit checkBox1;
         private FontDialog fontDialog1;
-        private Vallera.DalmeRio.BaseComponent _Component;
+        private Vallera.DalmeRio.Component.BaseComponent _Component;
         private IDesignSurface _ds;
 
         private void InitializeComponent()

@@ -414,7 +414,7 @@ namespace Vallera.DalmeRio.Component
 			// Assumes a row is selected. The combo is disabled whenever no row is selected.
 			Prop_ButtonFunction  fun = (Prop_ButtonFunction )this.listView1.SelectedItems[0].Tag;
 			Buttons.AbstractFunction newFunc =
-				Buttons.FunctionBuilder.CreateFunction(_Button, IndexToFunctionCode(this.comboBox1.SelectedIndex));
+				FunctionBuilder.CreateFunction(_Button, IndexToFunctionCode(this.comboBox1.SelectedIndex));
 
 			fun.Function  = newFunc;
 			fun.FunctionCode = newFunc.FunctionCode ;
@@ -504,7 +504,7 @@ namespace Vallera.DalmeRio.Component
 			Prop_ButtonFunction fun = new Prop_ButtonFunction();
 			// New actions start as ChangePage.
 			fun.FunctionCode = Functions.ChangePage;
-			fun.Function = Buttons.FunctionBuilder.CreateFunction(_Button, fun.FunctionCode);
+			fun.Function = FunctionBuilder.CreateFunction(_Button, fun.FunctionCode);
 			_Button.PropFunctions.Add(fun);
 
 			ListViewItem  item = BuildListView(this.listView1.Items.Count+1, fun);

@@ -228,7 +228,7 @@ namespace Vallera.DalmeRio.Component
         private void InitializeComponent()
         {
             this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
-            this.fontControl1 = new Vallera.DalmeRio.Component.Common.FontControl();
+            this.fontControl1 = new Common.FontControl();
             this.sF_AlignComboBox1 = new DalmeRio_UI.SF_AlignComboBox.SF_AlignComboBox();
             this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
             this.labelControl2 = new DevExpress.XtraEditors.LabelControl();

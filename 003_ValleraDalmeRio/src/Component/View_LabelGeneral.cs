@@ -160,7 +160,7 @@ namespace Vallera.DalmeRio.Component
 			this.colorButton2 = new Vallera.DalmeRio.UI.ColorButtonEx();
 			this.colorButton1 = new Vallera.DalmeRio.UI.ColorButtonEx();
 			this.alignComboBox1 = new DalmeRio_UI.SF_AlignComboBox.SF_AlignComboBox();
-			this.fontControl1 = new Vallera.DalmeRio.Component.Common.FontControl();
+			this.fontControl1 = new Common.FontControl();
 			((System.ComponentModel.ISupportInitialize)(this.checkBox1.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.textBox1.Properties)).BeginInit();
 			this.SuspendLayout();

@@ -93,7 +93,7 @@ namespace Vallera.DalmeRio.Component
             this.label7 = new DevExpress.XtraEditors.LabelControl();
             this.label2 = new DevExpress.XtraEditors.LabelControl();
             this.label1 = new DevExpress.XtraEditors.LabelControl();
-            this.fontControl1 = new Vallera.DalmeRio.Common.FontControl();
+            this.fontControl1 = new Common.FontControl();
             this.MainGB = new DevExpress.XtraEditors.GroupControl();
             this.TBColorBT = new Vallera.DalmeRio.UI.ColorButtonEx();
             this.TFColorBT = new Vallera.DalmeRio.UI.ColorButtonEx();

@@ -12,7 +12,7 @@ using Vallera.DalmeRio.UI;
 namespace Vallera.DalmeRio.Component
 {
     public partial class View_Rectangle : DevExpress.XtraEditors.XtraUserControl,
-        UI.IRedrawAllContent, Design.IAttributePanel
+        UI.IRedrawAllContent, IAttributePanel
     {
         /// <summary>
         /// Builds the designer controls, then fills the three fallback labels; index order must

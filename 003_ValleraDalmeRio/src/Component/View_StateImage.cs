@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Controls;
 
 using Vallera.DalmeRio.Property;
@@ -84,7 +83,7 @@ namespace Vallera.DalmeRio.Component
             this.panel_StateImage1.PropState = null;
             this.panel_StateImage1.Size = new System.Drawing.Size(576, 272);
             this.panel_StateImage1.TabIndex = 0;
-            this.panel_StateImage1.SelectChanged += new Vallera.DalmeRio.SelectChangedHandler(this.panel_StateImage1_SelectChanged);
+            this.panel_StateImage1.SelectChanged += new Vallera.DalmeRio.Component.SelectChangedHandler(this.panel_StateImage1_SelectChanged);
             this.panel_StateImage1.DataChanged += new System.EventHandler(this.panel_StateImage1_DataChanged);
             // 
             // View_StateImage

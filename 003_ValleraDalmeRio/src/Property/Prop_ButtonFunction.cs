@@ -8,7 +8,7 @@ namespace Vallera.DalmeRio.Property
 {
 	public class Prop_ButtonFunction : IPersistentObject
 	{
-		public Functions FunctionCode;
+		public Vallera.DalmeRio.Component.Functions FunctionCode;
 		public AbstractFunction Function;	
 
 		public Prop_ButtonFunction()
@@ -25,7 +25,7 @@ namespace Vallera.DalmeRio.Property
 		public void LoadFromStream(PersistentReader reader, PersistentArgs args)
 		{
 			reader.ReadInt32(); //Mark
-			this.FunctionCode = (Functions)reader.ReadInt32();
+			this.FunctionCode = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
 			this.Function = FunctionBuilder.CreateFunction(null , FunctionCode );
 			this.Function.OnLoadFromStream(reader , args);
 		}

@@ -11,6 +11,7 @@ using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Device;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
+using Vallera.DalmeRio.Project.Uncompiler;
 using Vallera.DalmeRio.Service;
 
 namespace Vallera.DalmeRio.Compiler

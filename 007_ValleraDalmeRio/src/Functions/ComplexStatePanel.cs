@@ -65,12 +65,12 @@ namespace Vallera.DalmeRio.Functions
 			this.comboBox2 = new DevExpress.XtraEditors.ComboBoxEdit();
 			this.numericUpDown1 = new DevExpress.XtraEditors.SpinEdit();
 			this.comboBox1 = new DevExpress.XtraEditors.ComboBoxEdit();
-			this.varComboBox2 = new Vallera.DalmeRio.Functions.VarComboBox();
+			this.varComboBox2 = new Vallera.DalmeRio.VarComboBox();
 			this.label5 = new DevExpress.XtraEditors.LabelControl();
 			this.label4 = new DevExpress.XtraEditors.LabelControl();
 			this.label3 = new DevExpress.XtraEditors.LabelControl();
 			this.label2 = new DevExpress.XtraEditors.LabelControl();
-			this.varComboBox1 = new Vallera.DalmeRio.Functions.VarComboBox();
+			this.varComboBox1 = new Vallera.DalmeRio.VarComboBox();
 			this.label1 = new DevExpress.XtraEditors.LabelControl();
 			((System.ComponentModel.ISupportInitialize)(this.checkBox1.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.comboBox2.Properties)).BeginInit();

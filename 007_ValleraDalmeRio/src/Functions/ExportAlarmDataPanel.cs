@@ -69,7 +69,7 @@ namespace Vallera.DalmeRio.Functions
             this.label1 = new DevExpress.XtraEditors.LabelControl();
             this.DisableAllBT = new DevExpress.XtraEditors.SimpleButton();
             this.SelectAllBT = new DevExpress.XtraEditors.SimpleButton();
-            this.GroupVarCB = new Vallera.DalmeRio.UI.VarComboBox();
+            this.GroupVarCB = new Vallera.DalmeRio.VarComboBox();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.GroupCB = new DevExpress.XtraEditors.ComboBoxEdit();
             this.checkedListBoxControl1 = new DevExpress.XtraEditors.CheckedListBoxControl();

@@ -67,7 +67,7 @@ namespace Vallera.DalmeRio.Functions
         private void InitializeComponent()
         {
             this.label1 = new DevExpress.XtraEditors.LabelControl();
-            this.varComboBox1 = new Vallera.DalmeRio.UI.VarComboBox();
+            this.varComboBox1 = new Vallera.DalmeRio.VarComboBox();
             this.SuspendLayout();
             // 
             // label1

@@ -56,8 +56,8 @@ namespace Vallera.DalmeRio.Functions
             this.cbRecipeType = new DevExpress.XtraEditors.ComboBoxEdit();
             this.seRecordIndex = new DevExpress.XtraEditors.SpinEdit();
             this.seRecipeIndex = new DevExpress.XtraEditors.SpinEdit();
-            this.varRecipeVar = new Vallera.DalmeRio.UI.VarComboBox();
-            this.varRecordVar = new Vallera.DalmeRio.UI.VarComboBox();
+            this.varRecipeVar = new Vallera.DalmeRio.VarComboBox();
+            this.varRecordVar = new Vallera.DalmeRio.VarComboBox();
             ((System.ComponentModel.ISupportInitialize)(this.cbRecordType.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.cbRecipeType.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.seRecordIndex.Properties)).BeginInit();

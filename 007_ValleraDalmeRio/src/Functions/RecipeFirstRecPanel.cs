@@ -61,9 +61,9 @@ namespace Vallera.DalmeRio.Functions
 			this.lbRecord = new DevExpress.XtraEditors.LabelControl();
 			this.lbRecipe = new DevExpress.XtraEditors.LabelControl();
 			this.cbRecipeType = new DevExpress.XtraEditors.ComboBoxEdit();
-			this.varRecordVar = new Vallera.DalmeRio.Functions.VarComboBox();
+			this.varRecordVar = new Vallera.DalmeRio.VarComboBox();
 			this.seRecipeIndex = new DevExpress.XtraEditors.SpinEdit();
-			this.varRecipeVar = new Vallera.DalmeRio.Functions.VarComboBox();
+			this.varRecipeVar = new Vallera.DalmeRio.VarComboBox();
 			((System.ComponentModel.ISupportInitialize)(this.cbRecipeType.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.seRecipeIndex.Properties)).BeginInit();
 			this.SuspendLayout();

@@ -65,7 +65,7 @@ namespace Vallera.DalmeRio.Functions
             this.components = new System.ComponentModel.Container();
             this.numericUpDown1 = new DevExpress.XtraEditors.SpinEdit();
             this.label2 = new DevExpress.XtraEditors.LabelControl();
-            this.varComboBox1 = new Vallera.DalmeRio.Functions.VarComboBox();
+            this.varComboBox1 = new Vallera.DalmeRio.VarComboBox();
             this.label1 = new DevExpress.XtraEditors.LabelControl();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1.Properties)).BeginInit();

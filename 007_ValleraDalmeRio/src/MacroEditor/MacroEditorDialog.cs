@@ -115,7 +115,7 @@ namespace Vallera.DalmeRio.MacroEditor
 			this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
 			this.btnInsert = new DevExpress.XtraEditors.SimpleButton();
 			this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
-			this.varComboBox1 = new Vallera.DalmeRio.MacroEditor.VarComboBox();
+			this.varComboBox1 = new Vallera.DalmeRio.VarComboBox();
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.outputList)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();

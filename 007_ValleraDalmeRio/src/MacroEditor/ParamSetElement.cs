@@ -43,7 +43,7 @@ namespace Vallera.DalmeRio.MacroEditor
         private void InitializeComponent()
         {
             this.ParamCB = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.ParamVarCB = new Vallera.DalmeRio.MacroEditor.VarComboBox();
+            this.ParamVarCB = new Vallera.DalmeRio.VarComboBox();
             this.ParamNUD = new DevExpress.XtraEditors.SpinEdit();
             ((System.ComponentModel.ISupportInitialize)(this.ParamCB.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ParamNUD.Properties)).BeginInit();

@@ -9,6 +9,7 @@ using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Service;
 using System.Resources;
+using Vallera.DalmeRio.Project.F7000;
 
 namespace Vallera.DalmeRio.Project
 {

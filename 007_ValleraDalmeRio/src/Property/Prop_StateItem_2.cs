@@ -21,7 +21,7 @@ namespace Vallera.DalmeRio.Property
 		public Prop_Image_2 Image = new Prop_Image_2();
 		public uint MinValue;
 		public uint MaxValue;
-		public Vallera.DalmeRio.GlistenSpeed Speed;
+		public Vallera.DalmeRio.Property.GlistenSpeed Speed;
 		public System.Drawing.ContentAlignment ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		public System.Drawing.ContentAlignment TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		public Prop_StateItem_2()

@@ -69,13 +69,13 @@ namespace Vallera.DalmeRio.Device.ModBus
 			if( id == null )
 			{
 				// Only serial and passive Ethernet connections get a setting from this class.
-				if( this.ConnectType == ConnectType.Serial)
+				if( this.ConnectType == ConnectType.SerialPort)
 				{
 					SerialDeviceSetting s = new SerialDeviceSetting(this.ControllerID);
 					s.StationNo = this.Station;
 					return s;
 				}
-				else if( this.ConnectType == ConnectType.Ethernet && this.CommNature == CommNature.Passive )
+				else if( this.ConnectType == ConnectType.Ethernet && this.CommNature == CommNature.Server )
 				{
 					ModbusTcpServerSetting s = new ModbusTcpServerSetting(this.ControllerID);
 					s.StationNo = this.Station;
@@ -86,11 +86,11 @@ namespace Vallera.DalmeRio.Device.ModBus
 			}
 			else
 			{
-				if( this.ConnectType == ConnectType.Serial)
+				if( this.ConnectType == ConnectType.SerialPort)
 				{
 					return new SerialDeviceSetting( this.ControllerID, id );
 				}
-				else if( this.ConnectType == ConnectType.Ethernet && this.CommNature == CommNature.Passive )
+				else if( this.ConnectType == ConnectType.Ethernet && this.CommNature == CommNature.Server )
 				{
 					return new ModbusTcpServerSetting(this.ControllerID, id);
 				}
@@ -153,7 +153,7 @@ namespace Vallera.DalmeRio.Device.ModBus
             if (address.Length > 1 && !this.SupportArray)
                 return false;
             // Bit arrays are refused even when SupportArray is true.
-            if (address.Length > 1 && address.DataType == PlcAddress.DataTypeBit)
+            if (address.Length > 1 && address.DataType == (int)DataTypeMode.BIT)
                 return false;
 
             bool support = false;
@@ -180,7 +180,7 @@ namespace Vallera.DalmeRio.Device.ModBus
             int remainBit = 0;
             switch (address.DataType)
             {
-                case PlcAddress.DataTypeBit:
+                case (int)DataTypeMode.BIT:
                     remainBit = address.Length;
                     break;
                 case 2:
@@ -283,7 +283,7 @@ namespace Vallera.DalmeRio.Device.ModBus
             PlcAddress ret = address;
             switch (address.DataType)
             {
-                case PlcAddress.DataTypeBit:
+                case (int)DataTypeMode.BIT:
                     inc = 1;
                     break;
                 case 2:

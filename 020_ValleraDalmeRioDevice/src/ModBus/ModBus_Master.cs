@@ -66,13 +66,13 @@ namespace Vallera.DalmeRio.Device.ModBus
 			{
 				// Only serial and active Ethernet connections get a setting from this class;
 				// passive Ethernet falls through to the base implementation.
-				if( this.ConnectType == ConnectType.Serial)
+				if( this.ConnectType == ConnectType.SerialPort)
 				{
 					SerialDeviceSetting s = new SerialDeviceSetting(this.ControllerID);
 					s.StationNo = this.Station;
 					return s;
 				}
-				else if( this.ConnectType == ConnectType.Ethernet  && this.CommNature == CommNature.Active )
+				else if( this.ConnectType == ConnectType.Ethernet  && this.CommNature == CommNature.Client )
 				{
 					// An active connection uses the client setting, while ModBus uses the server
 					// setting for passive ones.
@@ -85,11 +85,11 @@ namespace Vallera.DalmeRio.Device.ModBus
 			}
 			else
 			{
-				if( this.ConnectType == ConnectType.Serial)
+				if( this.ConnectType == ConnectType.SerialPort)
 				{
 					return new SerialDeviceSetting( this.ControllerID, id );
 				}
-				else if( this.ConnectType == ConnectType.Ethernet  && this.CommNature == CommNature.Active )
+				else if( this.ConnectType == ConnectType.Ethernet  && this.CommNature == CommNature.Client )
 				{
 					return new ModbusTcpClientSetting(this.ControllerID, id);
 				}

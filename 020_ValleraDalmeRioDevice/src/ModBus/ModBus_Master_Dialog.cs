@@ -289,7 +289,7 @@ namespace Vallera.DalmeRio.Device.ModBus
             this.AddrUpDown.Maximum = d.Address_Max;
             this.AddrUpDown.Minimum = d.Address_Min;
             this.AddrUpDown.Value = d.Address_Min;
-            if ( d.DataType != PlcAddress.DataTypeBit && this._supportDataType == PlcAddress.DataTypeBit )
+            if ( d.DataType != (int)DataTypeMode.BIT && this._supportDataType == (int)DataTypeMode.BIT )
             {
                 this.spanel.Visible = true;
                 // Bits run from 0 to NumberOfBits - 1, e.g. 0..15 for a 16-bit register.
@@ -321,7 +321,7 @@ namespace Vallera.DalmeRio.Device.ModBus
             this._address.DeviceID = d.DeviceID;
             this._address.Address = (int)this.AddrUpDown.Value;
             this._address.DataType = this._supportDataType;
-            if (d.DataType != PlcAddress.DataTypeBit && this._supportDataType == PlcAddress.DataTypeBit)
+            if (d.DataType != (int)DataTypeMode.BIT && this._supportDataType == (int)DataTypeMode.BIT)
             {
                 this._address.SubAddress = (int)this.bitUpDown.Value;
             }

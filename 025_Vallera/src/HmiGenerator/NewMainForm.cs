@@ -2072,7 +2072,7 @@ namespace HmiGenerator
 
             // Lets style and skin changes made in the settings apply at once, without a restart.
             ps. PropertyChanged += 
-                new PropertyChangingEventHandler(ps_PropertyChanged);
+                new Vallera.DalmeRio.PropertyChangingEventHandler(ps_PropertyChanged);
 
             // Each saved value falls back to the current designer value when it is missing. The
             // casts assume the stored objects keep their Size, Point and FormWindowState types.

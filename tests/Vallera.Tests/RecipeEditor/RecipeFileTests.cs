@@ -113,6 +113,7 @@ namespace Vallera.Tests.RecipeEditor
 			}
 			AssertSameRecords(shown,csv.Record);
 			Assert.Equal("12.34",csv.Record[0].Values[0]);
+			Assert.Equal("0.5",csv.Record[0].Values[2]);
 		}
 
 		[Fact]

@@ -5,7 +5,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 	using System.Windows.Forms;
 	using System.ComponentModel;
 
-	public class FunRecipeRemovePanel : Vallera.DalmeRio.FunctionBasePanel
+	public class FunRecipeRemovePanel : Vallera.DalmeRio.Component.Buttons.FunctionBasePanel
 	{
 		/// <summary> 
 		/// Required designer variable.
@@ -27,9 +27,9 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// The function object being edited, cast from the base panel's Function; any other
 		/// function type makes this cast throw.
 		/// </summary>
-		public Vallera.DalmeRio.Component.FunRecipeRemove Value
+		public Vallera.DalmeRio.Component.Buttons.FunRecipeRemove Value
 		{
-			get{ return (Vallera.DalmeRio.Component.FunRecipeRemove)this.Function; }
+			get{ return (Vallera.DalmeRio.Component.Buttons.FunRecipeRemove)this.Function; }
 		}
 
 		#endregion

@@ -8,7 +8,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 	using DevExpress.XtraEditors.Repository;
 	using DevExpress.XtraEditors;
 	using DevExpress.XtraEditors.Controls;
-	using DevExpress.XtraEditors.Container;
 	using Vallera.DalmeRio;
 
 	/// <summary>

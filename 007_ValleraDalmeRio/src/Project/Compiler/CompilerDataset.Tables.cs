@@ -30,36 +30,21 @@ namespace Vallera.DalmeRio.Project.Compiler {
         public CompilerDataset() {
             this.BeginInit();
             this.DataSetName = "CompilerDataset";
-            this.tableSystemSetting = new SystemSettingDataTable();
-            this.Tables.Add(this.tableSystemSetting);
-            this.tableConnectConfig = new ConnectConfigDataTable();
-            this.Tables.Add(this.tableConnectConfig);
-            this.tableConnectTable = new ConnectTableDataTable();
-            this.Tables.Add(this.tableConnectTable);
-            this.tableVarTable = new VarTableDataTable();
-            this.Tables.Add(this.tableVarTable);
-            this.tableCommTaskTable = new CommTaskTableDataTable();
-            this.Tables.Add(this.tableCommTaskTable);
-            this.tableScreenCommTaskTabe = new ScreenCommTaskTabeDataTable();
-            this.Tables.Add(this.tableScreenCommTaskTabe);
-            this.tableLanguageTable = new LanguageTableDataTable();
-            this.Tables.Add(this.tableLanguageTable);
-            this.tablePictureTable = new PictureTableDataTable();
-            this.Tables.Add(this.tablePictureTable);
-            this.tableFontTable = new FontTableDataTable();
-            this.Tables.Add(this.tableFontTable);
-            this.tableMacroSourceTable = new MacroSourceTableDataTable();
-            this.Tables.Add(this.tableMacroSourceTable);
-            this.tableSamplingTable = new SamplingTableDataTable();
-            this.Tables.Add(this.tableSamplingTable);
-            this.tableGlobalComponent = new GlobalComponentDataTable();
-            this.Tables.Add(this.tableGlobalComponent);
-            this.tableMQConnectionTable = new MQConnectionTableDataTable();
-            this.Tables.Add(this.tableMQConnectionTable);
-            this.tableMQPubTopicTable = new MQPubTopicTableDataTable();
-            this.Tables.Add(this.tableMQPubTopicTable);
-            this.tableMQSubTopicTable = new MQSubTopicTableDataTable();
-            this.Tables.Add(this.tableMQSubTopicTable);
+            this.Tables.Add(this.tableSystemSetting = new SystemSettingDataTable());
+            this.Tables.Add(this.tableConnectConfig = new ConnectConfigDataTable());
+            this.Tables.Add(this.tableConnectTable = new ConnectTableDataTable());
+            this.Tables.Add(this.tableVarTable = new VarTableDataTable());
+            this.Tables.Add(this.tableCommTaskTable = new CommTaskTableDataTable());
+            this.Tables.Add(this.tableScreenCommTaskTabe = new ScreenCommTaskTabeDataTable());
+            this.Tables.Add(this.tableLanguageTable = new LanguageTableDataTable());
+            this.Tables.Add(this.tablePictureTable = new PictureTableDataTable());
+            this.Tables.Add(this.tableFontTable = new FontTableDataTable());
+            this.Tables.Add(this.tableMacroSourceTable = new MacroSourceTableDataTable());
+            this.Tables.Add(this.tableSamplingTable = new SamplingTableDataTable());
+            this.Tables.Add(this.tableGlobalComponent = new GlobalComponentDataTable());
+            this.Tables.Add(this.tableMQConnectionTable = new MQConnectionTableDataTable());
+            this.Tables.Add(this.tableMQPubTopicTable = new MQPubTopicTableDataTable());
+            this.Tables.Add(this.tableMQSubTopicTable = new MQSubTopicTableDataTable());
             this.EndInit();
         }
 
@@ -86,11 +71,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnInitialScreen;
             private DataColumn columnDefaultLanguageIndex;
 
-            public SystemSettingDataTable() {
-                this.TableName = "SystemSetting";
-                this.BeginInit();
+            public SystemSettingDataTable() : base("SystemSetting") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn GeneratorVersionColumn { get { return this.columnGeneratorVersion; } }
@@ -98,17 +80,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn InitialScreenColumn { get { return this.columnInitialScreen; } }
             public DataColumn DefaultLanguageIndexColumn { get { return this.columnDefaultLanguageIndex; } }
 
-            protected override DataTable CreateInstance() {
-                return new SystemSettingDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new SystemSettingRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(SystemSettingRow);
-            }
+            protected override DataTable CreateInstance() { return new SystemSettingDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SystemSettingRow(builder); }
+            protected override Type GetRowType() { return typeof(SystemSettingRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnGeneratorVersion = new DataColumn("GeneratorVersion", typeof(int)));
@@ -136,11 +110,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnETH_IP;
             private DataColumn columnETH_Port;
 
-            public ConnectConfigDataTable() {
-                this.TableName = "ConnectConfig";
-                this.BeginInit();
+            public ConnectConfigDataTable() : base("ConnectConfig") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn PortTypeColumn { get { return this.columnPortType; } }
@@ -160,17 +131,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn ETH_IPColumn { get { return this.columnETH_IP; } }
             public DataColumn ETH_PortColumn { get { return this.columnETH_Port; } }
 
-            protected override DataTable CreateInstance() {
-                return new ConnectConfigDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new ConnectConfigRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(ConnectConfigRow);
-            }
+            protected override DataTable CreateInstance() { return new ConnectConfigDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ConnectConfigRow(builder); }
+            protected override Type GetRowType() { return typeof(ConnectConfigRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnPortType = new DataColumn("PortType", typeof(int)));
@@ -203,11 +166,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnSettingDataLength;
             private DataColumn columnSettingData;
 
-            public ConnectTableDataTable() {
-                this.TableName = "ConnectTable";
-                this.BeginInit();
+            public ConnectTableDataTable() : base("ConnectTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn ConnectIDColumn { get { return this.columnConnectID; } }
@@ -220,17 +180,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn SettingDataLengthColumn { get { return this.columnSettingDataLength; } }
             public DataColumn SettingDataColumn { get { return this.columnSettingData; } }
 
-            protected override DataTable CreateInstance() {
-                return new ConnectTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new ConnectTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(ConnectTableRow);
-            }
+            protected override DataTable CreateInstance() { return new ConnectTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ConnectTableRow(builder); }
+            protected override Type GetRowType() { return typeof(ConnectTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnConnectID = new DataColumn("ConnectID", typeof(int)));
@@ -272,11 +224,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnMqttRetain;
             private DataColumn columnMqttPubMode;
 
-            public VarTableDataTable() {
-                this.TableName = "VarTable";
-                this.BeginInit();
+            public VarTableDataTable() : base("VarTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn VarIDColumn { get { return this.columnVarID; } }
@@ -305,17 +254,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn MqttRetainColumn { get { return this.columnMqttRetain; } }
             public DataColumn MqttPubModeColumn { get { return this.columnMqttPubMode; } }
 
-            protected override DataTable CreateInstance() {
-                return new VarTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new VarTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(VarTableRow);
-            }
+            protected override DataTable CreateInstance() { return new VarTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new VarTableRow(builder); }
+            protected override Type GetRowType() { return typeof(VarTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnVarID = new DataColumn("VarID", typeof(int)));
@@ -363,11 +304,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnUpdateTimeValue;
             private DataColumn columnRegString;
 
-            public CommTaskTableDataTable() {
-                this.TableName = "CommTaskTable";
-                this.BeginInit();
+            public CommTaskTableDataTable() : base("CommTaskTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn PortIDColumn { get { return this.columnPortID; } }
@@ -386,17 +324,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn UpdateTimeValueColumn { get { return this.columnUpdateTimeValue; } }
             public DataColumn RegStringColumn { get { return this.columnRegString; } }
 
-            protected override DataTable CreateInstance() {
-                return new CommTaskTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new CommTaskTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(CommTaskTableRow);
-            }
+            protected override DataTable CreateInstance() { return new CommTaskTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CommTaskTableRow(builder); }
+            protected override Type GetRowType() { return typeof(CommTaskTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnPortID = new DataColumn("PortID", typeof(int)));
@@ -422,28 +352,17 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnCount;
             private DataColumn columnIndex;
 
-            public ScreenCommTaskTabeDataTable() {
-                this.TableName = "ScreenCommTaskTabe";
-                this.BeginInit();
+            public ScreenCommTaskTabeDataTable() : base("ScreenCommTaskTabe") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn PageColumn { get { return this.columnPage; } }
             public DataColumn CountColumn { get { return this.columnCount; } }
             public DataColumn IndexColumn { get { return this.columnIndex; } }
 
-            protected override DataTable CreateInstance() {
-                return new ScreenCommTaskTabeDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new ScreenCommTaskTabeRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(ScreenCommTaskTabeRow);
-            }
+            protected override DataTable CreateInstance() { return new ScreenCommTaskTabeDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ScreenCommTaskTabeRow(builder); }
+            protected override Type GetRowType() { return typeof(ScreenCommTaskTabeRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnPage = new DataColumn("Page", typeof(int)));
@@ -457,28 +376,17 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnLangCode;
             private DataColumn columnOriginalIndex;
 
-            public LanguageTableDataTable() {
-                this.TableName = "LanguageTable";
-                this.BeginInit();
+            public LanguageTableDataTable() : base("LanguageTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn IndexColumn { get { return this.columnIndex; } }
             public DataColumn LangCodeColumn { get { return this.columnLangCode; } }
             public DataColumn OriginalIndexColumn { get { return this.columnOriginalIndex; } }
 
-            protected override DataTable CreateInstance() {
-                return new LanguageTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new LanguageTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(LanguageTableRow);
-            }
+            protected override DataTable CreateInstance() { return new LanguageTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new LanguageTableRow(builder); }
+            protected override Type GetRowType() { return typeof(LanguageTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnIndex = new DataColumn("Index", typeof(int)));
@@ -494,11 +402,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnName;
             private DataColumn columnIsMetafile;
 
-            public PictureTableDataTable() {
-                this.TableName = "PictureTable";
-                this.BeginInit();
+            public PictureTableDataTable() : base("PictureTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn IDColumn { get { return this.columnID; } }
@@ -507,17 +412,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn NameColumn { get { return this.columnName; } }
             public DataColumn IsMetafileColumn { get { return this.columnIsMetafile; } }
 
-            protected override DataTable CreateInstance() {
-                return new PictureTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new PictureTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(PictureTableRow);
-            }
+            protected override DataTable CreateInstance() { return new PictureTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PictureTableRow(builder); }
+            protected override Type GetRowType() { return typeof(PictureTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnID = new DataColumn("ID", typeof(int)));
@@ -533,28 +430,17 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnFilename;
             private DataColumn columnSize;
 
-            public FontTableDataTable() {
-                this.TableName = "FontTable";
-                this.BeginInit();
+            public FontTableDataTable() : base("FontTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn NameColumn { get { return this.columnName; } }
             public DataColumn FilenameColumn { get { return this.columnFilename; } }
             public DataColumn SizeColumn { get { return this.columnSize; } }
 
-            protected override DataTable CreateInstance() {
-                return new FontTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new FontTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(FontTableRow);
-            }
+            protected override DataTable CreateInstance() { return new FontTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new FontTableRow(builder); }
+            protected override Type GetRowType() { return typeof(FontTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnName = new DataColumn("Name", typeof(string)));
@@ -567,27 +453,16 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnID;
             private DataColumn columnMacro;
 
-            public MacroSourceTableDataTable() {
-                this.TableName = "MacroSourceTable";
-                this.BeginInit();
+            public MacroSourceTableDataTable() : base("MacroSourceTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn IDColumn { get { return this.columnID; } }
             public DataColumn MacroColumn { get { return this.columnMacro; } }
 
-            protected override DataTable CreateInstance() {
-                return new MacroSourceTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new MacroSourceTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(MacroSourceTableRow);
-            }
+            protected override DataTable CreateInstance() { return new MacroSourceTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MacroSourceTableRow(builder); }
+            protected override Type GetRowType() { return typeof(MacroSourceTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnID = new DataColumn("ID", typeof(int)));
@@ -599,27 +474,16 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnIndex;
             private DataColumn columnGuid;
 
-            public SamplingTableDataTable() {
-                this.TableName = "SamplingTable";
-                this.BeginInit();
+            public SamplingTableDataTable() : base("SamplingTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn IndexColumn { get { return this.columnIndex; } }
             public DataColumn GuidColumn { get { return this.columnGuid; } }
 
-            protected override DataTable CreateInstance() {
-                return new SamplingTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new SamplingTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(SamplingTableRow);
-            }
+            protected override DataTable CreateInstance() { return new SamplingTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SamplingTableRow(builder); }
+            protected override Type GetRowType() { return typeof(SamplingTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnIndex = new DataColumn("Index", typeof(int)));
@@ -632,28 +496,17 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnLength;
             private DataColumn columnData;
 
-            public GlobalComponentDataTable() {
-                this.TableName = "GlobalComponent";
-                this.BeginInit();
+            public GlobalComponentDataTable() : base("GlobalComponent") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn IDColumn { get { return this.columnID; } }
             public DataColumn LengthColumn { get { return this.columnLength; } }
             public DataColumn DataColumn { get { return this.columnData; } }
 
-            protected override DataTable CreateInstance() {
-                return new GlobalComponentDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new GlobalComponentRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(GlobalComponentRow);
-            }
+            protected override DataTable CreateInstance() { return new GlobalComponentDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new GlobalComponentRow(builder); }
+            protected override Type GetRowType() { return typeof(GlobalComponentRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnID = new DataColumn("ID", typeof(int)));
@@ -674,11 +527,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnConnectionGuid;
             private DataColumn columniConnectionID;
 
-            public MQConnectionTableDataTable() {
-                this.TableName = "MQConnectionTable";
-                this.BeginInit();
+            public MQConnectionTableDataTable() : base("MQConnectionTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn BrokerIpColumn { get { return this.columnBrokerIp; } }
@@ -692,17 +542,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
             public DataColumn ConnectionGuidColumn { get { return this.columnConnectionGuid; } }
             public DataColumn iConnectionIDColumn { get { return this.columniConnectionID; } }
 
-            protected override DataTable CreateInstance() {
-                return new MQConnectionTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new MQConnectionTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(MQConnectionTableRow);
-            }
+            protected override DataTable CreateInstance() { return new MQConnectionTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MQConnectionTableRow(builder); }
+            protected override Type GetRowType() { return typeof(MQConnectionTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnBrokerIp = new DataColumn("BrokerIp", typeof(string)));
@@ -730,11 +572,8 @@ namespace Vallera.DalmeRio.Project.Compiler {
                 remove { this.dg -= value; }
             }
 
-            public MQPubTopicTableDataTable() {
-                this.TableName = "MQPubTopicTable";
-                this.BeginInit();
+            public MQPubTopicTableDataTable() : base("MQPubTopicTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn TopicColumn { get { return this.columnTopic; } }
@@ -745,17 +584,9 @@ namespace Vallera.DalmeRio.Project.Compiler {
                 return this.Rows.GetEnumerator();
             }
 
-            protected override DataTable CreateInstance() {
-                return new MQPubTopicTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new MQPubTopicTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(MQPubTopicTableRow);
-            }
+            protected override DataTable CreateInstance() { return new MQPubTopicTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MQPubTopicTableRow(builder); }
+            protected override Type GetRowType() { return typeof(MQPubTopicTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnTopic = new DataColumn("Topic", typeof(string)));
@@ -769,28 +600,17 @@ namespace Vallera.DalmeRio.Project.Compiler {
             private DataColumn columnTopicQoS;
             private DataColumn columnVarID;
 
-            public MQSubTopicTableDataTable() {
-                this.TableName = "MQSubTopicTable";
-                this.BeginInit();
+            public MQSubTopicTableDataTable() : base("MQSubTopicTable") {
                 this.InitClass();
-                this.EndInit();
             }
 
             public DataColumn TopicColumn { get { return this.columnTopic; } }
             public DataColumn TopicQoSColumn { get { return this.columnTopicQoS; } }
             public DataColumn VarIDColumn { get { return this.columnVarID; } }
 
-            protected override DataTable CreateInstance() {
-                return new MQSubTopicTableDataTable();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) {
-                return new MQSubTopicTableRow(builder);
-            }
-
-            protected override Type GetRowType() {
-                return typeof(MQSubTopicTableRow);
-            }
+            protected override DataTable CreateInstance() { return new MQSubTopicTableDataTable(); }
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MQSubTopicTableRow(builder); }
+            protected override Type GetRowType() { return typeof(MQSubTopicTableRow); }
 
             private void InitClass() {
                 this.Columns.Add(this.columnTopic = new DataColumn("Topic", typeof(string)));

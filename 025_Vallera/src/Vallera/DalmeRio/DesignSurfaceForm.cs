@@ -23,8 +23,8 @@ namespace Vallera.DalmeRio
         IGroupEditing,
 								 IBaseEditing,
 								 Vallera.DalmeRio.Design.IDesignWindow,
-								 Vallera.DalmeRio.Design.ILayerEditing,
-								 Vallera.DalmeRio.Design.IOrderEditing,
+								 Vallera.DalmeRio.ILayerEditing,
+								 Vallera.DalmeRio.IOrderEditing,
 								 Vallera.DalmeRio.UI.IRedrawAllContent,
 								 Vallera.DalmeRio.Command.IUndoRedo
 	{
@@ -106,11 +106,11 @@ namespace Vallera.DalmeRio
             _project.HmiChanged += new EventHandler(_project_HmiChanged);
             _project.LanguageChanged += new EventHandler(_project_LanguageChanged);
 
-            _project.DesignerHost.NameChanged += new Vallera.DalmeRio.Design.NameChangedEventHandler(DesignerHost_NameChanged);
+            _project.DesignerHost.NameChanged += new Vallera.DalmeRio.NameChangedEventHandler(DesignerHost_NameChanged);
 
-            _project.DesignerHost.Added += new Vallera.DalmeRio.Design.AddEventHandler(DesignerHost_Added);
+            _project.DesignerHost.Added += new Vallera.DalmeRio.AddEventHandler(DesignerHost_Added);
 
-            _project.DesignerHost.Removing += new Vallera.DalmeRio.Design.RemoveEventHandler(DesignerHost_Removing);
+            _project.DesignerHost.Removing += new Vallera.DalmeRio.RemoveEventHandler(DesignerHost_Removing);
 
             _project.RemoveScreenEvent += new Vallera.DalmeRio.Project.RemoveScreenEventHandler(_project_RemoveScreenEvent);
 
@@ -126,7 +126,7 @@ namespace Vallera.DalmeRio
 			Vallera.DalmeRio.Service.ActionService actService = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
 
 			Vallera.DalmeRio.Service.PropertyService ps = (Vallera.DalmeRio.Service.PropertyService)Vallera.DalmeRio.Service.ServiceManager.GetService("PropertyService");
-			ps.PropertyChanged += new Vallera.DalmeRio.Service.PropertyChangingEventHandler(ps_PropertyChanged);
+			ps.PropertyChanged += new Vallera.DalmeRio.PropertyChangingEventHandler(ps_PropertyChanged);
 			Vallera.DalmeRio.Service.ToolBoxServiceEx tbs = (Vallera.DalmeRio.Service.ToolBoxServiceEx)Vallera.DalmeRio.Service.ServiceManager.GetService("ToolBoxService");
 			tbs.SelectedChanged += new EventHandler(service_SelectedComponentChanged);
 
@@ -185,11 +185,11 @@ namespace Vallera.DalmeRio
                 _project.HmiChanged -= new EventHandler(_project_HmiChanged);
                 _project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
 
-                _project.DesignerHost.NameChanged -= new Vallera.DalmeRio.Design.NameChangedEventHandler(DesignerHost_NameChanged);
+                _project.DesignerHost.NameChanged -= new Vallera.DalmeRio.NameChangedEventHandler(DesignerHost_NameChanged);
 
-                _project.DesignerHost.Added -= new Vallera.DalmeRio.Design.AddEventHandler(DesignerHost_Added);
+                _project.DesignerHost.Added -= new Vallera.DalmeRio.AddEventHandler(DesignerHost_Added);
 
-                _project.DesignerHost.Removing -= new Vallera.DalmeRio.Design.RemoveEventHandler(DesignerHost_Removing);
+                _project.DesignerHost.Removing -= new Vallera.DalmeRio.RemoveEventHandler(DesignerHost_Removing);
 
                 _project.RemoveScreenEvent -= new Vallera.DalmeRio.Project.RemoveScreenEventHandler(_project_RemoveScreenEvent);
 
@@ -207,7 +207,7 @@ namespace Vallera.DalmeRio
 				}
 
 				Vallera.DalmeRio.Service.PropertyService ps = (Vallera.DalmeRio.Service.PropertyService)Vallera.DalmeRio.Service.ServiceManager.GetService("PropertyService");
-			    ps.PropertyChanged -= new Vallera.DalmeRio.Service.PropertyChangingEventHandler(ps_PropertyChanged);
+			    ps.PropertyChanged -= new Vallera.DalmeRio.PropertyChangingEventHandler(ps_PropertyChanged);
 
 				Vallera.DalmeRio.Service.ToolBoxServiceEx tbs = (Vallera.DalmeRio.Service.ToolBoxServiceEx)Vallera.DalmeRio.Service.ServiceManager.GetService("ToolBoxService");
 			    tbs.SelectedChanged -= new EventHandler(service_SelectedComponentChanged);

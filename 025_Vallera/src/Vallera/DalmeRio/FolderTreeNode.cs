@@ -87,7 +87,7 @@ namespace Vallera.DalmeRio
 			
 			// The screen is created and registered only after the dialog returns OK, so cancelling
 			// leaves the project unchanged.
-			Components.BaseScreen screen = _project.CreateScreenInstance(Components.ScreenTypes.General);
+			Components.BaseScreen screen = _project.CreateScreenInstance(Components.ScreenTypes.BaseScreen);
 			screen.PageCode = dlg.PageCode;
 			screen.Name = dlg.ScreenName;
 			screen.BackColor = dlg.ScreenBackColor;

@@ -406,7 +406,7 @@ namespace Vallera.DalmeRio
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
 
             ComponentPersistentArgs args = new ComponentPersistentArgs(
-                Vallera.DalmeRio.Component.PersistentAction.Save, project.DesignerHost);
+                Vallera.DalmeRio.PersistentAction.Save, project.DesignerHost);
 
             PersistentHelper helper = new PersistentHelper();
 
@@ -420,7 +420,7 @@ namespace Vallera.DalmeRio
             
             stream.Position = 0;
             args = new ComponentPersistentArgs(
-                Vallera.DalmeRio.Component.PersistentAction.Load, project.DesignerHost);
+                Vallera.DalmeRio.PersistentAction.Load, project.DesignerHost);
             
             // Only one screen is saved, so only the first loaded component is returned. If it is
             // not a BaseScreen, the result is null.

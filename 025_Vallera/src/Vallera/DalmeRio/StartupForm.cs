@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraTreeList;
 using Vallera.DalmeRio.Properties;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Reflection;
 using DevExpress.XtraBars;
-using DevExpress.XtraTreeList;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.UI;

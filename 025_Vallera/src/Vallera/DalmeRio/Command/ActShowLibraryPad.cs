@@ -1,0 +1,39 @@
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking;
+
+using Vallera.DalmeRio.Service;
+using Vallera.DalmeRio;
+
+namespace Vallera.DalmeRio.Command
+{
+	public class ActShowLibraryPad : AbstractAction
+	{
+		public ActShowLibraryPad(string actionID):base(actionID)
+		{
+		}
+
+		public override void Run(object param)
+		{
+			WorkbenchService ws = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
+
+			// Checked reflects pad visibility, so running the action toggles it.
+			if (!this.Checked)
+			{
+                ws.PadViewManager.ShowPadView("LibraryPad");
+			}
+			else {
+                ws.PadViewManager.HidePadView("LibraryPad");
+			}
+		}
+
+		/// <summary>
+		/// Forwards visibility changes so the menu check stays in step when the pad is closed
+		/// directly.
+		/// </summary>
+		public override void AddEventHandler_VisibleChanged(DevExpress.XtraBars.Docking.VisibilityChangedEventHandler e)
+		{
+			WorkbenchService ws = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
+            ws.PadViewManager.AddEventHandler_VisibleChanged("LibraryPad", e);
+		}
+	}
+}
