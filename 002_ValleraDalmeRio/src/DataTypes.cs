@@ -24,6 +24,16 @@ namespace Vallera.DalmeRio
         /// Float shares 0x85 with the signed DWord pattern plus one.
         /// </summary>
         Float= 0x85,		// float
-        String = 0x0F		// string
+        String = 0x0F,		// string
+        /// <summary>
+        /// The sign mark of the signed variants (Char, Int, Long).
+        /// </summary>
+        Signed = 0x80,
+        /// <summary>
+        /// Codes of variable kinds the checkers refuse for some components (array and time
+        /// variables); no width class uses them.
+        /// </summary>
+        Array = 0x40,
+        Time = 0x10
     }
 }

@@ -29,7 +29,7 @@ namespace Vallera.DalmeRio
             dataTable.PrimaryKey = new DataColumn[] { dataTable.Columns["Guid"] };
             DataRow dataRow = dataTable.Rows.Find(guid.ToString());
             if (dataRow == null)
-                return DataTypes.UNKNOWN;
+                return DataTypes.None;
             // The stored DataType value is cast straight to the enum, so a value outside DataTypes
             // passes through unchecked.
             return (DataTypes)dataRow["DataType"];
@@ -150,7 +150,7 @@ namespace Vallera.DalmeRio
         }
         public static int ColorToInt(Color color, ColorDepth type)
         {
-            if (type == ColorDepth.Gray)
+            if (type == ColorDepth.Gray_4)
             {
                 // Weighted luminance with weights summing to 206, not 256, so white gives 205 and
                 // then 205 / 16 = 12, picking GrayTable[12] = 204. The index therefore stays

@@ -36,6 +36,22 @@ namespace Vallera.DalmeRio.Device
 				fPortNo = value;
 			}
 		}
+
+		/// <summary>
+		/// Address of the device this client connects to, as the server setting holds it (at
+		/// most 8 bytes); it is not part of the saved setting.
+		/// </summary>
+		public byte[] IP
+		{
+			get { return fIP; }
+		}
+		private byte[] fIP = new byte[8];
+
+		public void SetIP(byte[] ip)
+		{
+			for (int i = 0; i < ip.Length; i++)
+				fIP[i] = ip[i];
+		}
 	
 		public override IUiControl CreateControlPanel()
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using Vallera.DalmeRio.Collections;
 using Vallera.DalmeRio.Device; 
 
 namespace Vallera.DalmeRio.Device.Omron

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Data;
 using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.Collections;
 
 
 
@@ -36,7 +35,7 @@ namespace Vallera.DalmeRio.Device.Omron
 		/// </summary>
 		public override void BuildBestCommunication(ArrayList list, DataTable table)
 		{
-                Communication_Omron_C communication = new Communication_Omron_C();
+                Communication_Omron_CJ communication = new Communication_Omron_CJ();
                 communication.BuildBestCommunication(list, table);
 		}
 	}

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
 
-using Vallera.DalmeRio.Language;
 
 namespace Vallera.DalmeRio.Device.Fuji
 {
@@ -222,12 +221,12 @@ namespace Vallera.DalmeRio.Device.Fuji
 				if (regcombo.SelectedIndex != -1)
 				{
 					AbstractMemoryDevice amd = regcombo.SelectedItem as AbstractMemoryDevice;
-					if (amd.DataType == (int)DataType.Bit)
+					if (amd.DataType == (int)DataTypes.Bit)
 					{
 						// Bit areas are stored as bit addresses but shown as word numbers when the
 						// requested type isn't Bit, so 16 bits make one word: a stored 0x120 shows
 						// as 0x12.
-						if (_supportDataType == (int)DataType.Bit)
+						if (_supportDataType == (int)DataTypes.Bit)
 							AddrUpDown.Value = _address.Address;
 						else
 							AddrUpDown.Value = (_address.Address >> 4);
@@ -295,11 +294,11 @@ namespace Vallera.DalmeRio.Device.Fuji
 			AbstractMemoryDevice amd = 
 				(AbstractMemoryDevice)regcombo.SelectedItem;
 			_address.DeviceID = amd.DeviceID;
-			if (amd.DataType == (int)DataType.Bit)
+			if (amd.DataType == (int)DataTypes.Bit)
 			{
 				// Reverses the scaling in Internal_Update; word 0x12 is stored as bit address
 				// 0x120.
-				if (_supportDataType == (int)DataType.Bit)
+				if (_supportDataType == (int)DataTypes.Bit)
 					_address.Address = (int)AddrUpDown.Value;
 				else
 					_address.Address = ((int)AddrUpDown.Value << 4);

@@ -26,7 +26,7 @@ namespace ProjectConvert
         private DevExpress.XtraEditors.SimpleButton simpleButton3;
         private System.ComponentModel.Container components = null;
 
-        private Project_F7000 fProject;
+        private F7Project fProject;
         private bool success = false;
         private string bta;
         private string btb;
@@ -39,22 +39,22 @@ namespace ProjectConvert
             #region 初始化服務程式
             // 生成服務
             // 加入服務
-            ServiceManager Services = ServiceManager.Services;
             ComponentService factory = new ComponentService();
             // Services are registered before InitializeServiceSubsystem, and the controller, HMI
             // and class definitions are loaded from embedded resources before any project is
             // created.
-            Services.AddService(ProjectService.Projects, "ProjectService");  
-            Services.AddService(ControllerManager.Controller, "ControllerManager");      
-            Services.AddService(HmiManager.Hmi, "HmiManager");
-            Services.AddService(factory, "ComponentService"); 
+            ServiceManager.AddService(ProjectService.Projects, "ProjectService");  
+            ServiceManager.AddService(ControllerManager.Controller, "ControllerManager");      
+            ServiceManager.AddService(HmiManager.Hmi, "HmiManager");
+            ServiceManager.AddService(factory, "ComponentService"); 
             // 初始化服務系統必須在所有元件被建立後
-            Services.InitializeServiceSubsystem();
+            ServiceManager.InitializeServiceSubsystem();
 
+            AppConfigService.LoadFromXml(Assembly.GetExecutingAssembly().GetManifestResourceStream("ProjectConvert.AppConfig.xml"));
             ControllerManager.Controller.LoadFromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("ProjectConvert.PLC.xml"));
             HmiManager.Hmi.LoadFromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("ProjectConvert.HMI.xml"));
             //加入Component Service
-            factory = (ComponentService)ServiceManager.Services.GetService("ComponentService");
+            factory = (ComponentService)ServiceManager.GetService("ComponentService");
             // Embedded resource names must match the project's default namespace plus file name,
             // e.g. "ProjectConvert.ClassRegister.xml".
             System.IO.Stream reader = Assembly.GetExecutingAssembly().GetManifestResourceStream("ProjectConvert.ClassRegister.xml");
@@ -72,7 +72,7 @@ namespace ProjectConvert
             welCome1.SrcPathChanged += new Screen.WelComeChangedEventHandler(this.SrcPathUpdate);
             welCome1.DestPathChanged += new Screen.WelComeChangedEventHandler(this.DescPathUpdate);
             
-            fProject = new Project_F7000();
+            fProject = new F7Project();
             // 設置語言
             RedrawAllContent();
         }

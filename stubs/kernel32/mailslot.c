@@ -20,7 +20,8 @@ struct slot { int used; int server; int timeout; char path[512]; };
 static struct slot handles[MAX_HANDLES];
 static unsigned int counter;
 
-static void slot_path(const char *name, char *out, size_t len)
+/* Returns the length of the slot name; an empty name (no slot, as on Windows) gives 0. */
+static size_t slot_path(const char *name, char *out, size_t len)
 {
 	const char *tmp = getenv("TMPDIR");
 	const char *p = strstr(name, "mailslot\\");
@@ -35,6 +36,7 @@ static void slot_path(const char *name, char *out, size_t len)
 	snprintf(out, len, "%s/mailslot", tmp && *tmp ? tmp : "/tmp");
 	mkdir(out, 0777);
 	snprintf(out + strlen(out), len - strlen(out), "/%s", base);
+	return i;
 }
 
 static int new_handle(const char *path, int server, int timeout)
@@ -80,7 +82,8 @@ static int oldest(const char *dir, char *first, size_t len)
 int CreateMailslot(const char *name, int maxSize, int readTimeout, void *security)
 {
 	char path[512];
-	slot_path(name, path, sizeof(path));
+	if (slot_path(name, path, sizeof(path)) == 0)
+		return -1;
 	if (mkdir(path, 0777) != 0 && errno != EEXIST)
 		return -1;
 	return new_handle(path, 1, readTimeout);
@@ -90,7 +93,8 @@ int CreateFile(const char *name, int access, int share, void *security, int disp
 {
 	char path[512];
 	struct stat st;
-	slot_path(name, path, sizeof(path));
+	if (slot_path(name, path, sizeof(path)) == 0)
+		return -1;
 	if (stat(path, &st) != 0 || !S_ISDIR(st.st_mode))
 		return -1;
 	return new_handle(path, 0, 0);

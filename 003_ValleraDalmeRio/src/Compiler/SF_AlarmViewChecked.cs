@@ -56,7 +56,7 @@ namespace Vallera.DalmeRio.Compiler
 				_outputPad.Message(new ComponentErrorMessage(strError,project, source.GetScreen() ,source));
 				return false;
 			}
-			else if (var.Type == (int)SupportDataTypes.Bool )
+			else if (var.Type == (int)SupportDataTypes.Bit )
 			{
 				strError = String.Format(ErrorMsg3 , _component.Name, ((SupportDataTypes)var.Type).ToString());
 				_outputPad.Message(new ComponentErrorMessage(strError,project, source.GetScreen() ,source));
@@ -96,7 +96,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			//群組
-			if( _component != null && _component.PropViewContent.GroupFilter == (int)FilterMode.Dynamic)
+			if( _component != null && _component.PropViewContent.GroupFilter == (int)DataSourceType.Variable)
 			{
 				string temp1, temp2, temp3;
 				temp1 = mgrResource.GetString("CheckText1");

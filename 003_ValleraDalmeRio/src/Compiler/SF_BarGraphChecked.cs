@@ -58,7 +58,7 @@ namespace Vallera.DalmeRio.Compiler
 			else
 			{
 				// The read tag must be numeric; string and boolean tags are rejected.
-				if ((var.Type == (int) DataTypes.STRING)||(var.Type == (int) DataTypes.BOOLEAN))
+				if ((var.Type == (int) DataTypes.String)||(var.Type == (int) DataTypes.Bit))
 				{
 					string errormsg = string.Format(_RM.GetString("Msg2"),_component.Name,((DataTypes)var.Type).ToString());
 					_outputPad.Message(new ComponentErrorMessage(errormsg, project, source.GetScreen(), source));
@@ -76,14 +76,14 @@ namespace Vallera.DalmeRio.Compiler
 			// Each range bound or target set to Tag needs an existing variable whose type equals
 			// the read tag's type. The type comparison is skipped when the read tag is missing,
 			// since that has already been reported.
-			if (varMax == null && _component.NormalnNmberRange.MaxType == (Int32)BarScaleMaxMinType.Tag)
+			if (varMax == null && _component.NormalnNmberRange.MaxType == (Int32)DataSourceType.Variable)
 			{
 
 				string errormsg = string.Format(_RM.GetString("Msg6"), _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(errormsg, project, source.GetScreen(), source));
 				result = false;
 			}
-				else if (var != null && varMax != null && _component.NormalnNmberRange.MaxType == (Int32)BarScaleMaxMinType.Tag
+				else if (var != null && varMax != null && _component.NormalnNmberRange.MaxType == (Int32)DataSourceType.Variable
 				&& var.Type != varMax.Type)
 			{
 				string errormsg= string.Format(_RM.GetString("Msg3"), _component.Name);
@@ -91,14 +91,14 @@ namespace Vallera.DalmeRio.Compiler
 				result = false;
 			}
 
-				if (varMin == null && _component.NormalnNmberRange.MinType == (Int32)BarScaleMaxMinType.Tag)
+				if (varMin == null && _component.NormalnNmberRange.MinType == (Int32)DataSourceType.Variable)
 				{
 
 				string errormsg = string.Format(_RM.GetString("Msg7"), _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(errormsg, project, source.GetScreen(), source));
 					result = false;
 				}
-				else if (var != null && varMin != null && _component.NormalnNmberRange.MinType == (Int32)BarScaleMaxMinType.Tag
+				else if (var != null && varMin != null && _component.NormalnNmberRange.MinType == (Int32)DataSourceType.Variable
 					&& var.Type != varMin.Type)
 				{
 				string errormsg = string.Format(_RM.GetString("Msg4"), _component.Name);
@@ -109,14 +109,14 @@ namespace Vallera.DalmeRio.Compiler
 
 				// The target and the warning range are checked only when TargetIsUse or
 				// WarningIsUse is set.
-				if (varTg == null && _component.PropBarGraph.TargetIsUse && _component.PropBarGraph.TargetType == (Int32)BarScaleMaxMinType.Tag)
+				if (varTg == null && _component.PropBarGraph.TargetIsUse && _component.PropBarGraph.TargetType == (Int32)DataSourceType.Variable)
 				{
 
 				string errormsg = string.Format(_RM.GetString("Msg8"), _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(errormsg, project, source.GetScreen(), source));
 					result = false;
 				}
-				else if (var != null && varTg != null && _component.PropBarGraph.TargetIsUse && _component.PropBarGraph.TargetType == (Int32)BarScaleMaxMinType.Tag
+				else if (var != null && varTg != null && _component.PropBarGraph.TargetIsUse && _component.PropBarGraph.TargetType == (Int32)DataSourceType.Variable
 					&& var.Type != varTg.Type)
 				{
 				string errormsg = string.Format(_RM.GetString("Msg5"), _component.Name);
@@ -125,14 +125,14 @@ namespace Vallera.DalmeRio.Compiler
 				}
 
 
-			if (varWMax == null  && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MaxType == (Int32)BarScaleMaxMinType.Tag)
+			if (varWMax == null  && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MaxType == (Int32)DataSourceType.Variable)
 			{
 
 				string errormsg = string.Format(_RM.GetString("Msg9"), _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(errormsg, project, source.GetScreen(), source));
 				result = false;
 			}
-			else if (var != null && varWMax != null && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MaxType == (Int32)BarScaleMaxMinType.Tag
+			else if (var != null && varWMax != null && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MaxType == (Int32)DataSourceType.Variable
 				&& var.Type != varWMax.Type)
 			{
 				string errormsg = string.Format(_RM.GetString("Msg11"), _component.Name);
@@ -140,14 +140,14 @@ namespace Vallera.DalmeRio.Compiler
 				result = false;
 			}
 
-			if (varWMin == null    && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MinType == (Int32)BarScaleMaxMinType.Tag)
+			if (varWMin == null    && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MinType == (Int32)DataSourceType.Variable)
 			{
 
 				string errormsg = string.Format(_RM.GetString("Msg10"), _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(errormsg, project, source.GetScreen(), source));
 				result = false;
 			}
-			else if (var != null && varWMin != null && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MinType == (Int32)BarScaleMaxMinType.Tag
+			else if (var != null && varWMin != null && _component.PropBarGraph.WarningIsUse && _component.AlarumNumberRange.MinType == (Int32)DataSourceType.Variable
 				&& var.Type != varWMin.Type)
 			{
 				string errormsg = string.Format(_RM.GetString("Msg12"), _component.Name);
@@ -158,7 +158,7 @@ namespace Vallera.DalmeRio.Compiler
 
 			// Both bounds must be constants for this check to apply; equal values are invalid too,
 			// because max must be strictly greater than min.
-			if (_component.NormalnNmberRange.MaxType == (Int32)BarScaleMaxMinType.Constant && _component.NormalnNmberRange.MinType == (Int32)BarScaleMaxMinType.Constant 
+			if (_component.NormalnNmberRange.MaxType == (Int32)DataSourceType.Constant && _component.NormalnNmberRange.MinType == (Int32)DataSourceType.Constant 
 				&& _component.NormalnNmberRange.Max_Constant <= _component.NormalnNmberRange.Min_Constant)
 			{
 				string errormsg = string.Format(_RM.GetString("Msg13"), _component.Name);
@@ -166,7 +166,7 @@ namespace Vallera.DalmeRio.Compiler
 				result = false;
 			}
 
-			if (_component.AlarumNumberRange.MaxType == (Int32)BarScaleMaxMinType.Constant && _component.AlarumNumberRange.MinType == (Int32)BarScaleMaxMinType.Constant
+			if (_component.AlarumNumberRange.MaxType == (Int32)DataSourceType.Constant && _component.AlarumNumberRange.MinType == (Int32)DataSourceType.Constant
 				&& _component.PropBarGraph.WarningIsUse
 				&& _component.AlarumNumberRange.Max_Constant <= _component.AlarumNumberRange.Min_Constant)
 			{

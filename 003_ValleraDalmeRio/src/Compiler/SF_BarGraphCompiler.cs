@@ -97,20 +97,20 @@ namespace Vallera.DalmeRio.Compiler
         /// </summary>
         void WriterConstant(BinaryWriter writer, DataTypes type, decimal value)
         {
-            if (type == DataTypes.DATA_TYPE_FLOAT)
+            if (type == DataTypes.Float)
             {
                 writer.Write((float)value);
                 return;
             }
 
             // A type counts as unsigned when its SIGN bit is clear.
-            if ((type & DataTypes.DATA_TYPE_SIGN) == 0)
+            if ((type & DataTypes.Signed) == 0)
             {
                 switch (type)
                 {
-                    case DataTypes.DATA_TYPE_INT8:
-                    case DataTypes.DATA_TYPE_INT16:
-                    case DataTypes.DATA_TYPE_INT32:
+                    case DataTypes.Byte:
+                    case DataTypes.Word:
+                    case DataTypes.DWord:
                         {
                             if (value < 0)
                             {
@@ -134,9 +134,9 @@ namespace Vallera.DalmeRio.Compiler
             {
                 switch (type)
                 {
-                    case DataTypes.DATA_TYPE_INT8_SIGN:
-                    case DataTypes.DATA_TYPE_INT16_SIGN:
-                    case DataTypes.DATA_TYPE_INT32_SIGN:
+                    case DataTypes.Char:
+                    case DataTypes.Int:
+                    case DataTypes.Long:
                         {
                             if (value < int.MinValue)
                             {

@@ -48,7 +48,7 @@ namespace Vallera.DalmeRio.Compiler
 			obj.NormalnNmberRange.MinType = reader.ReadInt32();
 			// Analog tags keep signed constants and others keep unsigned ones. The same 4 bytes
 			// read as 0xFFFFFFFF give -1 in one case and 4294967295 in the other.
-			if ((dataType & DataTypes.Analog) != 0)
+			if ((dataType & DataTypes.Signed) != 0)
 			{
 				obj.NormalnNmberRange.Max_Constant = (decimal)reader.ReadInt32();
 				obj.NormalnNmberRange.Min_Constant = (decimal)reader.ReadInt32();
@@ -88,7 +88,7 @@ namespace Vallera.DalmeRio.Compiler
 
 			obj.AlarumNumberRange.MaxType = reader.ReadInt32();
 			obj.AlarumNumberRange.MinType = reader.ReadInt32();
-			if ((dataType & DataTypes.Analog) != 0)
+			if ((dataType & DataTypes.Signed) != 0)
 			{
 				obj.AlarumNumberRange.Max_Constant = (decimal)reader.ReadInt32();
 				obj.AlarumNumberRange.Min_Constant = (decimal)reader.ReadInt32();
@@ -124,7 +124,7 @@ namespace Vallera.DalmeRio.Compiler
 			// Target
 			obj.PropBarGraph.TargetIsUse = Convert.ToBoolean(reader.ReadInt32());
 			obj.PropBarGraph.TargetType = reader.ReadInt32();
-			if ((dataType & DataTypes.Analog) != 0)
+			if ((dataType & DataTypes.Signed) != 0)
 			{
 				obj.PropBarGraph.Target_Constant = (decimal)reader.ReadInt32();
 			}

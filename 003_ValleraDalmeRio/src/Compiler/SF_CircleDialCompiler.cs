@@ -139,9 +139,9 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				switch(type)
 				{
-					case DataTypes.UInt8:
-					case DataTypes.UInt16:
-					case DataTypes.UInt32:
+					case DataTypes.Byte:
+					case DataTypes.Word:
+					case DataTypes.DWord:
 						// Unsigned values are clamped to 0..uint.MaxValue before the cast, e.g. -5
 						// becomes 0, so the cast never overflows for these three types.
 						if(value < 0)
@@ -156,9 +156,9 @@ namespace Vallera.DalmeRio.Compiler
 
 			switch(type)
 			{
-				case DataTypes.Int8:
-				case DataTypes.Int16:
-				case DataTypes.Int32:
+				case DataTypes.Char:
+				case DataTypes.Int:
+				case DataTypes.Long:
 					// Signed values are clamped to the int range, e.g. 3000000000 becomes
 					// 2147483647.
 					if(value < int.MinValue)

@@ -50,7 +50,7 @@ namespace Vallera.DalmeRio.Compiler
             //背景色
             o.PropBrush.BackColor = DataConvert.IntToColor(r.ReadInt32());
             //填充类型
-            o.PropBrush.FillStyle = (FillStyle)r.ReadInt32();
+            o.PropBrush.FillStyle = r.ReadInt32();
 
             // Files below version 1001 end after the fill style, so the size-offset block is read
             // only when present; reading it unconditionally would run past the record into the

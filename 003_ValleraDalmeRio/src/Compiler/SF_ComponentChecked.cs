@@ -123,7 +123,7 @@ namespace Vallera.DalmeRio.Compiler
 				this._outputPad.Message(message);
 				Flag = false;
 			}
-			else if(var.Type == (int)DataTypes.STRING)
+			else if(var.Type == (int)DataTypes.String)
 			{
                 string s = string.Format(this._RM.GetString("Msg3"), _component.Name,((DataTypes)var.Type).ToString());
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
@@ -157,7 +157,7 @@ namespace Vallera.DalmeRio.Compiler
 				this._outputPad.Message(message);
 				Flag = false;
 			}
-			else if(var.Type == (int)DataTypes.STRING)
+			else if(var.Type == (int)DataTypes.String)
 			{
                 string s = string.Format(this._RM.GetString("Msg10"), _component.Name,((DataTypes)var.Type).ToString());
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
@@ -183,7 +183,7 @@ namespace Vallera.DalmeRio.Compiler
 					this._outputPad.Message(message);
 					Flag = false;
 				}
-				else if(var.Type == (int)DataTypes.STRING || var.Type == (int)DataTypes.BIT)
+				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg5"), _component.Name,((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
@@ -203,7 +203,7 @@ namespace Vallera.DalmeRio.Compiler
 					this._outputPad.Message(message);
 					Flag = false;
 				}
-				else if(var.Type == (int)DataTypes.STRING || var.Type == (int)DataTypes.BIT)
+				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg7"), _component.Name, ((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
@@ -229,7 +229,7 @@ namespace Vallera.DalmeRio.Compiler
 					this._outputPad.Message(message);
 					Flag = false;
 				}
-				else if(var.Type == (int)DataTypes.STRING || var.Type == (int)DataTypes.BIT)
+				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg12"), _component.Name, ((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
@@ -249,7 +249,7 @@ namespace Vallera.DalmeRio.Compiler
 					this._outputPad.Message(message);
 					Flag = false;
 				}
-				else if(var.Type == (int)DataTypes.STRING || var.Type == (int)DataTypes.BIT)
+				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg14"), _component.Name, ((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);

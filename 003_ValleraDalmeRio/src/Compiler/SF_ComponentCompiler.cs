@@ -108,7 +108,7 @@ namespace Vallera.DalmeRio.Compiler
             }
             // Float is handled first since the SignBit test alone cannot tell it apart from the
             // integer types.
-            if ((type & DataTypes.SignBit) == 0)
+            if ((type & DataTypes.Signed) == 0)
             {
                 //无符号的整数转换
                 switch (type)
@@ -156,7 +156,7 @@ namespace Vallera.DalmeRio.Compiler
             {
                 // Here Short is clamped to -128..127 and Int to the Int16 range, so 40000 for Int
                 // becomes 32767.
-                case DataTypes.Short:
+                case DataTypes.Char:
                     if (value < -128)
                     {
                         value = -128;
@@ -176,7 +176,7 @@ namespace Vallera.DalmeRio.Compiler
                         value = Int16.MaxValue;
                     }
                     break;
-                case DataTypes.DInt:
+                case DataTypes.Long:
                     if (value < Int32.MinValue)
                     {
                         value = Int32.MinValue;

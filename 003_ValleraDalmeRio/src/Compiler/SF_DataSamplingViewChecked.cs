@@ -83,8 +83,8 @@ namespace Vallera.DalmeRio.Compiler {
 				return false;
 			}
 			//检查load指向的变量类型，bool 和 string 类型不能使用
-			if(aVar.Type == (int)DataTypes.BoolType || aVar.Type == (int)DataTypes.StringType) {
-				string text = string.Format(RM.GetString("ErrorMessage4"), aDataSamplingView.Name, ((DataTypes)DataTypes.BoolType).ToString());
+			if(aVar.Type == (int)DataTypes.Bit || aVar.Type == (int)DataTypes.String) {
+				string text = string.Format(RM.GetString("ErrorMessage4"), aDataSamplingView.Name, ((DataTypes)DataTypes.Bit).ToString());
 				outputPad.Message(new ComponentErrorMessage(text, project, source.GetScreen(), source));
 				IsChecked = false;
 			}

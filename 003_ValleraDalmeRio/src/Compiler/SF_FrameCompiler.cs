@@ -15,7 +15,7 @@ namespace Vallera.DalmeRio.Compiler
 		public override int GetObjectID(BaseComponent c)
 		{
 			BaseScreen screen=c as BaseScreen;
-			if(screen.ScreenType==ScreenTypes.ModalDialog)
+			if(screen.ScreenType==ScreenTypes.Dialog)
 				return 21;
 			else
 				return 65;
@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Compiler
             writer.Write((int)0);
 			// A modal dialog writes only page code and its Enter and Leave macros, then returns,
 			// so none of the main-frame fields follow.
-			if(_component.ScreenType==ScreenTypes.ModalDialog)
+			if(_component.ScreenType==ScreenTypes.Dialog)
 			{
 				writer.Write((int)1001);
 				writer.Write(_component.PageCode);
@@ -67,7 +67,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 			// Any screen type other than ModalDialog or MainFrame ends after the two ints above
 			// with no type block.
-			if(_component.ScreenType==ScreenTypes.MainFrame)
+			if(_component.ScreenType==ScreenTypes.BaseScreen)
 			{
 				writer.Write((int)1001);
 				writer.Write(_component.PageCode);

@@ -16,7 +16,7 @@ namespace Vallera.DalmeRio.Compiler
 
         protected override BaseComponent OnCreateComponent()
         {
-            return new SF_Frame(ScreenTypes.Child);
+            return new SF_Frame(ScreenTypes.BaseScreen);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace Vallera.DalmeRio.Compiler
             // frame with just the header fields.
             if (id == 65) // sub-screen frame, the ID SF_FrameCompiler writes
             {
-                com.ScreenType = ScreenTypes.Child;
+                com.ScreenType = ScreenTypes.BaseScreen;
                 //Version
                 Int32 version = reader.ReadInt32();
                 //FrameID
@@ -100,7 +100,7 @@ namespace Vallera.DalmeRio.Compiler
             }
             else if (id == 21) // window frame (modal dialog), the ID SF_FrameCompiler writes
             {
-                com.ScreenType = ScreenTypes.Pop;
+                com.ScreenType = ScreenTypes.Dialog;
                 //Version
                 Int32 version = reader.ReadInt32();
                 //FrameID

@@ -153,7 +153,7 @@ namespace Vallera.DalmeRio.Compiler {
 			bool CircleChecked = CheckBaseVariable(_component.PropCircleDial.Read.ID, EmptyText, TypeText);
 
 			//最大值变数绑定代码
-			if(_component.PropScale.MaxType == (int)VariableType.Variable) {
+			if(_component.PropScale.MaxType == (int)DataSourceType.Variable) {
 				EmptyText = _RM.GetString("CheckName2");
 				TypeText = _RM.GetString("CheckName5");
 				// Type matching with the pointer runs only after the base check passes, so an
@@ -165,7 +165,7 @@ namespace Vallera.DalmeRio.Compiler {
 			}
 
 			//最小值变数绑定代码
-			if(_component.PropScale.MinType == (int)VariableType.Variable) {
+			if(_component.PropScale.MinType == (int)DataSourceType.Variable) {
 				EmptyText = _RM.GetString("CheckName3");
 				TypeText = _RM.GetString("CheckName6");
 				if(CheckBaseVariable(_component.PropScale.MinVarID.ID, EmptyText, TypeText)) {
@@ -207,7 +207,7 @@ namespace Vallera.DalmeRio.Compiler {
 
 			//检查属性栏中绑定的变数类型
 			//bool 和 string 类型不能使用
-			if(var.Type == (int)DataType.BoolType || var.Type == (int)DataType.StringType) {
+			if(var.Type == (int)DataTypes.Bit || var.Type == (int)DataTypes.String) {
 				TypeText = string.Format(TypeText, _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(TypeText, _project, _source.GetScreen(), _source));
 				IsChecked = false;

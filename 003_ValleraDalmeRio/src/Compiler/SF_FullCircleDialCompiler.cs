@@ -195,9 +195,9 @@ namespace Vallera.DalmeRio.Compiler{
 			{
 				switch (type)
 				{
-					case Vallera.DalmeRio.DataTypes.UInt8:
-					case Vallera.DalmeRio.DataTypes.UInt16:
-					case Vallera.DalmeRio.DataTypes.UInt32:
+					case Vallera.DalmeRio.DataTypes.Byte:
+					case Vallera.DalmeRio.DataTypes.Word:
+					case Vallera.DalmeRio.DataTypes.DWord:
 						if (value < 0)
 						{
 							value = 0;
@@ -216,9 +216,9 @@ namespace Vallera.DalmeRio.Compiler{
 			//有符号类型
 			switch (type)
 			{
-				case Vallera.DalmeRio.DataTypes.Int8:
-				case Vallera.DalmeRio.DataTypes.Int16:
-				case Vallera.DalmeRio.DataTypes.Int32:
+				case Vallera.DalmeRio.DataTypes.Char:
+				case Vallera.DalmeRio.DataTypes.Int:
+				case Vallera.DalmeRio.DataTypes.Long:
 					// Signed values are clamped to the Int32 range, e.g. 3000000000 becomes
 					// 2147483647; the cast truncates any fraction toward zero.
 					if (value < int.MinValue)

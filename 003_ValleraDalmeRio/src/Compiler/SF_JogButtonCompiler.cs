@@ -49,7 +49,7 @@ namespace Vallera.DalmeRio.Compiler
 			//LanguageTable
 			DataTable tabl=resData.Tables["LanguageTable"];
 			os.Write(1);	//版本別
-			os.Write((int)StringType.Constant);
+			os.Write((int)Vallera.DalmeRio.Component.DataSourceType.Constant);
 			os.Write(0);
 			os.Write(0);
 			os.Write(tabl.Rows.Count);
@@ -151,7 +151,7 @@ namespace Vallera.DalmeRio.Compiler
 			os.Write(DataConvert.VarGuidToInt(obj.PropFunction.PropReadTag.ID,resData));		
 			os.Write(obj.PropFunction.LimitType);
 			// A constant limit is written inline; otherwise only the limit tag's index is written.
-			if(obj.PropFunction.LimitType==(int)LimitSelect.Constant)
+			if(obj.PropFunction.LimitType==(int)Vallera.DalmeRio.Component.DataSourceType.Constant)
 			{//常數
 				this.WriterConstant (os, writeType, obj.PropFunction.Limit);
 			}
@@ -193,7 +193,7 @@ namespace Vallera.DalmeRio.Compiler
 					
 				switch(type)
 				{
-					case DataTypes.SChar:
+					case DataTypes.Char:
 						if(value<-128)
 						{
 							value=-128;
@@ -203,7 +203,7 @@ namespace Vallera.DalmeRio.Compiler
 							value=127;
 						}
 						break;
-					case DataTypes.SShort:
+					case DataTypes.Int:
 						if(value<-32768)
 						{
 							value=-32768;
@@ -213,7 +213,7 @@ namespace Vallera.DalmeRio.Compiler
 							value=32767;
 						}
 						break;
-					case DataTypes.SInt:
+					case DataTypes.Long:
 						if(value<Int32.MinValue)
 						{
 							value=Int32.MinValue;
@@ -232,7 +232,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				switch(type)
 				{
-					case DataTypes.Char:
+					case DataTypes.Byte:
 						if(value<0)
 						{
 							value=0;
@@ -242,7 +242,7 @@ namespace Vallera.DalmeRio.Compiler
 							value=255;
 						}
 						break;
-					case DataTypes.Short:
+					case DataTypes.Word:
 						if(value<0)
 						{
 							value=0;
@@ -252,7 +252,7 @@ namespace Vallera.DalmeRio.Compiler
 							value=65535;
 						}
 						break;
-					case DataTypes.Int:
+					case DataTypes.DWord:
 						if(value<0)
 						{
 							value=0;

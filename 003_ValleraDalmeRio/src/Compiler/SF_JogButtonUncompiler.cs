@@ -73,7 +73,7 @@ namespace Vallera.DalmeRio.Compiler
 			reader.ReadInt32(); //state=offstate
 			reader.ReadInt32(); //count=1	
 			myComp.PropOffPicture.ImageID=UncompilerHelper.GetImage(reader.ReadInt32(), ds);		//ImageID
-			myComp.PropOffPicture.SizeMode=(SizeModes)reader.ReadInt32();		//SizeModes
+			myComp.PropOffPicture.SizeMode=(Property.SizeModes)reader.ReadInt32();		//SizeModes
 			myComp.PropOffPicture.UseTransparent=Convert.ToBoolean(reader.ReadInt32());		//UseTransparent
 			myComp.PropOffPicture.TransparentColor=DataConvert.IntToColor(reader.ReadInt32());	//TransparentColor
 			if( version >= 1001 )
@@ -86,7 +86,7 @@ namespace Vallera.DalmeRio.Compiler
 			reader.ReadInt32();
 			reader.ReadInt32();
 			myComp.PropOnPicture.ImageID=UncompilerHelper.GetImage(reader.ReadInt32(), ds );		//Imge Index
-			myComp.PropOnPicture.SizeMode=(SizeModes)reader.ReadInt32();		//SizeModes
+			myComp.PropOnPicture.SizeMode=(Property.SizeModes)reader.ReadInt32();		//SizeModes
 			myComp.PropOnPicture.UseTransparent=Convert.ToBoolean(reader.ReadInt32());
 			myComp.PropOnPicture.TransparentColor=DataConvert.IntToColor(reader.ReadInt32());	//transparent color
 			if( version >= 1001 )
@@ -135,7 +135,7 @@ namespace Vallera.DalmeRio.Compiler
 				myComp.PropFunction.LimitType=reader.ReadInt32();
 				if( myComp.PropFunction.LimitType==0 )
 				{
-					if( (tagType & DataTypes.SIGNED) != 0 )
+					if( (tagType & DataTypes.Signed) != 0 )
 					{
 						//有符?
 						myComp.PropFunction.Limit=reader.ReadInt32();
@@ -158,7 +158,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				myComp.PropFunction.LimitType=0;
 				myComp.PropFunction.LimitTag.ID=Guid.Empty;
-				if( (tagType & DataTypes.SIGNED) != 0 )
+				if( (tagType & DataTypes.Signed) != 0 )
 				{
 					myComp.PropFunction.Limit=reader.ReadInt32();
 				}
@@ -168,7 +168,7 @@ namespace Vallera.DalmeRio.Compiler
 				}
 			}
 
-			if( tagType == DataTypes.REAL )
+			if( tagType == DataTypes.Float )
 			{
 				myComp.PropFunction.Interval=Convert.ToDecimal( reader.ReadSingle() );
 			}

@@ -102,7 +102,7 @@ namespace Vallera.DalmeRio.Compiler
 			// A CHAR button writes just its first state with a count of 1; every other type writes
 			// all of its states. For 3 states the stream holds count 3, then 3 text blocks, each
 			// listing 3 texts.
-			if( kb.PropKeyboardButton.Type==KeyboardButtonTypes.CHAR )
+			if( kb.PropKeyboardButton.Type==ButtonStateTypes.Single )
 			{
 				writer.Write(1);
                 Prop_StateItem_2 kbItem = (Prop_StateItem_2)kb.PropState.States[0];
@@ -120,7 +120,7 @@ namespace Vallera.DalmeRio.Compiler
 
             // The image section follows the same single-or-all rule as the text section so both
             // stay the same length.
-            if (kb.PropKeyboardButton.Type == KeyboardButtonTypes.CHAR)
+            if (kb.PropKeyboardButton.Type == ButtonStateTypes.Single)
             {
                 writer.Write(1);
                 Prop_StateItem_2 kbItem = (Prop_StateItem_2)kb.PropState.States[0];
@@ -151,7 +151,7 @@ namespace Vallera.DalmeRio.Compiler
 			writer.Write(kb.PropAuthority);
 			writer.Write((int)kb.PropKeyboardButton.Type);	//kb button type
 			// A CHAR button writes only its first key code; other types write every code.
-			if( kb.PropKeyboardButton.Type==KeyboardButtonTypes.CHAR )
+			if( kb.PropKeyboardButton.Type==ButtonStateTypes.Single )
 			{
 				writer.Write(1);
 				Prop_ButtonCode bc=(Prop_ButtonCode)kb.PropKeyboardButton.ButtonCode[0];

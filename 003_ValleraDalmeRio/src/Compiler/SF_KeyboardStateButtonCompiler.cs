@@ -88,7 +88,7 @@ namespace Vallera.DalmeRio.Compiler
 
             writer.Write((int)kb.PropState.StateFormat);
             
-            if (kb.PropKeyBoardStateButton.Type == ButtonStateTypes.BST_NORMAL_KS)
+            if (kb.PropKeyBoardStateButton.Type == ButtonStateTypes.Single)
             {
                 writer.Write(1);
                 Prop_StateItem_2 item = (Prop_StateItem_2)kb.PropState.States[0];
@@ -104,7 +104,7 @@ namespace Vallera.DalmeRio.Compiler
             }
 
             writer.Write((int)kb.PropState.StateFormat);
-            if (kb.PropKeyBoardStateButton.Type == ButtonStateTypes.BST_NORMAL_KS)
+            if (kb.PropKeyBoardStateButton.Type == ButtonStateTypes.Single)
             {
                 writer.Write(1);
                 Prop_StateItem_2 item = (Prop_StateItem_2)kb.PropState.States[0];

@@ -90,7 +90,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				// BINARY and LABEL tags are rejected because the switch reads a numeric state
 				// value from the tag.
-				if (v.Type == (int)DataTypes.BINARY || v.Type == (int)DataTypes.LABEL)
+				if (v.Type == (int)DataTypes.Bit || v.Type == (int)DataTypes.String)
 				{
                     string msg = string.Format(_RM.GetString("Msg4"), _component.Name, ((DataTypes)v.Type).ToString());
 
@@ -120,7 +120,7 @@ namespace Vallera.DalmeRio.Compiler
    			}
 			else
 			{
-				if (v.Type == (int)DataTypes.BINARY || v.Type == (int)DataTypes.LABEL)
+				if (v.Type == (int)DataTypes.Bit || v.Type == (int)DataTypes.String)
 				{
                     string msg = string.Format(_RM.GetString("Msg3"), _component.Name, ((DataTypes)v.Type).ToString());
 
@@ -175,11 +175,11 @@ namespace Vallera.DalmeRio.Compiler
             // reported.
             switch (_component.PropState.StateFormat)
             {
-                case StateFormats.Numeric_1_Bit: max = 1; min = 0; break;
-                case StateFormats.Numeric_5_Bits: max = 31; min = 0; break;
+                case StateFormats.Boolean: max = 1; min = 0; break;
+                case StateFormats.BitIndex: max = 31; min = 0; break;
                 // The 32-bit format is limited to 0..Int32.MaxValue here, so negative state values
                 // are always reported.
-                case StateFormats.Numeric_32_Bits: max = Int32.MaxValue; min = 0; break;
+                case StateFormats.Value: max = Int32.MaxValue; min = 0; break;
             }
 
             foreach (Prop_StateItem_2 item in _component.PropState.States)

@@ -30,7 +30,7 @@ namespace Vallera.DalmeRio.Compiler
 		/// </summary>
 		private void Uncompiler_1001(int version,IProject project,BaseComponent c,DataSet ds,Stream stream)
 		{
-			DataTable dtbl= ds.Tables[TableName.PictureTable];
+			DataTable dtbl= ds.Tables["PictureTable"];
 			BinaryReader b=new BinaryReader(stream);
 			SF_MultistageSwitch ctrl=c as SF_MultistageSwitch;
 
@@ -69,7 +69,7 @@ namespace Vallera.DalmeRio.Compiler
 				states.Text.ForeColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
 				states.Text.BackColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
 				states.Text.BackTransparent=Convert.ToBoolean(b.ReadInt32());
-				states.Speed=GlistenSpeed.slowest;
+				states.Speed=GlistenSpeed.Slow;
 				states.TextAlign=ContentAlignment.MiddleCenter;
 				ctrl.PropState.States.Add(states);
 			}
@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio.Compiler
 				state.Image.SizeMode=(SizeModes)b.ReadInt32();
 				state.Image.UseTransparent=Convert.ToBoolean(b.ReadInt32());
 				state.Image.TransparentColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-				state.Speed=GlistenSpeed.slowest;
+				state.Speed=GlistenSpeed.Slow;
 				state.ImageAlign=ContentAlignment.MiddleCenter;
 			}
 			string s=Vallera.DalmeRio.StringProcess.ReadString(b);
@@ -131,7 +131,7 @@ namespace Vallera.DalmeRio.Compiler
 		/// </summary>
 		private void Uncompiler_1002_1007(int version,IProject project,BaseComponent c,DataSet ds,Stream stream)
 		{
-			DataTable dtbl= ds.Tables[TableName.PictureTable];
+			DataTable dtbl= ds.Tables["PictureTable"];
 			BinaryReader b=new BinaryReader(stream);
 			SF_MultistageSwitch ctrl=c as SF_MultistageSwitch;
 			ctrl.PropSurface.SurfaceType=b.ReadInt32();
@@ -181,7 +181,7 @@ namespace Vallera.DalmeRio.Compiler
 				}
 				else
 				{
-					states.Speed=GlistenSpeed.slowest;
+					states.Speed=GlistenSpeed.Slow;
 					states.TextAlign=ContentAlignment.MiddleCenter;
 				}
 				ctrl.PropState.States.Add(states);
@@ -215,7 +215,7 @@ namespace Vallera.DalmeRio.Compiler
 				}
 				else
 				{
-					state.Speed=GlistenSpeed.slowest;
+					state.Speed=GlistenSpeed.Slow;
 					state.ImageAlign=ContentAlignment.MiddleCenter;
 				}
 			}

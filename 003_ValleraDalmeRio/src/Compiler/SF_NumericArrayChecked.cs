@@ -46,7 +46,7 @@ namespace Vallera.DalmeRio.Compiler
                 return false;
             }
             DataType = var.Type;
-            if (DataType == (int)SupportDataTypes.Boolean || DataType == (int)SupportDataTypes.WString)
+            if (DataType == (int)SupportDataTypes.Bit || DataType == (int)DataTypes.String)
             {
                 Error = String.Format(NotSupportText, _component.Name, ((SupportDataTypes)var.Type).ToString());
                 _outputPad.Message(new ComponentErrorMessage(Error, project, source.GetScreen(), source));
@@ -94,7 +94,7 @@ namespace Vallera.DalmeRio.Compiler
             string NotError3 = res.GetString("ErrorMsg9");
             // When both limits are tags, each limit must match the index type and the two limits
             // must also match each other.
-            if (_component.PropNumericRange.MaxType == (int)SourceType.Tag && _component.PropNumericRange.MinType == (int)SourceType.Tag)
+            if (_component.PropNumericRange.MaxType == (int)DataSourceType.Variable && _component.PropNumericRange.MinType == (int)DataSourceType.Variable)
             {
                 //檢查上限與下限
                 if (!CheckVar(project, source, _component.PropNumericRange.MaxVarID.ID, NotError, NotFound, NotSupport, ref UPType))
@@ -125,7 +125,7 @@ namespace Vallera.DalmeRio.Compiler
             }
             else
             {
-                if (_component.PropNumericRange.MaxType == (int)SourceType.Tag)
+                if (_component.PropNumericRange.MaxType == (int)DataSourceType.Variable)
                 {
                     if (!CheckVar(project, source, _component.PropNumericRange.MaxVarID.ID, NotError, NotFound, NotSupport, ref UPType))
                         result = false;
@@ -138,7 +138,7 @@ namespace Vallera.DalmeRio.Compiler
                         result = false;
                     }
                 }
-                if (_component.PropNumericRange.MinType == (int)SourceType.Tag)
+                if (_component.PropNumericRange.MinType == (int)DataSourceType.Variable)
                 {
                     if (!CheckVar(project, source, _component.PropNumericRange.MinVarID.ID, NotError1, NotError2, NotError3, ref DownType))
                         result = false;
@@ -158,7 +158,7 @@ namespace Vallera.DalmeRio.Compiler
                 result = false;
             }
             //檢查按鍵切換
-            if (_component.PropKeyboard.Action == KeyboardAction.Goto)
+            if (_component.PropKeyboard.Action == KeyboardAction.Window)
             {
                 BaseScreen screen = project.Screens.GetScreen(_component.PropKeyboard.ScreenNo);
                 if (screen == null)
@@ -168,7 +168,7 @@ namespace Vallera.DalmeRio.Compiler
                     result = false;
 
                 }
-                else if (screen.ScreenType != ScreenTypes.KeyboardView)
+                else if (screen.ScreenType != ScreenTypes.Dialog)
                 {
                     string msg = String.Format(res.GetString("ErrorMsg15"), _component.Name);
                     _outputPad.Message(new ComponentErrorMessage(msg, project, source.GetScreen(), source));

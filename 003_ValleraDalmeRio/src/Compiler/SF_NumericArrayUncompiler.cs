@@ -35,7 +35,7 @@ namespace Vallera.DalmeRio.Compiler
         private decimal ReadContent(CompileReader reader, DataTypes type, int DotSite)
         {
             decimal value = reader.ReadConstant(type);
-            if (type != DataTypes.DataType_String)
+            if (type != DataTypes.String)
             {
                 value = value / Convert.ToDecimal(Math.Pow(10, DotSite));
             }
@@ -61,7 +61,7 @@ namespace Vallera.DalmeRio.Compiler
             
             CompileReader reader = new CompileReader(stream);
             
-            DataTypes type = DataTypes.DataType_BCD;
+            DataTypes type = DataTypes.None;
             int version = reader.ReadInt32();
             n.PropAuthority = reader.ReadInt32();
 

@@ -281,7 +281,7 @@ namespace Vallera.DalmeRio.Compiler
 
             // Only ShowKeyboard needs a target screen, and that screen must exist and be of the
             // Keyboard type.
-            if (_component.PropKeyboard.Action == KeyboardAction.ShowKeyboard)
+            if (_component.PropKeyboard.Action == KeyboardAction.Window)
             {
                 BaseScreen sc = project.Screens.GetScreen(_component.PropKeyboard.ScreenNo);
 
@@ -292,7 +292,7 @@ namespace Vallera.DalmeRio.Compiler
                     bCheckSucceeded = false;
                 }
                 //keyboard
-                else if (sc.ScreenType != ScreenTypes.Keyboard)
+                else if (sc.ScreenType != ScreenTypes.Dialog)
                 {
                     string sError = string.Format(_RM.GetString("CheckText24"), _component.Name);
                     _outputPad.Message(new ComponentErrorMessage(sError, project, source.GetScreen(), _component));
@@ -336,7 +336,7 @@ namespace Vallera.DalmeRio.Compiler
             }
 
             TypeNo = v.Type;
-            if (v.Type == (int)SupportDataTypes.StringType)
+            if (v.Type == (int)DataTypes.String)
             {
                 message = string.Format(NotSupportText, _component.Name, ((SupportDataTypes)v.Type).ToString());
                 _outputPad.Message(new ComponentErrorMessage(message, project, source.GetScreen(), source));

@@ -45,7 +45,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			// The keypad screen only matters when the keyboard action opens a keypad.
-			if(pwv.PropKeyboard.Action == Property.KeyboardAction.OpenKeyPad)
+			if(pwv.PropKeyboard.Action == Property.KeyboardAction.Window)
 			{
 				BaseScreen bs = project.Screens.GetScreen(pwv.PropKeyboard.ScreenNo);
 				string strName;
@@ -55,7 +55,7 @@ namespace Vallera.DalmeRio.Compiler
 					outView.Message(new ComponentErrorMessage(strName,project,(source.GetScreen()),source));
 					ret = false;
 				}
-				else if(bs.ScreenType != ScreenTypes.stADKeyboard)
+				else if(bs.ScreenType != ScreenTypes.Dialog)
 				{
 					strName = string.Format(rm.GetString("ErrorMsg2"),pwv.Name);
 					outView.Message(new ComponentErrorMessage(strName,project,(source.GetScreen()),source));

@@ -75,7 +75,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				// A constant table is matched by table ID against the project's recipes; any other
 				// table type is referred to through a variable.
-				if(com.PropRecipeDataSource.TableType == (int) RecipeTableTypes.Constant)
+				if(com.PropRecipeDataSource.TableType == (int) DataSourceType.Constant)
 				{
 					RecipeManager recipemanager = (RecipeManager) project.GetManager("RecipeManager");
 
@@ -113,7 +113,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			// keyboard action screen no
-			if (com.PropKeyboard.Action == KeyboardAction.Screen)
+			if (com.PropKeyboard.Action == KeyboardAction.Window)
 			{
 				BaseScreen scr = project.Screens.GetScreen(com.PropKeyboard.ScreenNo);
 				// The target must exist and be a keyboard screen. A missing screen gets message 7
@@ -125,7 +125,7 @@ namespace Vallera.DalmeRio.Compiler
 
 					result = false;
 				}
-				else if (scr.ScreenType != ScreenTypes.Keyboard)
+				else if (scr.ScreenType != ScreenTypes.Dialog)
 				{
   					string t = string.Format(c.GetString("ErrorMessage8"), com.Name);
 					this._outputPad.Message(new ComponentErrorMessage(t, project, source.GetScreen(), source));

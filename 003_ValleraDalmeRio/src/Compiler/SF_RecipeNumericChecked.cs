@@ -113,7 +113,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			// A jump target page must exist and be a keyboard screen.
-			if (com.PropKeyboard.Action == KeyboardAction.Turntopage)
+			if (com.PropKeyboard.Action == KeyboardAction.Window)
 			{
 				BaseScreen screen = project.Screens.GetScreen(com.PropKeyboard.ScreenNo);
 				if (screen == null)
@@ -122,7 +122,7 @@ namespace Vallera.DalmeRio.Compiler
 					_outputPad.Message(new ComponentErrorMessage(strMessage, project, source.GetScreen(), source));
 					ret = false;
 				}
-				else if (screen.ScreenType != ScreenTypes.KeyBoard)
+				else if (screen.ScreenType != ScreenTypes.Dialog)
 				{
 					string strMessage = string.Format(res.GetString("ErrorMessage10"), com.Name);
 					_outputPad.Message(new ComponentErrorMessage(strMessage, project, source.GetScreen(), source));

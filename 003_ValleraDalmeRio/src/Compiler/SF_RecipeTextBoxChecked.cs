@@ -118,7 +118,7 @@ namespace Vallera.DalmeRio.Compiler
             }
 
             // 查核Keyboard資料
-            if (com.PropKeyboard.Action == KeyboardAction.Popup)
+            if (com.PropKeyboard.Action == KeyboardAction.Window)
             {
                 // A popup keyboard must point at an existing screen whose type is PopupKeyboard; a
                 // missing screen and a wrong type give separate messages.
@@ -129,7 +129,7 @@ namespace Vallera.DalmeRio.Compiler
                     _outputPad.Message(new ComponentErrorMessage(EmptyText, project, source.GetScreen(), source));
                     rValue = false;
                 }
-                else if (screen.ScreenType != ScreenTypes.PopupKeyboard)
+                else if (screen.ScreenType != ScreenTypes.Dialog)
                 {
                     string EmptyText = string.Format(manager.GetString("ErrorMessage10"), com.Name);
                     _outputPad.Message(new ComponentErrorMessage(EmptyText, project, source.GetScreen(), source));

@@ -109,7 +109,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			//Legality checking
-			if(component.PropKeyboard.Action == KeyboardAction.OpenScreen)//Calls a screen and the screen must exist
+			if(component.PropKeyboard.Action == KeyboardAction.Window)//Calls a screen and the screen must exist
 			{
 				BaseScreen screen = project.Screens.GetScreen(component.PropKeyboard.ScreenNo);
 				if ( screen==null )
@@ -118,7 +118,7 @@ namespace Vallera.DalmeRio.Compiler
 					_outputPad.Message( new ComponentErrorMessage(strErrorMessage, project, source.GetScreen(), source) );
 					result = false;
 				}
-				else if ( screen.ScreenType != ScreenTypes.Full )
+				else if ( screen.ScreenType != ScreenTypes.BaseScreen )
 				{
 					string strErrorMessage = String.Format (_rm.GetString("ErrorMessage8"), component.Name);
 					_outputPad.Message( new ComponentErrorMessage(strErrorMessage, project, source.GetScreen(), source) );
@@ -148,7 +148,7 @@ namespace Vallera.DalmeRio.Compiler
 				_outputPad.Message( new ComponentErrorMessage(strErrorMessage, project, source.GetScreen(), source) );
 				return false;
 			}
-			else if(var.Type == (int)DataTypes.Binary || var.Type == (int)DataTypes.Time)
+			else if(var.Type == (int)DataTypes.Bit || var.Type == (int)DataTypes.Time)
 			{
 				string message = string.Format(NotSupportText , source.Name, ((DataTypes)var.Type).ToString());
 				_outputPad.Message( new ComponentErrorMessage(message, project, source.GetScreen(), source) );

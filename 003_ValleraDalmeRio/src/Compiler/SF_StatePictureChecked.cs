@@ -76,16 +76,16 @@ namespace Vallera.DalmeRio.Compiler
 
             switch (_component.PropState.StateFormat)
             {
-                case Property.StateFormats.Bit2:
+                case Property.StateFormats.Boolean:
                     maxValue = 1;
                     minValue = 0;
                     break;
-                case Property.StateFormats.Bit16:
+                case Property.StateFormats.BitIndex:
                     // A Bit16 state holds 0..31.
                     maxValue = 31;
                     minValue = 0;
                     break;
-                case Property.StateFormats.Bit32:
+                case Property.StateFormats.Value:
                     maxValue = int.MaxValue;
                     minValue = 0;
                     break;

@@ -61,7 +61,7 @@ namespace  Vallera.DalmeRio.Compiler
 				}
 				else
 				{
-					item.Speed=GlistenSpeed.NONE;
+					item.Speed=GlistenSpeed.Nothing;
 					item.ImageAlign=ContentAlignment.MiddleCenter;
 				}
 				picture.PropState.States.Add(item);
@@ -91,7 +91,7 @@ namespace  Vallera.DalmeRio.Compiler
 					}
 					else
 					{
-						item.Speed=GlistenSpeed.NONE;
+						item.Speed=GlistenSpeed.Nothing;
 						item.ImageAlign=ContentAlignment.MiddleCenter;
 					}
 				}

@@ -56,7 +56,7 @@ namespace Vallera.DalmeRio.Compiler
             else
             {
                 // A string tag cannot drive a state display, so it is reported as an error.
-                if (variable.Type == (long)DataTypes.USER_STRING)
+                if (variable.Type == (long)DataTypes.String)
                 {
                     string errorText = string.Format(_RM.GetString("Msg5"), 
                         _component.Name, ((DataTypes)variable.Type).ToString());
@@ -85,17 +85,17 @@ namespace Vallera.DalmeRio.Compiler
 
             switch ((StateFormats)_component.PropState.StateFormat)
             {
-                case StateFormats.STATE1BIT:
+                case StateFormats.Boolean:
                     iMaxValue = 1;
                     iMinValue = 0;
                     break;
 
-                case StateFormats.STATE5BIT:
+                case StateFormats.BitIndex:
                     iMaxValue = 31;
                     iMinValue = 0;
                     break;
 
-                case StateFormats.USERDEFINE:
+                case StateFormats.Value:
                     iMaxValue = int.MaxValue;
                     iMinValue = 0;
                     break;

@@ -56,7 +56,7 @@ namespace Vallera.DalmeRio.Compiler
 			string err3=resource.GetString("ErrorMsg5");
 			if( !CheckVariable( 
 				project , source ,
-				_component.PropTextBox.Tag.ID , new DataTypes[]{DataTypes.STRING , DataTypes.WSTRING},
+				_component.PropTextBox.Tag.ID , new DataTypes[]{DataTypes.String , DataTypes.String},
 				_component.Name ,
 				err1 ,
 				err2 ,
@@ -75,7 +75,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				if( !CheckVariable( 
 					project , source ,
-					_component.PropTextBox.DetonateTag.ID , new DataTypes[]{DataTypes.BIT},
+					_component.PropTextBox.DetonateTag.ID , new DataTypes[]{DataTypes.Bit},
 					_component.Name ,
 					err1 ,
 					err2 ,
@@ -87,7 +87,7 @@ namespace Vallera.DalmeRio.Compiler
 				}
 			}
 
-			if(_component.PropKeyboard.Action==Property.KeyboardAction.LoadKeyboardForm)
+			if(_component.PropKeyboard.Action==Property.KeyboardAction.Window)
 			{
 				// A keyboard-form action must point to an existing screen whose type is KEYBOARD.
 				BaseScreen scrn=project.Screens.GetScreen(_component.PropKeyboard.ScreenNo);
@@ -97,7 +97,7 @@ namespace Vallera.DalmeRio.Compiler
 					_outputPad.Message( new ComponentErrorMessage( errMsg , project , source.GetScreen() , source ) );
 					isOK = false;
 				}
-				else if( scrn.ScreenType != ScreenTypes.KEYBOARD )
+				else if( scrn.ScreenType != ScreenTypes.Dialog )
 				{
 					string errMsg=string.Format( resource.GetString("ErrorMsg8") , _component.Name);
 					_outputPad.Message( new ComponentErrorMessage( errMsg , project , source.GetScreen() , source ) );

@@ -78,7 +78,7 @@ namespace Vallera.DalmeRio.Compiler
 					return false;
 				}
 				//Not in Binary and Text formats
-				if(var.Type == (int)SupportDataTypes.Text || var.Type == (int)SupportDataTypes.Binary)
+				if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
 					string message = string.Format(ErrorMsg3 , ComponentName, ((SupportDataTypes)var.Type).ToString());
 					_outputPad.Message( new ComponentErrorMessage(message, project, source.GetScreen(), source) );
@@ -102,7 +102,7 @@ namespace Vallera.DalmeRio.Compiler
 					return false;
 				}
 				//Not in Binary and Text formats
-				if(var.Type == (int)SupportDataTypes.Text || var.Type == (int)SupportDataTypes.Binary)
+				if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
 					string message = string.Format(ErrorMsg3 , ComponentName, VarCount, ((SupportDataTypes)var.Type).ToString());
 					_outputPad.Message( new ComponentErrorMessage(message, project, source.GetScreen(), source) );
@@ -146,7 +146,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			//****Start checking the sampling tag of the trend graph
-			if(component.PropSamplingGeneral.ChartStyle != TrendStyles.XYTrend)
+			if(component.PropSamplingGeneral.ChartStyle != ChartStyle.XYChart)
 			{
 				string strErrorMsg1 = _rm.GetString("ErrorMsg1");
 				string strErrorMsg2 = _rm.GetString("ErrorMsg2");
@@ -263,7 +263,7 @@ namespace Vallera.DalmeRio.Compiler
 			//****END checking the axis number value type of the Y axis
 
 			//****For an XY trend, the curve variables must also be checked
-			if(component.PropSamplingGeneral.ChartStyle == TrendStyles.XYTrend)
+			if(component.PropSamplingGeneral.ChartStyle == ChartStyle.XYChart)
 			{
 				// The count starts at 1 and is never 0, so CheckVarTag always uses the list
 				// formats here. The number shown matches the curve position.

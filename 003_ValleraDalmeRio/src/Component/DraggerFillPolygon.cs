@@ -209,7 +209,7 @@ namespace Vallera.DalmeRio.Component
 				Graphics tmpGraphics = Graphics.FromImage( bmp );
 				tmpGraphics.Clear( System.Drawing.Color.FromArgb( 0, 0, 0, 0 ) );
 
-				DrawingEventArgs e1 = new DrawingEventArgs(tmpGraphics, doc.GridSize, doc.DisplyGrid, Rectangle.Empty, DrawMode.Define, doc.Project);
+				DrawingEventArgs e1 = new DrawingEventArgs(tmpGraphics, doc.GridSize, doc.DisplyGrid, Rectangle.Empty, DrawMode.Design, doc.Project);
 				Component.PaintWindow(e1);
 
 				tmpGraphics.Dispose();

@@ -182,7 +182,7 @@ namespace Vallera.DalmeRio.Component
                     doc.GridSize,
                     doc.DisplyGrid,
                     Rectangle.Empty,
-                    DrawMode.Editor,
+                    DrawMode.Design,
                     doc.Project);
                 this.Component.PaintWindow(args);
                 g.Dispose();

@@ -225,7 +225,7 @@ namespace Vallera.DalmeRio.Component
 				Bitmap bmp = new Bitmap(doc.Frame.Width, doc.Frame.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				Graphics g = Graphics.FromImage(bmp);
 				g.Clear(Color.FromArgb(0, 0, 0, 0));
-				DrawingEventArgs evt = new DrawingEventArgs(g, doc.GridSize, doc.DisplyGrid, Rectangle.Empty, DrawMode.Normal, doc.Project);
+				DrawingEventArgs evt = new DrawingEventArgs(g, doc.GridSize, doc.DisplyGrid, Rectangle.Empty, DrawMode.Design, doc.Project);
 				Component.PaintWindow(evt);
 				g.Dispose();
 				DrawTranslucent(e.Graphics, bmp, 0, 0, 0.5f);

@@ -353,42 +353,42 @@ namespace Vallera.DalmeRio.Component
             switch (type)
             {
                 //BOOL
-                case (Int32)VarType.VT_BOOL:
+                case (Int32)DataTypes.Bit:
                     spin.Properties.MinValue = new decimal(0);
                     spin.Properties.MaxValue = new decimal(1);
                     break;
                 //UCHAR
-                case (Int32)VarType.VT_UBYTE:
+                case (Int32)DataTypes.Byte:
                     spin.Properties.MinValue = new decimal(0);
                     spin.Properties.MaxValue = (decimal)Byte.MaxValue;
                     break;
                 //CHAR
-                case (Int32)VarType.VT_BYTE:
+                case (Int32)DataTypes.Char:
                     spin.Properties.MinValue = (decimal)SByte.MinValue;
                     spin.Properties.MaxValue = (decimal)SByte.MaxValue;
                     break;
                 //USHORT
-                case (Int32)VarType.VT_UWORD:
+                case (Int32)DataTypes.Word:
                     spin.Properties.MinValue = new decimal(0);
                     spin.Properties.MaxValue = new decimal(UInt16.MaxValue);
                     break;
                 //SHORT
-                case (Int32)VarType.VT_WORD:
+                case (Int32)DataTypes.Int:
                     spin.Properties.MinValue = new decimal(Int16.MinValue);
                     spin.Properties.MaxValue = new decimal(Int16.MaxValue);
                     break;
                 //ULONG
-                case (Int32)VarType.VT_UDWORD:
+                case (Int32)DataTypes.DWord:
                     spin.Properties.MinValue = new decimal(0);
                     spin.Properties.MaxValue = new decimal(UInt32.MaxValue);
                     break;
                 //LONG
-                case (Int32)VarType.VT_DWORD:
+                case (Int32)DataTypes.Long:
                     spin.Properties.MinValue = new decimal(Int32.MinValue);
                     spin.Properties.MaxValue = new decimal(Int32.MaxValue);
                     break;
                 //FLOAT
-                case (Int32)VarType.VT_FLOAT:
+                case (Int32)DataTypes.Float:
                     spin.Properties.MinValue = new decimal(0);
                     spin.Properties.MaxValue = new decimal(0);
                     break;

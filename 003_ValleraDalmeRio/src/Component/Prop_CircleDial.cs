@@ -27,7 +27,7 @@ namespace Vallera.DalmeRio.Component
         /// <summary>
         /// Dial MeterDirection
         /// </summary>
-        public Directions MeterDirection = Directions.Clockwise;
+        public Directions MeterDirection = Directions.Up;
         /// <summary>
         /// Dial ScaleColor
         /// </summary>

@@ -11,7 +11,7 @@ namespace Vallera.DalmeRio.Component
 	/// </summary>
 	public class Prop_NumericArray : IPersistentObject
 	{
-		public Prop_Tag PropTag = new Prop_Tag(SupportDataTypes.Numeral);
+		public Prop_Tag PropTag = new Prop_Tag(SupportDataTypes.All);
 		public int DataShowMode = 0;
 		public NumericDisplayType DisplayType;
 		public bool FillZero = false;

@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Component
 		/// <summary>  
 		/// 最大值監看變數的ID
 		/// </summary>
-		public Prop_Tag MaxVarID = new Prop_Tag(SupportDataTypes.AllDataType);
+		public Prop_Tag MaxVarID = new Prop_Tag(SupportDataTypes.All);
 
 		/// <summary>  
 		/// 最大 "值/範圍" 的顏色設定
@@ -51,7 +51,7 @@ namespace Vallera.DalmeRio.Component
 		/// <summary>  
 		/// 最小值監看變數的ID
 		/// </summary>
-		public Prop_Tag MinVarID = new Prop_Tag(SupportDataTypes.AllDataType);
+		public Prop_Tag MinVarID = new Prop_Tag(SupportDataTypes.All);
 
 		/// <summary>  
 		/// 最小 "值/範圍" 的顏色設定 

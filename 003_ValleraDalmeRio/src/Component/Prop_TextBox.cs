@@ -16,7 +16,7 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		public Vallera.DalmeRio.Property.Prop_Tag Tag = 
 			new Vallera.DalmeRio.Property.Prop_Tag(
-			Vallera.DalmeRio.Property.SupportDataTypes.Bool |
+			Vallera.DalmeRio.Property.SupportDataTypes.Bit |
 			Vallera.DalmeRio.Property.SupportDataTypes.Char |
 			Vallera.DalmeRio.Property.SupportDataTypes.Byte |
 			Vallera.DalmeRio.Property.SupportDataTypes.Int |
@@ -27,7 +27,7 @@ namespace Vallera.DalmeRio.Component
 			);
 		public Vallera.DalmeRio.Property.Prop_Tag DetonateTag = 
 			new Vallera.DalmeRio.Property.Prop_Tag(
-			Vallera.DalmeRio.Property.SupportDataTypes.Bool |
+			Vallera.DalmeRio.Property.SupportDataTypes.Bit |
 			Vallera.DalmeRio.Property.SupportDataTypes.Char |
 			Vallera.DalmeRio.Property.SupportDataTypes.Byte |
 			Vallera.DalmeRio.Property.SupportDataTypes.Int |

@@ -95,7 +95,7 @@ namespace Vallera.DalmeRio.Component
 			_propTitleText	 = new Prop_TitleText();
 			_propFields		 = new ArrayList();
 
-			PropBorder.BorderStyle = BorderStyle.Flat;
+			PropBorder.BorderStyle = 1; // rectangle
 
 			Prop_Field	field;
 			field			= new Prop_Field();
@@ -153,11 +153,11 @@ namespace Vallera.DalmeRio.Component
 			_propFields.Add(field);
 
 			_vScrollBar			= new SF_ScrollBarPart(this);
-			_vScrollBar.ScrollStyle	= ScrollStyle.Vertical;
+			_vScrollBar.ScrollStyle	= 1;
 			_vScrollBar.Value	= 0;
 
 			_hScrollBar			= new SF_ScrollBarPart(this);
-			_hScrollBar.ScrollStyle	= ScrollStyle.Horizontal;
+			_hScrollBar.ScrollStyle	= 0;
 			// Width here is the size at construction; Paint recomputes MaxValue on every repaint.
 			_hScrollBar.MaxValue	= this.Width;
 			_hScrollBar.Value	= 0;
@@ -222,7 +222,7 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private ImageList GetGradeImage()
 		{			
-			if (ColorType == DisplayColorDepth._16GrayColor)
+			if (ColorType == HmiColorType.Gray_4)
 			{
 				if(_grayImageList == null)
 				{

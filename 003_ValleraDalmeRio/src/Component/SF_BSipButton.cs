@@ -248,7 +248,7 @@ namespace Vallera.DalmeRio.Component
 			// In Auto size mode the image keeps its pixel size and is centred. Example: a 100x40
 			// button with a 20x20 image gives a destination at (40,10) from the origin. Any other
 			// mode stretches the image to the full component size.
-			if(spic.SizeMode == SizeModes.Auto)
+			if(spic.SizeMode == SizeModes.Stretch)
 			{
 				dstRect.X = origin.X + Width/2 - _surfaceImage.Width/2;
 				dstRect.Y = origin.Y + Height/2 - _surfaceImage.Height/2;
@@ -319,7 +319,7 @@ namespace Vallera.DalmeRio.Component
 			{
 				// In Arithmetic draw mode, a button with no surface and no picture draws nothing
 				// at all, not even a border.
-				if(_propSurface.SurfaceType == 0 && _surfaceImage == null && e.DrawMode == DrawMode.Arithmetic)
+				if(_propSurface.SurfaceType == 0 && _surfaceImage == null && e.DrawMode == DrawMode.Runtime)
 					return;
 				
 				bool isPush = Convert.ToBoolean(_stateIndex);

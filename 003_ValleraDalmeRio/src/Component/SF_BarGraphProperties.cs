@@ -188,7 +188,7 @@ namespace Vallera.DalmeRio.Component
             System.Drawing.Pen pen = new System.Drawing.Pen(pencolor, (float)this.PropPen.Width);
             switch (this.PropPen.Style)
             {
-                case PenStyle.None:
+                case PenStyle.Nothing:
                     pen = new System.Drawing.Pen(Color.Transparent, (float)this.PropPen.Width);
                     break;
                 case PenStyle.Solid:
@@ -450,7 +450,7 @@ namespace Vallera.DalmeRio.Component
         public override void EnumerateTag(Vallera.DalmeRio.EnumerateTagType type, ArrayList output)
         {
             base.EnumerateTag(type, output);
-            if (type != Vallera.DalmeRio.EnumerateTagType.VariableOnly)
+            if (type != Vallera.DalmeRio.EnumerateTagType.Write)
             {
                 output.Add(_propReadTag.ID);
             }
@@ -458,11 +458,11 @@ namespace Vallera.DalmeRio.Component
             {
                 // Type 1 means the limit comes from a variable; other types use constants and have
                 // no tag to list.
-                if (_alarumNumberRange.MinType == 1 && type != EnumerateTagType.VariableOnly)
+                if (_alarumNumberRange.MinType == 1 && type != EnumerateTagType.Write)
                 {
                     output.Add(_alarumNumberRange.MinVarID.ID);
                 }
-                if (_alarumNumberRange.MaxType == 1 && type != EnumerateTagType.VariableOnly)
+                if (_alarumNumberRange.MaxType == 1 && type != EnumerateTagType.Write)
                 {
                     output.Add(_alarumNumberRange.MaxVarID.ID);
                 }
@@ -470,11 +470,11 @@ namespace Vallera.DalmeRio.Component
 
             if (_normalNumberRange.IsUse)
             {
-                if (_normalNumberRange.MinType == 1 && type != EnumerateTagType.VariableOnly)
+                if (_normalNumberRange.MinType == 1 && type != EnumerateTagType.Write)
                 {
                     output.Add(_normalNumberRange.MinVarID.ID);
                 }
-                if (_normalNumberRange.MaxType == 1 && type != EnumerateTagType.VariableOnly)
+                if (_normalNumberRange.MaxType == 1 && type != EnumerateTagType.Write)
                 {
                     output.Add(_normalNumberRange.MaxVarID.ID);
                 }

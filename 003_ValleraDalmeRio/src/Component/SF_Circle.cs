@@ -120,10 +120,10 @@ namespace Vallera.DalmeRio.Component
 			//创建画笔	
 			switch(this.PropPen.Style)
 			{
-				case PenStyle.NOCOLOR:
+				case PenStyle.Nothing:
 					_CirclePen =new System.Drawing.Pen(Color.Transparent,(float)this.PropPen.Width);
 					break;
-				case PenStyle.HAVECOLOR:
+				case PenStyle.Solid:
 					_CirclePen =new System.Drawing.Pen(penColor,(float)this.PropPen.Width);
 					break;
 			}

@@ -650,12 +650,12 @@ namespace Vallera.DalmeRio.Component
 					if(NoString != GetDotText(Convert.ToString(_propscale.Max_Constant)))
 						_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
 				}
-				else if(_propscale.MaxType == EnumMaxMin.Variable && _propscale.MinType == 0)
+				else if(_propscale.MaxType == (int)DataSourceType.Variable && _propscale.MinType == 0)
 				{
 					if(System.Convert.ToDecimal(int32_CurrentValue) != _propscale.Max_Constant)
 						_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
 				}
-				else if(_propscale.MaxType == 0 && _propscale.MinType == EnumMaxMin.Variable)
+				else if(_propscale.MaxType == 0 && _propscale.MinType == (int)DataSourceType.Variable)
 				{
 					if(System.Convert.ToDecimal(int32_CurrentValue) != _propscale.Min_Constant)
 						_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
@@ -980,11 +980,11 @@ namespace Vallera.DalmeRio.Component
 			base.EnumerateTag(type, output);
 			// Fetch requests leave out this component's variables. Max and min variables are
 			// listed only when the bound is a variable.
-			if(type != EnumerateTagType.Fetch)
+			if(type != EnumerateTagType.Write)
 				output.Add(_propcircledial.Read.ID);
-			if(_propscale.MaxType == EnumMaxMin.Variable && type != EnumerateTagType.Fetch)
+			if(_propscale.MaxType == (int)DataSourceType.Variable && type != EnumerateTagType.Write)
 				output.Add(_propscale.MaxVarID.ID);
-			if(_propscale.MinType == EnumMaxMin.Variable && type != EnumerateTagType.Fetch)
+			if(_propscale.MinType == (int)DataSourceType.Variable && type != EnumerateTagType.Write)
 				output.Add(_propscale.MinVarID.ID);
 		}
 		#endregion
@@ -994,7 +994,7 @@ namespace Vallera.DalmeRio.Component
 		public override void Search(SearchArgument e, ArrayList outputList)
 		{
 			base.Search(e, outputList);
-			if(e.Type != SearchType.NumeralName)
+			if(e.Type != SearchType.Variable)
 				return;
 
 			IResourceService serv = (IResourceService)ServiceManager.GetService("ResourceService");
@@ -1003,9 +1003,9 @@ namespace Vallera.DalmeRio.Component
 			// result with its own resource string.
 			if(_propcircledial.Read.ID.ToString() == e.Value)
 				outputList.Add(new SearchResultItem(this, Name, "", manager.GetString("1")));
-			if(_propscale.MaxType == EnumMaxMin.Variable && _propscale.MaxVarID.ID.ToString() == e.Value)
+			if(_propscale.MaxType == (int)DataSourceType.Variable && _propscale.MaxVarID.ID.ToString() == e.Value)
 				outputList.Add(new SearchResultItem(this, Name, "", manager.GetString("2")));
-			if(_propscale.MinType == EnumMaxMin.Variable && _propscale.MinVarID.ID.ToString() == e.Value)
+			if(_propscale.MinType == (int)DataSourceType.Variable && _propscale.MinVarID.ID.ToString() == e.Value)
 				outputList.Add(new SearchResultItem(this, Name, "", manager.GetString("3")));
 			manager.ReleaseAllResources();
 		}

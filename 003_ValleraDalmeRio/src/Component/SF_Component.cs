@@ -197,29 +197,29 @@ namespace Vallera.DalmeRio.Component
 		{
 			// Screen-type lists never receive these tags. The other list types get each tag only
 			// when its feature is enabled. Duplicate IDs can be added if two features share a tag.
-			if (_propVisible.IsUse && type != EnumerateTagType.Screen)
+			if (_propVisible.IsUse && type != EnumerateTagType.Write)
 			{
 				output.Add(_propVisible.Tag.ID);
 			}
-			if (_propMoveOffset.H_IsUse && type != EnumerateTagType.Screen)
+			if (_propMoveOffset.H_IsUse && type != EnumerateTagType.Write)
 			{
 				output.Add(_propMoveOffset.H_VarTag.ID);
 			}
-			if (_propMoveOffset.V_IsUse && type != EnumerateTagType.Screen)
+			if (_propMoveOffset.V_IsUse && type != EnumerateTagType.Write)
 			{
 				output.Add(_propMoveOffset.V_VarTag.ID);
 			}
-			if (_propEnable.IsUse && type != EnumerateTagType.Screen)
+			if (_propEnable.IsUse && type != EnumerateTagType.Write)
 			{
 				output.Add(_propEnable.VarTag.ID);
 			}
 
-			if (_propSizeOffset.H_IsUse && type != EnumerateTagType.Screen)
+			if (_propSizeOffset.H_IsUse && type != EnumerateTagType.Write)
 			{
 				output.Add(_propSizeOffset.H_VarTag.ID);
 			}
 
-			if (_propSizeOffset.V_IsUse && type != EnumerateTagType.Screen)
+			if (_propSizeOffset.V_IsUse && type != EnumerateTagType.Write)
 			{
 				output.Add(_propSizeOffset.V_VarTag.ID);
 			}
@@ -232,7 +232,7 @@ namespace Vallera.DalmeRio.Component
 		{
 			// Only value searches apply here. e.Value is compared with each Guid's default string
 			// form.
-			if(e.Type != SearchType.Value)
+			if(e.Type != SearchType.Variable)
 			{
 				return;
 			}

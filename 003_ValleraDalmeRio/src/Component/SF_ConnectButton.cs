@@ -277,7 +277,7 @@ namespace Vallera.DalmeRio.Component
             Rectangle srcRect = new Rectangle(0, 0, _surfaceImage.Width, _surfaceImage.Height);
             // Default size mode centres the picture at its natural size; for example a 40x20 image
             // on a 100x50 button starts at (30, 15). Other modes stretch it to the whole button.
-            if (propPicture.SizeMode == SizeModes.Default)
+            if (propPicture.SizeMode == SizeModes.Normal)
             {
                 rectangle.X = origin.X + Width / 2 - _surfaceImage.Width / 2;
                 rectangle.Y = origin.Y + Height / 2 - _surfaceImage.Height / 2;

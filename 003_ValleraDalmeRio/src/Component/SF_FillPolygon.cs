@@ -246,7 +246,7 @@ namespace Vallera.DalmeRio.Component
 			//----
 			switch(this.PropPen.Style)
 			{
-				case PenStyle.Transparent:
+				case PenStyle.Nothing:
 					p = new Pen(Color.Transparent, this.PropPen.Width);
 					break;
 				case PenStyle.Solid:

@@ -168,7 +168,7 @@ namespace Vallera.DalmeRio.Component
 		{
 			base.PaintWindow (e);
 			// Initial screens never get a caption bar.
-			if(ScreenType!=ScreenTypes.Initial && _showTitle)
+			if(ScreenType!=ScreenTypes.BaseScreen && _showTitle)
 			{
 				int index = GetLanguageIndex();
 				//draw title

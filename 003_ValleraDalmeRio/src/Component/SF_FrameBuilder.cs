@@ -39,9 +39,9 @@ namespace Vallera.DalmeRio.Component
             // Only the class ID "SF_Window" makes a window. Every other class ID, including
             // unknown ones, gives a main page.
             if(classID == "SF_Window")
-			    c = new SF_Frame(ScreenTypes.win);
+			    c = new SF_Frame(ScreenTypes.Window);
             else
-                c = new SF_Frame(ScreenTypes.mainpage);
+                c = new SF_Frame(ScreenTypes.BaseScreen);
             return c;
 		}
 

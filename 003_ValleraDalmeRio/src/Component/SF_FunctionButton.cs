@@ -285,7 +285,7 @@ namespace Vallera.DalmeRio.Component
 			}
 			//计算位置
 			Rectangle r = new Rectangle(0,0,_surfaceImage.Width,_surfaceImage.Height);
-			if(propPicture.SizeMode==SizeModes.Actual){
+			if(propPicture.SizeMode==SizeModes.Normal){
 				r1.X=origin.X+Width/2 - _surfaceImage.Width/2;
 				r1.Y=origin.Y+Height/2 - _surfaceImage.Height/2;
 				r1.Width=_surfaceImage.Width;
@@ -354,7 +354,7 @@ namespace Vallera.DalmeRio.Component
 			//画边框
 			if(_propSurface.SurfaceType!=0 || _surfaceImage==null){
 				//画按钮设计时的Surface
-				if(_propSurface.SurfaceType==0 && _surfaceImage==null && e.DrawMode==DrawMode.Running){
+				if(_propSurface.SurfaceType==0 && _surfaceImage==null && e.DrawMode==DrawMode.Runtime){
 					return;
 				}
 				DrawButtonBorder.DrawBorder(g,_propSurface.SurfaceType,new Rectangle(origin,Size),Convert.ToBoolean(_stateIndex),cs);
@@ -371,7 +371,7 @@ namespace Vallera.DalmeRio.Component
 			}
 			// Resets to the off state, so the next paint after a resource release shows the off
 			// look.
-			PropSurface.ButtonState=ButtonState.Normal;
+			PropSurface.ButtonState=0;
 			_stateIndex=0;
 			base.FreeResource ();
 		}
@@ -463,7 +463,7 @@ namespace Vallera.DalmeRio.Component
 		public override void Search(SearchArgument e, ArrayList outputList)
 		{
 			base.Search (e, outputList);
-			if(e.Type!=SearchType.TagName){
+			if(e.Type!=SearchType.Variable){
 				return;
 			}
 			Vallera.DalmeRio.Service.IResourceService rs=(Vallera.DalmeRio.Service.IResourceService)ServiceManager.GetService("ResourceService");

@@ -437,7 +437,7 @@ namespace Vallera.DalmeRio.Component
         public override  void Search(SearchArgument e, ArrayList outputList)
         {
             base.Search(e, outputList);
-            if (e.Type != SearchType.Tag)
+            if (e.Type != SearchType.Variable)
             {
                 return;
             }

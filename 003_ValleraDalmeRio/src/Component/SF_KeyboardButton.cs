@@ -82,7 +82,7 @@ namespace Vallera.DalmeRio.Component
             // Sets up four states, 0 to 3, each matching a single value (MinValue equals
             // MaxValue), with black text on white and empty strings in every text slot.
             _propKeyboardButton.SetValue(4);
-            _propState.StateFormat = StateFormats.Multi;
+            _propState.StateFormat = StateFormats.Value;
             for (int state = 0; state < 4; state++)
             {
                 Prop_StateItem_2 item = new Prop_StateItem_2();
@@ -132,7 +132,7 @@ namespace Vallera.DalmeRio.Component
             Rectangle screenRect = new Rectangle(rect.Location, rect.Size);
             Rectangle imageRect = new Rectangle(0, 0, img.Width, img.Height);
 
-            if (image.SizeMode == SizeModes.NoSize)
+            if (image.SizeMode == SizeModes.Normal)
             {
                 // NoSize centres the image at its own size on the element; for example a 100x40
                 // element and a 20x10 image give an offset of 40,15 from rect.

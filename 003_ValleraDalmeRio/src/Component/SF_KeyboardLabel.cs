@@ -17,7 +17,7 @@ namespace Vallera.DalmeRio.Component
 			this._propShadow = new Prop_Shadow();
 			this._propKeyboardLabel = new Prop_KeyboardLabel();
 			this.PropFont.Align = ContentAlignment.MiddleRight;
-			base.PropBorder.BorderStyle = BorderStyle.OutsetFixed2Tone;
+			base.PropBorder.BorderStyle = 3; // raised
 		}
 
 		// Token: 0x1700032F RID: 815
@@ -130,7 +130,7 @@ namespace Vallera.DalmeRio.Component
 				bool farAligned = stringFormat.Alignment == StringAlignment.Far;
 				if (farAligned)
 				{
-					bool noBorder = this.PropBorder.BorderStyle == BorderStyle.None;
+					bool noBorder = this.PropBorder.BorderStyle == 0;
 					if (noBorder)
 					{
 						// The right edge is inset by 2 pixels without a border and by 4 with one,

@@ -75,7 +75,7 @@ namespace Vallera.DalmeRio.Component
         private void InitialData()
         {
             _propKeyboardButton.SetValue(4);
-            _propState.StateFormat = StateFormats.StateOnOnly;
+            _propState.StateFormat = StateFormats.Boolean;
             // This makes four states whose min and max are equal, so state i matches exactly the
             // value i (0..3).
             for (int i = 0; i < 4; i++)

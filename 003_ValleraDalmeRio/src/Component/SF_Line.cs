@@ -170,12 +170,12 @@ namespace Vallera.DalmeRio.Component
 			
 			switch (PropPen.Style)
 			{
-				case PenStyle.Solid_none:
+				case PenStyle.Nothing:
 					// Any style not listed leaves _LinePen as the pen from the previous paint,
 					// which was already disposed at the end of it.
 					_LinePen = new Pen(Color.Transparent, PropPen.Width);
 					break;
-				case PenStyle.Solid_visible:
+				case PenStyle.Solid:
 					_LinePen = new Pen(c, PropPen.Width);
 					break;
 			}

@@ -117,15 +117,15 @@ namespace Vallera.DalmeRio.Component
 		public SF_MultistageSwitch()
 		{
 			this._propShadow = new Prop_Shadow();
-			this._propWriteTag = new Prop_Tag(SupportDataTypes.Numeral);
-			this._propReadTag = new Prop_Tag(SupportDataTypes.Numeral);
+			this._propWriteTag = new Prop_Tag(SupportDataTypes.All);
+			this._propReadTag = new Prop_Tag(SupportDataTypes.All);
 			this._propFonts = new Prop_MultiFont();
 			this._propSurface = new Prop_ButtonSurface();
 			this._propState = new Prop_State_2();
 			this._propMultistage = new Prop_Multistage();
 			this._propSurface.SurfaceType = 3;
 			this._propSwitchType = MultistageType.Value;
-			this._propState.StateFormat=StateFormats.DWORD;
+			this._propState.StateFormat=StateFormats.Value;
 
 			this.PropEventTable.AddEvent("MouseDown", new Prop_Event("MouseDown"));
 			this.PropEventTable.AddEvent("MouseUp", new Prop_Event("MouseUp"));
@@ -210,7 +210,7 @@ namespace Vallera.DalmeRio.Component
 		private Prop_StateItem_2 FindState(int state)
 		{
 			int index;
-			if (this.PropState.StateFormat == StateFormats.Index)
+			if (this.PropState.StateFormat == StateFormats.BitIndex)
 			{
 				if (state == 0)
 				{
@@ -386,7 +386,7 @@ namespace Vallera.DalmeRio.Component
 			// toolbox, a part with no surface and no image draws nothing further.
 			if (_propSurface.SurfaceType != 0 || _surfaceImage == null)
 			{
-				if (this._propSurface.SurfaceType == 0 && this._surfaceImage == null && e.DrawMode == DrawMode.ToolBox)
+				if (this._propSurface.SurfaceType == 0 && this._surfaceImage == null && e.DrawMode == DrawMode.Runtime)
 					return;
 				DrawButtonBorder.DrawBorder(g, this._propSurface.SurfaceType, new Rectangle(origin,this._Size), Convert.ToBoolean(this._stateIndex), borderColor);
 			}
@@ -449,7 +449,7 @@ namespace Vallera.DalmeRio.Component
 		public override void Search(SearchArgument e, System.Collections.ArrayList outputList)
 		{
 			base.Search (e, outputList);
-			if (e.Type != SearchType.Tag)
+			if (e.Type != SearchType.Variable)
 				return;
 			IResourceService resService = (IResourceService) ServiceManager.GetService("ResourceService");
 			System.Resources.ResourceManager resManager = resService.CreateResourceManager("Search.Component.SF_MultistageSwitch");

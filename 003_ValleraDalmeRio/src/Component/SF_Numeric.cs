@@ -44,7 +44,7 @@ namespace Vallera.DalmeRio.Component
 			_propShadow=new Prop_Shadow();
 			_propreadtag= new Prop_Tag(SupportDataTypes.All);
 			_propwritetag= new Prop_Tag(SupportDataTypes.All);
-			_propNotifyTag= new Prop_Tag(SupportDataTypes.Bool);
+			_propNotifyTag= new Prop_Tag(SupportDataTypes.Bit);
 			_propnumericrange=new Prop_NumericRange();
 			_propnumeric=new Prop_Numeric();
 			_propNumericScale=new Prop_NumericScale();
@@ -338,20 +338,20 @@ namespace Vallera.DalmeRio.Component
 		public override void EnumerateTag(EnumerateTagType type, ArrayList output)
 		{
 			base.EnumerateTag (type, output);
-			if(type != EnumerateTagType.Argument)
+			if(type != EnumerateTagType.Write)
 				output.Add(this._propreadtag.ID);
 			if(this._propnumeric.TypeChoice == NumericOperateMode.ReadWrite)
-				if(type != EnumerateTagType.Display)
+				if(type != EnumerateTagType.Read)
 					output.Add(this._propwritetag.ID);
 			if (this._propnumericrange.IsUse)
 			{
 				// A type of 1 means the limit comes from a variable; only then is its tag ID
 				// listed.
 				if (this._propnumericrange.MaxType ==1)
-					if(type != EnumerateTagType.Argument)
+					if(type != EnumerateTagType.Write)
 						output.Add(this._propnumericrange.MaxVarID.ID);
 				if (this._propnumericrange.MinType == 1)
-					if(type != EnumerateTagType.Argument)
+					if(type != EnumerateTagType.Write)
 						output.Add(this._propnumericrange.MinVarID.ID);
 			}
 		}

@@ -28,7 +28,7 @@ namespace Vallera.DalmeRio.Component
 			this._propnumericrange = new Prop_NumericRange();
 			this._propShadow = new Prop_Shadow();
 			this._propKeyboard = new Prop_Keyboard();
-			base.PropBorder.BorderStyle = BorderStyle.TriangleLine_Right;
+			base.PropBorder.BorderStyle = 3; // raised
 			this._listView = new SF_ArrayViewPart(this);
 			// The grid view part draws no text of its own. Each cell is filled in by this handler,
 			// and the two resize handlers below push drag changes back into the stored size lists.
@@ -498,7 +498,7 @@ namespace Vallera.DalmeRio.Component
 			base.EnumerateTag(type, output);
 			// Cgx enumeration leaves out every tag ID this class adds. Only the base tags are
 			// reported for that type.
-			bool includeTag = type != EnumerateTagType.Cgx;
+			bool includeTag = type != EnumerateTagType.Write;
 			if (includeTag)
 			{
 				output.Add(this._propnumericarray.PropTag.ID);
@@ -508,12 +508,12 @@ namespace Vallera.DalmeRio.Component
 			{
 				// A MaxType or MinType of 1 means the limit comes from a variable, so its tag
 				// counts as a reference. Any other type adds nothing here.
-				bool includeMax = this._propnumericrange.MaxType == 1 && type != EnumerateTagType.Cgx;
+				bool includeMax = this._propnumericrange.MaxType == 1 && type != EnumerateTagType.Write;
 				if (includeMax)
 				{
 					output.Add(this._propnumericrange.MaxVarID.ID);
 				}
-				bool includeMin = this._propnumericrange.MinType == 1 && type != EnumerateTagType.Cgx;
+				bool includeMin = this._propnumericrange.MinType == 1 && type != EnumerateTagType.Write;
 				if (includeMin)
 				{
 					output.Add(this._propnumericrange.MinVarID.ID);
@@ -527,7 +527,7 @@ namespace Vallera.DalmeRio.Component
 			base.Search(e, outputList);
 			// Only ID searches are handled here. Any other search type is left entirely to the
 			// base class.
-			bool notIdSearch = e.Type != SearchType.ID;
+			bool notIdSearch = e.Type != SearchType.Variable;
 			if (!notIdSearch)
 			{
 				IResourceService resourceService = (IResourceService)ServiceManager.GetService("ResourceService");

@@ -266,7 +266,7 @@ namespace Vallera.DalmeRio.Component
 			// element stays visible on both light and dark backgrounds.
 			if(_designImage==null)
 			{
-				if(e.DrawMode==DrawMode.Template) return;
+				if(e.DrawMode==DrawMode.Runtime) return;
 				Brush brush= new HatchBrush(HatchStyle.Percent05,Color.White,Color.Transparent);
 				Pen pen = new Pen(Color.White);
 				// Shrunk by one pixel so DrawRectangle's right and bottom edges stay inside the

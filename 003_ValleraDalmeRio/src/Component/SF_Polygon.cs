@@ -170,7 +170,7 @@ namespace Vallera.DalmeRio.Component
 
 			switch (this.PropPen.Style)
 			{
-				case PenStyle.None:
+				case PenStyle.Nothing:
 					pen = new Pen(Color.Transparent, this.PropPen.Width);
 					break;
 

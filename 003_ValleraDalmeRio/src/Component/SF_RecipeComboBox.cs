@@ -123,7 +123,7 @@ namespace Vallera.DalmeRio.Component
         {
             base.Search(e, outputList);
 
-            if (e.Type != SearchType.Tag) return;
+            if (e.Type != SearchType.Variable) return;
 
             IResourceService resService = (IResourceService)
             ServiceManager.GetService("ResourceService");

@@ -37,7 +37,7 @@ namespace Vallera.DalmeRio.Component
 			_propFont      = new Prop_Font ();
 			_propKeyboard = new Prop_Keyboard();
 			// New recipe numerics start with a 3D border.
-			PropBorder.BorderStyle = BorderStyle.Fixed3D;
+			PropBorder.BorderStyle = 2; // sunken
 		}
 
 		public Prop_RecipeNumeric PropRecipeNumeric
@@ -289,7 +289,7 @@ namespace Vallera.DalmeRio.Component
 			base.Search (e, outputList);
 			switch(e.Type)
 			{
-				case SearchType.Val:
+				case SearchType.Variable:
 					IResourceService rs = ServiceManager.GetService("ResourceService") as IResourceService;
 					System.Resources.ResourceManager rm = rs.CreateResourceManager("Search.Component.SF_RecipeNumeric");
 

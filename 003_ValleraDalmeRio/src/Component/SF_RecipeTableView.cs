@@ -612,7 +612,7 @@ namespace Vallera.DalmeRio.Component
             base.Search(e, outputList);
             // Only ID searches can match; the variable and group IDs are compared through their
             // string form.
-            if (e.Type != SearchType.ID)
+            if (e.Type != SearchType.Variable)
             {
                 return;
             }

@@ -285,7 +285,7 @@ namespace Vallera.DalmeRio.Component
             base.Search(e, outputList);
 
             // Only tag searches apply to this view; other search types end after the base search.
-            if(e.Type!=SearchType.Tag)
+            if(e.Type!=SearchType.Variable)
                 return;
 
             IResourceService rService = (IResourceService)DalmeRio.Service.ServiceManager.GetService("ResourceService");

@@ -240,7 +240,7 @@ namespace Vallera.DalmeRio.Component
 			fColor=ImageProcess.ColorConvert(	PropPen.ForeColor, ColorType );
 			bColor=ImageProcess.ColorConvert(	PropPen.BackColor, ColorType );
 			//ïŋ―ïŋ―ïŋ―Îąßŋïŋ―ïŋ―ïŋ―ïŋ―
-			if(PropPen.Style != PenStyle.psTransparent)
+			if(PropPen.Style != PenStyle.Nothing)
 			{
 				System.Drawing.Pen pen = new System.Drawing.Pen(fColor,PropPen.Width);
 				switch(_propRectangle.RectangleType)

@@ -137,7 +137,7 @@ namespace Vallera.DalmeRio.Component
 		{
 			// In bit mode the value must have exactly one bit set and is replaced by that bit's
 			// position, e.g. 8 (bit 3) becomes 3; zero or several bits set give null.
-			if (this.PropState.StateFormat == StateFormats.BIT)
+			if (this.PropState.StateFormat == StateFormats.Boolean)
 			{
 				if (state == 0)
 					return null;
@@ -354,7 +354,7 @@ namespace Vallera.DalmeRio.Component
 			if (_designImage == null)
 			{
 				//如果不是设计器样式
-				if (e.DrawMode == DrawMode.Running)
+				if (e.DrawMode == DrawMode.Runtime)
 					return;
 
 				Brush brush = new HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent05,
@@ -515,7 +515,7 @@ namespace Vallera.DalmeRio.Component
 		{
 			base.EnumerateTag(type,  output);
 			// The read tag is reported for every enumeration type except StaticTable.
-			if (type != EnumerateTagType.StaticTable)
+			if (type != EnumerateTagType.Write)
 			{
 				output.Add(_propReadTag.ID);
 			}
@@ -524,7 +524,7 @@ namespace Vallera.DalmeRio.Component
 		public override void Search(SearchArgument e, ArrayList outputList)
 		{
 			base.Search(e, outputList);
-			if (e.Type != SearchType.VariableID) return;
+			if (e.Type != SearchType.Variable) return;
 			IResourceService resService = 
 				(IResourceService)ServiceManager.GetService("ResourceService");
 			System.Resources.ResourceManager res = 

@@ -66,7 +66,7 @@ namespace Vallera.DalmeRio.Component
             _propShadow = new Prop_Shadow();
             _propState = new Prop_State_2();
             _propFonts = new Prop_MultiFont();
-            _propReadTag = new Prop_Tag(SupportDataTypes.AllDataType);
+            _propReadTag = new Prop_Tag(SupportDataTypes.All);
 
             Prop_StateItem_2 item = new Prop_StateItem_2();
             // Fills the default state's text for every language slot.
@@ -151,7 +151,7 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         private Prop_StateItem_2 FindState(int state)
         {
-            if (PropState.StateFormat == StateFormats.Index32Bits)
+            if (PropState.StateFormat == StateFormats.BitIndex)
             {
                 // Zero has no set bit and so matches no state.
                 if (state == 0)
@@ -286,7 +286,7 @@ namespace Vallera.DalmeRio.Component
             base.EnumerateTag(type, output);
 
             // The read tag is reported for every enumeration type except Render.
-            if (type != EnumerateTagType.Render)
+            if (type != EnumerateTagType.Write)
             {
                 output.Add(this._propReadTag.ID);
             }
@@ -296,7 +296,7 @@ namespace Vallera.DalmeRio.Component
         {
             base.Search (e, outputList);
 
-            if (e.Type != SearchType.Tag)
+            if (e.Type != SearchType.Variable)
                 return;
 
             IResourceService resourceservice = (IResourceService)ServiceManager.GetService("ResourceService");

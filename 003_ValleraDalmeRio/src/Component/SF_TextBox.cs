@@ -26,7 +26,7 @@ namespace Vallera.DalmeRio.Component
             : base()
         {
             // Text boxes start with a lowered border instead of the base default.
-            PropBorder.BorderStyle = global::Vallera.DalmeRio.Property.Border.Style.Lower;
+            PropBorder.BorderStyle = 2; // sunken
         }
 
         public Prop_TextBox PropTextBox
@@ -130,7 +130,7 @@ namespace Vallera.DalmeRio.Component
         private void DrawBorder(Graphics g, Point OriginPoint)
         {
             Rectangle rc = new Rectangle(OriginPoint.X, OriginPoint.Y, this.Width, this.Height);
-            if (this.PropBorder.BorderStyle != Property.Border.Style.None)
+            if (this.PropBorder.BorderStyle != 0)
             {
                 rc.Offset(0, 2);
                 rc.Height -= 3;
@@ -215,11 +215,11 @@ namespace Vallera.DalmeRio.Component
             base.EnumerateTag(type, output);
             // Loader enumeration leaves out the text box variables; every other type reports the
             // main variable, plus the second one when the decoration type is set.
-            if (type != EnumerateTagType.Loader)
+            if (type != EnumerateTagType.Write)
             {
                 output.Add(this._proptextbox.Tag.ID);
             }
-            if (this._proptextbox.DetonateType != DetorateType.None && type != EnumerateTagType.Loader)
+            if (this._proptextbox.DetonateType != DetonateType.DataChange && type != EnumerateTagType.Write)
             {
                 output.Add(this._proptextbox.DetonateTag.ID);
             }
@@ -227,7 +227,7 @@ namespace Vallera.DalmeRio.Component
         public override void Search(SearchArgument e,ArrayList outputList)
         {
             base.Search(e, outputList);
-            if (e.Type != SearchType.TagUsed)
+            if (e.Type != SearchType.Variable)
             {
                 return;
             }

@@ -899,7 +899,7 @@ namespace Vallera.DalmeRio.Component
 			PropSamplingXAxis.MajorScale.IsUseGridLine = false;
 			PropSamplingXAxis.MinorScale.Count = 4;
 			PropSamplingXAxis.MinorScale.IsUseGridLine = false;
-			if(PropSamplingGeneral.ChartStyle != ChartStyle.Curve)
+			if(PropSamplingGeneral.ChartStyle != ChartStyle.XYChart)
 				PropSamplingXAxis.LabelStyle = LabelStyle.DataAndTime;
 
 			PropSamplingYAxis.MaxLimit.Constant = 100;
@@ -1282,7 +1282,7 @@ namespace Vallera.DalmeRio.Component
 					// numbers, and every other style uses date and time.
 					case "ChartStyle":
 						PropSamplingGeneral.ChartStyle = (ChartStyle)int.Parse((string)table[keystr]);
-						if(PropSamplingGeneral.ChartStyle != ChartStyle.Curve)
+						if(PropSamplingGeneral.ChartStyle != ChartStyle.XYChart)
 							PropSamplingXAxis.LabelStyle = LabelStyle.DataAndTime;
 						else
 							PropSamplingXAxis.LabelStyle = LabelStyle.Number;
@@ -1309,32 +1309,32 @@ namespace Vallera.DalmeRio.Component
 
 			// Curve tags are listed only for the Curve style. Only Type 1 limits and intervals
 			// hold a tag. Nothing from this class is added for the TagID enumeration type.
-			if(this.PropSamplingGeneral.ChartStyle == ChartStyle.Curve)
+			if(this.PropSamplingGeneral.ChartStyle == ChartStyle.XYChart)
 			{
 				foreach(CurveStructure source in this.PropSamplingSeriesCurve.Curves)
 				{
-					if(type != EnumerateTagType.TagID)
+					if(type != EnumerateTagType.Write)
 						output.Add(source.XYChartTag.ID);
 				}
 			}
-			if(this.PropSamplingGeneral.YMaxLimit.LimitSet.Type == 1 && type != EnumerateTagType.TagID)
+			if(this.PropSamplingGeneral.YMaxLimit.LimitSet.Type == 1 && type != EnumerateTagType.Write)
 			{
 				output.Add(this.PropSamplingGeneral.YMaxLimit.LimitSet.Tag.ID);
 			}
-			if(this.PropSamplingGeneral.YMinLimit.LimitSet.Type == 1 && type != EnumerateTagType.TagID)
+			if(this.PropSamplingGeneral.YMinLimit.LimitSet.Type == 1 && type != EnumerateTagType.Write)
 			{
 				output.Add(this.PropSamplingGeneral.YMinLimit.LimitSet.Tag.ID);
 			}
 			switch( this.PropSamplingXAxis.LabelStyle)
 			{
 				case LabelStyle.Number:
-					if(this.PropSamplingXAxis.MaxLimit.Type == 1 && type != EnumerateTagType.TagID)
+					if(this.PropSamplingXAxis.MaxLimit.Type == 1 && type != EnumerateTagType.Write)
 						output.Add(this.PropSamplingXAxis.MaxLimit.Tag.ID);
-					if(this.PropSamplingXAxis.MinLimit.Type == 1 && type != EnumerateTagType.TagID)
+					if(this.PropSamplingXAxis.MinLimit.Type == 1 && type != EnumerateTagType.Write)
 						output.Add(this.PropSamplingXAxis.MinLimit.Tag.ID);
 					break;
 				case LabelStyle.DataAndTime:
-					if(this.PropSamplingXAxis.TimeInterval.Type == 1 && type != EnumerateTagType.TagID)
+					if(this.PropSamplingXAxis.TimeInterval.Type == 1 && type != EnumerateTagType.Write)
 					{
 						output.Add(this.PropSamplingXAxis.TimeInterval.Tag.ID);
 					}
@@ -1347,12 +1347,12 @@ namespace Vallera.DalmeRio.Component
 			base.Search (e, outputList);
 			// Only tag-ID searches are matched. The resource keys "1" to "6" name which setting
 			// holds the tag.
-			if(e.Type != SearchType.TagID)
+			if(e.Type != SearchType.Variable)
 				return;
 			IResourceService rs = (IResourceService)ServiceManager.GetService("ResourceService");
 			ResourceManager reqMan = rs.CreateResourceManager("Search.Component.SF_TrendGraph");
 			
-			if(this.PropSamplingGeneral.ChartStyle == ChartStyle.Curve)
+			if(this.PropSamplingGeneral.ChartStyle == ChartStyle.XYChart)
 			{
 				foreach(CurveStructure source in this.PropSamplingSeriesCurve.Curves)
 				{

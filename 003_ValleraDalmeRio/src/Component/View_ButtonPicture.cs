@@ -354,7 +354,7 @@ namespace Vallera.DalmeRio.Component
             else
                 off_pictureBox.Image = null;
 
-            checkBox1.Checked = _OffPicture.SizeMode == SizeModes.AutoSize ? true : false;
+            checkBox1.Checked = _OffPicture.SizeMode == SizeModes.Stretch ? true : false;
             checkBox2.Checked = _OffPicture.UseTransparent;
             this.colorButton1.SelectColor = this._OffPicture.TransparentColor;
 
@@ -364,7 +364,7 @@ namespace Vallera.DalmeRio.Component
             else
                 on_pictureBox.Image = null;
 
-            checkBox3.Checked = _OnPicture.SizeMode == SizeModes.AutoSize ? true : false;
+            checkBox3.Checked = _OnPicture.SizeMode == SizeModes.Stretch ? true : false;
             checkBox4.Checked = _OnPicture.UseTransparent;
             this.colorButton2.SelectColor = this._OnPicture.TransparentColor;
         }
@@ -722,14 +722,14 @@ namespace Vallera.DalmeRio.Component
                 // Unchecking always sets Normal, so any other size mode on the property is
                 // replaced.
                 if (cb.Checked == true)
-                    _OffPicture.SizeMode = SizeModes.AutoSize;
+                    _OffPicture.SizeMode = SizeModes.Stretch;
                 else
                     _OffPicture.SizeMode = SizeModes.Normal;
             }
             else
             {
                 if (cb.Checked == true)
-                    _OnPicture.SizeMode = SizeModes.AutoSize;
+                    _OnPicture.SizeMode = SizeModes.Stretch;
                 else
                     _OnPicture.SizeMode = SizeModes.Normal;
             }

@@ -402,13 +402,13 @@ namespace Vallera.DalmeRio.Component
 					
 					break;
 				case 1:
-					scal.PropScale.Direction = DalmeRio.Property.Directions.Top;
+					scal.PropScale.Direction = DalmeRio.Property.Directions.Up;
 					break;
 				case 2:
 					scal.PropScale.Direction = DalmeRio.Property.Directions.Left;
 					break;
 				case 3:
-					scal.PropScale.Direction = DalmeRio.Property.Directions.Bottom;
+					scal.PropScale.Direction = DalmeRio.Property.Directions.Down;
 					break;
 				
 			}

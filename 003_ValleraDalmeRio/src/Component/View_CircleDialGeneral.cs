@@ -137,16 +137,16 @@ namespace Vallera.DalmeRio.Component
             // place.
             switch (panel.PropCircleDial.MeterDirection)
             {
-                case Directions.TOP:
+                case Directions.Up:
                     this.PositionCB.SelectedIndex = 0;
                     break;
-                case Directions.RIGHT:
+                case Directions.Right:
                     this.PositionCB.SelectedIndex = 1;
                     break;
-                case Directions.BOTTOM:
+                case Directions.Down:
                     this.PositionCB.SelectedIndex = 2;
                     break;
-                case Directions.LEFT:
+                case Directions.Left:
                     this.PositionCB.SelectedIndex = 3;
                     break;
             }
@@ -223,16 +223,16 @@ namespace Vallera.DalmeRio.Component
             switch (PositionCB.SelectedIndex)
             {
                 case 0:
-                    panel.PropCircleDial.MeterDirection = Directions.TOP;
+                    panel.PropCircleDial.MeterDirection = Directions.Up;
                     break;
                 case 1:
-                    panel.PropCircleDial.MeterDirection = Directions.RIGHT;
+                    panel.PropCircleDial.MeterDirection = Directions.Right;
                     break;
                 case 2:
-                    panel.PropCircleDial.MeterDirection = Directions.BOTTOM;
+                    panel.PropCircleDial.MeterDirection = Directions.Down;
                     break;
                 case 3:
-                    panel.PropCircleDial.MeterDirection = Directions.LEFT;
+                    panel.PropCircleDial.MeterDirection = Directions.Left;
                     break;
             }            
             _ds.RedrawContent(true);

@@ -43,7 +43,7 @@ namespace Vallera.DalmeRio.Component
 				{
 					_project.InsertScreenEvent-=new InsertScreenEventHandler(_project_InsertScreenEvent);
 					_project.RemoveScreenEvent-=new RemoveScreenEventHandler(_project_RemoveScreenEvent);
-					_project.PageCodeChanged-=new PageCodeChangedEventHandler(_project_PageCodeChanged);
+					_project.PageCodeChanged-=new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(_project_PageCodeChanged);
 				}
 				if(components != null)
 					components.Dispose();
@@ -100,7 +100,7 @@ namespace Vallera.DalmeRio.Component
 			panel_Keyboard1.Project=_project;
 			_project.InsertScreenEvent+=new InsertScreenEventHandler(_project_InsertScreenEvent);
 			_project.RemoveScreenEvent+=new RemoveScreenEventHandler(_project_RemoveScreenEvent);
-			_project.PageCodeChanged+=new PageCodeChangedEventHandler(_project_PageCodeChanged);
+			_project.PageCodeChanged+=new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(_project_PageCodeChanged);
 
 			// The keyboard property is fetched only when the component changes; the same component
 			// passed again keeps the current panel data.

@@ -219,7 +219,7 @@ namespace Vallera.DalmeRio.Component
                     // Switching to bit index sets the maximum to 32 but does not cut a count that
                     // is already larger. That only happens the next time InternalUpdate runs.
                     _Button.PropSwitchType = MultistageType.LSB;
-                    _Button.PropState.StateFormat = StateFormats.Bit;
+                    _Button.PropState.StateFormat = StateFormats.Boolean;
                     numericUpDown1.Properties.MaxValue = 32;
                     break;
                 case 1:

@@ -335,7 +335,7 @@ namespace Vallera.DalmeRio.Component
             0,
             0,
             0});
-            this.MinValueCB.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Integer;
+            this.MinValueCB.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.MinValueCB.ParseEditorValueError += new System.EventHandler(this.MaxValueCB_ParseEditorValueError);
             this.MinValueCB.ValueChanged += new System.EventHandler(this.MinValueCB_ValueChanged);
             // 
@@ -413,7 +413,7 @@ namespace Vallera.DalmeRio.Component
             0,
             0,
             0});
-            this.MaxValueCB.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Integer;
+            this.MaxValueCB.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.MaxValueCB.ParseEditorValueError += new System.EventHandler(this.MaxValueCB_ParseEditorValueError);
             this.MaxValueCB.ValueChanged += new System.EventHandler(this.MaxValueCB_ValueChanged);
             // 
@@ -583,13 +583,13 @@ namespace Vallera.DalmeRio.Component
 				case NumericDisplayType.UnsignDecimal:
 				case NumericDisplayType.SignDecimal:
 				case NumericDisplayType.BCD:					
-					source.ValueType = SpinEditValueType.Integer;
+					source.ValueType = SpinEditValueType.Decimal;
 					break;
 				case NumericDisplayType.Octal:
 					source.ValueType = SpinEditValueType.Octal;
 					break;
 				case NumericDisplayType.Hexadecimal:
-					source.ValueType = SpinEditValueType.Hexdecimal;
+					source.ValueType = SpinEditValueType.Hexadecimal;
 					break;
 				default:
 					break;
@@ -601,32 +601,32 @@ namespace Vallera.DalmeRio.Component
 				case NumericDisplayType.SignDecimal:
 					// Decimal formats use the full signed or unsigned range of the tag type; for
 					// example SByte gives -128 to 127 and Int16 gives -32768 to 32767.
-					if ((type == (int)TagDataType.Byte))
+					if ((type == (int)DataTypes.Byte))
 					{
 						source.MaxValue = 255;
 						source.MinValue = 0;
 					}
-					else if ((type == (int)TagDataType.SByte))
+					else if ((type == (int)DataTypes.Char))
 					{
 						source.MaxValue = 127;
 						source.MinValue = -128;
 					}
-					else if ((type == (int)TagDataType.Word))
+					else if ((type == (int)DataTypes.Word))
 					{
 						source.MaxValue = 65535;
 						source.MinValue = 0;
 					}
-					else if ((type == (int)TagDataType.Int16))
+					else if ((type == (int)DataTypes.Int))
 					{
 						source.MaxValue = 32767;
 						source.MinValue = -32768;
 					}
-					else if ((type == (int)TagDataType.DWord))
+					else if ((type == (int)DataTypes.DWord))
 					{
 						source.MaxValue = 0xFFFFFFFF;
 						source.MinValue = 0;
 					}
-					else if ((type == (int)TagDataType.Int32))
+					else if ((type == (int)DataTypes.Long))
 					{
 						source.MaxValue = 0x7FFFFFFF;
 						// Written as -0x7FFFFFFF-1 because the literal 0x80000000 is a uint and
@@ -645,12 +645,12 @@ namespace Vallera.DalmeRio.Component
 				case NumericDisplayType.Hexadecimal:
 					// Octal and hex show the raw bit pattern, so signed types share the unsigned
 					// range of the same width, e.g. SByte allows 0 to 255.
-					if (type == (int)TagDataType.Byte || type == (int)TagDataType.SByte)
+					if (type == (int)DataTypes.Byte || type == (int)DataTypes.Char)
 					{
 						source.MaxValue = 255;
 						source.MinValue = 0;
 					}
-					else if (type == (int)TagDataType.Word || type == (int)TagDataType.Int16)
+					else if (type == (int)DataTypes.Word || type == (int)DataTypes.Int)
 					{
 						source.MaxValue = 65535;
 						source.MinValue = 0;
@@ -664,12 +664,12 @@ namespace Vallera.DalmeRio.Component
 				case NumericDisplayType.BCD:
 					// BCD holds two decimal digits per byte, so the maximum is 99 for one byte,
 					// 9999 for two and 99999999 for four.
-					if (type == (int)TagDataType.Byte || type == (int)TagDataType.SByte)
+					if (type == (int)DataTypes.Byte || type == (int)DataTypes.Char)
 					{
 						source.MaxValue = 99;
 						source.MinValue = 0;
 					}
-					else if (type == (int)TagDataType.Word || type == (int)TagDataType.Int16)
+					else if (type == (int)DataTypes.Word || type == (int)DataTypes.Int)
 					{
 						source.MaxValue = 9999;
 						source.MinValue = 0;

@@ -233,7 +233,7 @@ namespace Vallera.DalmeRio.Component
 			
 			SF_Picture p = source as SF_Picture;
 			// Any size mode other than NoAuto shows as checked.
-			if(p.PropImage2.SizeMode == SizeModes.NoAuto)
+			if(p.PropImage2.SizeMode == Property.SizeModes.Normal)
 			{
 				this.chSize.Checked = false;
 			}
@@ -342,11 +342,11 @@ namespace Vallera.DalmeRio.Component
 			SF_Picture comp = _Component as SF_Picture;
 			if(this.chSize.Checked)
 			{
-				comp.PropImage2.SizeMode = SizeModes.Auto;
+				comp.PropImage2.SizeMode = Property.SizeModes.Stretch;
 			}
 			else
 			{
-				comp.PropImage2.SizeMode = SizeModes.NoAuto;
+				comp.PropImage2.SizeMode = Property.SizeModes.Normal;
 			}
 			comp.Refresh();
 			ds.RedrawContent(true);

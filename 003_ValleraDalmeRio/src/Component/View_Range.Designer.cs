@@ -265,7 +265,7 @@ namespace Vallera.DalmeRio.Component
             this.sF_SpinEdit2.Size = new System.Drawing.Size(104, 24);
             this.sF_SpinEdit2.TabIndex = 26;
             this.sF_SpinEdit2.Value = new decimal(new int[] { 0, 0, 0, 0 });
-            this.sF_SpinEdit2.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.decimalNumber;
+            this.sF_SpinEdit2.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.sF_SpinEdit2.ParseEditorValueError += new System.EventHandler(this.sF_SpinEdit2_ParseEditorValueError);
             this.sF_SpinEdit2.ValueChanged += new System.EventHandler(this.MinRangeNUD_ValueChanged);
             this.sF_SpinEdit2.OnShowPopup += new System.EventHandler(this.sF_SpinEdit1_OnShowPopup);
@@ -353,7 +353,7 @@ namespace Vallera.DalmeRio.Component
             this.sF_SpinEdit1.Size = new System.Drawing.Size(104, 24);
             this.sF_SpinEdit1.TabIndex = 25;
             this.sF_SpinEdit1.Value = new decimal(new int[] { 0, 0, 0, 0 });
-            this.sF_SpinEdit1.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.decimalNumber;
+            this.sF_SpinEdit1.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.sF_SpinEdit1.ParseEditorValueError += new System.EventHandler(this.sF_SpinEdit2_ParseEditorValueError);
             this.sF_SpinEdit1.ValueChanged += new System.EventHandler(this.MaxRangeNUD_ValueChanged);
             this.sF_SpinEdit1.OnShowPopup += new System.EventHandler(this.sF_SpinEdit1_OnShowPopup);

@@ -274,13 +274,13 @@ namespace Vallera.DalmeRio.Component
                 case NumericDisplayType.UnsignDecimal:
                 case NumericDisplayType.SignDecimal:
                 case NumericDisplayType.BCD:
-                    source.ValueType = SpinEditValueType.decimalNumber;
+                    source.ValueType = SpinEditValueType.Decimal;
                     break;
                 case NumericDisplayType.Octal:
-                    source.ValueType = SpinEditValueType.octal;
+                    source.ValueType = SpinEditValueType.Octal;
                     break;
                 case NumericDisplayType.Hexadecimal:
-                    source.ValueType = SpinEditValueType.hexadecimal;
+                    source.ValueType = SpinEditValueType.Hexadecimal;
                     break;
             }
 

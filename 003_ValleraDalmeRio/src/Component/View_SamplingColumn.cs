@@ -1188,7 +1188,7 @@ namespace Vallera.DalmeRio.Component
 		{
             // Decimal places apply only to a sampled-value column in decimal format. Hexadecimal,
             // BCD, date and time columns disable this setting.
-            if (DataTypeCB.SelectedIndex == (int)DataType.Dec && ColumnTypeCB.SelectedIndex == (int)ColumnType.DataSampling)
+            if (DataTypeCB.SelectedIndex == (int)DataType.DEC && ColumnTypeCB.SelectedIndex == (int)ColumnType.DataSampling)
 			{
 				this.labelControl8.Enabled = true;
 				this.DotSiteNUD.Enabled = true;

@@ -354,7 +354,7 @@ namespace Vallera.DalmeRio.Component
             {
                 off_pictureBox.Image = null;
             }
-            checkBox1.Checked = _OffPicture.SizeMode == Property.SizeModes.StretchToSuitable;
+            checkBox1.Checked = _OffPicture.SizeMode == Property.SizeModes.Stretch;
             checkBox2.Checked = _OffPicture.UseTransparent;
             colorButton1.SelectColor = _OffPicture.TransparentColor;
 
@@ -367,7 +367,7 @@ namespace Vallera.DalmeRio.Component
             {
                 on_pictureBox.Image = null;
             }
-            checkBox3.Checked = _OnPicture.SizeMode == Property.SizeModes.StretchToSuitable;
+            checkBox3.Checked = _OnPicture.SizeMode == Property.SizeModes.Stretch;
             checkBox4.Checked = _OnPicture.UseTransparent;
             colorButton2.SelectColor = _OnPicture.TransparentColor;
 
@@ -768,7 +768,7 @@ namespace Vallera.DalmeRio.Component
             {
                 if (tmp.Checked == true)
                 {
-                    _OffPicture.SizeMode = Property.SizeModes.StretchToSuitable;
+                    _OffPicture.SizeMode = Property.SizeModes.Stretch;
                 }
                 else
                 {
@@ -779,7 +779,7 @@ namespace Vallera.DalmeRio.Component
             {
                 if (tmp.Checked == true)
                 {
-                    _OnPicture.SizeMode = Property.SizeModes.StretchToSuitable;
+                    _OnPicture.SizeMode = Property.SizeModes.Stretch;
                 }
                 else
                 {

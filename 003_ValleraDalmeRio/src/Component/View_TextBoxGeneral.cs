@@ -86,7 +86,7 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private void IsVisibleElement(DetonateType type)
 		{
-			if( type == DetonateType.Nothing)
+			if( type == DetonateType.DataChange)
 				this.varComboBox2.Visible = false;
 			else
 				this.varComboBox2.Visible = true;
@@ -282,7 +282,7 @@ namespace Vallera.DalmeRio.Component
 			// bit of CharFormat, so that case writes nothing.
 			if(_Component == null || comboBoxEdit1.SelectedIndex == -1) return;
 			SF_TextBox _Source = _Component as SF_TextBox;
-			_Source.PropTextBox.CharFormat = _Source.PropTextBox.CharFormat &  ~CharFormat.NumBitSetting;
+			_Source.PropTextBox.CharFormat = _Source.PropTextBox.CharFormat &  ~CharFormat.A_B_;
 			// Clears only the length bit before OR-ing in the index shifted left by one, so the
 			// byte-order bit is kept. Index 1 sets value 2.
 			_Source.PropTextBox.CharFormat |= (CharFormat)(comboBoxEdit1.SelectedIndex << 1);

@@ -708,7 +708,7 @@ namespace Vallera.DalmeRio.Component
 
 			// Normal charts bind each curve to a tag, and other chart styles bind it to an index.
 			// Only one of the two editors is shown at a time.
-			if(curve.PropSamplingGeneral.ChartStyle == ChartStyle.Normal)
+			if(curve.PropSamplingGeneral.ChartStyle == ChartStyle.XYChart)
 			{ 
 				IndexNUD.Visible = false;
 				IndexLB.Visible = false; 

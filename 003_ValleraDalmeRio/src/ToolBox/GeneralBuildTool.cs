@@ -38,7 +38,7 @@ namespace Vallera.DalmeRio.ToolBox
 			if(this._refObject==null)
 				return;			
 
-			DrawingEventArgs args = new DrawingEventArgs(e.Graphics , doc.GridSize , doc.DisplyGrid ,Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Normal, doc.Project);	
+			DrawingEventArgs args = new DrawingEventArgs(e.Graphics , doc.GridSize , doc.DisplyGrid ,Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Design, doc.Project);	
 			this._refObject.PaintWindow(args);
 		}
 

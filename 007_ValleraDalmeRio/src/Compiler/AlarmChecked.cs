@@ -47,7 +47,7 @@ namespace Vallera.DalmeRio.Compiler
 
             if (OnlySupportBit)
             {
-				if (var.Type != (int)DataTypes.Bool)
+				if (var.Type != (int)DataTypes.Bit)
                 {
                     ss = string.Format(NotSupportText, RowIndex, ((Vallera.DalmeRio.DataTypes)var.Type).ToString());
                     _outputPad.Message(new Vallera.DalmeRio.ErrorMessage(ss));
@@ -56,7 +56,7 @@ namespace Vallera.DalmeRio.Compiler
             }
             else
             {
-                if (var.Type == (int)DataTypes.Bool)
+                if (var.Type == (int)DataTypes.Bit)
                 {
                     ss = string.Format(NotSupportText, RowIndex, ((Vallera.DalmeRio.DataTypes)var.Type).ToString());
                     _outputPad.Message(new Vallera.DalmeRio.ErrorMessage(ss));

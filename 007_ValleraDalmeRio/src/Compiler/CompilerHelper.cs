@@ -186,7 +186,7 @@ namespace Vallera.DalmeRio.Compiler
         /// </summary>
         public static void WriterConstant(BinaryWriter writer, DataTypes dataType, decimal value)
         {
-            if (dataType == DataTypes.t_f4)
+            if (dataType == DataTypes.Float)
             {
                 writer.Write(Convert.ToSingle(value));
             }
@@ -196,15 +196,15 @@ namespace Vallera.DalmeRio.Compiler
 
                 switch (dataType)
                 {
-                    case DataTypes.Attrib_Signed | DataTypes.t_i1:
+                    case DataTypes.Attrib_Signed | DataTypes.Byte:
                         if (value < -128) value = -128;
                         if (value > 127) value = 127;
                         break;
-                    case DataTypes.Attrib_Signed | DataTypes.t_i2:
+                    case DataTypes.Attrib_Signed | DataTypes.Word:
                         if (value < -32768) value = -32768;
                         if (value > 32767) value = 32767;
                         break;
-                    case DataTypes.Attrib_Signed | DataTypes.t_i4:
+                    case DataTypes.Attrib_Signed | DataTypes.DWord:
                         if (value < (decimal)Int32.MinValue) value = (decimal)Int32.MinValue;
                         if (value > (decimal)Int32.MaxValue) value = (decimal)Int32.MaxValue;
                         break;
@@ -220,20 +220,20 @@ namespace Vallera.DalmeRio.Compiler
 
                 switch (dataType)
                 {
-                    case DataTypes.t_bool:
+                    case DataTypes.Bit:
                         // Any nonzero value becomes 1.
                         if (value == 0) value = 0;
                         if (value != 0) value = 1;
                         break;
-                    case DataTypes.t_i1:
+                    case DataTypes.Byte:
                         if (value < 0) value = 0;
                         if (value > 255) value = 255;
                         break;
-                    case DataTypes.t_i2:
+                    case DataTypes.Word:
                         if (value < 0) value = 0;
                         if (value > 0xffff) value = 0xffff;
                         break;
-                    case DataTypes.t_i4:
+                    case DataTypes.DWord:
                         if (value < 0) value = 0;
                         if (value > 0xffffffff) value = 0xffffffff;
                         break;
@@ -248,7 +248,7 @@ namespace Vallera.DalmeRio.Compiler
         /// </summary>
         public static void WriterConstant(BinaryWriter writer, DataSet resData, Guid varID, decimal value)
         {
-            DataTypes type = DataTypes.t_i4;
+            DataTypes type = DataTypes.DWord;
 
             if (varID != Guid.Empty)
             {

@@ -58,7 +58,7 @@ namespace Vallera.DalmeRio.Compiler
 
 				// On Com ports the first connection fixes the device ID for that port. Any later
 				// connection on the same port with a different ID is an error.
-				if(item.ComSetting.Type == Device.PortType.Com)
+				if(item.ComSetting.Type == Device.PortType.SerialPort)
 				{		
 					if(htTaskIDByName.ContainsKey(item.ComSetting.Name))
 					{

@@ -161,7 +161,7 @@ namespace Vallera.DalmeRio.Compiler
 				_DeviceSetting.Close();
 				dt_ConnectTable.Rows.Add(dr);
 
-				if(_com.ComSetting.Type == PortType.Serial)
+				if(_com.ComSetting.Type == PortType.SerialPort)
 				{
 					SerialPortProperties _SPP = (SerialPortProperties)_com.ComSetting.PortProperties;
 					// Serial connections with the same port name share one config row. The quotes

@@ -17,7 +17,7 @@ namespace Vallera.DalmeRio.Compiler
 		}
 		class PortConfig
 		{
-			public PortType PortType = PortType.Com;
+			public PortType PortType = PortType.SerialPort;
 			public string PortName = "";
 			public int Protocol = 0;
 			public int PortID = 0;

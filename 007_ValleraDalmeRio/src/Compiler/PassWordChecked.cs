@@ -28,7 +28,7 @@ namespace Vallera.DalmeRio.Compiler
 			string UiLanguage = Service.ServiceManager.WorkbenchService.UiLanguage;
 			ResourceManager rm = new ResourceManager("Vallera.DalmeRio.Project.DataCheck.PassWordChecked.PassWord_" + UiLanguage,this.GetType().Assembly);
 			PassWordManager passwordm = (PassWordManager)Project.GetManager("PassWordManager");
-			LogOutControlStruct LogStruct = passwordm.LogOutStructural;
+			LogOutStructural LogStruct = passwordm.LogOutStructural;
 			// The logout target is checked only when jumping is on, and page 0 is never looked up,
 			// so it passes without a screen.
 			if(LogStruct.IsJumpPage)

@@ -2,6 +2,7 @@ namespace Vallera.DalmeRio.Compiler {
 
 	using Vallera.DalmeRio.Component;
 	using Vallera.DalmeRio.Project;
+	using Vallera.DalmeRio.Project.F7000;
 	using Vallera.DalmeRio.Service;
 	using Vallera.DalmeRio.UI;
 	using System;

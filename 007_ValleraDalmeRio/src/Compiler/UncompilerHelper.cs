@@ -90,7 +90,7 @@ namespace Vallera.DalmeRio.Compiler{
 		/// Int32, and any other as UInt32.
 		/// </summary>
 		public static decimal ReadConstant(BinaryReader reader,DataTypes type){
-			if(type ==DataTypes.FLOAT)
+			if(type ==DataTypes.Float)
 				return Convert.ToDecimal(reader.ReadSingle());
 
 			if((type & DataTypes.SignMask)!=0)

@@ -261,7 +261,7 @@ namespace Vallera.DalmeRio.Functions
 					{
 						int varType =var.Type  ;
 						//Bool需要另行處理
-						if ( varType==((int)DataTypes.Bool ) )		
+						if ( varType==((int)DataTypes.Bit ) )		
 						{
 							string msgString="["+Caption+"]"+String.Format ( rm.GetString  ("Msg4") , ((DataTypes)varType).ToString () );
 							outputMessage.Add ( msgString );

@@ -260,7 +260,7 @@ namespace Vallera.DalmeRio.Functions
 			// Bit targets get an int placeholder before the raw constant, while other types get
 			// the scaled constant followed by a float placeholder, so each limit always takes two
 			// slots.
-			if(Type == DataTypes.bool_t )
+			if(Type == DataTypes.Bit )
 			{
 				writer.Write(0);
 				writer.WriteConstant(Type ,this.MaxValueConstant);
@@ -277,7 +277,7 @@ namespace Vallera.DalmeRio.Functions
 				
 			writer.Write(this.MinValueType);	
 			
-			if(Type == DataTypes.bool_t)
+			if(Type == DataTypes.Bit)
 			{
 				writer.Write(0);
 				writer.WriteConstant(Type,this.MinValueConstant);
@@ -329,7 +329,7 @@ namespace Vallera.DalmeRio.Functions
 			// to keep the reader aligned.
 			if(this.MaxValueType==0)
 			{
-				if(DataType==DataTypes.bool_t)
+				if(DataType==DataTypes.Bit)
 				{
 					reader.ReadInt32();
 					this.MaxValueConstant	=		reader.ReadConstant(DataType);
@@ -354,7 +354,7 @@ namespace Vallera.DalmeRio.Functions
 			this.MinValueType		=		reader.ReadInt32();
 			if(this.MinValueType==0)
 			{
-				if(DataType==DataTypes.bool_t)
+				if(DataType==DataTypes.Bit)
 				{
 					reader.ReadInt32();
 					this.MinValueConstant	=		reader.ReadConstant(DataType);
@@ -384,10 +384,10 @@ namespace Vallera.DalmeRio.Functions
 
 			// This undoes the scaling from Compiler, but only after PointPosition has been read,
 			// which comes later in the stream; with PointPosition 2, 1234 becomes 12.34.
-			if( (this.MaxValueType == 0) && (DataType != DataTypes.bool_t) )
+			if( (this.MaxValueType == 0) && (DataType != DataTypes.Bit) )
 				this.MaxValueConstant/=Convert.ToDecimal(Math.Pow(10,PointPosition));
 
-			if( (this.MinValueType == 0) && (DataType!=DataTypes.bool_t) )
+			if( (this.MinValueType == 0) && (DataType!=DataTypes.Bit) )
 				this.MinValueConstant/=Convert.ToDecimal(Math.Pow(10,PointPosition));
 
 			//2006/11/20 增加鍵盤切換畫面功能

@@ -115,7 +115,7 @@ namespace Vallera.DalmeRio.Functions
 			CompileReader reader = new CompileReader( stream );
 			// type is passed by ref and overwritten by each ReadVarID, so the read tag's type
 			// decides how Limit is read.
-			DataTypes type = DataTypes.BOOL;
+			DataTypes type = DataTypes.Bit;
 			version = reader.ReadInt32();    
 			this.PropWriteTag.ID = reader.ReadVarID( resData, ref this.PropWriteTag.Name, ref type );
 			this.PropReadTag.ID = reader.ReadVarID( resData, ref this.PropReadTag.Name, ref type );
@@ -149,7 +149,7 @@ namespace Vallera.DalmeRio.Functions
 				outputMessage.Add( msg ); 
 				isPass = false;
 			}
-			else if( psVar.Type == (int)DataTypes.BOOL || psVar.Type == (int)DataTypes.STRING )
+			else if( psVar.Type == (int)DataTypes.Bit || psVar.Type == (int)DataTypes.String )
 			{
 				string msg = "[" + this.Caption + "]" + 
 					string.Format(_rm.GetString("Msg4"), ((DataTypes)psVar.Type).ToString() ); //來源變數數字型態錯誤:{0}
@@ -167,7 +167,7 @@ namespace Vallera.DalmeRio.Functions
 				outputMessage.Add( msg ); 
 				isPass = false;
 			}
-			else if( plcVar.Type == (int)DataTypes.BOOL || plcVar.Type == (int)DataTypes.STRING )
+			else if( plcVar.Type == (int)DataTypes.Bit || plcVar.Type == (int)DataTypes.String )
 			{
 				string msg = "[" + this.Caption + "]" + 
 					string.Format(_rm.GetString("Msg2"), ((DataTypes)plcVar.Type).ToString() ); //寫入變數數字型態錯誤:{0}

@@ -331,7 +331,7 @@ namespace Vallera.DalmeRio.Functions
 			// Types with no case here, such as Long, keep whatever range the editor already had.
 			switch(v.Type)
 			{
-				case ((int)DataTypes.Bool):
+				case ((int)DataTypes.Bit):
 					source.Properties.MaxValue = 1;
 					source.Properties.MinValue = 0;
 					break;
@@ -347,7 +347,7 @@ namespace Vallera.DalmeRio.Functions
 					source.Properties.MaxValue = 65535;
 					source.Properties.MinValue = 0;
 					break;
-				case ((int)DataTypes.Short):
+				case ((int)DataTypes.Int):
 					source.Properties.MaxValue = 32767;
 					source.Properties.MinValue = -32768;
 					break;
@@ -355,7 +355,7 @@ namespace Vallera.DalmeRio.Functions
 					source.Properties.MaxValue = 4294967295;
 					source.Properties.MinValue = 0;
 					break;
-				case ((int)DataTypes.Int):
+				case ((int)DataTypes.Long):
 					source.Properties.MaxValue = 2147483647;
 					source.Properties.MinValue = -2147483648;
 					break;

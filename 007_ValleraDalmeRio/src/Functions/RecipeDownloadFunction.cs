@@ -151,7 +151,7 @@ namespace Vallera.DalmeRio.Functions
 					outputMessage.Add( msg ); 
 					isPass = false;
 				}
-				else if( var.Type == (int)DataTypes.STRING )
+				else if( var.Type == (int)DataTypes.String )
 				{
 					string msg = "[" + this.Caption + "]" + 
 						string.Format(_rm.GetString("Msg1"), ((DataTypes)var.Type).ToString() ); //指定變數資料型態錯誤:{0}
@@ -170,7 +170,7 @@ namespace Vallera.DalmeRio.Functions
 					outputMessage.Add( msg ); 
 					isPass = false;
 				}
-				else if( var.Type == (int)DataTypes.STRING )
+				else if( var.Type == (int)DataTypes.String )
 				{
 					string msg = "[" + this.Caption + "]" + 
 						string.Format(_rm.GetString("Msg3"), ((DataTypes)var.Type).ToString() ); //指定變數資料型態錯誤:{0}

@@ -195,7 +195,7 @@ namespace Vallera.DalmeRio.Functions
                 else
                 {
                     // A t_f4 variable is rejected for the table source.
-                    if (var.Type == (int)DataTypes.t_f4)
+                    if (var.Type == (int)DataTypes.Float)
                     {
                         string for1 = "[" + this.Caption + "]" + String.Format(rm.GetString("Msg1"), (DataTypes)var.Type);
                         outputMessage.Add(for1);
@@ -216,7 +216,7 @@ namespace Vallera.DalmeRio.Functions
             }
             else
             {
-                if (var.Type == (int)DataTypes.t_f4)
+                if (var.Type == (int)DataTypes.Float)
                 {
                     string for1 = "[" + this.Caption + "]" + String.Format(rm.GetString("Msg3"), (DataTypes)var.Type);
                     outputMessage.Add(for1);

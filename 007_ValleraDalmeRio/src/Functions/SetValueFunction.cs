@@ -116,7 +116,7 @@ namespace Vallera.DalmeRio.Functions
 			DataTypes dataType = DataTypes.INTERGER;
 
 			// read write tag
-			this.PropWriteTag.ID = reader.ReadVarID(resData, out this.PropWriteTag.Name, out dataType);
+			this.PropWriteTag.ID = reader.ReadVarID(resData, ref this.PropWriteTag.Name, ref dataType);
 			this.Constant= reader.ReadConstant(dataType);
 
 		}

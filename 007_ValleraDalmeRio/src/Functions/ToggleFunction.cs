@@ -112,7 +112,7 @@ namespace Vallera.DalmeRio.Functions
 
 			// ReadVarID needs a ref type; its result is never used afterwards, so the LongWord
 			// start value only fills the argument.
-			DataTypes DataType = DataTypes.LongWord;
+			DataTypes DataType = DataTypes.DWord;
 
 			PropWriteTag.ID = reader.ReadVarID(resData, ref PropWriteTag.Name, ref DataType);
 			PropReadTag.ID = reader.ReadVarID(resData, ref PropReadTag.Name, ref DataType);

@@ -240,28 +240,28 @@ namespace Vallera.DalmeRio.MacroEditor
             {
                 switch (Type)
                 {
-                    case DataTypes.BOOL:
+                    case DataTypes.Bit:
                         ParamVarCB.fBool = true;
                         break;
-                    case DataTypes.BYTE:
+                    case DataTypes.Byte:
                         ParamVarCB.fByte = true;
                         break;
-                    case DataTypes.CHAR:
+                    case DataTypes.Char:
                         ParamVarCB.fChar = true;
                         break;
-                    case DataTypes.INT:
+                    case DataTypes.Int:
                         ParamVarCB.fInt = true;
                         break;
-                    case DataTypes.WORD:
+                    case DataTypes.Word:
                         ParamVarCB.fWord = true;
                         break;
-                    case DataTypes.LONG:
+                    case DataTypes.Long:
                         ParamVarCB.fLong = true;
                         break;
-                    case DataTypes.DWORD:
+                    case DataTypes.DWord:
                         ParamVarCB.fDWord = true;
                         break;
-                    case DataTypes.FLOAT:
+                    case DataTypes.Float:
                         ParamVarCB.fFloat = true;
                         break;
                 }

@@ -735,7 +735,7 @@ namespace Vallera.DalmeRio.Project
             _designPattern = DesignPatternBuilder.CreateDesignPattern(this.HmiDevice);
             _designPattern.Rotation(angle);
 
-            foreach (BaseScreen screen in _screens)
+            foreach (BaseScreen screen in Screens)
             {       
                 int w = screen.Width;
                 int h = screen.Height;
@@ -1064,7 +1064,7 @@ namespace Vallera.DalmeRio.Project
             _designPattern = DesignPatternBuilder.CreateDesignPattern(this.HmiDevice);
             _designPattern.Rotation(rotationAngle);
 
-            foreach (BaseScreen screen in _screens)
+            foreach (BaseScreen screen in Screens)
             {
                 if (screen.ScreenType != ScreenTypes.Popup)
                 {

@@ -9,6 +9,15 @@ namespace Vallera.DalmeRio.Property
 	/// </summary>
 	public class Prop_RecipeDataSource : IPersistentObject
 	{
+		/// <summary>
+		/// Where TableType (and RecordType) take the ID from: a constant or a variable.
+		/// </summary>
+		public enum DefinedTable : int
+		{
+			Constant = 0,
+			Variable = 1,
+		}
+
 		public int TableType ;
 		public int TableID ;
 		public System.Guid TableVarID = System.Guid.Empty ;

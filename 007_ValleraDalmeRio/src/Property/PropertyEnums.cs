@@ -66,6 +66,14 @@ namespace Vallera.DalmeRio.Property
         NoFloat = 127,
         Unsigned = 43,
         Sign = 212,
+        /// <summary>Bit (the name SetValueFunction uses).</summary>
+        Digital = 1,
+        /// <summary>All integer types: Byte, Char, Word, Int, DWord and Long.</summary>
+        Integer = 126,
+        /// <summary>The integer types, as JogFunction names them.</summary>
+        Type0126 = 126,
+        /// <summary>Strings; outside All, which covers the numeric types only.</summary>
+        Text = 256,
     }
 
     public enum TagType : int

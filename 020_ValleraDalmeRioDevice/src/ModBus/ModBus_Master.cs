@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Vallera.DalmeRio.Device;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.UI;
-using Vallera.DalmeRio.IO;
 
 namespace Vallera.DalmeRio.Device.ModBus
 {

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress DevExpress.XtraEditors.SpinEdit, written from this project's callers.
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -9,6 +10,8 @@ namespace DevExpress.XtraEditors
     /// <summary>Numeric spin editor: a NumericUpDown; the edit value is a decimal kept within MinValue..MaxValue when they differ.</summary>
     public class SpinEdit : ButtonEdit
     {
+        private bool textEdited;
+
         public SpinEdit()
         {
             Spin.ValueChanged += OnSpinValueChanged;
@@ -36,6 +39,17 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemSpinEdit Properties
         {
             get { return (RepositoryItemSpinEdit)base.Properties; }
+        }
+
+        /// <summary>The value, taking over typed text the spin box has not committed yet.</summary>
+        public override object EditValue
+        {
+            get
+            {
+                CommitText();
+                return base.EditValue;
+            }
+            set { base.EditValue = value; }
         }
 
         public decimal Value
@@ -85,7 +99,7 @@ namespace DevExpress.XtraEditors
                 Spin.ReadOnly = TextReadOnly;
                 Spin.TextAlign = Properties.Appearance.GetHorizontalAlignment(HorizontalAlignment.Left);
                 Spin.Increment = Math.Max(0m, Properties.Increment);
-                Spin.DecimalPlaces = Properties.DecimalPlaces;
+                Spin.DecimalPlaces = Properties.DecimalPlacesOf(Spin.Value);
             }
             finally
             {
@@ -101,7 +115,9 @@ namespace DevExpress.XtraEditors
             updating = true;
             try
             {
-                Spin.Value = ToDecimal(EditValue);
+                decimal value = ToDecimal(base.EditValue);
+                Spin.DecimalPlaces = Properties.DecimalPlacesOf(value);
+                Spin.Value = value;
             }
             finally
             {
@@ -109,9 +125,28 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Typed text is taken over when the spin box commits it (ValueChanged).</summary>
+        /// <summary>Typed text is taken over when the spin box commits it (ValueChanged) or EditValue is read.</summary>
         protected override void OnInnerTextEdited()
         {
+            textEdited = true;
+        }
+
+        /// <summary>Commits typed text that differs from the spin box value, as the spin box does on leaving.</summary>
+        private void CommitText()
+        {
+            if (!textEdited || updating || Inner == null)
+                return;
+            textEdited = false;
+            decimal value;
+            if (decimal.TryParse(Spin.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out value) && value != Spin.Value)
+                Spin.Value = value;
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+                CommitText();
+            base.OnKeyDown(e);
         }
 
         private void OnSpinValueChanged(object sender, EventArgs e)
@@ -119,12 +154,11 @@ namespace DevExpress.XtraEditors
             if (updating)
                 return;
             decimal value = Properties.Fit(Spin.Value);
+            updating = true;
+            Spin.DecimalPlaces = Properties.DecimalPlacesOf(value);
             if (value != Spin.Value)
-            {
-                updating = true;
                 Spin.Value = value;
-                updating = false;
-            }
+            updating = false;
             SetEditValueFromInner(value);
         }
 

@@ -58,7 +58,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 			if(rows.Length==0)
 			{
 				// An unknown index gives DataTypes.Empty.
-				return DataTypes.Empty;
+				return DataTypes.None;
 			}
 
 			return (DataTypes)rows[0]["Type"];

@@ -433,7 +433,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         {
             // Group mode shows the checked list and its buttons; any other choice shows the
             // variable picker. Visibility changes even when no object is bound.
-            if (GroupCB.SelectedIndex == (int)GroupFormats.Group)
+            if (GroupCB.SelectedIndex == (int)DataSourceType.Constant)
             {
                 checkedListBoxControl1.Visible = SelectAllBT.Visible = DisableAllBT.Visible = true;
                 GroupVarCB.Visible = false; 

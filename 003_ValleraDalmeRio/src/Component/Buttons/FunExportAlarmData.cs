@@ -185,7 +185,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 			// A BOOL tag is rejected here; the third message gets the type name as its second
 			// argument.
-			if (tag.Type == (int)SupportDataTypes.BOOL)
+			if (tag.Type == (int)SupportDataTypes.Bit)
 			{
 				string ErrorMsg = string.Format(ErrorMsg3, Button.Name, ((SupportDataTypes)tag.Type).ToString());
 				_outputPad.Message(new ComponentErrorMessage(ErrorMsg, project, Button.GetScreen(), Button));
@@ -198,7 +198,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			base.EnumerateTag (type, output);
 			// GroupTag is listed even when empty or unused by the group format.
-			if (type != EnumerateTagType.R)
+			if (type != EnumerateTagType.Write)
 			{
 				output.Add(this.GroupTag);
 			}

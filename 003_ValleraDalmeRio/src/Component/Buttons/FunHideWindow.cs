@@ -100,7 +100,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                 padview.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), Button));
                 result = false;
             }
-            else if (window.ScreenType != ScreenTypes.CommonDialog)
+            else if (window.ScreenType != ScreenTypes.Window)
             {
                 msg = string.Format(rm.GetString("Msg34"), this.Button.Name);
                 padview.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), Button));

@@ -49,9 +49,9 @@ namespace Vallera.DalmeRio.Component.Buttons
 		public int PointPosition;
 		public FunInputNumeric(SF_FunctionButton source):base(source)
 		{
-			PropWriteTag = new Prop_Tag(SupportDataTypes.Numeric);
-			MaxValueTag = new Prop_Tag(SupportDataTypes.Numeric);
-			MinValueTag = new Prop_Tag(SupportDataTypes.Numeric);
+			PropWriteTag = new Prop_Tag(SupportDataTypes.All);
+			MaxValueTag = new Prop_Tag(SupportDataTypes.All);
+			MinValueTag = new Prop_Tag(SupportDataTypes.All);
 		}
 		#endregion
 		
@@ -332,7 +332,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				}
 			}
 			// An opened keypad must name an existing screen of the numeric type.
-			if(Keyboard.Action == KeyboardAction.Open)
+			if(Keyboard.Action == KeyboardAction.Window)
 			{
 				BaseScreen screen = project.Screens.GetScreen(Keyboard.ScreenNo);
 				if(screen == null)
@@ -341,7 +341,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 					outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
 					result = false;
 				}
-				else if(screen.ScreenType != ScreenTypes.Numeric)
+				else if(screen.ScreenType != ScreenTypes.Dialog)
 				{
 					string msg = String.Format(rm.GetString("Msg39"), this.Button.Name);
 					outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
@@ -359,15 +359,15 @@ namespace Vallera.DalmeRio.Component.Buttons
 		public override void EnumerateTag(EnumerateTagType type,  ArrayList output)
 		{
 			base.EnumerateTag(type, output);
-			if(type != EnumerateTagType.Keypad)
+			if(type != EnumerateTagType.Read)
 			{
 				output.Add(this.PropWriteTag.ID);
 			}
-			if(this.MaxValueType == 1 && type != EnumerateTagType.Config)
+			if(this.MaxValueType == 1 && type != EnumerateTagType.Write)
 			{
 				output.Add(this.MaxValueTag.ID);
 			}
-			if(this.MinValueType == 1 && type != EnumerateTagType.Config)
+			if(this.MinValueType == 1 && type != EnumerateTagType.Write)
 			{
 				output.Add(this.MinValueTag.ID);
 			}

@@ -148,7 +148,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				outPad.Message(new Vallera.DalmeRio.ComponentErrorMessage(strError, project, this.Button.GetScreen(), this.Button));
 				result = false;
 			}
-			else if (varObj.Type == (int)DataTypes.Bool || varObj.Type == (int)DataTypes.Real)
+			else if (varObj.Type == (int)DataTypes.Bit || varObj.Type == (int)DataTypes.Float)
 			{
 				string strError = string.Format(
 					rm.GetString("Msg12"), 
@@ -175,7 +175,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				outPad.Message(new Vallera.DalmeRio.ComponentErrorMessage(strError, project, this.Button.GetScreen(), this.Button));
 				result = false;
 			}
-			else if (varObj.Type == (int)DataTypes.Bool || varObj.Type == (int)DataTypes.Real)
+			else if (varObj.Type == (int)DataTypes.Bit || varObj.Type == (int)DataTypes.Float)
 			{
 				string strError = string.Format(
 					rm.GetString("Msg12"), 
@@ -209,7 +209,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// </summary>
 		private void WriterConstant(BinaryWriter writer, DataTypes type, decimal value)
 		{
-			if (type == DataTypes.Real)
+			if (type == DataTypes.Float)
 			{
 				writer.Write(System.Convert.ToSingle(value));
 				return;
@@ -217,7 +217,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 			// This test is true only when the Signed bits are clear; unsigned limits are then
 			// written as UInt32 and signed ones as Int32.
-			if ((type & DataTypes.Signed) == DataTypes.Unsigned)
+			if ((type & DataTypes.Signed) == DataTypes.None)
 			{
 				switch (type)
 				{
@@ -229,7 +229,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 						if (value < 0) value = 0;
 						if (value > UInt16.MaxValue) value = UInt16.MaxValue;
 						break;
-					case DataTypes.Dword :
+					case DataTypes.DWord :
 						if (value < 0) value = 0;
 						if (value > UInt32.MaxValue) value = UInt32.MaxValue;
 						break;
@@ -246,7 +246,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 						if (value < sbyte.MinValue) value = sbyte.MinValue;
 						if (value > sbyte.MaxValue) value = sbyte.MaxValue;
 						break;
-					case DataTypes.Short :
+					case DataTypes.Int :
 						if (value < Int16.MinValue) value = Int16.MinValue;
 						if (value > Int16.MaxValue) value = Int16.MaxValue;
 						break;

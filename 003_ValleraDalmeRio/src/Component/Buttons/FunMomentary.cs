@@ -36,7 +36,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         #region 构造函数
         public FunMomentary(SF_FunctionButton source): base(source) 
         {
-            PropWriteTag = new Prop_Tag(SupportDataTypes.Numeric);
+            PropWriteTag = new Prop_Tag(SupportDataTypes.All);
         }
         #endregion
 
@@ -149,7 +149,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         {
             base.EnumerateTag(type, output);
             // The write tag is listed for every enumeration type except Storage.
-            if (type != EnumerateTagType.Storage)
+            if (type != EnumerateTagType.Read)
             {
                 output.Add(this.PropWriteTag.ID);
             }

@@ -25,7 +25,7 @@ namespace Vallera.DalmeRio.Component.Buttons
     {
         public override Functions FunctionCode
         {
-            get{return Vallera.DalmeRio.Functions.Recipe_Add;}
+            get{return Vallera.DalmeRio.Component.Functions.Recipe_Add;}
         }
 
         #region 屬性
@@ -102,7 +102,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             
             // Streams older than VERSION_1005 carry only the action flag, so the table and record
             // settings keep their constructed values.
-            if (version >= ConstantValue.VERSION_1005)
+            if (version >= 1005)
             {
                 this.PropRecipeDataSource.TableType = cr.ReadInt32();
                 if (this.PropRecipeDataSource.TableType == 0)
@@ -142,7 +142,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             BinaryWriter bw = (BinaryWriter)writer;
 
             //寫入版本號
-            bw.Write(ConstantValue.VERSION_2000);
+            bw.Write(2000);
             bw.Write(this.ActionFlag);
 
             this.PropRecipeDataSource.SaveToStream(writer, args);
@@ -247,7 +247,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 
             // Only tag searches are matched here; other search types stop after the base search.
-            if (e.Type != SearchType.Tag)
+            if (e.Type != SearchType.Variable)
                 return;
             //檢查TableVarID 與 TableID是否存在
 

@@ -187,7 +187,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			base.Search (e,rm,outputList);
 		
-			if(e.Type!=SearchType.Var)
+			if(e.Type!=SearchType.Variable)
 				return;
 			
 			if(PropRecipeDataSource.TableType==1 && e.Value==PropRecipeDataSource.TableVarID.ToString())

@@ -23,7 +23,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         {
             get
             {
-                return Vallera.DalmeRio.Component.Buttons.Functions.Recipe_Next;
+                return Vallera.DalmeRio.Component.Functions.Recipe_Next;
             }
         }
 
@@ -156,7 +156,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                 {
                     // The table variable may not be a string, because the table index is stored
                     // into it.
-                    if (var.Type == (int)DataTypes.STRING)//無法寫入 string
+                    if (var.Type == (int)DataTypes.String)//無法寫入 string
                     {
                         string message = string.Format(rm.GetString("Msg28"), Button.Name, ((DataTypes)var.Type).ToString());
                         outWin.Message(new ComponentErrorMessage(message, project, Button.GetScreen(), Button));
@@ -176,7 +176,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             }
             else
             {
-                if (var.Type == (int)DataTypes.STRING)//無法寫入 string
+                if (var.Type == (int)DataTypes.String)//無法寫入 string
                 {
                     string message = string.Format(rm.GetString("Msg30"), Button.Name, ((DataTypes)var.Type).ToString());
                     outWin.Message(new ComponentErrorMessage(message, project, Button.GetScreen(), Button));

@@ -183,7 +183,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                 else
                 {
                     // A table variable of string type is rejected; other types pass.
-                    if (var.Type == (int)DataTypes.STRING)
+                    if (var.Type == (int)DataTypes.String)
                     {
                         string strMsg = string.Format(rm.GetString("Msg28"), this.Button.Name, ((DataTypes)var.Type).ToString());
                         outputPad.Message(new ComponentErrorMessage(strMsg, project, Button.GetScreen(), Button));
@@ -202,7 +202,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             }
             else
             {
-                if (var.Type == (int)DataTypes.STRING)
+                if (var.Type == (int)DataTypes.String)
                 {
                     string strMsg = string.Format(rm.GetString("Msg30"), this.Button.Name, ((DataTypes)var.Type).ToString());
                     outputPad.Message(new ComponentErrorMessage(strMsg, project, Button.GetScreen(), Button));
@@ -219,7 +219,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         public override void Search(SearchArgument e, System.Resources.ResourceManager rm, System.Collections.ArrayList outputList)
         {
             base.Search(e, rm, outputList);
-            if (e.Type != SearchType.Value)
+            if (e.Type != SearchType.Variable)
                 return;
             // Matches by comparing the search text with the variable ID's string form, so the text
             // must be written exactly as ToString produces it.

@@ -153,7 +153,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 			IPropertyService ps = (IPropertyService) ServiceManager.GetService("PropertyService");
 			WorkbenchService ws = (WorkbenchService) ServiceManager.GetService("WorkbenchService");
-			IOutputPad _outputPad = (IOutputPad) ws.PadViewManager.FindViewByID("OutputPad"); 
+			Vallera.DalmeRio.UI.IOutputPad _outputPad = (Vallera.DalmeRio.UI.IOutputPad) ws.PadViewManager.FindViewByID("OutputPad"); 
 
 			VariableManager vMgr = (VariableManager) project.GetManager("VariableManager");	
 
@@ -162,7 +162,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 			Variable var;
 
-			if (this.PropRecipeDataSource.TableType == (int) DataSourceType.VariableIndex)
+			if (this.PropRecipeDataSource.TableType == (int) DataSourceType.Variable)
 			{
 				var = vMgr.GetVariable(this.PropRecipeDataSource.TableVarID);
 				if (var == null)
@@ -182,7 +182,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				}  
 			}
 
-			if (this.PropRecipeDataSource.RecordType == (int) DataSourceType.VariableIndex)
+			if (this.PropRecipeDataSource.RecordType == (int) DataSourceType.Variable)
 			{
 				var = vMgr.GetVariable(this.PropRecipeDataSource.RecordVarID);
 				if (var == null)
@@ -210,13 +210,13 @@ namespace Vallera.DalmeRio.Component.Buttons
 			base.Search(e, rm, outputList);
 			// Only tag searches can match this button; other search types end after the base
 			// search.
-			if (e.Type != SearchType.Tag)	return;
-			if ((this.PropRecipeDataSource.TableType == (int) DataSourceType.VariableIndex) &&
+			if (e.Type != SearchType.Variable)	return;
+			if ((this.PropRecipeDataSource.TableType == (int) DataSourceType.Variable) &&
 				(e.Value == this.PropRecipeDataSource.TableVarID.ToString()))
 			{
 				outputList.Add(new SearchResultItem(this.Button, this.Button.Name, "", rm.GetString("12-1")));			
 			}
-			if ((this.PropRecipeDataSource.RecordType == (int) DataSourceType.VariableIndex) &&
+			if ((this.PropRecipeDataSource.RecordType == (int) DataSourceType.Variable) &&
 				(e.Value == this.PropRecipeDataSource.RecordVarID.ToString()))
 			{
 				outputList.Add(new SearchResultItem(this.Button, this.Button.Name, "", rm.GetString("12-2")));			
@@ -230,11 +230,11 @@ namespace Vallera.DalmeRio.Component.Buttons
 		public override void EnumerateTag(EnumerateTagType type, ArrayList output)
 		{
 			base.EnumerateTag (type, output);
-			if (this.PropRecipeDataSource.TableType == (int) DataSourceType.VariableIndex)
+			if (this.PropRecipeDataSource.TableType == (int) DataSourceType.Variable)
 			{
 				output.Add(this.PropRecipeDataSource.TableVarID);	
 			}
-			if (this.PropRecipeDataSource.RecordType == (int) DataSourceType.VariableIndex)
+			if (this.PropRecipeDataSource.RecordType == (int) DataSourceType.Variable)
 			{
 				output.Add(this.PropRecipeDataSource.RecordVarID);	
 			}

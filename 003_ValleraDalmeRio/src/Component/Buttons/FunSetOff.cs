@@ -126,7 +126,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         {
             base.EnumerateTag(type, output);
             // The write tag is listed for every enumeration type except ScreenCode.
-            if (type != EnumerateTagType.ScreenCode)
+            if (type != EnumerateTagType.Read)
             {
                 output.Add(this.PropWriteTag.ID);
             }

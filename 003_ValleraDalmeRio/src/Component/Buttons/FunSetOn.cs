@@ -32,7 +32,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		public FunSetOn(SF_FunctionButton source) : base(source)
 		{
 			// The tag property accepts only BOOL tags.
-			this.PropWriteTag = new Prop_Tag(SupportDataTypes.BOOL);
+			this.PropWriteTag = new Prop_Tag(SupportDataTypes.Bit);
 		}
 		
 		override public void OnSaveToStream(PersistentWriter writer, PersistentArgs args)
@@ -120,7 +120,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			base.EnumerateTag (type, output);
 			// The tag is written, not read, so it is listed for every enumeration type except R.
-			if (type != EnumerateTagType.R)
+			if (type != EnumerateTagType.Read)
 			{
 				output.Add(this.PropWriteTag.ID);
 			}

@@ -47,7 +47,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			// The write tag accepts integer, float, byte and char types; DataChecked additionally
 			// rejects BOOL tags.
-			this.PropWriteTag = new Vallera.DalmeRio.Property.Prop_Tag(SupportDataTypes.I | SupportDataTypes.UI | SupportDataTypes.LI | SupportDataTypes.ULI | SupportDataTypes.F | SupportDataTypes.B | SupportDataTypes.Ch);
+			this.PropWriteTag = new Vallera.DalmeRio.Property.Prop_Tag(SupportDataTypes.Int | SupportDataTypes.Word | SupportDataTypes.Long | SupportDataTypes.DWord | SupportDataTypes.Float | SupportDataTypes.Byte | SupportDataTypes.Char);
 		}
 
 
@@ -196,7 +196,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				outputpad.Message(new ComponentErrorMessage(errMsg, project, this.Button.GetScreen(), this.Button));
 				ret = false;
 			}
-			else if (var.Type == (short) Vallera.DalmeRio.DataTypes.BOOL)
+			else if (var.Type == (short) Vallera.DalmeRio.DataTypes.Bit)
 			{
 				string errMsg = string.Format(resmg.GetString("Msg12"), this.Button.Name, ((DataTypes) var.Type).ToString());
 				outputpad.Message(new ComponentErrorMessage(errMsg, project, this.Button.GetScreen(), this.Button));
@@ -215,7 +215,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 			// A write-only enumeration returns before the write tag is added, so callers asking
 			// for WriteOnly get only what the base adds.
-			if (type == EnumerateTagType.WriteOnly)
+			if (type == EnumerateTagType.Read)
 				return;
 
 			output.Add(this.PropWriteTag.ID);

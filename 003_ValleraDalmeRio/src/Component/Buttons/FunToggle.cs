@@ -35,8 +35,8 @@ namespace Vallera.DalmeRio.Component.Buttons
         public FunToggle(SF_FunctionButton source)
             : base(source)
         {
-            PropWriteTag = new Prop_Tag(SupportDataTypes.Boolean);
-            PropReadTag = new Prop_Tag(SupportDataTypes.Boolean);
+            PropWriteTag = new Prop_Tag(SupportDataTypes.Bit);
+            PropReadTag = new Prop_Tag(SupportDataTypes.Bit);
         }
 
         #region AbstractFunction Methods

@@ -98,7 +98,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                 {
                     this.Project.InsertScreenEvent -= new InsertScreenEventHandler(Project_InsertScreenEvent);
                     this.Project.RemoveScreenEvent -= new RemoveScreenEventHandler(Project_RemoveScreenEvent);
-                    this.Project.PageCodeChanged -= new PageCodeChangedEventHandler(Project_PageCodeChanged);
+                    this.Project.PageCodeChanged -= new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(Project_PageCodeChanged);
                 }
 				if (components != null) 
 				{
@@ -298,7 +298,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             0,
             0,
             0});
-            this.sF_SpinEdit2.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Unsigned32;
+            this.sF_SpinEdit2.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.sF_SpinEdit2.ValueChanged += new System.EventHandler(this.nudMin_ValueChanged);
             // 
             // sF_SpinEdit1
@@ -327,7 +327,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             0,
             0,
             0});
-            this.sF_SpinEdit1.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Unsigned32;
+            this.sF_SpinEdit1.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.sF_SpinEdit1.ValueChanged += new System.EventHandler(this.nudMax_ValueChanged);
             // 
             // varComboBox3
@@ -555,7 +555,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             // These project subscriptions are removed again in Dispose.
             this.Project.InsertScreenEvent += new InsertScreenEventHandler(Project_InsertScreenEvent);
             this.Project.RemoveScreenEvent += new RemoveScreenEventHandler(Project_RemoveScreenEvent);
-            this.Project.PageCodeChanged += new PageCodeChangedEventHandler(Project_PageCodeChanged);
+            this.Project.PageCodeChanged += new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(Project_PageCodeChanged);
 		}
 
 		#endregion
@@ -578,7 +578,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             this.ScreenNoCB.Properties.Items.Clear();
             foreach (BaseScreen screen in Screens)
             {
-                if (screen.ScreenType == ScreenTypes.Keyboard)
+                if (screen.ScreenType == ScreenTypes.Dialog)
                 {
                     // Only keyboard-type screens are listed, and their page codes are stored as
                     // ints. Both the Contains check and the cast in
@@ -600,10 +600,10 @@ namespace Vallera.DalmeRio.Component.Buttons
             switch (data.NumericFormat)
             {
                 case 0:
-                    source.ValueType = SpinEditValueType.Unsigned32;
+                    source.ValueType = SpinEditValueType.Decimal;
                     break;
                 case 1:
-                    source.ValueType = SpinEditValueType.Signed32;
+                    source.ValueType = SpinEditValueType.Decimal;
                     break;
             }
             switch (data.NumericFormat)
@@ -611,7 +611,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                 // In decimal format, types 130, 131 and 132 get signed ranges, and types 2, 3 and
                 // 4 get the unsigned ranges of the same width. Any other type gets 0 to
                 // 4294967295.
-                case (int)BaseFunction.NumericUnit.DEC:
+                case 0:
                     {
                         if (type == 2)
                         {
@@ -650,7 +650,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                         }
                     }
                     break;
-                case (int)BaseFunction.NumericUnit.HEX:
+                case 1:
                     {
                         // In hexadecimal format, each signed type shares the unsigned range of its
                         // width. For example, both 2 and 130 give 0 to 255.
@@ -807,13 +807,13 @@ namespace Vallera.DalmeRio.Component.Buttons
             // the panel reloads.
             if (_propFunction.NumericFormat == 0)
             {
-                this.sF_SpinEdit1.ValueType = SpinEditValueType.Unsigned32;
-                this.sF_SpinEdit2.ValueType = SpinEditValueType.Unsigned32;
+                this.sF_SpinEdit1.ValueType = SpinEditValueType.Decimal;
+                this.sF_SpinEdit2.ValueType = SpinEditValueType.Decimal;
             }
             else
             {
-                this.sF_SpinEdit1.ValueType = SpinEditValueType.Signed32;
-                this.sF_SpinEdit2.ValueType = SpinEditValueType.Signed32;
+                this.sF_SpinEdit1.ValueType = SpinEditValueType.Decimal;
+                this.sF_SpinEdit2.ValueType = SpinEditValueType.Decimal;
             }
 			if(this.Project!=null)
 			{

@@ -357,7 +357,7 @@ namespace Vallera.DalmeRio.Component.Buttons
                     source.Properties.MaxValue = 255;
                     source.Properties.MinValue = 0;
                     break;
-                case (int)DataTypes.I_Byte:
+                case (int)DataTypes.Char:
                     source.Properties.MaxValue = 127;
                     source.Properties.MinValue = -128;
                     break;
@@ -365,15 +365,15 @@ namespace Vallera.DalmeRio.Component.Buttons
                     source.Properties.MaxValue = 65535;
                     source.Properties.MinValue = 0;
                     break;
-                case (int)DataTypes.I_Word:
+                case (int)DataTypes.Int:
                     source.Properties.MaxValue = 32767;
                     source.Properties.MinValue = -32768;
                     break;
-                case (int)DataTypes.D_Word:
+                case (int)DataTypes.DWord:
                     source.Properties.MaxValue = 4294967295;
                     source.Properties.MinValue = 0;
                     break;
-                case (int)DataTypes.I_D_Word:
+                case (int)DataTypes.Long:
                     source.Properties.MaxValue = 2147483647;
                     source.Properties.MinValue = -2147483648;
                     break;

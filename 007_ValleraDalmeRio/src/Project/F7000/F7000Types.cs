@@ -145,6 +145,8 @@ namespace Vallera.DalmeRio.Project.F7000
         RTC_Transmission = 1,
         RunMacro = 2,
         RTC_Transmission2 = 3,
+        /// <summary>Inverts a bit; named by ScheduleManager, no action of this kind is built.</summary>
+        Bit_Not = 4,
     }
 
     /// <summary>

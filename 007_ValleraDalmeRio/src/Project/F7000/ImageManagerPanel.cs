@@ -28,7 +28,7 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			this.imageList = new ImageList();
 			this.imageList.ImageSize = new Size(64, 64);
-			this.imageList.ColorDepth = ColorDepth.Depth32Bit;
+			this.imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
 			this.listView = new ListView();
 			this.listView.Dock = DockStyle.Fill;
 			this.listView.LargeImageList = this.imageList;

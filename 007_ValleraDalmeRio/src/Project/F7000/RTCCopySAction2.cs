@@ -109,17 +109,17 @@ namespace Vallera.DalmeRio.Project.F7000 {
             int len = 0;
 
             switch (destTigVar.Type) {
-                case (int)DataTypes.BYTE:
-                case (int)DataTypes.CHAR:
+                case (int)DataTypes.Byte:
+                case (int)DataTypes.Char:
                     len = destTigVar.Length;
                     break;
-                case (int)DataTypes.WORD:
-                case (int)DataTypes.INT:
+                case (int)DataTypes.Word:
+                case (int)DataTypes.Int:
                     len = destTigVar.Length * 2;
                     break;
-                case (int)DataTypes.DWORD:
-                case (int)DataTypes.LONG:
-                case (int)DataTypes.FLOAT:
+                case (int)DataTypes.DWord:
+                case (int)DataTypes.Long:
+                case (int)DataTypes.Float:
                     len = destTigVar.Length * 4;
                     break;
                 default:
@@ -140,7 +140,7 @@ namespace Vallera.DalmeRio.Project.F7000 {
 			int dt = destTigVar.Type;
 			
 			// FLOAT passes the length check but is rejected here.
-			if((dt == (int)DataTypes.BIT) || (dt == (int)DataTypes.FLOAT))
+			if((dt == (int)DataTypes.Bit) || (dt == (int)DataTypes.Float))
 				return false;
 
 		    return true;

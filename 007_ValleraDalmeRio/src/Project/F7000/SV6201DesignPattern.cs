@@ -30,7 +30,7 @@ namespace Vallera.DalmeRio.Project.F7000
             // The inner three rectangles follow the current LCD frame size, while the outer three
             // follow the fixed design view bound. Each ring is one pixel further out and two
             // pixels larger.
-            LCDFrame frame = surface.Frame;
+            BaseScreen frame = surface.Frame;
             if (frame != null)
             {
                 g.DrawRectangle(Pens.Black, rc.X - 3, rc.Y - 3, frame.Width + 5, frame.Height + 5);

@@ -212,7 +212,7 @@ namespace Vallera.DalmeRio.Project.F7000 {
                     id = ((RTCCopySAction)ischedule.SchedulerAction).DestinationTag;
                     output.Add(id);                   
                 }
-                else if (ischedule.SchedulerAction.ActionType == ScheduleActionType.Data_Transmission) {
+                else if (ischedule.SchedulerAction.ActionType == ScheduleActionType.DataCopy) {
                     id = ((DataCopySAction)ischedule.SchedulerAction).SourceTag;
                     output.Add(id);
 

@@ -91,7 +91,7 @@ namespace Vallera.DalmeRio.Project.F7000
             _filterTypeList.Clear();
 
             if (Bool)
-                _filterTypeList.Add(DataTypes.Bool);
+                _filterTypeList.Add(DataTypes.Bit);
             if (Byte)
                 _filterTypeList.Add(DataTypes.Byte);
             if (Char)

@@ -610,7 +610,7 @@ namespace Vallera.DalmeRio.Project.F7000
             PlcAddress plcAddr = PlcAddress.Empty;
             // The converted address is thrown away, because only the success of the conversion
             // matters here.
-            if (dev.ConvertToPlcAddress(var.RegisterString, var.Type, var.Length, out plcAddr))
+            if (dev.ConvertToPlcAddress(var.RegisterString, var.Type, var.Length, ref plcAddr))
             {
                 return true;
             }
@@ -969,7 +969,7 @@ namespace Vallera.DalmeRio.Project.F7000
                     // and the numeric fields keep their old values.
                     var.RegisterString = e.Value.ToString();
 
-                    if (plc != null && plc.ConvertToPlcAddress(var.RegisterString, var.Type, var.Length, out plcAddr))
+                    if (plc != null && plc.ConvertToPlcAddress(var.RegisterString, var.Type, var.Length, ref plcAddr))
                     {
                         var.Register = plcAddr.DeviceID;
                         var.Address = plcAddr.Address;

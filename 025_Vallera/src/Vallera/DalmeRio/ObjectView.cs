@@ -66,7 +66,7 @@ namespace Vallera.DalmeRio
 					_project.DesignerHost.NameChanged -= new NameChangedEventHandler(DesignerHost_NameChanged);
 					_project.DesignerHost.Added -= new AddEventHandler(DesignerHost_Added);
 					_project.DesignerHost.Removed -= new RemoveEventHandler(DesignerHost_Removed);
-					_project.PageCodeChanged -= new PageCodeChangedEventHandler(project_PageCodeChanged);
+					_project.PageCodeChanged -= new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(project_PageCodeChanged);
 					_project = null;
 				}
 
@@ -205,7 +205,7 @@ namespace Vallera.DalmeRio
 					_project.DesignerHost.NameChanged -= new NameChangedEventHandler(DesignerHost_NameChanged);
 					_project.DesignerHost.Added -= new AddEventHandler(DesignerHost_Added);
 					_project.DesignerHost.Removed -= new RemoveEventHandler(DesignerHost_Removed);
-					_project.PageCodeChanged -= new PageCodeChangedEventHandler(project_PageCodeChanged);	
+					_project.PageCodeChanged -= new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(project_PageCodeChanged);	
 				}
 				_project = project;
 				if (_project != null)
@@ -213,7 +213,7 @@ namespace Vallera.DalmeRio
 					_project.DesignerHost.NameChanged += new NameChangedEventHandler(DesignerHost_NameChanged);
 					_project.DesignerHost.Added += new AddEventHandler(DesignerHost_Added);
 					_project.DesignerHost.Removed += new RemoveEventHandler(DesignerHost_Removed);	
-					_project.PageCodeChanged += new PageCodeChangedEventHandler(project_PageCodeChanged);	
+					_project.PageCodeChanged += new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(project_PageCodeChanged);	
 				}
 			}
 			// The tree is rebuilt on every change of active document, even when the project is the

@@ -862,7 +862,7 @@ namespace Vallera.DalmeRio
 		{
 			switch(e.ActionType)
 			{
-				case LibraryActionType.Insert:
+				case LibraryActionType.Add:
 					if( !repositoryItemComboBox1.Items.Contains(e.Library) )
 					{
 						repositoryItemComboBox1.Items.Add(e.Library);
@@ -899,7 +899,7 @@ namespace Vallera.DalmeRio
 			XtraTabPage tabPage;
 			switch(e.ActionType)
 			{
-				case LibraryActionType.Insert:
+				case LibraryActionType.Add:
 					tabPage = new XtraTabPage();
 					tabPage.Text = e.Catalog.Name;
 					tabPage.Tag = e.Catalog;
@@ -917,7 +917,7 @@ namespace Vallera.DalmeRio
 						}
 					}
 					break;
-				case LibraryActionType.Rename:
+				case LibraryActionType.Update:
 					break;	// Not implement now
 			}
 		}
@@ -929,7 +929,7 @@ namespace Vallera.DalmeRio
 			ListViewItem item;
 			switch(e.ActionType)
 			{
-				case LibraryActionType.Insert:
+				case LibraryActionType.Add:
 					item = CreatePartItem(e.Part);
 					listView1.Items.Add(item);
 					break;
@@ -943,7 +943,7 @@ namespace Vallera.DalmeRio
 						}
 					}
 					break;
-				case LibraryActionType.Rename:
+				case LibraryActionType.Update:
 					break;
 			}	
 		}

@@ -37,16 +37,17 @@ namespace Vallera.DalmeRio
 			this.Tag = project;
 		}
 
+		/// <summary>
+		/// The project node shows the project title and is not renamed in the tree.
+		/// </summary>
 		public override void AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
-			if (e.Label == null || _project.Title == e.Label)
-				return;
-
-			_project.Title = e.Label;
+			e.CancelEdit = true;
 		}
 
 		public override void BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
+			e.CancelEdit = true;
 		}
 
 		public override void ExecuteNewScreen()

@@ -536,7 +536,7 @@ namespace Vallera.DalmeRio
             project.DesignerHost.NameChanged += 
                 new NameChangedEventHandler(DesignerHost_NameChanged);
             project.PageCodeChanged +=
-                new PageCodeChangedEventHandler(project_PageCodeChanged);
+                new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(project_PageCodeChanged);
 
             project.Folders.InsertFolder += 
                 new FolderDataChangedHandler(Folders_InsertFolder);

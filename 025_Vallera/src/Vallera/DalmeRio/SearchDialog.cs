@@ -286,11 +286,11 @@ namespace Vallera.DalmeRio
 			SearchType searchType;
 			if (radioButton1.Checked) 
 			{
-				searchType = SearchType.ScreenOrItem;
+				searchType = SearchType.Component;
 			}	
 			else 
 			{
-				searchType = SearchType.InputOrOutputOrMemory;
+				searchType = SearchType.Variable;
 			}
 
 			// Page number is read only for the current-screen range; other ranges pass 0. The spin
@@ -299,16 +299,16 @@ namespace Vallera.DalmeRio
 			SearchRange searchRange;
 			if (radioButton4.Checked) 
 			{
-				searchRange = SearchRange.CurrentScreen;
+				searchRange = SearchRange.CurrentDocument;
 				pageNo = Convert.ToInt32( spinEdit1.Value );
 			}
 			else if (radioButton3.Checked) 
 			{
-				searchRange = SearchRange.AllScreen;
+				searchRange = SearchRange.AllDocument;
 			}
 			else 
 			{
-				searchRange = SearchRange.CurrentProject;
+				searchRange = SearchRange.Project;
 			}
 
             // With no open project the search is skipped but the dialog still closes with OK.

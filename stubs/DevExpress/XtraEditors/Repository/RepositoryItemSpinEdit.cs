@@ -55,16 +55,33 @@ namespace DevExpress.XtraEditors.Repository
                     if (kind == 'n' || kind == 'f')
                         return 2;
                 }
-                return (decimal.GetBits(increment)[3] >> 16) & 0xFF;
+                return Scale(increment);
             }
         }
 
-        /// <summary>A value kept within the limits (when there are limits) and rounded to the decimals.</summary>
+        /// <summary>Whether values keep their own decimals: IsFloatValue without a mask.</summary>
+        private bool KeepsDecimals
+        {
+            get { return isFloatValue && string.IsNullOrEmpty(Mask.EditMask); }
+        }
+
+        private static int Scale(decimal value)
+        {
+            return (decimal.GetBits(value)[3] >> 16) & 0xFF;
+        }
+
+        /// <summary>Number of decimals shown for a value: DecimalPlaces, or more when the value keeps its own decimals.</summary>
+        internal int DecimalPlacesOf(decimal value)
+        {
+            return KeepsDecimals ? Math.Max(DecimalPlaces, Scale(value)) : DecimalPlaces;
+        }
+
+        /// <summary>A value kept within the limits (when there are limits) and rounded to the decimals unless it keeps its own.</summary>
         internal decimal Fit(decimal value)
         {
             if (maxValue != minValue)
                 value = Math.Max(minValue, Math.Min(maxValue, value));
-            return Math.Round(value, DecimalPlaces);
+            return KeepsDecimals ? value : Math.Round(value, DecimalPlaces);
         }
 
         public override BaseEdit CreateEditor()

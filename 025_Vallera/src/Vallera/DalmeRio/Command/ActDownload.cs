@@ -103,7 +103,7 @@ namespace Vallera.DalmeRio.Command
 			{
 				switch (prj.Settings.DownloadTarget)
 				{
-					case DownloadTarget.Usb:
+					case DownloadTarget.USB:
 						string usb = "";
 						DriveInfo[] dis = DriveInfo.GetDrives();
 						foreach (DriveInfo d in dis)
@@ -142,10 +142,10 @@ namespace Vallera.DalmeRio.Command
 						callBackProc();
 						break;
 
-					case DownloadTarget.Hmi:
+					case DownloadTarget.HMI:
 						switch (prj.Settings.HmiConnectionType)
 						{
-							case HmiConnectionType.Lan:
+							case HmiConnectionType.ETH:
 
 								string ip = prj.Settings.HmiDownloadIP;
 								IPAddress iPAddress;
@@ -170,18 +170,18 @@ namespace Vallera.DalmeRio.Command
 								}
 								break;
 
-							case HmiConnectionType.Usb:
+							case HmiConnectionType.USB:
 								// The progress handler is static and set only once; later
 								// instances reuse the first handler.
-								if (RemoteDeviceAccess.Download_ProgressChanged == null) {
-									RemoteDeviceAccess.Download_ProgressChanged = new ProgressEventHandler(this.ProgressValueChanged);
+								if (RemoteDeviceAccess.RemoteDeviceAccess.Download_ProgressChanged == null) {
+									RemoteDeviceAccess.RemoteDeviceAccess.Download_ProgressChanged = new ProgressEventHandler(this.ProgressValueChanged);
 								}
 
 								RemoteDeviceAccess.RAPIINIT rapiinit_ = new RemoteDeviceAccess.RAPIINIT();
 								// cbsize must be set before the RAPI init call, which checks the
 								// structure size.
 								rapiinit_.cbsize = Marshal.SizeOf(rapiinit_);
-								RemoteDeviceAccess.CeRapiInitEx(ref rapiinit_);
+								RemoteDeviceAccess.RemoteDeviceAccess.CeRapiInitEx(ref rapiinit_);
 								// A nonzero result means the CE link failed; the actions are
 								// restored by hand and the user gets no message.
 								if (rapiinit_.hrRapiInit != 0)
@@ -213,7 +213,7 @@ namespace Vallera.DalmeRio.Command
 			{
 				switch (prj.Settings.DownloadTarget)
 				{
-					case DownloadTarget.Usb:
+					case DownloadTarget.USB:
 						string usb = "";
 						DriveInfo[] dis = DriveInfo.GetDrives();
 						foreach (DriveInfo d in dis)
@@ -245,15 +245,15 @@ namespace Vallera.DalmeRio.Command
 						callBackProc();
 						break;
 
-					case DownloadTarget.Hmi:
+					case DownloadTarget.HMI:
 						switch (prj.Settings.HmiConnectionType)
 						{
 							// On Linux panels the USB link does nothing, and the actions stay
 							// disabled until the project changes.
-							case HmiConnectionType.Usb:
+							case HmiConnectionType.USB:
 								break;
 
-							case HmiConnectionType.Lan:
+							case HmiConnectionType.ETH:
 
 								string ip = prj.Settings.HmiDownloadIP;
 								IPAddress iPAddress;
@@ -480,10 +480,10 @@ namespace Vallera.DalmeRio.Command
 		/// </summary>
 		void Thread_UpdataProgressBar()
 		{
-			RemoteDeviceAccess.CreateProcess("System_Disk\\management\\RemoteAccess.exe", "0", true);
+			RemoteDeviceAccess.RemoteDeviceAccess.CreateProcess("System_Disk\\management\\RemoteAccess.exe", "0", true);
 
-			if (!RemoteDeviceAccess.DirectoryExist("System_Disk\\HMI", true)) {
-				RemoteDeviceAccess.CreateDirectory("System_Disk\\HMI", true);
+			if (!RemoteDeviceAccess.RemoteDeviceAccess.DirectoryExist("System_Disk\\HMI", true)) {
+				RemoteDeviceAccess.RemoteDeviceAccess.CreateDirectory("System_Disk\\HMI", true);
 			}
 
 			if (_project.Settings.DownloadFontFolder)
@@ -500,9 +500,9 @@ namespace Vallera.DalmeRio.Command
 				{
 					progressBar.Caption = "Uploading fonts";
 					progressBar.TotalSize = size;
-					RemoteDeviceAccess.RemoveDirectory(destPath, true);
-					RemoteDeviceAccess.CreateDirectory(destPath, true);
-					RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
+					RemoteDeviceAccess.RemoteDeviceAccess.RemoveDirectory(destPath, true);
+					RemoteDeviceAccess.RemoteDeviceAccess.CreateDirectory(destPath, true);
+					RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
 				}
 			}
 			if (_project.Settings.DownloadProjectFolder)
@@ -515,9 +515,9 @@ namespace Vallera.DalmeRio.Command
 				GetDirectoryFiles_Size(sourcePath, ref list, out size);
 				progressBar.Caption = "Uploading project";
 				progressBar.TotalSize = size;
-				RemoteDeviceAccess.RemoveDirectory(destPath, true);
-				RemoteDeviceAccess.CreateDirectory(destPath, true);
-				RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
+				RemoteDeviceAccess.RemoteDeviceAccess.RemoveDirectory(destPath, true);
+				RemoteDeviceAccess.RemoteDeviceAccess.CreateDirectory(destPath, true);
+				RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
 			}
 			if (_project.Settings.DownloadRuntimeFolder)
 			{
@@ -532,16 +532,16 @@ namespace Vallera.DalmeRio.Command
 
 				// Runtime files go to the HMI root, so that folder is cleared rather than removed;
 				// this comes after the fonts and project are copied into its subfolders.
-				RemoteDeviceAccess.ClearDirectory("System_Disk\\HMI", true, false);
-				RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
+				RemoteDeviceAccess.RemoteDeviceAccess.ClearDirectory("System_Disk\\HMI", true, false);
+				RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
 			}
 
 			// progressBar is a WinForms form closed from the worker thread here, not through
 			// Invoke.
 			progressBar.Close();
 
-			RemoteDeviceAccess.CreateProcess("System_Disk\\management\\RemoteAccess.exe", "1", true);
-			RemoteDeviceAccess.CeRapiUninit();
+			RemoteDeviceAccess.RemoteDeviceAccess.CreateProcess("System_Disk\\management\\RemoteAccess.exe", "1", true);
+			RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 			// Runs on the worker thread, so the enabled flags are changed off the UI thread.
 			this.callBackProc();
 		}

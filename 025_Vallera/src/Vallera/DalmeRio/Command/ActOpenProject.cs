@@ -210,10 +210,10 @@ namespace Vallera.DalmeRio.Command
             RemoteDeviceAccess.RAPIINIT ri;
             ri = new RemoteDeviceAccess.RAPIINIT();
             ri.cbsize = System.Runtime.InteropServices.Marshal.SizeOf(ri);
-            RemoteDeviceAccess.CeRapiInitEx(ref ri);
-            RemoteDeviceAccess.CopyDirectoryContent_FromDevice(Application.StartupPath + "\\Output\\Project", "System_Disk\\HMI\\Project",true);
-            RemoteDeviceAccess.CopyDirectoryContent_FromDevice(Application.StartupPath + "\\Output\\Font", "System_Disk\\HMI\\Font", true);
-            RemoteDeviceAccess.CeRapiUninit();
+            RemoteDeviceAccess.RemoteDeviceAccess.CeRapiInitEx(ref ri);
+            RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_FromDevice(Application.StartupPath + "\\Output\\Project", "System_Disk\\HMI\\Project",true);
+            RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_FromDevice(Application.StartupPath + "\\Output\\Font", "System_Disk\\HMI\\Font", true);
+            RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 
             ActionService actionService = ServiceManager.GetService("ActionService") as ActionService;
             actionService["ActUnCompile"].Run(null);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using Vallera.DalmeRio.Project;
+using RemoteDeviceAccess;
 using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Design;

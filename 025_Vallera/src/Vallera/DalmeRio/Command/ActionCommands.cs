@@ -63,7 +63,7 @@ namespace Vallera.DalmeRio.Command
             // The toggle applies one shared state to every selected component, not a per-item
             // flip.
             Checked = !Checked;
-            for (int i = 0; i < designWindow.DesignSurface.SelectedComponent.Count; i++)
+            for (int i = 0; i < designWindow.DesignSurface.SelectedComponent.Length; i++)
             {
                 designWindow.DesignSurface.SelectedComponent[i].Locked = Checked;
             

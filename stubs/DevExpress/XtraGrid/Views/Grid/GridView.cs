@@ -546,6 +546,23 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _dgv.Invalidate();
         }
 
+        /// <summary>Whether the cell holds the value already (as given or in its stored form).</summary>
+        private bool Holds(int rowHandle, GridColumn column, object value)
+        {
+            object current = GetValue(rowHandle, column);
+            if (Equals(current, value))
+                return true;
+            PropertyDescriptor property = Property(column);
+            try
+            {
+                return property != null && Equals(current, ConvertValue(value, property.PropertyType));
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
         private static object ConvertValue(object value, Type type)
         {
             if (value == null || type.IsInstanceOfType(value))
@@ -1242,7 +1259,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _errorTip.Show(error ?? e.ErrorText, _editor, 0, _editor.Height, 3000);
                 return false;
             }
-            if (!Equals(GetValue(_editHandle, _editColumn), e.Value))
+            if (!Holds(_editHandle, _editColumn, e.Value))
                 SetValue(_editHandle, _editColumn, e.Value);
             return true;
         }

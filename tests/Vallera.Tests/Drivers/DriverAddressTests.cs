@@ -1,0 +1,72 @@
+using System.IO;
+using Vallera.DalmeRio.Device;
+using Xunit;
+
+namespace Vallera.Tests.Drivers
+{
+	/// <summary>
+	/// Each driver plug-in as the designer reaches it: its PLC.xml entry, the DLL loaded from the
+	/// program folder, the controller and its memory devices checking what a user types.
+	/// </summary>
+	public class DriverAddressTests
+	{
+		const int Bit = 1, Word = 3;
+		static readonly object loadLock = new object();
+		static bool loaded;
+
+		static ControllerProxy Controller(int id)
+		{
+			lock (loadLock)
+			{
+				if (!loaded)
+				{
+					// The designer's own PLC.xml (025_Vallera/src/Resource), copied beside the tests.
+					ControllerManager.Controller.LoadFromStream(File.OpenRead("PLC.xml"));
+					loaded = true;
+				}
+			}
+			return ControllerManager.Controller[id];
+		}
+
+		[Theory]
+		[InlineData(61441, Word, "N7:10", "N7:256")]		// Allen-Bradley DF1
+		[InlineData(61442, Word, "PV", "XYZ")]				// TOHO
+		[InlineData(61443, Word, "W2047", "W2048")]		// OEMax
+		[InlineData(61444, Word, "D4999", "D5000")]		// LG
+		[InlineData(61445, Word, "DT100", "DT32765")]		// Matsushita
+		[InlineData(61446, Word, "DM100", "DM65535")]		// Keyence
+		[InlineData(61447, Word, "D100", "D8512")]			// Vigor
+		[InlineData(61448, Word, "VW10", "VW10239")]		// Siemens S7-200
+		[InlineData(61449, Word, "DB10 DBW4", "DB4096 DBW4")]	// Siemens S7-300
+		[InlineData(61451, Word, "1A", "100")]				// DCL
+		[InlineData(61452, Word, "D100", "D8256")]			// Mitsubishi FX
+		[InlineData(61456, Bit, "X7FF", "X800")]			// Mitsubishi A
+		[InlineData(61440, Word, "4x100", "4x65536")]		// ModBus RTU
+		[InlineData(61459, Word, "D32767", "D32768")]		// Omron
+		[InlineData(65286, Word, "SYS3", "SYS10")]			// the panel's own memory
+		[InlineData(61462, Word, "%MW1.100", "%MW10.512")]	// Fuji SPH
+		public void DriverAcceptsValidAddressAndRefusesOutOfRange(int id, int type, string valid, string refused)
+		{
+			ControllerProxy controller = Controller(id);
+			PlcAddress address = PlcAddress.Empty;
+			Assert.True(controller.ConvertToPlcAddress(valid, type, 1, ref address));
+			Assert.Equal(valid, controller.ConvertToString(address));
+			Assert.Equal(type, address.DataType);
+
+			PlcAddress wrong = PlcAddress.Empty;
+			Assert.False(controller.ConvertToPlcAddress(refused, type, 1, ref wrong));
+		}
+
+		[Fact]
+		public void MqttLeavesOutOfRangeAddressEmpty()
+		{
+			ControllerProxy controller = Controller(61474);
+			PlcAddress address = PlcAddress.Empty;
+			Assert.True(controller.ConvertToPlcAddress("MW10", Word, 1, ref address));
+			Assert.Equal("MW10", controller.ConvertToString(address));
+			PlcAddress wrong = PlcAddress.Empty;
+			controller.ConvertToPlcAddress("MW65536", Word, 1, ref wrong);
+			Assert.Equal("", controller.ConvertToString(wrong));
+		}
+	}
+}
