@@ -34,6 +34,11 @@ namespace Vallera.DalmeRio
         /// variables); no width class uses them.
         /// </summary>
         Array = 0x40,
-        Time = 0x10
+        Time = 0x10,
+        /// <summary>
+        /// A variable that refers to another one; the recipe functions refuse it as their data
+        /// source.
+        /// </summary>
+        REFFERENCE = 0x20
     }
 }

@@ -309,6 +309,14 @@ namespace Vallera.DalmeRio
         /// </summary>
         /// <param name="stream"></param>
         /// <returns></returns>
+        public static string CalculateMD5(Image image)
+        {
+            // The image is hashed as it is saved in its own format, as PersistentWriter writes it.
+            MemoryStream stream = new MemoryStream();
+            image.Save(stream, image.RawFormat);
+            return CalculateMD5(stream);
+        }
+
         public static string CalculateMD5(Stream stream)
         {
             // Rewinds the stream first, so the hash covers the whole stream and the stream must be

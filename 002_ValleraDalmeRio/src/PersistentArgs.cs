@@ -159,6 +159,12 @@ namespace Vallera.DalmeRio
 			Write( value.ToByteArray() );
 		}
 
+		/// <summary>Writes the image itself, as Write(value, null) does.</summary>
+		public void Write(System.Drawing.Image value)
+		{
+			Write(value, null);
+		}
+
 		public void Write(System.Drawing.Image value, Stream stream)
 		{
 			// 傳入null時代表要讀取的資料在Video Memory 中

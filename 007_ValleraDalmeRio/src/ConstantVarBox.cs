@@ -165,7 +165,7 @@ namespace Vallera.DalmeRio
             0,
             0,
             0});
-            this.sF_SpinEdit1.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Dword;
+            this.sF_SpinEdit1.ValueType = Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             // 
             // ConstantVarBox
             // 

@@ -25,7 +25,7 @@ namespace Vallera.DalmeRio
         {
             Bitmap bmp;
 
-            if (type == HmiColorType.Monochrome)
+            if (type == HmiColorType.Mono_1)
                 bmp = new Bitmap(1, 1, PixelFormat.Format1bppIndexed);
             else
                 bmp = new Bitmap(1, 1, PixelFormat.Format8bppIndexed);
@@ -52,7 +52,7 @@ namespace Vallera.DalmeRio
         private Color[] BuildPalette(HmiColorType type)
         {
             Color[] rc = null;
-            if (type == HmiColorType.Color256)
+            if (type == HmiColorType.Color_8)
             {
                 // The index packs 3 red bits, 3 green bits and 2 blue bits; for example, i = 0xE5
                 // gives red RColor[7] = 255, green GColor[1] = 63 and blue BColor[1] = 111.
@@ -62,14 +62,14 @@ namespace Vallera.DalmeRio
                                         , GColor[(i >> 2) & 7]
                                         , BColor[(i) & 3]);
             }
-            else if (type == HmiColorType.Gray16)
+            else if (type == HmiColorType.Gray_4)
             {
                 // Sixteen evenly spaced gray levels, 0x11 apart, from black to white.
                 rc = new Color[16];
                 for (int i = 0; i < rc.Length; i++)
                     rc[i] = Color.FromArgb(GrayTable[i], GrayTable[i], GrayTable[i]);
             }
-            else if (type == HmiColorType.Monochrome)
+            else if (type == HmiColorType.Mono_1)
             {
                 // Entry 0 is black and entry 1 is white, which matches a set bit in
                 // Quantize_ColorMono meaning white.
@@ -264,7 +264,7 @@ namespace Vallera.DalmeRio
         {
             Bitmap bmpSrc = source;
             Bitmap bmpOut = null;
-            if (type == HmiColorType.Color256 || type == HmiColorType.Gray16 || type == HmiColorType.Color16 || type == HmiColorType.Monochrome)
+            if (type == HmiColorType.Color_8 || type == HmiColorType.Gray_4 || type == HmiColorType.Color_4 || type == HmiColorType.Mono_1)
             {
                 // Keys are Color values; Color equality also compares name state, so lookups only
                 // hit colors made with FromArgb, as the quantizers do.
@@ -283,23 +283,23 @@ namespace Vallera.DalmeRio
 
             BitmapData outData = null;
 
-            if (type == HmiColorType.Color256 || type == HmiColorType.Gray16 || type == HmiColorType.Color16)
+            if (type == HmiColorType.Color_8 || type == HmiColorType.Gray_4 || type == HmiColorType.Color_4)
             {
                 bmpOut = new Bitmap(bmpSrc.Width, bmpSrc.Height, PixelFormat.Format8bppIndexed);
                 outData = bmpOut.LockBits(r, ImageLockMode.ReadWrite, PixelFormat.Format8bppIndexed);
             }
-            else if (type == HmiColorType.Monochrome)
+            else if (type == HmiColorType.Mono_1)
             {
                 bmpOut = new Bitmap(bmpSrc.Width, bmpSrc.Height, PixelFormat.Format1bppIndexed);
                 outData = bmpOut.LockBits(r, ImageLockMode.ReadWrite, PixelFormat.Format1bppIndexed);
             }
             try
             {
-                if (type == HmiColorType.Color256)
+                if (type == HmiColorType.Color_8)
                     Quantize_Color256(srcData, outData);
-                else if (type == HmiColorType.Gray16)
+                else if (type == HmiColorType.Gray_4)
                     Quantize_Gray16(srcData, outData);
-                else if (type == HmiColorType.Monochrome)
+                else if (type == HmiColorType.Mono_1)
                     Quantize_ColorMono(srcData, outData);
             }
             finally
@@ -310,7 +310,7 @@ namespace Vallera.DalmeRio
                 bmpOut.UnlockBits(outData);
             }
 
-            if (type == HmiColorType.Color256 || type == HmiColorType.Gray16 || type == HmiColorType.Color16 || type == HmiColorType.Monochrome)
+            if (type == HmiColorType.Color_8 || type == HmiColorType.Gray_4 || type == HmiColorType.Color_4 || type == HmiColorType.Mono_1)
             {
                 ColorPalette p = GetPalette(type);
                 // The palette must be copied back through the Palette setter; changing entries on

@@ -9,7 +9,11 @@ namespace Vallera.DalmeRio.Device
     {
         Unknown = 0,
         SerialPort = 1,
-        Ethernet = 2
+        Ethernet = 2,
+        /// <summary>
+        /// The placeholder port of the panel itself in the compiled connection table.
+        /// </summary>
+        Virtual = 255
     }
     public interface IPortProperties
     {

@@ -25,6 +25,12 @@ namespace Vallera.DalmeRio.Project
 			_table.Remove(name);
 		}
 
+		/// <summary>The object held under the name; null when the name is absent.</summary>
+		public object this[string name]
+		{
+			get { return _table[name]; }
+		}
+
 		public bool Contains(string name)
 		{
 			return _table.ContainsKey(name);

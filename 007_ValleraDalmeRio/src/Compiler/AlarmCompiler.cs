@@ -20,7 +20,7 @@ namespace Vallera.DalmeRio.Compiler
         
         /// <summary>
         /// The lookup uses the Guid's string form, so VarTable needs that as its primary key. An
-        /// unknown tag yields DataTypes.Unknown.
+        /// unknown tag yields DataTypes.None.
         /// </summary>
         static DataTypes GetVarType(Guid VarTag, DataSet ds)
         {
@@ -30,7 +30,7 @@ namespace Vallera.DalmeRio.Compiler
 
             if (row == null)
             {
-                return DataTypes.Unknown;
+                return DataTypes.None;
             }
 
             return (DataTypes)row["DataType"];
@@ -180,7 +180,7 @@ namespace Vallera.DalmeRio.Compiler
                 writer.Write(an.Compare.Format);
 
                 // The constant is encoded using the data type of the alarm's own tag, not that of
-                // Compare.Variable. An unknown tag passes DataTypes.Unknown.
+                // Compare.Variable. An unknown tag passes DataTypes.None.
                 writer.WriteConstant(GetVarType(an.Tag, dataset), an.Compare.Constant);
                 writer.WriteVarID(an.Compare.Variable, dataset);
                 writer.Write(an.Page);

@@ -190,21 +190,21 @@ namespace Vallera.DalmeRio.Compiler
             {
                 writer.Write(Convert.ToSingle(value));
             }
-            else if ((dataType & DataTypes.Attrib_Signed) != 0)
+            else if ((dataType & DataTypes.Signed) != 0)
             {
                 // 帶符號整數
 
                 switch (dataType)
                 {
-                    case DataTypes.Attrib_Signed | DataTypes.Byte:
+                    case DataTypes.Signed | DataTypes.Byte:
                         if (value < -128) value = -128;
                         if (value > 127) value = 127;
                         break;
-                    case DataTypes.Attrib_Signed | DataTypes.Word:
+                    case DataTypes.Signed | DataTypes.Word:
                         if (value < -32768) value = -32768;
                         if (value > 32767) value = 32767;
                         break;
-                    case DataTypes.Attrib_Signed | DataTypes.DWord:
+                    case DataTypes.Signed | DataTypes.DWord:
                         if (value < (decimal)Int32.MinValue) value = (decimal)Int32.MinValue;
                         if (value > (decimal)Int32.MaxValue) value = (decimal)Int32.MaxValue;
                         break;
@@ -269,7 +269,7 @@ namespace Vallera.DalmeRio.Compiler
                 if (row != null) return (DataTypes)row["DataType"];
             }
 
-            return DataTypes.t_error;
+            return DataTypes.None;
         }
 
         public static void WriterVariableID(BinaryWriter writer, DataSet resData, Guid var)

@@ -95,7 +95,7 @@ namespace Vallera.DalmeRio.Compiler
 
 				// Serial controllers allow up to 32 connections per port. Any other kind allows
 				// only one.
-				if(ControllerManager.Controller[plcID].CommNature == Device.CommNature.Serial)
+				if(ControllerManager.Controller[plcID].ConnectType == Device.ConnectType.SerialPort)
 				{
 					int maxStretchCount = 32;
 					if((int)htTaskCountByName[key] > maxStretchCount)

@@ -198,7 +198,7 @@ namespace Vallera.DalmeRio.Compiler
 						dt_ConnectTable.Rows[dt_ConnectTable.Rows.Count-1]["PortID"] = _row[0]["PortID"];
 					}
 				}
-				else if(_com.ComSetting.Type == PortType.Ethernet && _com.DeviceSetting.CommNature == CommNature.EthernetServer)
+				else if(_com.ComSetting.Type == PortType.Ethernet && _com.DeviceSetting.CommNature == CommNature.Server)
 				{
 					EthernetDeviceServerSetting		_EDS	= (EthernetDeviceServerSetting)_com.DeviceSetting;
 					EthernetPortProperties			_EPP	= (EthernetPortProperties)_com.ComSetting.PortProperties;
@@ -234,7 +234,7 @@ namespace Vallera.DalmeRio.Compiler
 					dt_ConnectTable.Rows[dt_ConnectTable.Rows.Count-1]["PortID"] = dr["PortID"];
 				
 				}
-				else if(_com.ComSetting.Type == PortType.Ethernet && _com.DeviceSetting.CommNature == CommNature.EtherClient)
+				else if(_com.ComSetting.Type == PortType.Ethernet && _com.DeviceSetting.CommNature == CommNature.Client)
 				{
 					EthernetDeviceClientSetting		_EDS	= (EthernetDeviceClientSetting)_com.DeviceSetting;
 					EthernetPortProperties			_EPP	= (EthernetPortProperties)_com.ComSetting.PortProperties;

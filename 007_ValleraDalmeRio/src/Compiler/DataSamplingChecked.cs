@@ -97,18 +97,18 @@ namespace Vallera.DalmeRio.Compiler
 			switch(v.Type)
 			{
 				case (Int32)DataTypes.Byte :
-				case (Int32)DataTypes.ArrayByte :
+				case (Int32)(DataTypes.Array | DataTypes.Byte) :
 				{
 					return(Int32)v.Length;					
 				}
 				case (Int32)DataTypes.Word :
-				case (Int32)DataTypes.ArrayWord :
+				case (Int32)(DataTypes.Array | DataTypes.Word) :
 				{
 					return(Int32)v.Length * 2;					
 				}
 				case (Int32)DataTypes.Float :
-				case (Int32)DataTypes.ArrayFloat :
-				case (Int32)DataTypes.ArrayLong :				
+				case (Int32)(DataTypes.Array | DataTypes.Float) :
+				case (Int32)(DataTypes.Array | DataTypes.Long) :				
 				{
 					return(Int32)v.Length * 4;					
 				}

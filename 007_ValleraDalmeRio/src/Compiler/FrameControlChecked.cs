@@ -40,10 +40,10 @@ namespace Vallera.DalmeRio.Compiler
 
             // Only signed integer types are accepted; floating types and unsigned types are
             // rejected.
-            if (var.Type != (int)DataTypes.SInt16 &&    //整数部分不确定小数点位置
-                var.Type != (int)DataTypes.SInt16Array &&
-                var.Type != (int)DataTypes.SInt32 &&    //整数部分不确定小数点位置
-                var.Type != (int)DataTypes.SInt32Array)
+            if (var.Type != (int)DataTypes.Int &&    //整数部分不确定小数点位置
+                var.Type != (int)(DataTypes.Array | DataTypes.Int) &&
+                var.Type != (int)DataTypes.Long &&    //整数部分不确定小数点位置
+                var.Type != (int)(DataTypes.Array | DataTypes.Long))
             {
                 _outputPad.Message(new Vallera.DalmeRio.ErrorMessage(ErrorMsg3));
                 return false;

@@ -32,22 +32,22 @@ namespace Vallera.DalmeRio.Compiler {
 
 		private static void FindTag_Alarm(IProject project, ArrayList output) {
 			IEnumerateTag enumTag = (IEnumerateTag)project.GetManager("AlarmManager");
-			enumTag.EnumerateTag(EnumerateTagType.Display, output);
+			enumTag.EnumerateTag(EnumerateTagType.Read, output);
 		}
 
 		private static void FindTag_ScreenControl(IProject project, ArrayList output) {
 			IEnumerateTag enumTag = (IEnumerateTag)project.GetManager("FrameControlManager");
-			enumTag.EnumerateTag(EnumerateTagType.Display, output);
+			enumTag.EnumerateTag(EnumerateTagType.Read, output);
 		}
 
 		private static void FindTag_DataSampling(IProject project, ArrayList output) {
 			IEnumerateTag enumTag = (IEnumerateTag)project.GetManager("DataSamplingManager");
-			enumTag.EnumerateTag(EnumerateTagType.Display, output);
+			enumTag.EnumerateTag(EnumerateTagType.Read, output);
 		}
 
 		private static void FindTag_Schedule(IProject project, ArrayList output) {
 			IEnumerateTag enumTag = (IEnumerateTag)project.GetManager("ScheduleManager");
-			enumTag.EnumerateTag(EnumerateTagType.Display, output);
+			enumTag.EnumerateTag(EnumerateTagType.Read, output);
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Compiler {
 		private static void FindTag_Component(BaseComponent component, ArrayList output) {
 			IEnumerateTag enumTag = component as IEnumerateTag;
 			if (enumTag != null) {
-				enumTag.EnumerateTag(EnumerateTagType.Display, output);
+				enumTag.EnumerateTag(EnumerateTagType.Read, output);
 			}
 			if ( component.Components != null)
 			{
@@ -80,7 +80,7 @@ namespace Vallera.DalmeRio.Compiler {
                 // KeyCode, if there is one.
                 if( button.Enable == true )
                 {
-                    button.EnumerateTag(EnumerateTagType.Display, output);
+                    button.EnumerateTag(EnumerateTagType.Read, output);
                 }
                 else
                 {
@@ -88,7 +88,7 @@ namespace Vallera.DalmeRio.Compiler {
                     {
                         if( gButton.KeyCode == button.KeyCode )
                         {
-                            gButton.EnumerateTag(EnumerateTagType.Display, output);
+                            gButton.EnumerateTag(EnumerateTagType.Read, output);
                             break;
                         }
                     }

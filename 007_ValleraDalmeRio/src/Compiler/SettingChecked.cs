@@ -49,7 +49,7 @@ namespace Vallera.DalmeRio.Compiler
 			else
 			{
 				// A subwindow cannot be used as the start screen.
-				if(project.Screens.GetScreen(scrIndex).ScreenType==Component.ScreenTypes.SubWindow)
+				if(project.Screens.GetScreen(scrIndex).ScreenType==Component.ScreenTypes.Window)
 				{
 					string mesg4 = string.Format(rm.GetString("Msg4"));
 					outputPad.Message(new ErrorMessage(mesg4));

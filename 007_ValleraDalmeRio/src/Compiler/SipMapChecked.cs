@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Compiler
 			if (used)
 			{
 				BaseScreen screen = project.Screens.GetScreen(manager.GetShowPage());
-				if (screen == null || screen.ScreenType != ScreenTypes.Phone)
+				if (screen == null || screen.ScreenType != ScreenTypes.Dialog)
 				{
 					outputPad.Message(new ErrorMessage(string.Format(rm.GetString("Msg0"), manager.GetShowPage())));
 					flag = false;

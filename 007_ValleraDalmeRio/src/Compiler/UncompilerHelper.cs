@@ -93,7 +93,7 @@ namespace Vallera.DalmeRio.Compiler{
 			if(type ==DataTypes.Float)
 				return Convert.ToDecimal(reader.ReadSingle());
 
-			if((type & DataTypes.SignMask)!=0)
+			if((type & DataTypes.Signed)!=0)
 				return Convert.ToDecimal(reader.ReadInt32());
 			else
 				return Convert.ToDecimal(reader.ReadUInt32());

@@ -231,7 +231,7 @@ namespace Vallera.DalmeRio.Functions
         public override void EnumerateTag(EnumerateTagType type, ArrayList output)
         {
             base.EnumerateTag(type, output);
-            if (type != EnumerateTagType.Display )
+            if (type != EnumerateTagType.Read )
             {
                 output.Add(PropWriteTag.ID);
             }

@@ -314,7 +314,7 @@ namespace Vallera.DalmeRio.Functions
 
 			#region
 
-			DataTypes DataType=DataTypes.int_t;
+			DataTypes DataType=DataTypes.Int;
 			// The stream's own version replaces the parameter, and that value decides below
 			// whether the keyboard fields exist.
 			version = reader.ReadInt32();
@@ -348,7 +348,7 @@ namespace Vallera.DalmeRio.Functions
 			}
 		
 
-			DataTypes oDataType2=DataTypes.int_t;
+			DataTypes oDataType2=DataTypes.Int;
 			this.MaxValueTag.ID		=		reader.ReadVarID(resData,ref this.MaxValueTag.Name, ref oDataType2);
 			
 			this.MinValueType		=		reader.ReadInt32();
@@ -371,7 +371,7 @@ namespace Vallera.DalmeRio.Functions
 				reader.ReadSingle();
 			}
 
-			DataTypes oDataType3=DataTypes.int_t;
+			DataTypes oDataType3=DataTypes.Int;
 			this.MinValueTag.ID	=	reader.ReadVarID(resData,ref this.MinValueTag.Name, ref oDataType3);
 
 			int tNumericFormat=reader.ReadInt32();
@@ -517,7 +517,7 @@ namespace Vallera.DalmeRio.Functions
 					outputMessage.Add( msg);	
 					isClear	=	false;
 				}
-				else if( screen.ScreenType != Vallera.DalmeRio.Component.ScreenTypes.SYS_XWND)
+				else if( screen.ScreenType != Vallera.DalmeRio.Component.ScreenTypes.Dialog)
 				{
 					string msg = "["+ Caption + "]" + rm2.GetString("Msg9");
 				

@@ -197,7 +197,7 @@ namespace Vallera.DalmeRio.Functions
             0,
             0,
             0});
-            this.sF_SpinEdit1.ValueType     =  Vallera.DalmeRio.UI.SpinEditValueType.Integer;
+            this.sF_SpinEdit1.ValueType     =  Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.sF_SpinEdit1.ValueChanged  += new System.EventHandler(this.sF_SpinEdit1_ValueChanged);
             
             // 
@@ -226,7 +226,7 @@ namespace Vallera.DalmeRio.Functions
             0,
             0,
             0});
-            this.sF_SpinEdit2.ValueType     =  Vallera.DalmeRio.UI.SpinEditValueType.Integer;
+            this.sF_SpinEdit2.ValueType     =  Vallera.DalmeRio.UI.SpinEditValueType.Decimal;
             this.sF_SpinEdit2.ValueChanged  += new System.EventHandler(this.sF_SpinEdit2_ValueChanged);
             
             // 

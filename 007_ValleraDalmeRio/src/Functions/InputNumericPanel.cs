@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio.Functions
             foreach (BaseScreen screen in Screens)
             {
                 // Only pop-menu screens can be chosen as a custom keyboard page.
-                if (screen.ScreenType != ScreenTypes.PopMenu) continue;
+                if (screen.ScreenType != ScreenTypes.Dialog) continue;
                 ScreenNoCB.Properties.Items.Add(screen.PageCode);
                 
             }
@@ -125,10 +125,10 @@ namespace Vallera.DalmeRio.Functions
             switch (data.NumericFormat)
             {
                 case 0:
-                    source.ValueType = SpinEditValueType.Integer;
+                    source.ValueType = SpinEditValueType.Decimal;
                     break;
                 case 1:
-                    source.ValueType = SpinEditValueType.Byte;
+                    source.ValueType = SpinEditValueType.Hexadecimal;
                     break;
             }
             switch (data.NumericFormat)
@@ -235,13 +235,13 @@ namespace Vallera.DalmeRio.Functions
             _propFunction.NumericFormat = comboBox3.SelectedIndex;
             if (_propFunction.NumericFormat == 0)
             {
-                sF_SpinEdit1.ValueType = SpinEditValueType.Integer;
-                sF_SpinEdit2.ValueType = SpinEditValueType.Integer;
+                sF_SpinEdit1.ValueType = SpinEditValueType.Decimal;
+                sF_SpinEdit2.ValueType = SpinEditValueType.Decimal;
             }
             else
             {
-                sF_SpinEdit1.ValueType = SpinEditValueType.Byte;
-                sF_SpinEdit2.ValueType = SpinEditValueType.Byte;
+                sF_SpinEdit1.ValueType = SpinEditValueType.Hexadecimal;
+                sF_SpinEdit2.ValueType = SpinEditValueType.Hexadecimal;
             }
             if (Project != null) Project.ProjectSaved = false;
         }

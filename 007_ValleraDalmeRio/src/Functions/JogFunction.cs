@@ -119,7 +119,7 @@ namespace Vallera.DalmeRio.Functions
 			version = reader.ReadInt32();    
 			this.PropWriteTag.ID = reader.ReadVarID( resData, ref this.PropWriteTag.Name, ref type );
 			this.PropReadTag.ID = reader.ReadVarID( resData, ref this.PropReadTag.Name, ref type );
-			if( (type & DataTypes.UNSIGNED) != 0 )
+			if( (type & DataTypes.Signed) != 0 )
 				this.Limit = reader.ReadInt32();
 			else
 				this.Limit = reader.ReadUInt32();

@@ -207,7 +207,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			base.Search (e, rm, outputList);
 			// Only tag searches go past this point.
-			if (e.Type != SearchType.TAG)
+			if (e.Type != SearchType.Variable)
 				return;
 
 			// A table match yields 12-1 and a record match yields 12-2; both can be added for one

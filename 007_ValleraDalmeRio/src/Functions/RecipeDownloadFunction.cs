@@ -204,7 +204,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			base.Search (e, rm, outputList);
 			// Only tag searches match; a match is found by comparing the Guid string to e.Value.
-			if( e.Type != SearchType.Tag)
+			if( e.Type != SearchType.Variable)
 				return;
 	
 			if( this.PropRecipeDataSource.TableType == 1 && e.Value == this.PropRecipeDataSource.TableVarID.ToString() )

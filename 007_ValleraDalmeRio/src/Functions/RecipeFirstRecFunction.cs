@@ -250,7 +250,7 @@ namespace Vallera.DalmeRio.Functions
             base.Search(e, rm, outputList);
 
             // Only variable-ID searches can match here.
-            if (e.Type != SearchType.VariableID) return;
+            if (e.Type != SearchType.Variable) return;
 
             if ((this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable) && (e.Value == PropRecipeDataSource.TableVarID.ToString()))
             {

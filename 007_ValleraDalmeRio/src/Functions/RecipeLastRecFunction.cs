@@ -205,7 +205,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			base.Search (e, rm, outputList);
 			// Only tag searches go past this point.
-			if (e.Type != SearchType.TAG)
+			if (e.Type != SearchType.Variable)
 				return;
 
 			// The result keys 12-1 and 12-2 are the same ones RecipeAddFunction uses.

@@ -210,7 +210,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			base.Search (e, rm, outputList);
 			// Only tag searches go past this point; other search types get only the base results.
-			if (e.Type != SearchType.TAG)
+			if (e.Type != SearchType.Variable)
 				return;
 
 			// Results are keyed 12-1 for a table match and 12-2 for a record match, and one search

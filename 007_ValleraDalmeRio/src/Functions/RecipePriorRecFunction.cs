@@ -248,7 +248,7 @@ namespace Vallera.DalmeRio.Functions
 			base.Search(e,rm,outputList);
 			// Only tag searches can match here. Every other search type stops after the base class
 			// results.
-			if (e.Type != SearchType.Tag) return;
+			if (e.Type != SearchType.Variable) return;
 			
 			// Tag IDs are compared as strings, so e.Value has to use the same text form that
 			// ToString produces.

@@ -225,7 +225,7 @@ namespace Vallera.DalmeRio.Functions
         {
             base.Search(e, rm, outputList);
 
-            if (e.Type != SearchType.VarRef)
+            if (e.Type != SearchType.Variable)
                 return;
 
             // The match compares GUIDs by their string form, so e.Value must use the same

@@ -131,7 +131,7 @@ namespace Vallera.DalmeRio.Functions
 		
 			// The version is read from the stream and overrides the parameter value.
 			version = reader.ReadInt32();
-			DataTypes dataType=DataTypes.Unknown;
+			DataTypes dataType=DataTypes.None;
 			PropWriteTag.ID = reader.ReadVarID(resData, ref PropWriteTag.Name, ref dataType);
 		}
 		
@@ -180,7 +180,7 @@ namespace Vallera.DalmeRio.Functions
 		
 			// The write tag is listed for every enumeration type except Optional, since the
 			// function cannot run without it.
-			if(type != EnumerateTagType.Optional)
+			if(type != EnumerateTagType.Read)
 			{
 				output.Add(PropWriteTag.ID);
 			}

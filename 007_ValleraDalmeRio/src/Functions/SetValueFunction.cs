@@ -113,7 +113,7 @@ namespace Vallera.DalmeRio.Functions
 			version = reader.ReadInt32();
 			// INTERGER is only an initial value; ReadVarID overwrites it through the out parameter
 			// before ReadConstant uses it.
-			DataTypes dataType = DataTypes.INTERGER;
+			DataTypes dataType = DataTypes.Int;
 
 			// read write tag
 			this.PropWriteTag.ID = reader.ReadVarID(resData, ref this.PropWriteTag.Name, ref dataType);
@@ -143,7 +143,7 @@ namespace Vallera.DalmeRio.Functions
 				outputMessage.Add(strMsg);
 				checkResult = false;
 			}
-			else if (var.Type == (int)DataTypes.INTERGER)
+			else if (var.Type == (int)DataTypes.Int)
 			{
 				string strMsg = "[" + this.Caption + "]" +
 					string.Format(
@@ -168,7 +168,7 @@ namespace Vallera.DalmeRio.Functions
 			base.EnumerateTag (type, output);
 
 			// The write tag is listed for every enumeration type except Render.
-			if (type != EnumerateTagType.Render)
+			if (type != EnumerateTagType.Read)
 			{
 				output.Add(this.PropWriteTag.ID);
 			}

@@ -145,7 +145,7 @@ namespace Vallera.DalmeRio.Functions
 			else
 			{
 				// Double tags are rejected even though the tags were created for Bit data.
-				if( (DataTypes)v.Type == DataTypes.Double){
+				if( (DataTypes)v.Type == DataTypes.Float){
 					string outMsg = "["+ Caption + "]" + string.Format( msgResource.GetString("Msg3"), ((DataTypes)v.Type).ToString() );
 					outputMessage.Add(outMsg);
 					bRet = false;
@@ -171,7 +171,7 @@ namespace Vallera.DalmeRio.Functions
 			}
 			else 
 			{
-				if( (DataTypes)vWrite.Type == DataTypes.Double)
+				if( (DataTypes)vWrite.Type == DataTypes.Float)
 				{
 					string outMsg = "["+ Caption + "]" + string.Format( msgResource.GetString("Msg2"), ((DataTypes)vWrite.Type).ToString() );
 					outputMessage.Add(outMsg);

@@ -742,7 +742,7 @@ namespace Vallera.DalmeRio.Project
                 // Normal screens take the full device size, swapped for rotation 1 or 3. Popups
                 // keep their size and are shrunk only along an edge that is larger than the
                 // device.
-                if (screen.ScreenType != ScreenTypes.Popup)
+                if (screen.ScreenType != ScreenTypes.Window)
                 {
                     if (angle == 0 || angle == 2)
                     {
@@ -1066,7 +1066,7 @@ namespace Vallera.DalmeRio.Project
 
             foreach (BaseScreen screen in Screens)
             {
-                if (screen.ScreenType != ScreenTypes.Popup)
+                if (screen.ScreenType != ScreenTypes.Window)
                 {
                     if (rotationAngle == 0 || rotationAngle == 2)
                     {
@@ -1119,7 +1119,7 @@ namespace Vallera.DalmeRio.Project
 
             // A name search compares component names only and returns without looking at the
             // managers.
-            if (e.Type == SearchType.Name)
+            if (e.Type == SearchType.Component)
             {
                 SearchComponentName(e, pad);
                 return;
@@ -1157,7 +1157,7 @@ namespace Vallera.DalmeRio.Project
         {
             ArrayList list = new ArrayList();
 
-            if (e.Range == SearchRange.CurrentScreen)
+            if (e.Range == SearchRange.CurrentDocument)
             {
                 BaseComponent c = base.Screens.GetScreen(e.Page);
                 if (c != null)
@@ -1212,7 +1212,7 @@ namespace Vallera.DalmeRio.Project
         {
             ArrayList list = new ArrayList();
 
-            if (e.Range == SearchRange.CurrentScreen)
+            if (e.Range == SearchRange.CurrentDocument)
             {
                 BaseComponent c = base.Screens.GetScreen(e.Page);
                 if (c != null)

@@ -133,7 +133,7 @@ namespace Vallera.DalmeRio.Wizard
                 stream.Close();
             }
 
-            BaseScreen screen = _Project.CreateScreenInstance(ScreenTypes.Normal);
+            BaseScreen screen = _Project.CreateScreenInstance(ScreenTypes.BaseScreen);
             screen.Name = "Screen1";
             screen.PageCode = 1;
             screen.BackColor = Color.Black;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
@@ -15,7 +16,7 @@ namespace DevExpress.XtraGrid
     public class GridControl : UserControl, ISupportInitialize
     {
         internal readonly DataGridView Grid = new DataGridView();
-        private List<BaseView> _viewCollection = new List<BaseView>();
+        private ViewRepositoryCollection _viewCollection = new ViewRepositoryCollection();
         private List<RepositoryItem> _repositoryItems = new List<RepositoryItem>();
         private GridControlNavigator _embeddedNavigator = new GridControlNavigator();
         private BaseView _mainView;
@@ -47,7 +48,7 @@ namespace DevExpress.XtraGrid
             Controls.Add(Grid);
         }
 
-        public List<BaseView> ViewCollection
+        public ViewRepositoryCollection ViewCollection
         {
             get { return _viewCollection; }
         }

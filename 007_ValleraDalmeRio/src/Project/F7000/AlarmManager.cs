@@ -824,7 +824,7 @@ namespace Vallera.DalmeRio.Project.F7000
         {
             // Only tag searches apply. The value is compared with the Guid's default string form,
             // so it must match that format exactly.
-            if (e.Type != SearchType.Tag) return;
+            if (e.Type != SearchType.Variable) return;
             IResourceService ResConv = (IResourceService)ServiceManager.GetService("ResourceService");
             System.Resources.ResourceManager rm = ResConv.CreateResourceManager("Search.Alarm");
             SearchResultItem item = null;

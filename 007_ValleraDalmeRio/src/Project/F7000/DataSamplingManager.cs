@@ -464,7 +464,7 @@ namespace Vallera.DalmeRio.Project.F7000
         public void EnumerateTag(EnumerateTagType type, ArrayList output)
         {
             // Tags are reported for every type except Running.
-            if (type == EnumerateTagType.Running) return;
+            if (type == EnumerateTagType.Write) return;
             foreach (SamplingStructure s in _table)
             {
                 output.Add(s.ReadTag);
@@ -485,7 +485,7 @@ namespace Vallera.DalmeRio.Project.F7000
 
         public void Search(SearchArgument e, ArrayList outputList)
         {
-            if (e.Type != SearchType.Guid) return;
+            if (e.Type != SearchType.Variable) return;
 
             // Resource keys "1" to "5" label which field of the table matched the searched Guid.
             IResourceService service = (IResourceService)Service.ServiceManager.GetService("ResourceService");

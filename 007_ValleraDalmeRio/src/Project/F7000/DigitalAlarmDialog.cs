@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace Vallera.DalmeRio.Project.F7000
 {
 	/// <summary>
-	/// Dialog for one digital alarm: the bit tag and the state that sets it off, the page,
+	/// Dialog for one digital alarm: the bit tag and the state that sets it off (Detonate 0 to 5,
+	/// as the digital alarm list names them), the page,
 	/// grade, record flag, caption and explanation (current project language), notify tag and
 	/// filter groups. Setting DigitalAlarmDefine to null starts a new alarm.
 	/// </summary>
@@ -58,7 +59,7 @@ namespace Vallera.DalmeRio.Project.F7000
 				c.fInt = false; c.fDWord = false; c.fLong = false; c.fFloat = false; c.fString = false;
 			}
 			detonateCB.DropDownStyle = ComboBoxStyle.DropDownList;
-			detonateCB.Items.AddRange(new object[] { "OFF", "ON" });
+			detonateCB.Items.AddRange(new object[] { "None", "Rising edge", "Falling edge", "Both edges", "High (ON)", "Low (OFF)" });
 			gradeCB.DropDownStyle = ComboBoxStyle.DropDownList;
 			gradeCB.Items.AddRange(new object[] { "Message", "Warning", "Error" });
 			pageNUD.Maximum = 65535;
@@ -100,7 +101,7 @@ namespace Vallera.DalmeRio.Project.F7000
 				DigitalAlarmDefine source = _define == null ? new DigitalAlarmDefine() : _define;
 				int lang = _project.LangIndex;
 				tagCB.ChoiceVarId = source.Tag;
-				detonateCB.SelectedIndex = source.Detonate == 0 ? 0 : 1;
+				detonateCB.SelectedIndex = Math.Max(0, Math.Min(5, source.Detonate));
 				pageNUD.Value = Math.Max(0, Math.Min(65535, source.Page));
 				gradeCB.SelectedIndex = Math.Max(0, Math.Min(2, source.Grade));
 				recordCB.Checked = _define == null ? true : source.IsRecord;

@@ -210,7 +210,7 @@ namespace Vallera.DalmeRio.Project.F7000
 
 					// Side buttons can only be edited from a base screen; on any other screen type
 					// an informational message is shown instead.
-					if (surface.Frame.ScreenType != Vallera.DalmeRio.Component.ScreenTypes.SYS_BASESCREEN)
+					if (surface.Frame.ScreenType != Vallera.DalmeRio.Component.ScreenTypes.BaseScreen)
 					{
 						ResourceManager apprm= ServiceManager.ResourceService.GetResourceManager("MessageText");
 						ResourceManager comrm=ServiceManager.ResourceService.GetResourceManager("CommonText");  

@@ -138,7 +138,7 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			if( _frame.Enable_Monitor )
 			{
-				if( (type & EnumerateTagType.Variable) != 0 )
+				if( (type & EnumerateTagType.Read) != 0 )
 				{
 					output.Add(_frame.ReadTag);
 				}
@@ -147,7 +147,7 @@ namespace Vallera.DalmeRio.Project.F7000
 
 			if( _frame.Enable_Notify )
 			{
-				if( (type & EnumerateTagType.Label) != 0 )
+				if( (type & EnumerateTagType.Write) != 0 )
 				{
 					output.Add(_frame.WriteTag);
 				}
@@ -158,7 +158,7 @@ namespace Vallera.DalmeRio.Project.F7000
 
 		public void Search(Vallera.DalmeRio.SearchArgument e, System.Collections.ArrayList outputList)
 		{
-			if( e.Type != SearchType.CheckBit )
+			if( e.Type != SearchType.Variable )
 				return;
 
 			IResourceService _resource = (IResourceService) ServiceManager.GetService("ResourceService");

@@ -111,7 +111,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			const int VERSION = 2000;
 			
 			PersistentWriter bw = new PersistentWriter(s, Encoding.Unicode);
-			PersistentArgs pArgs = new PersistentArgs(PersistentAction.Write);
+			PersistentArgs pArgs = new PersistentArgs(PersistentAction.Save);
 			
 			//識別碼
 			bw.Write("RecipeTable");
@@ -155,7 +155,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			_recipeTable.Clear();
 			
 			PersistentReader br = new PersistentReader(s, Encoding.Unicode);
-			PersistentArgs pArgs = new PersistentArgs(PersistentAction.Read);
+			PersistentArgs pArgs = new PersistentArgs(PersistentAction.Load);
 			//識別碼
 			if ( br.ReadString() != "RecipeTable" )	throw new Exception("配方表資料 字串識別碼不符!");
 			//資料長度

@@ -233,7 +233,7 @@ namespace Vallera.DalmeRio.Project.F7000 {
 
         public void Search(SearchArgument e, ArrayList outputList) {
             // Only tag searches apply. Each scheduler and its action append their own matches.
-            if(e.Type!=SearchType.Tag)
+            if(e.Type!=SearchType.Variable)
                 return;
             IDictionaryEnumerator myenumerator = this.ScheduleData.GetEnumerator();
             while (myenumerator.MoveNext()) {

@@ -6,6 +6,7 @@ namespace Vallera.DalmeRio.Project.F7000
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
+    using DevExpress.XtraGrid.Repository;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
     using Vallera.DalmeRio.Component;
@@ -316,7 +317,7 @@ namespace Vallera.DalmeRio.Project.F7000
             this.comboBoxEdit1.Properties.Items.Clear();
             foreach (BaseScreen screen in screens)
             {
-                if (ScreenTypes.Phone == screen.ScreenType)
+                if (ScreenTypes.Dialog == screen.ScreenType)
                 {
                     this.comboBoxEdit1.Properties.Items.Add(screen.PageCode);
                 }

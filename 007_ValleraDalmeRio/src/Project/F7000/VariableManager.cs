@@ -954,7 +954,7 @@ namespace Vallera.DalmeRio.Project.F7000
 
 		public void Search(SearchArgument e, ArrayList outputList)
 		{
-			if (e.Type != SearchType.VariableID)
+			if (e.Type != SearchType.Variable)
 			{
 				return;
 			}
