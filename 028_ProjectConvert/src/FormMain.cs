@@ -47,6 +47,9 @@ namespace ProjectConvert
             ServiceManager.AddService(ControllerManager.Controller, "ControllerManager");      
             ServiceManager.AddService(HmiManager.Hmi, "HmiManager");
             ServiceManager.AddService(factory, "ComponentService"); 
+            // F7Project's language managers read the UI language (ENG unless set) through these.
+            ServiceManager.AddService(new PropertyService(), "PropertyService");
+            ServiceManager.AddService(new WorkbenchService(), "WorkbenchService");
             // 初始化服務系統必須在所有元件被建立後
             ServiceManager.InitializeServiceSubsystem();
 

@@ -38,6 +38,7 @@ namespace UpdateFirmware
 			close.Dock = DockStyle.Bottom;
 			close.Click += delegate { Close(); };
 			Controls.Add(close);
+			ActiveControl = close;
 		}
 
 		[STAThread]
