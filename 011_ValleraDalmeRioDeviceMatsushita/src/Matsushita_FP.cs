@@ -4,9 +4,9 @@ namespace Vallera.DalmeRio.Device.Matsushita
     using System.Data;
 
     /// <summary>
-    /// Matsushita FP series. Its description file names the relay and register memory devices
-    /// (word number plus one hex bit digit, e.g. X12A), which this plug-in compiles in from part
-    /// 010; there is no address dialog, so ShowDialog keeps the base behaviour (Cancel).
+    /// Matsushita FP series. Its description file names this part's relay and register memory
+    /// devices (word number plus one hex bit digit, e.g. X12A); there is no address dialog, so
+    /// ShowDialog keeps the base behaviour (Cancel).
     /// </summary>
     public class Matsushita_FP : AbstractController
     {

@@ -12,16 +12,10 @@ namespace Vallera.Tests.Core
 {
 	public class ComponentTests
 	{
-		/// <summary>The component service as the designer registers it, with the core's own classes.</summary>
+		/// <summary>The component service as the designer registers it, with the designer's ClassRegister.xml.</summary>
 		static void RegisterComponents()
 		{
-			if (ServiceManager.GetService("ComponentService") != null)
-				return;
-			ComponentService cs = new ComponentService();
-			cs.LoadFromXml(new MemoryStream(Encoding.UTF8.GetBytes(
-				"<Objects><object ID=\"F7_Screen\"><Dll>Vallera.DalmeRio.dll</Dll><Builder>Vallera.DalmeRio.Component.BaseScreenBuilder</Builder></object>" +
-				"<object ID=\"F7_GroupContainer\"><Dll>Vallera.DalmeRio.dll</Dll><Builder>Vallera.DalmeRio.GroupContainerBuilder</Builder></object></Objects>")));
-			ServiceManager.AddService(cs, "ComponentService");
+			Designer.Start();
 		}
 
 		static BaseComponent Create(string id)
@@ -55,7 +49,7 @@ namespace Vallera.Tests.Core
 			BaseComponent[] loaded = new PersistentHelper().LoadFromStream(new PersistentReader(ms),
 				new ComponentPersistentArgs(PersistentAction.Load, null));
 
-			BaseScreen copy = Assert.IsType<BaseScreen>(Assert.Single(loaded));
+			BaseScreen copy = Assert.IsAssignableFrom<BaseScreen>(Assert.Single(loaded));
 			Assert.Equal(screen.Guid, copy.Guid);
 			Assert.Equal("Main", copy.Name);
 			Assert.Equal(3, copy.PageCode);

@@ -18,7 +18,7 @@ namespace Vallera.Tests.Drivers
 		{
 			lock (loadLock)
 			{
-				if (!loaded)
+				if (!loaded && ControllerManager.Controller[65286] == null)	// the project tests may have loaded it
 				{
 					// The designer's own PLC.xml (025_Vallera/src/Resource), copied beside the tests.
 					ControllerManager.Controller.LoadFromStream(File.OpenRead("PLC.xml"));
@@ -33,7 +33,7 @@ namespace Vallera.Tests.Drivers
 		[InlineData(61442, Word, "PV", "XYZ")]				// TOHO
 		[InlineData(61443, Word, "W2047", "W2048")]		// OEMax
 		[InlineData(61444, Word, "D4999", "D5000")]		// LG
-		[InlineData(61445, Word, "DT100", "DT32765")]		// Matsushita
+		[InlineData(61445, Bit, "X109F", "X1100")]		// Matsushita
 		[InlineData(61446, Word, "DM100", "DM65535")]		// Keyence
 		[InlineData(61447, Word, "D100", "D8512")]			// Vigor
 		[InlineData(61448, Word, "VW10", "VW10239")]		// Siemens S7-200
@@ -42,7 +42,7 @@ namespace Vallera.Tests.Drivers
 		[InlineData(61452, Word, "D100", "D8256")]			// Mitsubishi FX
 		[InlineData(61456, Bit, "X7FF", "X800")]			// Mitsubishi A
 		[InlineData(61440, Word, "4x100", "4x65536")]		// ModBus RTU
-		[InlineData(61459, Word, "D32767", "D32768")]		// Omron
+		[InlineData(61459, Bit, "CIO6143.15", "CIO6143.16")]	// Omron
 		[InlineData(65286, Word, "SYS3", "SYS10")]			// the panel's own memory
 		[InlineData(61462, Word, "%MW1.100", "%MW10.512")]	// Fuji SPH
 		public void DriverAcceptsValidAddressAndRefusesOutOfRange(int id, int type, string valid, string refused)

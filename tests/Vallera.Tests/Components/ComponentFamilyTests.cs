@@ -1,0 +1,198 @@
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using Vallera.DalmeRio;
+using Vallera.DalmeRio.Compiler;
+using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Project;
+using Vallera.DalmeRio.Project.F7000;
+using Vallera.DalmeRio.Service;
+using Xunit;
+
+namespace Vallera.Tests.Components
+{
+	public class ComponentFamilyTests
+	{
+		/// <summary>A component made by its Builder from its ClassRegister id, placed at (10,20) 100x60 on the project's screen.</summary>
+		static T Build<T>(F7Project project, string classId, string name) where T : BaseComponent
+		{
+			T c = (T)ServiceManager.ComponentService.CreateObject(classId, project);
+			c.Name = name;
+			c.Transform(new Point(10, 20), new Size(100, 60));
+			c.Parent = project.Screens[0];
+			return c;
+		}
+
+		static T Reload<T>(T c) where T : BaseComponent
+		{
+			MemoryStream ms = new MemoryStream();
+			new PersistentHelper().SaveToStream(new BaseComponent[] { c }, new PersistentWriter(ms), new ComponentPersistentArgs(PersistentAction.Save, null));
+			ms.Position = 0;
+			T copy = Assert.IsType<T>(Assert.Single(new PersistentHelper().LoadFromStream(new PersistentReader(ms), new ComponentPersistentArgs(PersistentAction.Load, null))));
+			Assert.Equal(c.Name, copy.Name);
+			Assert.Equal(c.Bounds, copy.Bounds);
+			return copy;
+		}
+
+		static bool Check(F7Project project, BaseComponent c)
+		{
+			Designer.Messages.Clear();
+			return ((BaseComponentChecked)ServiceManager.ComponentService.CreateCheck(c.ClassID)).Checked(project, c);
+		}
+
+		/// <summary>Compiles the project and reads the screen's one component in Screen.dat up to its own fields.</summary>
+		static BinaryReader CompiledBody(F7Project project, int objectId, string name)
+		{
+			Designer.Compile(project);
+			BinaryReader r = Designer.Output("Screen.dat");
+			r.ReadBytes(12);					// version, screen count, the screen's object id
+			r.ReadBytes(r.ReadInt32());		// the screen's body
+			Assert.Equal(1, r.ReadInt32());		// its components
+			Assert.Equal(objectId, r.ReadInt32());
+			r.ReadInt32();						// body length
+			Assert.Equal(1000, r.ReadInt32());
+			Assert.Equal(name, Designer.ReadText(r));
+			Assert.Equal(new[] { 10, 20, 100, 60 }, new[] { r.ReadInt32(), r.ReadInt32(), r.ReadInt32(), r.ReadInt32() });
+			r.ReadBytes(25 * 4);				// the common component block
+			return r;
+		}
+
+		[Fact]
+		public void CircleKeepsPenAndBrushAndCompilesItsSizeVariable()
+		{
+			F7Project project = Designer.NewProject();
+			Variable size = Designer.AddVariable(project, "Size", DataTypes.Word, "LW5");
+			SF_Circle circle = Build<SF_Circle>(project, "F7_Circle", "Lamp");
+			circle.PropPen.ForeColor = Color.Red;
+			circle.PropPen.Width = 3;
+			circle.PropBrush.ForeColor = Color.Lime;
+			circle.PropSizeOffset.H_IsUse = true;
+
+			SF_Circle copy = Reload(circle);
+			Assert.Equal(Color.Red.ToArgb(), copy.PropPen.ForeColor.ToArgb());
+			Assert.Equal(3, copy.PropPen.Width);
+			Assert.Equal(Color.Lime.ToArgb(), copy.PropBrush.ForeColor.ToArgb());
+			Assert.True(copy.PropSizeOffset.H_IsUse);
+
+			Assert.False(Check(project, circle));
+			Assert.Contains("Lamp: the horizontal size variable does not exist.", Designer.Messages);
+			circle.PropSizeOffset.H_VarTag.ID = size.ID;
+			Assert.True(Check(project, circle));
+
+			BinaryReader r = CompiledBody(project, 24, "Lamp");
+			Assert.Equal(1001, r.ReadInt32());
+			Assert.Equal(0x0000FF, r.ReadInt32());	// pen colour, red in the low byte
+			r.ReadBytes(4 * 6);
+			Assert.Equal(1, r.ReadInt32());			// horizontal size offset in use
+			Assert.Equal(1, r.ReadInt32());			// with the VarID of "Size"
+		}
+
+		[Fact]
+		public void BitSwitchNeedsAReadVariableAndCompilesIt()
+		{
+			F7Project project = Designer.NewProject();
+			Variable motor = Designer.AddVariable(project, "Motor", DataTypes.Bit, "LW3.2");
+			SF_BitSwitch sw = Build<SF_BitSwitch>(project, "F7_BitSwitch", "Start");
+			sw.PropSwitchType = BitSwitchType.Toggle;
+
+			Assert.False(Check(project, sw));
+			Assert.Contains("Start: the read variable does not exist.", Designer.Messages);
+			sw.PropReadTag.ID = motor.ID;
+			Assert.True(Check(project, sw));
+			Assert.Equal(motor.ID, sw.PropWriteTag.ID);	// the write variable falls back to the read one
+
+			SF_BitSwitch copy = Reload(sw);
+			Assert.Equal(BitSwitchType.Toggle, copy.PropSwitchType);
+			Assert.Equal(motor.ID, copy.PropReadTag.ID);
+
+			BinaryReader r = CompiledBody(project, new SF_BitSwitchCompiler().GetObjectID(sw), "Start");
+			r.ReadBytes(10 * 4);					// version, surface, colours, alignment
+			Assert.Equal(1, r.ReadInt32());			// the read variable's VarID
+		}
+
+		[Fact]
+		public void NumericNeedsAReadVariableAndCompilesItForReadAndWrite()
+		{
+			F7Project project = Designer.NewProject();
+			Variable count = Designer.AddVariable(project, "Count", DataTypes.Word, "LW7");
+			SF_Numeric numeric = Build<SF_Numeric>(project, "F7_Numeric", "Counter");
+			numeric.PropNumeric.TypeChoice = NumericOperateMode.ReadWrite;
+			numeric.PropNumeric.NumericLength = 6;
+			numeric.PropNumeric.DotSite = 2;
+
+			Assert.False(Check(project, numeric));
+			Assert.Contains("Counter: the read variable is not set.", Designer.Messages);
+			numeric.PropReadTag.ID = count.ID;
+			Assert.True(Check(project, numeric));
+
+			SF_Numeric copy = Reload(numeric);
+			Assert.Equal(NumericOperateMode.ReadWrite, copy.PropNumeric.TypeChoice);
+			Assert.Equal(new[] { 6, 2 }, new[] { copy.PropNumeric.NumericLength, copy.PropNumeric.DotSite });
+			Assert.Equal(count.ID, copy.PropReadTag.ID);
+
+			BinaryReader r = CompiledBody(project, new SF_NumericCompiler().GetObjectID(numeric), "Counter");
+			Assert.Equal(1005, r.ReadInt32());
+			r.ReadBytes(9 * 4);						// text and range colours
+			Assert.Equal(new[] { 6, 2 }, new[] { r.ReadInt32(), r.ReadInt32() });
+			r.ReadBytes(4 * 4);						// display type, alignment, mode, zero fill
+			Assert.Equal(new[] { 1, 1 }, new[] { r.ReadInt32(), r.ReadInt32() });	// the read variable for reading and writing
+		}
+
+		[Fact]
+		public void LabelKeepsItsTextAndShadowAndCompilesThemPerLanguage()
+		{
+			F7Project project = Designer.NewProject();
+			SF_Label label = Build<SF_Label>(project, "F7_Label", "Title");
+			label.PropText.Text[0] = "Hello";
+			label.PropShadow.IsUse = true;
+			label.PropShadow.Offset_X = 3;
+
+			SF_Label copy = Reload(label);
+			Assert.Equal("Hello", copy.PropText.Text[0]);
+			Assert.True(copy.PropShadow.IsUse);
+			Assert.Equal(3, copy.PropShadow.Offset_X);
+			Assert.True(Check(project, label));
+
+			BinaryReader r = CompiledBody(project, new SF_LabelCompiler().GetObjectID(label), "Title");
+			r.ReadBytes(4 * 4);						// version, colours, transparency
+			Assert.Equal(1, r.ReadInt32());			// shadow in use
+			r.ReadInt32();
+			Assert.Equal(3, r.ReadInt32());
+			r.BaseStream.Position = r.BaseStream.Length - 4 * 4 - 12;	// the texts end the record, before its child count
+			Assert.Equal(1, r.ReadInt32());			// one language
+			Assert.Equal("Hello", Designer.ReadText(r));
+			Assert.Equal(0, r.ReadInt32());
+		}
+
+		[Fact]
+		public void ShapesAreHitOnTheirOutlineOrFillAndPaintThere()
+		{
+			F7Project project = Designer.NewProject();
+			SF_Circle circle = Build<SF_Circle>(project, "F7_Circle", "C");
+			circle.PropBrush.FillStyle = 1;
+			SF_Line line = (SF_Line)ServiceManager.ComponentService.CreateObject("F7_Line", project);
+			line.VectorPoints = new[] { new PointF(0, 0), new PointF(1, 1) };
+			line.Transform(new Point(10, 20), new Size(100, 60));
+			line.PropPen.Width = 3;
+			SF_Polygon polygon = (SF_Polygon)ServiceManager.ComponentService.CreateObject("F7_Polygon", project);
+			polygon.VectorPoints = new ArrayList { new PointF(0, 0), new PointF(1, 0), new PointF(1, 1) };
+			polygon.Transform(new Point(10, 20), new Size(100, 60));
+			polygon.PropPen.Width = 3;
+
+			// screen points: inside the shape, inside the bounds but off the shape, outside the bounds
+			Assert.Equal(new[] { true, false, false }, new[] { circle.IsRegion(new Point(60, 50)), circle.IsRegion(new Point(11, 21)), circle.IsRegion(new Point(200, 50)) });
+			Assert.Equal(new[] { true, false, false }, new[] { line.IsRegion(new Point(60, 50)), line.IsRegion(new Point(100, 25)), line.IsRegion(new Point(5, 5)) });
+			Assert.Equal(new[] { true, false, false }, new[] { polygon.IsRegion(new Point(60, 20)), polygon.IsRegion(new Point(30, 60)), polygon.IsRegion(new Point(5, 5)) });
+
+			foreach (BaseComponent shape in new BaseComponent[] { circle, line, polygon })
+			{
+				Bitmap bmp = new Bitmap(100, 60);
+				using (Graphics g = Graphics.FromImage(bmp))
+					shape.Paint(new DrawingEventArgs(g, new Size(10, 10), false, new Rectangle(0, 0, 100, 60), DrawMode.Design, project));
+				Point on = shape == polygon ? new Point(50, 1) : new Point(50, 30);
+				Assert.True(bmp.GetPixel(on.X, on.Y).A != 0, shape.GetType().Name);
+				Assert.Equal(0, bmp.GetPixel(shape == polygon ? 20 : 1, shape == polygon ? 40 : 58).A);
+			}
+		}
+	}
+}
