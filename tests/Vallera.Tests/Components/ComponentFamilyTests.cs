@@ -139,6 +139,32 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void BarGraphNeedsAReadVariableAndCompilesItAndItsRange()
+		{
+			F7Project project = Designer.NewProject();
+			Variable level = Designer.AddVariable(project, "Level", DataTypes.Word, "LW9");
+			SF_BarGraph bar = Build<SF_BarGraph>(project, "F7_BarGraph", "Tank");
+			bar.PropBarGraph.BarGraphDirec = Vallera.DalmeRio.Property.Directions.Up;
+			bar.NormalnNmberRange.Max_Constant = 500;
+
+			Assert.False(Check(project, bar));
+			Assert.Contains("Tank: the read variable does not exist.", Designer.Messages);
+			bar.PropReadTag.ID = level.ID;
+			Assert.True(Check(project, bar));
+
+			SF_BarGraph copy = Reload(bar);
+			Assert.Equal(Vallera.DalmeRio.Property.Directions.Up, copy.PropBarGraph.BarGraphDirec);
+			Assert.Equal(500m, copy.NormalnNmberRange.Max_Constant);
+			Assert.Equal(level.ID, copy.PropReadTag.ID);
+
+			BinaryReader r = CompiledBody(project, new SF_BarGraphCompiler().GetObjectID(bar), "Tank");
+			r.ReadInt32();							// version
+			Assert.Equal(new[] { 1, 1 }, new[] { r.ReadInt32(), r.ReadInt32() });	// direction up, VarID of "Level"
+			r.ReadBytes(2 * 4);						// maximum and minimum kinds
+			Assert.Equal(500u, r.ReadUInt32());		// the maximum, unsigned as the word variable
+		}
+
+		[Fact]
 		public void LabelKeepsItsTextAndShadowAndCompilesThemPerLanguage()
 		{
 			F7Project project = Designer.NewProject();
@@ -158,7 +184,7 @@ namespace Vallera.Tests.Components
 			Assert.Equal(1, r.ReadInt32());			// shadow in use
 			r.ReadInt32();
 			Assert.Equal(3, r.ReadInt32());
-			r.BaseStream.Position = r.BaseStream.Length - 4 * 4 - 12;	// the texts end the record, before its child count
+			r.BaseStream.Position = r.BaseStream.Length - 24;	// the texts end the record, before its child count
 			Assert.Equal(1, r.ReadInt32());			// one language
 			Assert.Equal("Hello", Designer.ReadText(r));
 			Assert.Equal(0, r.ReadInt32());
