@@ -55,7 +55,7 @@ namespace DevExpress.XtraBars
         public int Offset
         {
             get { return _offset; }
-            set { _offset = value; Relayout(); }
+            set { if (_offset == value) return; _offset = value; Relayout(); }
         }
 
         public string Text
@@ -74,6 +74,8 @@ namespace DevExpress.XtraBars
             get { return _visible; }
             set
             {
+                if (_visible == value)
+                    return;
                 _visible = value;
                 if (Strip != null)
                     Strip.Visible = value;

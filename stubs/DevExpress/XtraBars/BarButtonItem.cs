@@ -28,7 +28,7 @@ namespace DevExpress.XtraBars
         public bool Down
         {
             get { return _down; }
-            set { _down = value; Update(); }
+            set { if (_down == value) return; _down = value; Update(); }
         }
 
         protected internal override void OnClick()

@@ -22,7 +22,7 @@ namespace DevExpress.XtraBars
         public int Width
         {
             get { return _width; }
-            set { _width = value; Update(); }
+            set { if (_width == value) return; _width = value; Update(); }
         }
 
         public object EditValue

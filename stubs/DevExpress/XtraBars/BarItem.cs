@@ -43,37 +43,51 @@ namespace DevExpress.XtraBars
         public string Caption
         {
             get { return _caption; }
-            set { _caption = value == null ? "" : value; Update(); }
+            set
+            {
+                string caption = value == null ? "" : value;
+                if (caption == _caption)
+                    return;
+                _caption = caption;
+                Update();
+            }
         }
 
         public string Hint
         {
             get { return _hint; }
-            set { _hint = value == null ? "" : value; Update(); }
+            set
+            {
+                string hint = value == null ? "" : value;
+                if (hint == _hint)
+                    return;
+                _hint = hint;
+                Update();
+            }
         }
 
         public bool Enabled
         {
             get { return _enabled; }
-            set { _enabled = value; Update(); }
+            set { if (_enabled == value) return; _enabled = value; Update(); }
         }
 
         public BarItemVisibility Visibility
         {
             get { return _visibility; }
-            set { _visibility = value; Update(); }
+            set { if (_visibility == value) return; _visibility = value; Update(); }
         }
 
         public int ImageIndex
         {
             get { return _imageIndex; }
-            set { _imageIndex = value; Update(); }
+            set { if (_imageIndex == value) return; _imageIndex = value; Update(); }
         }
 
         public BarShortcut ItemShortcut
         {
             get { return _itemShortcut; }
-            set { _itemShortcut = value; Update(); }
+            set { if (_itemShortcut == value) return; _itemShortcut = value; Update(); }
         }
 
         /// <summary>Raises ItemClick with the item as sender.</summary>

@@ -14,19 +14,19 @@ namespace DevExpress.XtraBars
         public BarStaticItemSize AutoSize
         {
             get { return _autoSize; }
-            set { _autoSize = value; Update(); }
+            set { if (_autoSize == value) return; _autoSize = value; Update(); }
         }
 
         public StringAlignment TextAlignment
         {
             get { return _textAlignment; }
-            set { _textAlignment = value; Update(); }
+            set { if (_textAlignment == value) return; _textAlignment = value; Update(); }
         }
 
         public int Width
         {
             get { return _width; }
-            set { _width = value; Update(); }
+            set { if (_width == value) return; _width = value; Update(); }
         }
 
         protected internal override ToolStripItem CreateStripItem(bool inMenu)

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress DevExpress.XtraEditors.Controls.ComboBoxItemCollection, written from this project's callers.
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 
 namespace DevExpress.XtraEditors.Controls
@@ -11,6 +12,13 @@ namespace DevExpress.XtraEditors.Controls
         internal event EventHandler Changed;
 
         public void AddRange(object[] items)
+        {
+            foreach (object item in items)
+                Items.Add(Own(item));
+            OnChanged();
+        }
+
+        public void AddRange(ICollection items)
         {
             foreach (object item in items)
                 Items.Add(Own(item));
