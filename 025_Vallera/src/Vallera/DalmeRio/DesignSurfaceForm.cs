@@ -133,8 +133,8 @@ namespace Vallera.DalmeRio
 			// The grid size defaults to 8 by 8 when no setting is stored.
 			int gridWidth =  (int)ps.GetProperty("DesignSurface_GridSize_Width",(int)8);
 			int gridHeight =  (int)ps.GetProperty("DesignSurface_GridSize_Height",(int)8);
-			int displayGrid = (int)ps.GetProperty("DesignSurface_DisplayGrid",(bool)true);
-			int snapToGrid = (int)ps.GetProperty("DesignSurface_SnapToGrid",(bool)true);
+			int displayGrid = Convert.ToInt32(ps.GetProperty("DesignSurface_DisplayGrid",(bool)true));
+			int snapToGrid = Convert.ToInt32(ps.GetProperty("DesignSurface_SnapToGrid",(bool)true));
             int defaultMode = (int)ps.GetProperty("DesignSurface_DefaultMode", (int)1);
 			designSurface1.Project = project;
 			designSurface1.DataChanged += new EventHandler(designSurface1_DataChanged);

@@ -132,7 +132,7 @@ namespace Vallera.DalmeRio
 			{
 				// The plug-in file is resolved relative to the application's startup folder; any
 				// load or creation failure yields null instead of an exception.
-				Assembly DLLAssembly = Assembly.LoadFile(PluInPath + "\\" + node.FileName);
+				Assembly DLLAssembly = Assembly.LoadFile(Path.Combine(PluInPath, node.FileName));
 				Type MyClass = DLLAssembly.GetType(node.ClassType);
 			            
 				act =(ICommand)Activator.CreateInstance(MyClass);

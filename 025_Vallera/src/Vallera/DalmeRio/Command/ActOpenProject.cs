@@ -81,8 +81,8 @@ namespace Vallera.DalmeRio.Command
 
             ProcessStartInfo info = new ProcessStartInfo();
             info.Arguments = language+" " + mailID+" \"" + filename + "\" \"" + newfile+"\"";
-            info.FileName = System.Windows.Forms.Application.StartupPath + @"\Convert\ProjectConvert.exe";
-            info.WorkingDirectory = System.Windows.Forms.Application.StartupPath + @"\Convert\";
+            info.FileName = (System.Windows.Forms.Application.StartupPath + @"\Convert\ProjectConvert.exe").Replace('\\', Path.DirectorySeparatorChar);
+            info.WorkingDirectory = (System.Windows.Forms.Application.StartupPath + @"\Convert\").Replace('\\', Path.DirectorySeparatorChar);
 
             BusyForm frm = new BusyForm();
             WaitProcessThread obj = new WaitProcessThread();
