@@ -143,7 +143,7 @@ namespace Vallera.DalmeRio.Device
 			{
 				if (_controller == null)
 				{
-					Assembly ass = Assembly.LoadFile(Application.StartupPath + "\\" + _dllFile);
+					Assembly ass = Assembly.LoadFile(Path.Combine(Application.StartupPath, _dllFile));
 					Type ty = ass.GetType(_className);
 					object[] args = new object[]{_plcID, _company, _model, _informationFile};
 					// The driver class needs a constructor taking (int, string, string, string) in

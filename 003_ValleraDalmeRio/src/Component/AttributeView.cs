@@ -117,7 +117,7 @@ namespace Vallera.DalmeRio.Component
 			{
 				// The DLL path is resolved relative to the application's startup folder, not the
 				// current directory.
-				Assembly asm = Assembly.LoadFile(Application.StartupPath+"\\"+an.Link.Dll);
+				Assembly asm = Assembly.LoadFile(System.IO.Path.Combine(Application.StartupPath, an.Link.Dll));
 				Type t = asm.GetType(an.Link.ClassType);
 				c = Activator.CreateInstance(t) as Control;
 				// New panels start hidden and are shown only once they are docked into panel1 in

@@ -210,7 +210,7 @@ namespace Vallera.DalmeRio.Design
             ObjectStorage myData = new ObjectStorage(1, stream);
 
 			// true keeps the data on the clipboard after this application exits.
-			Clipboard.SetDataObject(myData,true);
+			Clipboard.SetDataObject(new DataObject(myData),true);
 			// Resetting the offset means the first paste after a copy lands 8 pixels right and
 			// down from the originals.
 			Offset=new Point(0,0);

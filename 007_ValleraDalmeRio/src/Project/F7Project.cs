@@ -652,9 +652,9 @@ namespace Vallera.DalmeRio.Project
             {
                 DirectoryTool.CopyContent(ApplicationDirectory + @"\Output\Project", tempRuntimePath, false);
                 ProcessStartInfo linuxInfo = new ProcessStartInfo();
-                linuxInfo.Arguments = tempRuntimePath + @"\";
+                linuxInfo.Arguments = tempRuntimePath + Path.DirectorySeparatorChar;
                 linuxInfo.FileName = ApplicationDirectory + @"\HMI\Simulate_Linux\HmiRT.exe";
-                linuxInfo.WorkingDirectory = ApplicationDirectory + @"\HMI\Simulate_Linux\";
+                linuxInfo.WorkingDirectory = (ApplicationDirectory + @"\HMI\Simulate_Linux\").Replace('\\', Path.DirectorySeparatorChar);
 
 
                 XmlDocument xmlDoc = new XmlDocument();
@@ -705,7 +705,7 @@ namespace Vallera.DalmeRio.Project
             ProcessStartInfo info = new ProcessStartInfo();
             info.Arguments = cmdline;
             info.FileName = ApplicationDirectory + @"\HMI\Simulate\HmiExecute.exe";
-            info.WorkingDirectory = ApplicationDirectory + @"\HMI\Simulate\";
+            info.WorkingDirectory = (ApplicationDirectory + @"\HMI\Simulate\").Replace('\\', Path.DirectorySeparatorChar);
 
             _simulateProcess = Process.Start(info);
             _entrySimulateMode = false;        

@@ -24,6 +24,8 @@ namespace DevExpress.XtraBars
         {
             Bars.Add(bar);
             Controls.Add(strip);
+            // items added later (the MDI child's window menu items of a MenuStrip) widen the bar
+            strip.ItemAdded += delegate { PerformLayout(); };
             PerformLayout();
         }
 

@@ -179,7 +179,8 @@ namespace Vallera.DalmeRio
 		{
 			// Each handler is detached with a new delegate. This works because delegate removal
 			// matches on target and method, not on the delegate instance.
-			if(disposing)
+			// Mono disposes a closed MDI child twice; the second call finds the project dropped.
+			if(disposing && _project != null)
 			{
                 _project.Closed -= new EventHandler(_project_Closed);
                 _project.HmiChanged -= new EventHandler(_project_HmiChanged);

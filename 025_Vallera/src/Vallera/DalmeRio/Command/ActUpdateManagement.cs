@@ -39,7 +39,7 @@ namespace Vallera.DalmeRio.Command
 
             Info.FileName = startPath + @"\Management\UpdateFirmware.exe";
 
-            Info.WorkingDirectory = startPath + @"\Management\";
+            Info.WorkingDirectory = (startPath + @"\Management\").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 
             // If the updater is not installed under the application folder, the command quietly
             // does nothing.

@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio.Command
 		{
 			// The recipe editor is expected next to the application executable.
 			string path = Application.StartupPath + "\\RecipeEditor.exe";
-			System.Diagnostics.Process.Start(path);
+			System.Diagnostics.Process.Start(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 		}
 	}
 
