@@ -1,0 +1,94 @@
+using System;
+using System.Drawing;
+using System.IO;
+using Vallera.DalmeRio;
+using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Project;
+using Vallera.DalmeRio.Project.F7000;
+using Vallera.DalmeRio.Service;
+using Xunit;
+
+namespace Vallera.Tests.Managers11
+{
+	/// <summary>The project's managers and the part library, through the classes their editors use.</summary>
+	public class ManagerTests
+	{
+		[Fact]
+		public void RecipeListCompilesIntoItsRows()
+		{
+			F7Project project = Designer.NewProject();
+			Variable v = Designer.AddVariable(project, "Speed", DataTypes.Word, "LW12");
+			RecipeTable recipe = ((RecipeManager)project.GetManager("RecipeManager")).NewRecipeTable(1);
+			recipe.Name = "Oven";
+			RecipeColumn column = recipe.NewColumn();
+			column.Variable = v.ID;
+			column.Fractional = 1;
+			RecipeRow row = recipe.NewRow();
+			row.Name = "First";
+			row.SetValue(column, 12.3m);
+
+			Designer.Compile(project);
+			BinaryReader data = Designer.Output("Recipe000.dat");
+			Assert.Equal(1000, data.ReadInt32());
+			Assert.Equal(1, data.ReadInt32());			// rows
+			Assert.Equal("First", Designer.ReadText(data));
+			Assert.Equal(123u, data.ReadUInt32());		// 12.3 with one decimal place
+		}
+
+		[Fact]
+		public void MqttTopicSurvivesSaveAndLoad()
+		{
+			F7Project project = Designer.NewProject();
+			Variable v = Designer.AddVariable(project, "Level", DataTypes.Word, "LW20");
+			MqttManager mm = (MqttManager)project.GetManager("MqttManager");
+			MQConnection c = new MQConnection();
+			c.ConnectionID = "Broker";
+			c.BrokerIP = "127.0.0.1";
+			c.BrokerPort = 1883;
+			mm.AddMQConnection(c);
+			MQSubTopic t = new MQSubTopic();
+			t.TopicID = "T1";
+			t.Topic = "plant/level";
+			t.ConnectionGuid = c.Guid;
+			t.TopicQoS = 1;
+			t.TopicVariableID = v.ID;
+			mm.AddMQSubTopic(t);
+			string file = Path.GetTempFileName();
+			Assert.True(project.SaveToFile(file));
+
+			F7Project loaded = new F7Project();
+			Assert.True(loaded.LoadFromFile(file));
+			File.Delete(file);
+			MqttManager copy = (MqttManager)loaded.GetManager("MqttManager");
+			MQSubTopic topic = Assert.Single(copy.MQSubTopics);
+			Assert.Equal("plant/level", topic.Topic);
+			Assert.Equal(1, topic.TopicQoS);
+			Assert.Equal(v.ID, topic.TopicVariableID);
+			Assert.Equal("127.0.0.1", copy.GetMQConnection(topic.ConnectionGuid).BrokerIP);
+		}
+
+		[Fact]
+		public void LibrarySavedAndLoadedBackHoldsItsPart()
+		{
+			F7Project project = Designer.NewProject();
+			SF_Component circle = (SF_Component)ServiceManager.ComponentService.CreateObject("F7_Circle", project);
+			circle.Name = "Lamp";
+			circle.Parent = project.Screens[0];
+			PartLibrary library = new PartLibrary();
+			library.Name = "Mine";
+			Assert.True(library.New_Catalog("Lamps").Add_Part(project, "Red lamp", new Bitmap(16, 16), new BaseComponent[] { circle }));
+			MemoryStream ms = new MemoryStream();
+			library.SaveToStream(ms);
+
+			PartLibrary loaded = new PartLibrary();
+			ms.Position = 0;
+			Assert.True(loaded.LoadFromStream(ms));
+			Assert.Equal("Mine", loaded.Name);
+			Part part = loaded.Get_Catalog("Lamps").Get_Part("Red lamp");
+			Assert.NotNull(part);
+			BaseComponent copy = Assert.Single(part.CreatePart(project.Screens));
+			Assert.Equal(circle.GetType(), copy.GetType());
+			Assert.Equal(circle.Size, copy.Size);
+		}
+	}
+}

@@ -1,0 +1,245 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Vallera.DalmeRio;
+using Vallera.DalmeRio.Command;
+using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Project;
+using Vallera.DalmeRio.Project.F7000;
+using Vallera.DalmeRio.Service;
+using Vallera.DalmeRio.ToolBox;
+using Vallera.DalmeRio.UI;
+using Xunit;
+
+namespace Vallera.Tests.Screens9
+{
+	/// <summary>Placing and editing components on a screen, as the design window does it (issue 9).</summary>
+	public class DesignSurfaceTests
+	{
+		/// <summary>The search pad the project's Search fills.</summary>
+		class SearchPad : Control, ISearchPad, IPadView
+		{
+			public readonly List<SearchResultItem> Items = new List<SearchResultItem>();
+			public string ID { get { return "SearchPad"; } }
+			public Control ControlHandle { get { return this; } }
+			public void RaiseLanguageChanged(string langID) { }
+			public void AddGroup(string groupName) { }
+			public void AddItem(string groupName, SearchResultItem item) { Items.Add(item); }
+			public void Clear() { Items.Clear(); }
+			public void SetCaption(string text) { }
+		}
+
+		/// <summary>A design surface on the new project's screen, as DesignSurfaceForm sets it up.</summary>
+		static DesignSurface Surface(out F7Project project)
+		{
+			project = Designer.NewProject();
+			DesignSurface s = new DesignSurface();
+			s.DesignerHost = project.DesignerHost;
+			s.Project = project;
+			s.Frame = project.Screens[0];
+			return s;
+		}
+
+		/// <summary>A component made from its ClassRegister id and added to the surface's screen.</summary>
+		static BaseComponent Place(DesignSurface s, string classId, string name, int x, int y, int w, int h)
+		{
+			BaseComponent c = (BaseComponent)ServiceManager.ComponentService.CreateObject(classId, s.Project);
+			c.Name = name;
+			c.Transform(new Point(x, y), new Size(w, h));
+			s.Frame.DesignerHost.Add(s.Frame, c);
+			return c;
+		}
+
+		static void Select(DesignSurface s, BaseComponent focus, params BaseComponent[] list)
+		{
+			s.Selections.Clear();
+			s.Selections.Add(list);
+			s.FocusObject = focus;
+		}
+
+		[Fact]
+		public void ToolboxToolPlacesOnTheGridAndUndoTakesItAway()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				ToolBoxInformation info = new ToolBoxInformation();
+				info.ToolDll = "Vallera.DalmeRio.dll";
+				info.ToolClassFullName = "Vallera.DalmeRio.ToolBox.GeneralBuildTool";
+				info.ObjectID = "F7_Rectangle";
+				BuildTool tool = info.CreateTool();
+				s.SnapToGrid = true;
+				tool.MouseDown(s, new MouseEventArgs(MouseButtons.Left, 1, 13, 13, 0));
+				tool.MouseMove(s, new MouseEventArgs(MouseButtons.Left, 0, 115, 75, 0));
+				tool.MouseUp(s, new MouseEventArgs(MouseButtons.Left, 1, 115, 75, 0));
+
+				SF_Rectangle r = Assert.IsType<SF_Rectangle>(Assert.Single(s.Frame.Components));
+				Assert.Equal(new Rectangle(16, 16, 96, 56), r.Bounds);
+				Assert.Same(r, s.FocusObject);
+				s.Undo();
+				Assert.Empty(s.Frame.Components);
+				s.Redo();
+				Assert.Same(r, Assert.Single(s.Frame.Components));
+			}
+		}
+
+		[Fact]
+		public void AlignLeftThenUndoRestoresThePositions()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				BaseComponent b = Place(s, "F7_Circle", "B", 200, 100, 50, 50);
+				Select(s, a, a, b);
+				s.HorizontalLeanLeft();
+				Assert.Equal(40, b.Left);
+				s.SameSize();
+				Assert.Equal(a.Size, b.Size);
+				s.Undo();
+				s.Undo();
+				Assert.Equal(new Rectangle(200, 100, 50, 50), b.Bounds);
+				Assert.Equal(new Rectangle(40, 20, 100, 60), a.Bounds);
+			}
+		}
+
+		[Fact]
+		public void GroupAndUngroupKeepTheChildren()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				BaseComponent b = Place(s, "F7_Circle", "B", 200, 100, 50, 50);
+				Select(s, a, a, b);
+				Assert.True(s.Group());
+				GroupContainer g = Assert.IsType<GroupContainer>(Assert.Single(s.Frame.Components));
+				Assert.Equal(new Rectangle(40, 20, 210, 130), g.Bounds);
+				Assert.Equal(new object[] { a, b }, g.Components.ToArray());
+
+				Assert.True(s.Ungroup());
+				Assert.Equal(2, s.Frame.Components.Count);
+				Assert.Contains(a, s.Frame.Components.ToArray());
+				Assert.Contains(b, s.Frame.Components.ToArray());
+				Assert.Equal(new Rectangle(200, 100, 50, 50), b.Bounds);
+			}
+		}
+
+		[Fact]
+		public void LayerOrderAndDeleteAreUndone()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				BaseComponent b = Place(s, "F7_Circle", "B", 60, 40, 50, 50);
+				Select(s, b, b);
+				s.MoveToBack();
+				Assert.Same(b, s.Frame.Components[0]);
+				s.Undo();
+				Assert.Same(b, s.Frame.Components[1]);
+
+				s.Command_Delete();
+				Assert.Same(a, Assert.Single(s.Frame.Components));
+				s.Undo();
+				Assert.Equal(new object[] { a, b }, s.Frame.Components.ToArray());
+			}
+		}
+
+		[Fact]
+		public void PasteOfACopiedComponentGivesANewId()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				Select(s, a, a);
+				s.Command_Copy();
+				Assert.True(s.IsPaste());
+				s.Command_Paste();
+
+				Assert.Equal(2, s.Frame.Components.Count);
+				BaseComponent copy = (BaseComponent)s.Frame.Components[1];
+				Assert.IsType<SF_Rectangle>(copy);
+				Assert.NotEqual(a.Guid, copy.Guid);
+				Assert.Equal(new Rectangle(48, 28, 100, 60), copy.Bounds);
+				Assert.Same(copy, s.FocusObject);
+				s.Undo();
+				Assert.Same(a, Assert.Single(s.Frame.Components));
+			}
+		}
+
+		[Fact]
+		public void PropertyChangeIsUndoneThroughItsCommand()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				object before = a.CreateMemento();
+				a.Name = "Tank";
+				a.Left = 80;
+				s.CommandHistory.Add(new Cmd_PropertyChange(a, before, a.CreateMemento()));
+				s.Undo();
+				Assert.Equal("A", a.Name);
+				Assert.Equal(40, a.Left);
+				s.Redo();
+				Assert.Equal("Tank", a.Name);
+				Assert.Equal(80, a.Left);
+			}
+		}
+
+		[Fact]
+		public void SearchFindsAComponentByName()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent lamp = Place(s, "F7_Circle", "Lamp", 40, 20, 50, 50);
+				Place(s, "F7_Rectangle", "Frame", 100, 20, 50, 50);
+				PadViewManager pads = ServiceManager.WorkbenchService.PadViewManager;
+				if (pads.FindViewByID("SearchPad") == null)
+					pads.Add(new SearchPad());
+				SearchPad pad = (SearchPad)pads.FindViewByID("SearchPad");
+				// the designer's language module, from the program folder, as Start loads it
+				ResourceService rs = ServiceManager.ResourceService;
+				rs.RootNamespace = "Resource";
+				rs.Language = "ENG";
+				rs.LoadModule(Path.Combine(Application.StartupPath, "..", "..", "..", "bin", "Resource", "ENG", "Resource.dll"));
+
+				project.Search(new SearchArgument(SearchType.Component, SearchRange.Project, "Lamp"));
+				SearchResultItem item = Assert.Single(pad.Items);
+				Assert.Same(lamp, item.Target);
+				Assert.Equal("Lamp", item.Name);
+			}
+		}
+
+		[Fact]
+		public void SavedScreenImageHasTheScreensSize()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				SF_Rectangle r = (SF_Rectangle)Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				r.PropPen.ForeColor = Color.White;
+				BaseScreen screen = s.Frame;
+				// drawn and saved as ActSaveScreenImage does it
+				Bitmap image = new Bitmap(screen.Width, screen.Height, PixelFormat.Format32bppArgb);
+				using (Graphics g = Graphics.FromImage(image))
+					screen.PaintWindow(new DrawingEventArgs(g, Size.Empty, false, Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Design, project));
+				string file = Path.Combine(Path.GetTempPath(), "vallera-screen9.png");
+				image.Save(file, ImageFormat.Png);
+				using (Bitmap saved = new Bitmap(file))
+				{
+					Assert.Equal(project.HmiDevice.Width, saved.Width);
+					Assert.Equal(new Size(screen.Width, screen.Height), saved.Size);
+					Assert.Equal(Color.White.ToArgb(), saved.GetPixel(40, 50).ToArgb());
+					Assert.Equal(Color.Black.ToArgb(), saved.GetPixel(300, 300).ToArgb());
+				}
+				File.Delete(file);
+			}
+		}
+	}
+}
