@@ -24,7 +24,7 @@ namespace Vallera.DalmeRio.Command
 			}
 
 			// Opens the PDF with the shell's default viewer.
-			System.Diagnostics.Process.Start(filePath.Replace('\\', Path.DirectorySeparatorChar));
+			System.Diagnostics.Process.Start(filePath);
 		}
 
 	}
