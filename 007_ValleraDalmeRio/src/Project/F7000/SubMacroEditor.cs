@@ -318,6 +318,8 @@ namespace Vallera.DalmeRio.Project.F7000
             // editor was closed without confirming.
             _subMacro.MacroCode = frm.MacroText;
             labMacro.Text = frm.MacroText;
+            // Disposed here: under Mono a finalized owned form can fault on its finalized owner.
+            frm.Dispose();
         }
 
         #region IRedrawAllContent 成員

@@ -473,9 +473,8 @@ namespace Vallera.DalmeRio
 				part.ThumbnailImage.Width, 
 				part.ThumbnailImage.Height, System.Drawing.GraphicsUnit.Pixel);
 			gr.Dispose();
-			// The list copies the bitmap, so the local image is disposed straight after adding it.
+			// The list may keep this bitmap until its handle is made, so it is not disposed here.
 			int index = imageList1.Images.Add(image, Color.Transparent);
-			image.Dispose();
 			return index;
 		}
 
