@@ -16,6 +16,8 @@ namespace DevExpress.XtraEditors
         public LabelControl()
         {
             appearance.Changed += OnAppearanceChanged;
+            // DevExpress sizes a label to its text by default (LabelAutoSizeMode.Default).
+            AutoSize = true;
         }
 
         public AppearanceObject Appearance
@@ -32,7 +34,7 @@ namespace DevExpress.XtraEditors
         public bool LineVisible
         {
             get { return lineVisible; }
-            set { lineVisible = value; Invalidate(); }
+            set { lineVisible = value; AutoSize = !value; Invalidate(); }
         }
 
         private void OnAppearanceChanged(object sender, EventArgs e)

@@ -62,6 +62,7 @@ namespace Vallera.DalmeRio.Project.F7000
 				_deviceControl = _deviceSetting.CreateControlPanel();
 				if (_deviceControl != null)
 				{
+					_deviceControl.ReverseDataToFace();
 					_deviceControl.Control.Location = new Point(0, 0);
 					devicePanel.Controls.Add(_deviceControl.Control);
 				}

@@ -357,7 +357,6 @@ namespace Vallera.DalmeRio.Project.F7000
                 PortEditBox1.Project = fProject;
                 PortEditBox1.ConnectManager = cm;
                 PortEditBox1.PortName = cs.Name;
-                LoadPortSetingFormPLC(cs.PortProperties, ControllerManager.Controller[protocolComboBox1.Value]);
                 PortEditBox1.RefishEdit();
             }
         }

@@ -1,0 +1,66 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Vallera.DalmeRio.Command;
+using Vallera.DalmeRio.Project;
+using Vallera.DalmeRio.Project.F7000;
+using Vallera.DalmeRio.Service;
+using Xunit;
+
+namespace Vallera.Tests.Download10
+{
+	/// <summary>
+	/// The Download command's LAN download to a Linux panel (ActDownload: SSH commands, SFTP upload) against the
+	/// SSH panel stand-in on 127.0.0.1:22, the port the command uses.
+	/// </summary>
+	public class LinuxDownloadTests
+	{
+		[Fact]
+		public void DownloadCommandSendsTheOutputFilesToALinuxPanel()
+		{
+			F7Project project = Designer.NewProject();	// the default panel is a Linux one
+			Assert.True((bool)project.HmiDevice.GetProperty("IsLinux"));
+			Designer.Compile(project);
+			project.Settings.DownloadTarget = DownloadTarget.HMI;
+			project.Settings.HmiConnectionType = HmiConnectionType.ETH;
+			project.Settings.HmiDownloadIP = "127.0.0.1";
+			project.Settings.DownloadProjectFolder = true;
+			ActionService actions = new ActionService();
+			ActDownload download = new ActDownload("ActDownload");
+			actions.Actions.Add(download);
+			actions.Actions.Add(new ActCompiler("ActCompiler"));
+			actions.Actions.Add(new ActSimulate_Online("ActSimulate_Online"));
+			actions.Actions.Add(new ActSimulate_Offline("ActSimulate_Offline"));
+
+			string panel = Path.Combine(Path.GetTempPath(), "j10-linux-" + Guid.NewGuid().ToString("N"));
+			string script = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../stubs/ssh-panel/run.sh"));
+			ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "\"" + script + "\"");
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			info.EnvironmentVariables["VALLERA_PANEL_ROOT"] = panel;
+			Process ssh = Process.Start(info);
+			try
+			{
+				// the stand-in says when it listens; with no server there, the command would stop on a message box
+				Assert.StartsWith("Linux panel stand-in on 127.0.0.1:22", ssh.StandardOutput.ReadLine());
+				File.WriteAllText(Path.Combine(panel, "root/hmi/HmiRT/Project/Old.dat"), "old project");
+
+				download.Run(null);
+
+				string[] sent = Directory.GetFiles(Application.StartupPath + "\\Output\\Project");
+				Assert.Equal(sent.Length, Directory.GetFiles(Path.Combine(panel, "root/hmi/HmiRT/Project")).Length);
+				foreach (string file in sent)
+					Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(panel, "root/hmi/HmiRT/Project", Path.GetFileName(file))));
+				Assert.True(download.Enabled && actions["ActCompiler"].Enabled);
+			}
+			finally
+			{
+				if (!ssh.HasExited)
+					ssh.Kill();
+				ssh.WaitForExit();
+				Directory.Delete(panel, true);
+			}
+		}
+	}
+}
