@@ -34,6 +34,9 @@ namespace DevExpress.XtraGrid
             Grid.AllowUserToDeleteRows = false;
             Grid.AllowUserToResizeRows = false;
             Grid.EditMode = DataGridViewEditMode.EditProgrammatically;
+            // The view edits through its own editor; Mono's DataGridView would open its own on a
+            // click of the current cell (and swallow the double click), so its cells stay read-only.
+            Grid.ReadOnly = true;
             Grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             Grid.MultiSelect = false;
             Grid.RowHeadersWidth = 24;
