@@ -55,8 +55,8 @@ namespace Vallera.DalmeRio.Project.F7000
 			actionPanel.SetBounds(10, 374, 400, 100);
 			this.Controls.Add(triggerPanel);
 			this.Controls.Add(actionPanel);
-			varExtern.Project = project;
 			SetBitOnly(varExtern);
+			varExtern.Project = project;
 			cbTrigger.DropDownStyle = ComboBoxStyle.DropDownList;
 			cbAction.DropDownStyle = ComboBoxStyle.DropDownList;
 			foreach (ScheduleDataType t in Enum.GetValues(typeof(ScheduleDataType))) cbTrigger.Items.Add(t);
@@ -125,8 +125,9 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			VarComboBox c = new VarComboBox();
 			AddRow(parent, caption, c, top);
-			c.Project = _project;
 			if (bitOnly) SetBitOnly(c);
+			else { c.fByte = true; c.fChar = true; c.fWord = true; c.fInt = true; c.fDWord = true; c.fLong = true; c.fFloat = true; c.fArray = true; }
+			c.Project = _project;
 			c.ChoiceVarId = value;
 			return c;
 		}
