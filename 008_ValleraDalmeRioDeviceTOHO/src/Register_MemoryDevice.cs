@@ -155,12 +155,12 @@ namespace Vallera.DalmeRio.Device.TOHO
 			switch(address.DataType)
 			{
 				case (int)DataTypes.Word:
-				// case PlcConstants.DataType_WordArray: no array type code is declared (DataTypes); arrays use PlcAddress.Length
+				case (int)(DataTypes.Array|DataTypes.Word):
 					offset = address.Length*16;
 					break;
 				case (int)DataTypes.DWord:
-				// case PlcConstants.DataType_DWordArray: no array type code is declared (DataTypes); arrays use PlcAddress.Length
-				// case PlcConstants.DataType_FloatArray: no array type code is declared (DataTypes); arrays use PlcAddress.Length
+				case (int)(DataTypes.Array|DataTypes.DWord):
+				case (int)(DataTypes.Array|DataTypes.Float):
 					offset = address.Length*32;
 					break;
 			}

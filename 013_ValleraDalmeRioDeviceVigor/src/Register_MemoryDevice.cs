@@ -301,12 +301,12 @@ namespace Vallera.DalmeRio.Device.Vigor
 			switch(address.DataType)
 			{
 				case (int)DataTypes.Word:
-				// case (PlcDataType.Array|PlcDataType.Word): no array type code is declared (DataTypes); arrays use PlcAddress.Length
+				case (int)(DataTypes.Array|DataTypes.Word):
 					length=address.Length*16;
 					break;
 				case (int)DataTypes.DWord:
-				// case (PlcDataType.Array|PlcDataType.DWord): no array type code is declared (DataTypes); arrays use PlcAddress.Length
-				// case (PlcDataType.Array|PlcDataType.Float): no array type code is declared (DataTypes); arrays use PlcAddress.Length
+				case (int)(DataTypes.Array|DataTypes.DWord):
+				case (int)(DataTypes.Array|DataTypes.Float):
 					length=address.Length*32;
 					break;
 			}

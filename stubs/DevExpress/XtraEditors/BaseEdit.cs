@@ -104,7 +104,7 @@ namespace DevExpress.XtraEditors
                     UpdateDisplay();
                 return true;
             }
-            ChangingEventArgs args = new ChangingEventArgs(editValue, value);
+            ChangingEventArgs args = new ChangingEventArgs(value);
             properties.RaiseEditValueChanging(this, args);
             if (args.Cancel)
             {

@@ -51,7 +51,7 @@ namespace DevExpress.XtraEditors
             Properties.RaiseCloseUp(this, e);
             if (e.AcceptValue && !Equals(e.Value, EditValue))
                 EditValue = e.Value;
-            Properties.RaiseClosed(this, new ClosedEventArgs(accept ? PopupCloseMode.Normal : PopupCloseMode.Cancel));
+            Properties.RaiseClosed(this, new ClosedEventArgs());
         }
 
         /// <summary>Passes the dropdown events of an inner combo box on as popup events.</summary>

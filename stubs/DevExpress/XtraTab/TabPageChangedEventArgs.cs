@@ -6,13 +6,10 @@ namespace DevExpress.XtraTab
     /// <summary>The selected tab page has changed.</summary>
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        public TabPageChangedEventArgs(XtraTabPage page)
         {
-            PrevPage = prevPage;
             Page = page;
         }
-
-        public XtraTabPage PrevPage { get; private set; }
 
         public XtraTabPage Page { get; private set; }
     }

@@ -87,10 +87,9 @@ namespace DevExpress.XtraTab
             XtraTabPage page = SelectedTabPage;
             if (page == lastPage)
                 return;
-            XtraTabPage prev = lastPage;
             lastPage = page;
             if (SelectedPageChanged != null)
-                SelectedPageChanged(this, new TabPageChangedEventArgs(prev, page));
+                SelectedPageChanged(this, new TabPageChangedEventArgs(page));
         }
 
         public void BeginInit()

@@ -6,13 +6,10 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>An edit value about to change; Cancel keeps the old one.</summary>
     public class ChangingEventArgs : CancelEventArgs
     {
-        public ChangingEventArgs(object oldValue, object newValue)
+        public ChangingEventArgs(object newValue)
         {
-            OldValue = oldValue;
             NewValue = newValue;
         }
-
-        public object OldValue { get; private set; }
 
         public object NewValue { get; set; }
     }

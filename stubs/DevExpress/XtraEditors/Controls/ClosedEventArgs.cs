@@ -6,11 +6,5 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A popup has closed.</summary>
     public class ClosedEventArgs : EventArgs
     {
-        public ClosedEventArgs(PopupCloseMode closeMode)
-        {
-            CloseMode = closeMode;
-        }
-
-        public PopupCloseMode CloseMode { get; private set; }
     }
 }

@@ -4,21 +4,14 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    /// <summary>The columns that lost and got the focus.</summary>
+    /// <summary>The column that got the focus.</summary>
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        private GridColumn _prevFocusedColumn;
         private GridColumn _focusedColumn;
 
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
+        public FocusedColumnChangedEventArgs(GridColumn focusedColumn)
         {
-            _prevFocusedColumn = prevFocusedColumn;
             _focusedColumn = focusedColumn;
-        }
-
-        public GridColumn PrevFocusedColumn
-        {
-            get { return _prevFocusedColumn; }
         }
 
         public GridColumn FocusedColumn

@@ -944,17 +944,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             if (column != _focusedColumn)
             {
-                GridColumn old = _focusedColumn;
                 _focusedColumn = column;
                 if (FocusedColumnChanged != null)
-                    FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(old, column));
+                    FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(column));
             }
         }
 
         private void RaiseFocusedRowChanged(int previous)
         {
             if (FocusedRowChanged != null && previous != _focusedHandle)
-                FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, _focusedHandle));
+                FocusedRowChanged(this, new FocusedRowChangedEventArgs(_focusedHandle));
         }
 
         private void Dgv_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)

@@ -8,7 +8,7 @@ using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Project;
 using Xunit;
 
-namespace Vallera.Tests.Projects8
+namespace Vallera.Tests.Project
 {
 	/// <summary>Projects with screens in folders: saved and opened again, a screen deleted and undone, the open password.</summary>
 	public class ProjectScreenTests

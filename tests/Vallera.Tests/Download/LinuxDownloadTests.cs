@@ -8,7 +8,7 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
-namespace Vallera.Tests.Download10
+namespace Vallera.Tests.Download
 {
 	/// <summary>
 	/// The Download command's LAN download to a Linux panel (ActDownload: SSH commands, SFTP upload) against the
@@ -33,7 +33,7 @@ namespace Vallera.Tests.Download10
 			actions.Actions.Add(new ActSimulate_Online("ActSimulate_Online"));
 			actions.Actions.Add(new ActSimulate_Offline("ActSimulate_Offline"));
 
-			string panel = Path.Combine(Path.GetTempPath(), "j10-linux-" + Guid.NewGuid().ToString("N"));
+			string panel = Path.Combine(Path.GetTempPath(), "linux-panel-" + Guid.NewGuid().ToString("N"));
 			string script = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../stubs/ssh-panel/run.sh"));
 			ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "\"" + script + "\"");
 			info.UseShellExecute = false;

@@ -16,9 +16,9 @@ using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
-namespace Vallera.Tests.Library11
+namespace Vallera.Tests.Library
 {
-	/// <summary>Insert from the part library and graph templates, through the classes the designer's pads and pages use (issue 11).</summary>
+	/// <summary>Insert from the part library and graph templates, through the classes the designer's pads and pages use.</summary>
 	public class LibraryTemplateTests
 	{
 		[Fact]

@@ -8,7 +8,7 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
-namespace Vallera.Tests.Macro11
+namespace Vallera.Tests.Macro
 {
 	public class ButtonMacroTests
 	{

@@ -9,7 +9,7 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
-namespace Vallera.Tests.Editors11
+namespace Vallera.Tests.Editors
 {
 	/// <summary>The project tree's connection, language and setting editors: what they write survives save and open.</summary>
 	public class ProjectEditorTests

@@ -8,7 +8,7 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
-namespace Vallera.Tests.Managers11
+namespace Vallera.Tests.Managers
 {
 	/// <summary>The project's managers and the part library, through the classes their editors use.</summary>
 	public class ManagerTests

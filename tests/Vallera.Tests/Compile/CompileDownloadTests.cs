@@ -17,7 +17,7 @@ using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
-namespace Vallera.Tests.Compile10
+namespace Vallera.Tests.Compile
 {
 	/// <summary>
 	/// The Compile command (F7Project.Compiler) and the panel download/upload: LAN download by FTP to the
@@ -95,7 +95,7 @@ namespace Vallera.Tests.Compile10
 			F7Project project = OneScreenProject();
 			Designer.Compile(project);
 
-			string panel = Path.Combine(Path.GetTempPath(), "j10-panel-" + Guid.NewGuid().ToString("N"));
+			string panel = Path.Combine(Path.GetTempPath(), "ftp-panel-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(panel);
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();

@@ -13,9 +13,9 @@ using Vallera.DalmeRio.ToolBox;
 using Vallera.DalmeRio.UI;
 using Xunit;
 
-namespace Vallera.Tests.Screens9
+namespace Vallera.Tests.Screens
 {
-	/// <summary>Placing and editing components on a screen, as the design window does it (issue 9).</summary>
+	/// <summary>Placing and editing components on a screen, as the design window does it.</summary>
 	public class DesignSurfaceTests
 	{
 		/// <summary>The search pad the project's Search fills.</summary>

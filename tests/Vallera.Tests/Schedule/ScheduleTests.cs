@@ -10,7 +10,7 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Xunit;
 
-namespace Vallera.Tests.Schedule11
+namespace Vallera.Tests.Schedule
 {
 	/// <summary>The project tree's scheduler list: a schedule added there survives save and open and is compiled into Schedule.dat.</summary>
 	public class ScheduleTests

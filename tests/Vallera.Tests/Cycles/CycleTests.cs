@@ -10,7 +10,7 @@ using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Xunit;
 
-namespace Vallera.Tests.Cycles11
+namespace Vallera.Tests.Cycles
 {
 	/// <summary>The project tree's update cycle list: a cycle added there and a variable using it survive save and open and reach the compiled variables.</summary>
 	public class CycleTests
