@@ -81,6 +81,8 @@ namespace DevExpress.XtraBars
                     if (bar.OptionsBar.UseWholeRow)
                         size = length;
                     int start = Math.Max(across, Math.Min(bar.Offset, length - size));
+                    // a bar longer than the rest of its row is cut there; its strip's overflow button shows the rest
+                    size = Math.Min(size, length - start);
                     if (vertical)
                         strip.SetBounds(pos, start, thick, size);
                     else

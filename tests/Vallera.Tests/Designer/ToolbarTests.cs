@@ -1,0 +1,53 @@
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using HmiGenerator;
+using Vallera.DalmeRio.Service;
+using Vallera.DalmeRio.UI;
+using Xunit;
+
+namespace Vallera.Tests.DesignerProgram
+{
+	public class ToolbarTests
+	{
+		/// <summary>
+		/// In a 1280 px wide main window the Standard toolbar does not fit its row; its last button, Lock,
+		/// which no menu holds, stays inside the window: in the toolbar or behind its overflow button.
+		/// </summary>
+		[Fact]
+		public void StandardToolbarKeepsLockReachableAt1280()
+		{
+			Designer.Start();
+			WorkbenchService ws = ServiceManager.WorkbenchService;
+			IMainWindow before = ws.MainWindow;
+			IPadView output = ws.PadViewManager.FindViewByID("OutputPad");
+			try
+			{
+				// not disposed: the main window listens to zoom changes for the rest of the process
+				NewMainForm form = new NewMainForm();
+				form.ClientSize = new Size(1280, 1000);
+				foreach (Control dock in form.Controls)
+				{
+					if (!(dock is BarDockControl) || dock.Dock != DockStyle.Top)
+						continue;
+					foreach (ToolStrip strip in dock.Controls)
+					{
+						if (strip.Text != "Standard")
+							continue;
+						ToolStripItem locked = strip.Items[strip.Items.Count - 1];
+						ToolStripItem shown = locked.Placement == ToolStripItemPlacement.Overflow ? strip.OverflowButton : locked;
+						Assert.True(shown.Available);
+						Assert.InRange(strip.Left + shown.Bounds.Right, 1, dock.ClientSize.Width);
+						return;
+					}
+				}
+				Assert.True(false, "no Standard toolbar");
+			}
+			finally
+			{
+				ws.Attach(before);
+				ws.PadViewManager.Add(output);
+			}
+		}
+	}
+}
