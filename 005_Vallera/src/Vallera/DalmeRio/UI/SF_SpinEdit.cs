@@ -174,6 +174,14 @@ namespace Vallera.DalmeRio.UI
 			}
 		}
 
+		// Mono's NumericUpDown, on losing the focus, swallows unreadable text and can miss a user edit
+		// (UserEdit stays false); the text is validated here instead.
+		protected override void OnLostFocus(EventArgs e)
+		{
+			ValidateEditText();
+			base.OnLostFocus(e);
+		}
+
 		protected override void OnLeave(EventArgs e)
 		{
 			base.OnLeave(e);
