@@ -86,7 +86,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			dialog.Text = s.Name;
 			dialog.ClientSize = new Size(360, 560);
 			dialog.StartPosition = FormStartPosition.CenterParent;
-			FieldEditorPanel panel = new FieldEditorPanel(s, _project);
+			FieldEditorPanel panel = new FieldEditorPanel(s, _project, "Index");
 			panel.Dock = DockStyle.Fill;
 			Button ok = new Button();
 			ok.Text = "OK";

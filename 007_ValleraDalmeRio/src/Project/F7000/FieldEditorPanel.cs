@@ -18,6 +18,20 @@ namespace Vallera.DalmeRio.Project.F7000
 		private IProject _project;
 		private int _top = 6;
 
+		/// <summary>
+		/// The variable types a Guid member offers, as the checks and compilers take them: a sampled
+		/// tag is a number or an array of numbers, its control tags and the backlight tag are bits
+		/// (DataSamplingChecked, SettingChecked); recipe elements and MQTT topics take any one value.
+		/// </summary>
+		private static readonly Hashtable VarTypes = new Hashtable()
+		{
+			{ "SamplingStructure.ReadTag", "fByte fChar fWord fInt fDWord fLong fFloat fArray" },
+			{ "SamplingStructure.DetonateTag", "fBool" }, { "SamplingStructure.OverflowNotifyTag", "fBool" },
+			{ "SamplingStructure.ClearControlTag", "fBool" }, { "SamplingStructure.StopControlTag", "fBool" },
+			{ "BackLightStructure.Variable", "fBool" }
+		};
+		private const string AnyVarType = "fBool fByte fChar fWord fInt fDWord fLong fFloat fString";
+
 		public event EventHandler Changed;
 
 		public FieldEditorPanel(object target) : this(target, null)
@@ -102,6 +116,8 @@ namespace Vallera.DalmeRio.Project.F7000
 			if (t == typeof(Guid) && _project != null)
 			{
 				VarComboBox v = new VarComboBox();
+				string types = (string)VarTypes[m.DeclaringType.Name + "." + m.Name];
+				foreach (string flag in (types != null ? types : AnyVarType).Split(' ')) typeof(VarComboBox).GetProperty(flag).SetValue(v, true, null);
 				v.Project = _project;
 				v.ChoiceVarId = (Guid)value;
 				v.ChoiceChanged += delegate { Set(m, v.ChoiceVarId); };
