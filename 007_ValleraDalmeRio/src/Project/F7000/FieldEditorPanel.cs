@@ -117,7 +117,8 @@ namespace Vallera.DalmeRio.Project.F7000
 			{
 				VarComboBox v = new VarComboBox();
 				string types = (string)VarTypes[m.DeclaringType.Name + "." + m.Name];
-				foreach (string flag in (types != null ? types : AnyVarType).Split(' ')) typeof(VarComboBox).GetProperty(flag).SetValue(v, true, null);
+				foreach (string flag in (types != null ? types : AnyVarType).Split(' '))
+					typeof(VarComboBox).GetProperty(flag).SetValue(v, true, null);
 				v.Project = _project;
 				v.ChoiceVarId = (Guid)value;
 				v.ChoiceChanged += delegate { Set(m, v.ChoiceVarId); };
