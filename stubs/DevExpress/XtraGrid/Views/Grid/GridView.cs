@@ -743,7 +743,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (on)
             {
                 dgv.CellValueNeeded += Dgv_CellValueNeeded;
-                dgv.CellPainting += Dgv_CellPainting;
+                dgv.RowPostPaint += Dgv_RowPostPaint;
                 dgv.CurrentCellChanged += Dgv_CurrentCellChanged;
                 dgv.CellClick += Dgv_CellClick;
                 dgv.CellMouseDown += Dgv_CellMouseDown;
@@ -760,7 +760,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             else
             {
                 dgv.CellValueNeeded -= Dgv_CellValueNeeded;
-                dgv.CellPainting -= Dgv_CellPainting;
+                dgv.RowPostPaint -= Dgv_RowPostPaint;
                 dgv.CurrentCellChanged -= Dgv_CurrentCellChanged;
                 dgv.CellClick -= Dgv_CellClick;
                 dgv.CellMouseDown -= Dgv_CellMouseDown;
@@ -967,15 +967,21 @@ namespace DevExpress.XtraGrid.Views.Grid
             e.Value = value;
         }
 
-        private void Dgv_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        /// <summary>The hint of the empty row for new records, drawn across the row's cells.</summary>
+        private void Dgv_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex != FirstColumnIndex() || _newItemRowText.Length == 0
-                || HandleOfRow(e.RowIndex) != NewItemRowHandle || _newIndex >= 0)
+            if (_newItemRowText.Length == 0 || HandleOfRow(e.RowIndex) != NewItemRowHandle || _newIndex >= 0)
                 return;
-            e.PaintBackground(e.CellBounds, false);
-            TextRenderer.DrawText(e.Graphics, _newItemRowText, e.CellStyle.Font, e.CellBounds, SystemColors.GrayText,
-                TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
-            e.Handled = true;
+            int width = 0;
+            foreach (DataGridViewColumn column in _dgv.Columns)
+            {
+                if (column.Visible)
+                    width += column.Width;
+            }
+            Rectangle row = new Rectangle((_dgv.RowHeadersVisible ? _dgv.RowHeadersWidth : 0) - _dgv.HorizontalScrollingOffset,
+                e.RowBounds.Y, width, e.RowBounds.Height);
+            TextRenderer.DrawText(e.Graphics, _newItemRowText, _dgv.Font, row, SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
 
         private void Dgv_CurrentCellChanged(object sender, EventArgs e)
