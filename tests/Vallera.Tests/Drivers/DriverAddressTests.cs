@@ -1,4 +1,3 @@
-using System.IO;
 using Vallera.DalmeRio.Device;
 using Xunit;
 
@@ -11,20 +10,11 @@ namespace Vallera.Tests.Drivers
 	public class DriverAddressTests
 	{
 		const int Bit = 1, Word = 3;
-		static readonly object loadLock = new object();
-		static bool loaded;
 
+		/// <summary>A controller of the designer's PLC.xml, as its start loads it.</summary>
 		static ControllerProxy Controller(int id)
 		{
-			lock (loadLock)
-			{
-				if (!loaded && ControllerManager.Controller[65286] == null)	// the project tests may have loaded it
-				{
-					// The designer's own PLC.xml (025_Vallera/src/Resource), copied beside the tests.
-					ControllerManager.Controller.LoadFromStream(File.OpenRead("PLC.xml"));
-					loaded = true;
-				}
-			}
+			Designer.Start();
 			return ControllerManager.Controller[id];
 		}
 

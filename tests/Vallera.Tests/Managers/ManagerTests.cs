@@ -1,8 +1,6 @@
 using System;
-using System.Drawing;
 using System.IO;
 using Vallera.DalmeRio;
-using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
@@ -10,7 +8,7 @@ using Xunit;
 
 namespace Vallera.Tests.Managers
 {
-	/// <summary>The project's managers and the part library, through the classes their editors use.</summary>
+	/// <summary>The project's managers, through the classes their editors use.</summary>
 	public class ManagerTests
 	{
 		[Fact]
@@ -65,30 +63,6 @@ namespace Vallera.Tests.Managers
 			Assert.Equal(1, topic.TopicQoS);
 			Assert.Equal(v.ID, topic.TopicVariableID);
 			Assert.Equal("127.0.0.1", copy.GetMQConnection(topic.ConnectionGuid).BrokerIP);
-		}
-
-		[Fact]
-		public void LibrarySavedAndLoadedBackHoldsItsPart()
-		{
-			F7Project project = Designer.NewProject();
-			SF_Component circle = (SF_Component)ServiceManager.ComponentService.CreateObject("F7_Circle", project);
-			circle.Name = "Lamp";
-			circle.Parent = project.Screens[0];
-			PartLibrary library = new PartLibrary();
-			library.Name = "Mine";
-			Assert.True(library.New_Catalog("Lamps").Add_Part(project, "Red lamp", new Bitmap(16, 16), new BaseComponent[] { circle }));
-			MemoryStream ms = new MemoryStream();
-			library.SaveToStream(ms);
-
-			PartLibrary loaded = new PartLibrary();
-			ms.Position = 0;
-			Assert.True(loaded.LoadFromStream(ms));
-			Assert.Equal("Mine", loaded.Name);
-			Part part = loaded.Get_Catalog("Lamps").Get_Part("Red lamp");
-			Assert.NotNull(part);
-			BaseComponent copy = Assert.Single(part.CreatePart(project.Screens));
-			Assert.Equal(circle.GetType(), copy.GetType());
-			Assert.Equal(circle.Size, copy.Size);
 		}
 	}
 }

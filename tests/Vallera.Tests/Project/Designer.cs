@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
+using HmiGenerator;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
@@ -18,66 +18,85 @@ using Vallera.DalmeRio.UI;
 namespace Vallera.Tests
 {
 	/// <summary>
-	/// The services the designer's Start registers, as far as projects, checkers and compilers use them,
-	/// with the designer's data files, and a main window whose output pad keeps the messages.
+	/// The designer started by its own Start, up to the message loop: its services, data files and main window
+	/// with the menus' actions and the pads.
 	/// </summary>
 	public static class Designer
 	{
-		public static readonly List<string> Messages = new List<string>();
+		static NewMainForm _mainForm;
 
-		class Pad : Control, IOutputPad, IPadView
+		/// <summary>The lines of the main window's output pad; Clear empties the pad.</summary>
+		public class OutputLines : List<string>
 		{
-			public string ID { get { return "OutputPad"; } }
-			public Control ControlHandle { get { return this; } }
-			public void RaiseLanguageChanged(string langID) { }
-			public void ClearMessage() { Messages.Clear(); }
-			public void Message(string text) { Messages.Add(text); }
-			public void Message(IOutputMessage message) { Messages.Add(message.Text); }
+			public new void Clear()
+			{
+				Pad<OutputView>("OutputPad").ClearMessage();
+			}
 		}
 
-		class MainWindow : IMainWindow
+		public static OutputLines Messages
 		{
-			Form _form = new Form();
-			DockManager _dock = new DockManager();
-			public Form FormHandle { get { return _form; } }
-			public BarManager BarManager { get { return null; } }
-			public DockManager DockManager { get { return _dock; } }
-			public void SetMDIStyle() { }
-			public void SetSDIStyle() { }
-			public void ShowChildWindow(Form form) { }
-			public void Initial() { }
+			get
+			{
+				OutputLines lines = new OutputLines();
+				foreach (ListViewItem item in ((ListView)Pad<OutputView>("OutputPad").Controls[0]).Items)
+					lines.Add(item.SubItems[2].Text);
+				return lines;
+			}
 		}
 
-		static Stream Data(string name)
+		public static NewMainForm MainForm
 		{
-			return File.OpenRead(Path.Combine(Application.StartupPath, name));
+			get { Start(); return _mainForm; }
 		}
 
+		/// <summary>A pad of the main window by its ID ("OutputPad", "SearchPad", ...).</summary>
+		public static T Pad<T>(string id) where T : class
+		{
+			Start();
+			return ServiceManager.WorkbenchService.PadViewManager.FindViewByID(id) as T;
+		}
+
+		static void Step(string name)
+		{
+			typeof(HmiGenerator.Start).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		}
+
+		/// <summary>
+		/// The designer's start as far as it runs inside the test runner: Start's own steps before its Initial, whose menu
+		/// actions are looked up in the entry assembly (here the runner; StartTests runs Start.Main whole in a domain of its
+		/// own), the designer's data files that Initial loads, then the main window, which attaches itself to the workbench,
+		/// and its pads.
+		/// </summary>
 		public static void Start()
 		{
-			if (ServiceManager.GetService("WorkbenchService") != null)
+			if (_mainForm != null)
 				return;
-			AppConfigService.LoadFromXml(Data("AppConfig.xml"));
-			WorkbenchService wbs = new WorkbenchService();
-			ComponentService cs = new ComponentService();
-			cs.LoadFromXml(Data("ClassRegister.xml"));
-			ServiceManager.AddService(ProjectService.Projects, "ProjectService");
-			ServiceManager.AddService(wbs, "WorkbenchService");
-			ServiceManager.AddService(new ResourceService(), "ResourceService");
-			ServiceManager.AddService(new PropertyService(), "PropertyService");
-			ServiceManager.AddService(cs, "ComponentService");
-			ServiceManager.AddService(new FontService(), "FontService");
-			wbs.Attach(new MainWindow());
-			wbs.PadViewManager.Add(new Pad());
+			// the program folder's font folder, as the designer's start command sets it
+			if (Environment.GetEnvironmentVariable("windir") == null)
+				Environment.SetEnvironmentVariable("windir", Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../bin/Windows")));
+			Step("LoadVersionConfig");
+			Step("InitialService");
+			Assembly designer = typeof(HmiGenerator.Start).Assembly;
+			ControllerManager.Controller.LoadFromStream(designer.GetManifestResourceStream("HmiGenerator.Resource.PLC.xml"));
+			HmiManager.Hmi.LoadFromStream(designer.GetManifestResourceStream("HmiGenerator.Resource.Vallera.HMI.xml"));
+			ResourceService rs = ServiceManager.ResourceService;
+			rs.RootNamespace = "Resource";
+			rs.Language = ServiceManager.WorkbenchService.UiLanguage;
+			rs.LoadModulePath(Path.Combine(Application.StartupPath, "Resource", rs.Language));
+			ServiceManager.ComponentService.LoadFromXml(designer.GetManifestResourceStream("HmiGenerator.Resource.ClassRegister.xml"));
+			HmiGenerator.Start.CommandLines = new string[0];
+			_mainForm = new NewMainForm();
+			foreach (string pad in new string[] { "outputView1", "searchView1" })
+				ServiceManager.WorkbenchService.PadViewManager.Add((IPadView)typeof(NewMainForm).GetField(pad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_mainForm));
 		}
 
 		/// <summary>A project as the new-project command and its wizard make it: the default panel, one screen.</summary>
 		public static F7Project NewProject()
 		{
 			Start();
-			HmiManager.Hmi.LoadFromStream(Data("HMI.xml"));
-			if (ControllerManager.Controller[65286] == null)	// loaded once, as at the designer's start
-				ControllerManager.Controller.LoadFromStream(Data("PLC.xml"));
+			// the panel list as the designer's start loads it (DeviceListTests loads one of its own)
+			HmiManager.Hmi.LoadFromStream(typeof(HmiGenerator.Start).Assembly.GetManifestResourceStream("HmiGenerator.Resource.Vallera.HMI.xml"));
 			F7Project project = new F7Project();
 			project.HmiDevice = HmiManager.Hmi.GetHmi(Convert.ToInt32((string)AppConfigService.Properties["DefaultHMI"], 16));
 			project.Title = "Test";

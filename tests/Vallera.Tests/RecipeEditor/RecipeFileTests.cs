@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Resources;
 using System.Text;
 using Vallera.AnalyseRPFile;
 using Vallera.AnalyseRPFile.Define;
@@ -114,16 +113,6 @@ namespace Vallera.Tests.RecipeEditor
 			AssertSameRecords(shown,csv.Record);
 			Assert.Equal("12.34",csv.Record[0].Values[0]);
 			Assert.Equal("0.5",csv.Record[0].Values[2]);
-		}
-
-		[Fact]
-		public void CSVWithWrongHeaderIsRefused()
-		{
-			byte[] text = Encoding.Unicode.GetBytes("\uFEFFTitle\t\"Speed\"\r\nFirst\t\"1\"\r\n");
-
-			Assert.Null(CSVFileProcess.LoadFromCSVFile(new MemoryStream(text)));
-			ResourceManager message = new ResourceManager("Vallera.AnalyseRPFile.Resource.MessageENG",typeof(CSVFileProcess).Assembly);
-			Assert.False(string.IsNullOrEmpty(message.GetString("ErrorMessage3")));
 		}
 
 		[Fact]

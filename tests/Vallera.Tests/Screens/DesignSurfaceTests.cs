@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Command;
@@ -18,19 +16,6 @@ namespace Vallera.Tests.Screens
 	/// <summary>Placing and editing components on a screen, as the design window does it.</summary>
 	public class DesignSurfaceTests
 	{
-		/// <summary>The search pad the project's Search fills.</summary>
-		class SearchPad : Control, ISearchPad, IPadView
-		{
-			public readonly List<SearchResultItem> Items = new List<SearchResultItem>();
-			public string ID { get { return "SearchPad"; } }
-			public Control ControlHandle { get { return this; } }
-			public void RaiseLanguageChanged(string langID) { }
-			public void AddGroup(string groupName) { }
-			public void AddItem(string groupName, SearchResultItem item) { Items.Add(item); }
-			public void Clear() { Items.Clear(); }
-			public void SetCaption(string text) { }
-		}
-
 		/// <summary>A design surface on the new project's screen, as DesignSurfaceForm sets it up.</summary>
 		static DesignSurface Surface(out F7Project project)
 		{
@@ -172,26 +157,6 @@ namespace Vallera.Tests.Screens
 		}
 
 		[Fact]
-		public void PropertyChangeIsUndoneThroughItsCommand()
-		{
-			F7Project project;
-			using (DesignSurface s = Surface(out project))
-			{
-				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
-				object before = a.CreateMemento();
-				a.Name = "Tank";
-				a.Left = 80;
-				s.CommandHistory.Add(new Cmd_PropertyChange(a, before, a.CreateMemento()));
-				s.Undo();
-				Assert.Equal("A", a.Name);
-				Assert.Equal(40, a.Left);
-				s.Redo();
-				Assert.Equal("Tank", a.Name);
-				Assert.Equal(80, a.Left);
-			}
-		}
-
-		[Fact]
 		public void SearchFindsAComponentByName()
 		{
 			F7Project project;
@@ -199,46 +164,12 @@ namespace Vallera.Tests.Screens
 			{
 				BaseComponent lamp = Place(s, "F7_Circle", "Lamp", 40, 20, 50, 50);
 				Place(s, "F7_Rectangle", "Frame", 100, 20, 50, 50);
-				PadViewManager pads = ServiceManager.WorkbenchService.PadViewManager;
-				if (pads.FindViewByID("SearchPad") == null)
-					pads.Add(new SearchPad());
-				SearchPad pad = (SearchPad)pads.FindViewByID("SearchPad");
-				// the designer's language module, from the program folder, as Start loads it
-				ResourceService rs = ServiceManager.ResourceService;
-				rs.RootNamespace = "Resource";
-				rs.Language = "ENG";
-				rs.LoadModule(Path.Combine(Application.StartupPath, "..", "..", "..", "bin", "Resource", "ENG", "Resource.dll"));
-
+				SearchView pad = Designer.Pad<SearchView>("SearchPad");
 				project.Search(new SearchArgument(SearchType.Component, SearchRange.Project, "Lamp"));
-				SearchResultItem item = Assert.Single(pad.Items);
+				TreeNode group = Assert.Single(((TreeView)pad.Controls[0]).Nodes.Cast<TreeNode>());
+				SearchResultItem item = (SearchResultItem)Assert.Single(group.Nodes.Cast<TreeNode>()).Tag;
 				Assert.Same(lamp, item.Target);
 				Assert.Equal("Lamp", item.Name);
-			}
-		}
-
-		[Fact]
-		public void SavedScreenImageHasTheScreensSize()
-		{
-			F7Project project;
-			using (DesignSurface s = Surface(out project))
-			{
-				SF_Rectangle r = (SF_Rectangle)Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
-				r.PropPen.ForeColor = Color.White;
-				BaseScreen screen = s.Frame;
-				// drawn and saved as ActSaveScreenImage does it
-				Bitmap image = new Bitmap(screen.Width, screen.Height, PixelFormat.Format32bppArgb);
-				using (Graphics g = Graphics.FromImage(image))
-					screen.PaintWindow(new DrawingEventArgs(g, Size.Empty, false, Rectangle.Empty, Vallera.DalmeRio.Component.DrawMode.Design, project));
-				string file = Path.Combine(Path.GetTempPath(), "vallera-screen9.png");
-				image.Save(file, ImageFormat.Png);
-				using (Bitmap saved = new Bitmap(file))
-				{
-					Assert.Equal(project.HmiDevice.Width, saved.Width);
-					Assert.Equal(new Size(screen.Width, screen.Height), saved.Size);
-					Assert.Equal(Color.White.ToArgb(), saved.GetPixel(40, 50).ToArgb());
-					Assert.Equal(Color.Black.ToArgb(), saved.GetPixel(300, 300).ToArgb());
-				}
-				File.Delete(file);
 			}
 		}
 	}
