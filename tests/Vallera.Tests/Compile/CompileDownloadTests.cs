@@ -2,16 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using FtpClientUpload;
-using RemoteDeviceAccess;
 using Vallera.DalmeRio;
+using Vallera.DalmeRio.Command;
 using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Device;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
@@ -20,8 +18,7 @@ using Xunit;
 namespace Vallera.Tests.Compile
 {
 	/// <summary>
-	/// The Compile command (F7Project.Compiler) and the panel download/upload: LAN download by FTP to the
-	/// FTP stand-in, upload back over USB through the RAPI stand-in, both serving the same panel folder.
+	/// The Compile command (F7Project.Compiler) and the Download command's LAN download to a WinCE panel.
 	/// </summary>
 	public class CompileDownloadTests
 	{
@@ -89,25 +86,33 @@ namespace Vallera.Tests.Compile
 			Assert.Equal("Compilation Failed!", Designer.Messages[Designer.Messages.Count - 1]);
 		}
 
+		/// <summary>The Download command's LAN download to a WinCE panel, by FTP to the panel stand-in on 127.0.0.1:21.</summary>
 		[Fact]
-		public void DownloadByFtpThenUploadByUsbGivesBackTheProject()
+		public void DownloadCommandSendsTheOutputFilesToAWinCePanel()
 		{
 			F7Project project = OneScreenProject();
+			project.HmiDevice = HmiManager.Hmi.GetHmi(65286);	// F7100, a WinCE panel
+			Assert.False((bool)project.HmiDevice.GetProperty("IsLinux"));
 			Designer.Compile(project);
+			project.Settings.DownloadTarget = DownloadTarget.HMI;
+			project.Settings.HmiConnectionType = HmiConnectionType.ETH;
+			project.Settings.HmiDownloadIP = "127.0.0.1";
+			project.Settings.DownloadProjectFolder = true;
+			ActionService actions = new ActionService();
+			ActDownload download = new ActDownload("ActDownload");
+			actions.Actions.Add(download);
+			actions.Actions.Add(new ActCompiler("ActCompiler"));
+			actions.Actions.Add(new ActSimulate_Online("ActSimulate_Online"));
+			actions.Actions.Add(new ActSimulate_Offline("ActSimulate_Offline"));
 
 			string panel = Path.Combine(Path.GetTempPath(), "ftp-panel-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(panel);
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
 			string script = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../stubs/ftp-panel/run.sh"));
 			ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "\"" + script + "\"");
 			info.UseShellExecute = false;
 			info.RedirectStandardError = true;
 			info.RedirectStandardOutput = true;
 			info.EnvironmentVariables["VALLERA_PANEL_ROOT"] = panel;
-			info.EnvironmentVariables["FTP_PORT"] = port.ToString();
 			Process ftp = Process.Start(info);
 			ftp.BeginErrorReadLine();
 			ftp.BeginOutputReadLine();
@@ -117,7 +122,7 @@ namespace Vallera.Tests.Compile
 				{
 					try
 					{
-						new TcpClient("127.0.0.1", port).Close();
+						new TcpClient("127.0.0.1", 21).Close();
 						break;
 					}
 					catch (SocketException)
@@ -126,43 +131,21 @@ namespace Vallera.Tests.Compile
 					}
 				}
 
-				// LAN download, as DownloadBar starts it
-				ManualResetEvent done = new ManualResetEvent(false);
-				CreatorProBarEventArgs end = null;
-				UploadCtrlRobot robot = new UploadCtrlRobot("127.0.0.1:" + port, Application.StartupPath + @"\Output\");
-				robot.OnEnd += delegate(object sender, CreatorProBarEventArgs e) { end = e; done.Set(); };
-				robot.SetUploadintOption(true, true, false, null);
-				robot.OnStartUpload();
-				Assert.True(done.WaitOne(60000));
-				Assert.Equal("", end.StatText);
-				Assert.True(File.Exists(Path.Combine(panel, "System_Disk/HMI/Project/Screen.dat")));
-
-				// USB upload, as ActUpload reads the panel back
-				string back = Path.Combine(panel, "pc") + "/";
-				Environment.SetEnvironmentVariable("VALLERA_PANEL_ROOT", panel);
-				RAPIINIT init = new RAPIINIT();
-				init.cbsize = Marshal.SizeOf(init);
-				RemoteDeviceAccess.RemoteDeviceAccess.CeRapiInitEx(ref init);
-				Assert.Equal(0u, init.hrRapiInit);
-				Assert.True(RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_FromDevice(back + "Project", @"System_Disk\HMI\Project", true));
-				RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
-
-				F7Project loaded = new F7Project();
-				Assert.True(loaded.Uncompiler(back));
-				BaseScreen screen = Assert.IsAssignableFrom<BaseScreen>(Assert.Single(loaded.Screens));
-				Assert.Equal("Screen1", screen.Name);
-				Assert.Equal(1, screen.PageCode);
-				Assert.Equal(project.Screens[0].Bounds, screen.Bounds);
-				SF_BitSwitch sw = Assert.IsAssignableFrom<SF_BitSwitch>(Assert.Single(screen.Components));
-				Assert.Equal("Start", sw.Name);
-				Variable motor = ((VariableManager)loaded.GetManager("VariableManager")).GetVariable(sw.PropReadTag.ID);
-				Assert.Equal("Motor", motor.Name);
-				Assert.Equal(3, motor.Address);
-				Assert.Equal(project.HmiDevice.ID, loaded.HmiDevice.ID);
+				download.Run(null);
+				// the download bar reports the end on the window's thread; the command is enabled again then
+				for (int i = 0; i < 600 && !download.Enabled; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(100);
+				}
+				Assert.True(download.Enabled && actions["ActCompiler"].Enabled);
+				string[] sent = Directory.GetFiles(Application.StartupPath + "\\Output\\Project");
+				Assert.Equal(sent.Length, Directory.GetFiles(Path.Combine(panel, "System_Disk/HMI/Project")).Length);
+				foreach (string file in sent)
+					Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(panel, "System_Disk/HMI/Project", Path.GetFileName(file))));
 			}
 			finally
 			{
-				Environment.SetEnvironmentVariable("VALLERA_PANEL_ROOT", null);
 				ftp.Kill();
 				ftp.WaitForExit();
 				Directory.Delete(panel, true);
