@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using DevExpress.XtraBars.Docking;
 using HmiGenerator;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
@@ -18,8 +19,8 @@ using Vallera.DalmeRio.UI;
 namespace Vallera.Tests
 {
 	/// <summary>
-	/// The designer started by its own Start, up to the message loop: its services, data files and main window
-	/// with the menus' actions and the pads.
+	/// The designer started by its own start code, as far as it runs inside the test runner: its services, data files,
+	/// main window and pads.
 	/// </summary>
 	public static class Designer
 	{
@@ -57,6 +58,11 @@ namespace Vallera.Tests
 			return ServiceManager.WorkbenchService.PadViewManager.FindViewByID(id) as T;
 		}
 
+		static object Field(string name)
+		{
+			return typeof(NewMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_mainForm);
+		}
+
 		static void Step(string name)
 		{
 			typeof(HmiGenerator.Start).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
@@ -64,8 +70,8 @@ namespace Vallera.Tests
 
 		/// <summary>
 		/// The designer's start as far as it runs inside the test runner: Start's own steps before its Initial, whose menu
-		/// actions are looked up in the entry assembly (here the runner; StartTests runs Start.Main whole in a domain of its
-		/// own), the designer's data files that Initial loads, then the main window, which attaches itself to the workbench,
+		/// actions are looked up in the entry assembly (here the runner; MenuActionTests runs Start.Main whole in a domain of
+		/// its own), the designer's data files that Initial loads, then the main window, which attaches itself to the workbench,
 		/// and its pads.
 		/// </summary>
 		public static void Start()
@@ -87,8 +93,9 @@ namespace Vallera.Tests
 			ServiceManager.ComponentService.LoadFromXml(designer.GetManifestResourceStream("HmiGenerator.Resource.ClassRegister.xml"));
 			HmiGenerator.Start.CommandLines = new string[0];
 			_mainForm = new NewMainForm();
-			foreach (string pad in new string[] { "outputView1", "searchView1" })
-				ServiceManager.WorkbenchService.PadViewManager.Add((IPadView)typeof(NewMainForm).GetField(pad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_mainForm));
+			// the pads with their dock panels, as the main window's Initial pairs them
+			ServiceManager.WorkbenchService.PadViewManager.Add((IPadView)Field("outputView1"), (DockPanel)Field("dockPanel5"));
+			ServiceManager.WorkbenchService.PadViewManager.Add((IPadView)Field("searchView1"), (DockPanel)Field("dockPanel6"));
 		}
 
 		/// <summary>A project as the new-project command and its wizard make it: the default panel, one screen.</summary>
