@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using HmiGenerator;
-using Vallera.DalmeRio.Service;
-using Vallera.DalmeRio.UI;
 using Xunit;
 
 namespace Vallera.Tests.DesignerProgram
@@ -17,15 +15,11 @@ namespace Vallera.Tests.DesignerProgram
 		[Fact]
 		public void StandardToolbarKeepsLockReachableAt1280()
 		{
-			Designer.Start();
-			WorkbenchService ws = ServiceManager.WorkbenchService;
-			IMainWindow before = ws.MainWindow;
-			IPadView output = ws.PadViewManager.FindViewByID("OutputPad");
+			NewMainForm form = Designer.MainForm;
+			Size size = form.ClientSize;
+			form.ClientSize = new Size(1280, 1000);
 			try
 			{
-				// not disposed: the main window listens to zoom changes for the rest of the process
-				NewMainForm form = new NewMainForm();
-				form.ClientSize = new Size(1280, 1000);
 				foreach (Control dock in form.Controls)
 				{
 					if (!(dock is BarDockControl) || dock.Dock != DockStyle.Top)
@@ -45,8 +39,7 @@ namespace Vallera.Tests.DesignerProgram
 			}
 			finally
 			{
-				ws.Attach(before);
-				ws.PadViewManager.Add(output);
+				form.ClientSize = size;
 			}
 		}
 	}
