@@ -116,6 +116,14 @@ namespace Vallera.Tests.RecipeEditor
 		}
 
 		[Fact]
+		public void CSVWithWrongHeaderIsRefused()
+		{
+			byte[] text = Encoding.Unicode.GetBytes("\uFEFFTitle\t\"Speed\"\r\nFirst\t\"1\"\r\n");
+
+			Assert.Null(CSVFileProcess.LoadFromCSVFile(new MemoryStream(text)));
+		}
+
+		[Fact]
 		public void RecordFileReadsBackWhatWasWritten()
 		{
 			ListStructure list = NewList("Mixer","Recipe000.dat");
