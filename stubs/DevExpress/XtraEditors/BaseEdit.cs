@@ -61,7 +61,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>The Windows Forms editor inside.</summary>
-        protected Control Inner
+        protected internal Control Inner
         {
             get { return inner; }
         }

@@ -1124,7 +1124,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (ShowEditor())
             {
                 TextBox box = _editor as TextBox;
-                if (box != null)
+                if (_editor is BaseEdit)
+                    box = ((BaseEdit)_editor).Inner as TextBox;
+                if (box != null && !box.ReadOnly)
                 {
                     box.Text = e.KeyChar.ToString();
                     box.SelectionStart = box.TextLength;
