@@ -98,12 +98,8 @@ namespace Vallera.Tests.Compile
 			project.Settings.HmiConnectionType = HmiConnectionType.ETH;
 			project.Settings.HmiDownloadIP = "127.0.0.1";
 			project.Settings.DownloadProjectFolder = true;
-			ActionService actions = new ActionService();
-			ActDownload download = new ActDownload("ActDownload");
-			actions.Actions.Add(download);
-			actions.Actions.Add(new ActCompiler("ActCompiler"));
-			actions.Actions.Add(new ActSimulate_Online("ActSimulate_Online"));
-			actions.Actions.Add(new ActSimulate_Offline("ActSimulate_Offline"));
+			ActionService actions = Designer.BuildActions();
+			IAction download = actions["ActDownload"];
 
 			string panel = Path.Combine(Path.GetTempPath(), "ftp-panel-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(panel);

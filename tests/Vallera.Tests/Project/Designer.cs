@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
 using HmiGenerator;
 using Vallera.DalmeRio;
+using Vallera.DalmeRio.Command;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Device;
@@ -139,6 +140,20 @@ namespace Vallera.Tests
 			v.RegisterString = c.ConvertToString(a);
 			((VariableManager)project.GetManager("VariableManager")).Add(v);
 			return v;
+		}
+
+		/// <summary>
+		/// The build actions, which enable and disable each other, in an action service of their own: the main window's is
+		/// empty in the runner (see Start).
+		/// </summary>
+		public static ActionService BuildActions()
+		{
+			ActionService actions = new ActionService();
+			actions.Actions.Add(new ActCompiler("ActCompiler"));
+			actions.Actions.Add(new ActDownload("ActDownload"));
+			actions.Actions.Add(new ActSimulate_Online("ActSimulate_Online"));
+			actions.Actions.Add(new ActSimulate_Offline("ActSimulate_Offline"));
+			return actions;
 		}
 
 		/// <summary>Runs the project checker and compiler as the Compiler command does; Output reads the files written.</summary>

@@ -20,11 +20,7 @@ namespace Vallera.Tests.Simulate
 		public void OfflineSimulationStartsTheRuntimeOnTheCompiledProject()
 		{
 			F7Project project = Designer.NewProject();
-			ActionService actions = new ActionService();
-			actions.Actions.Add(new ActSimulate_Offline("ActSimulate_Offline"));
-			actions.Actions.Add(new ActSimulate_Online("ActSimulate_Online"));
-			actions.Actions.Add(new ActCompiler("ActCompiler"));
-			actions.Actions.Add(new ActDownload("ActDownload"));
+			ActionService actions = Designer.BuildActions();
 
 			actions["ActSimulate_Offline"].Run(null);
 
