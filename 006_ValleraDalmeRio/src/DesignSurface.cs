@@ -768,6 +768,10 @@ namespace Vallera.DalmeRio
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			// A click gives the surface the keys, as UserControl's mouse-down does under .NET; Mono's
+			// only makes it its form's active control, which takes no focus after a dialog.
+			if(!ContainsFocus)
+				Focus();
 			base.OnMouseDown(e);
 
 			Point pt = ScreenToDocument(e.X, e.Y);

@@ -5,7 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using DevExpress.XtraBars.Docking;
+using System.Xml;
 using HmiGenerator;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Command;
@@ -59,21 +59,16 @@ namespace Vallera.Tests
 			return ServiceManager.WorkbenchService.PadViewManager.FindViewByID(id) as T;
 		}
 
-		static object Field(string name)
-		{
-			return typeof(NewMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_mainForm);
-		}
-
 		static void Step(string name)
 		{
 			typeof(HmiGenerator.Start).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 		}
 
 		/// <summary>
-		/// The designer's start as far as it runs inside the test runner: Start's own steps before its Initial, whose menu
-		/// actions are looked up in the entry assembly (here the runner; MenuActionTests runs Start.Main whole in a domain of
-		/// its own), the designer's data files that Initial loads, then the main window, which attaches itself to the workbench,
-		/// and its pads.
+		/// The designer's start as far as it runs inside the test runner: Start's own steps before its Initial, then what
+		/// Initial loads (data files, string tables, the actions of MenuAction.xml, which Initial looks up in the entry
+		/// assembly, here the runner, so they are named by the designer's file; MenuActionTests runs Start.Main whole in a
+		/// domain of its own), then the main window, which attaches itself to the workbench, with its own Initial.
 		/// </summary>
 		public static void Start()
 		{
@@ -91,12 +86,20 @@ namespace Vallera.Tests
 			rs.RootNamespace = "Resource";
 			rs.Language = ServiceManager.WorkbenchService.UiLanguage;
 			rs.LoadModulePath(Path.Combine(Application.StartupPath, "Resource", rs.Language));
+			CommonString.SetResourceManager(rs.CreateResourceManager("CommonText"));
+			GlobalMessage.SetResourceManager(rs.CreateResourceManager("MessageText"));
 			ServiceManager.ComponentService.LoadFromXml(designer.GetManifestResourceStream("HmiGenerator.Resource.ClassRegister.xml"));
+			XmlDocument menus = new XmlDocument();
+			menus.Load(designer.GetManifestResourceStream("HmiGenerator.MenuAction.xml"));
+			foreach (XmlElement a in menus.DocumentElement.SelectNodes("Action"))
+				a.SetAttribute("dll", designer.Location);
+			MemoryStream actions = new MemoryStream();
+			menus.Save(actions);
+			actions.Position = 0;
+			ServiceManager.ActionService.LoadActionList(actions);
 			HmiGenerator.Start.CommandLines = new string[0];
 			_mainForm = new NewMainForm();
-			// the pads with their dock panels, as the main window's Initial pairs them
-			ServiceManager.WorkbenchService.PadViewManager.Add((IPadView)Field("outputView1"), (DockPanel)Field("dockPanel5"));
-			ServiceManager.WorkbenchService.PadViewManager.Add((IPadView)Field("searchView1"), (DockPanel)Field("dockPanel6"));
+			_mainForm.Initial();
 		}
 
 		/// <summary>A project as the new-project command and its wizard make it: the default panel, one screen.</summary>

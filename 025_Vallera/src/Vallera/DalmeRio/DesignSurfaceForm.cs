@@ -784,6 +784,9 @@ namespace Vallera.DalmeRio
         /// </summary>
         private void designSurface1_OnActiveChange(object sender, System.EventArgs e)
 		{
+			// The pad's new page takes the place of the old one, whose control had been the pad's
+			// active one: Mono then gives the pad the focus, so the surface takes its keys back.
+			bool keys = designSurface1.Focused;
 			Vallera.DalmeRio.Service.ActionService as2 = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
 
 			Vallera.DalmeRio.Component.IAttributeView iav = null;
@@ -804,6 +807,8 @@ namespace Vallera.DalmeRio
 				pp.ShowPad(iav.ControlHandle);
 			}
 			as2["ActLocked"].UpdateState();
+			if (keys)
+				designSurface1.Focus();
 		}
 
 		/// <summary>
