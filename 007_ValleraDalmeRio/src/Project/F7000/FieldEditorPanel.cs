@@ -10,7 +10,7 @@ namespace Vallera.DalmeRio.Project.F7000
 	/// Edits the public bool, int, uint, decimal, string, enum and Color fields and writable properties of
 	/// one object (Guid ones as variables, when a project is given), one row per member, except
 	/// the names given to leave out; every change is written to the object at once and raised as
-	/// Changed.
+	/// Changed, except a text the object refuses, which is refused when the box is left.
 	/// </summary>
 	internal class FieldEditorPanel : Panel
 	{
@@ -101,7 +101,18 @@ namespace Vallera.DalmeRio.Project.F7000
 			{
 				TextBox s = new TextBox();
 				s.Text = (string)value;
-				s.TextChanged += delegate { Set(m, s.Text); };
+				string good = s.Text;
+				s.TextChanged += delegate
+				{
+					try { Set(m, s.Text); good = s.Text; }
+					catch (TargetInvocationException) { }
+				};
+				s.Validating += delegate
+				{
+					if (s.Text == good) return;
+					DevExpress.XtraEditors.XtraMessageBox.Show(this.FindForm(), s.Text == "" ? "The name can't be empty!" : "The name has existed!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					s.Text = good;
+				};
 				return s;
 			}
 			if (t.IsEnum)
