@@ -104,12 +104,19 @@ namespace Vallera.DalmeRio.Project.F7000
 				string good = s.Text;
 				s.TextChanged += delegate
 				{
-					try { Set(m, s.Text); good = s.Text; }
-					catch (TargetInvocationException) { }
+					try
+					{
+						Set(m, s.Text);
+						good = s.Text;
+					}
+					catch (TargetInvocationException)
+					{
+					}
 				};
 				s.Validating += delegate
 				{
-					if (s.Text == good) return;
+					if (s.Text == good)
+						return;
 					DevExpress.XtraEditors.XtraMessageBox.Show(this.FindForm(), s.Text == "" ? "The name can't be empty!" : "The name has existed!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					s.Text = good;
 				};
