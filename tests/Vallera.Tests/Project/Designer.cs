@@ -100,6 +100,8 @@ namespace Vallera.Tests
 			HmiGenerator.Start.CommandLines = new string[0];
 			_mainForm = new NewMainForm();
 			_mainForm.Initial();
+			// closed as the program's end closes it, before the runner's exit finalizes its controls in no set order
+			AppDomain.CurrentDomain.ProcessExit += delegate { _mainForm.Dispose(); };
 		}
 
 		/// <summary>A project as the new-project command and its wizard make it: the default panel, one screen.</summary>
