@@ -28,7 +28,7 @@ namespace Vallera.Tests.Screens
 		}
 
 		/// <summary>A component made from its ClassRegister id and added to the surface's screen.</summary>
-		static BaseComponent Place(DesignSurface s, string classId, string name, int x, int y, int w, int h)
+		internal static BaseComponent Place(DesignSurface s, string classId, string name, int x, int y, int w, int h)
 		{
 			BaseComponent c = (BaseComponent)ServiceManager.ComponentService.CreateObject(classId, s.Project);
 			c.Name = name;

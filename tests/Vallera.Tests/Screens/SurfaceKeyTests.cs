@@ -34,14 +34,6 @@ namespace Vallera.Tests.Screens
 			wndProc.Invoke(s, new object[] { Message.Create(s.Handle, WM_LBUTTONUP, IntPtr.Zero, at) });
 		}
 
-		static BaseComponent Place(DesignSurface s, string classId, int x, int y)
-		{
-			BaseComponent c = (BaseComponent)ServiceManager.ComponentService.CreateObject(classId, s.Project);
-			c.Transform(new Point(x, y), new Size(100, 60));
-			s.Frame.DesignerHost.Add(s.Frame, c);
-			return c;
-		}
-
 		/// <summary>
 		/// A screen's design window in the main window beside the property pad, as the designer opens it: a click on a
 		/// component gives the surface the keys after a field of the pad had the focus (the pad then shows the clicked
@@ -59,8 +51,8 @@ namespace Vallera.Tests.Screens
 			{
 				ServiceManager.WorkbenchService.ShowDocument(window);
 				DesignSurface s = (DesignSurface)window.DesignSurface;
-				BaseComponent r = Place(s, "F7_Rectangle", 40, 20);
-				BaseComponent circle = Place(s, "F7_Circle", 200, 20);
+				BaseComponent r = DesignSurfaceTests.Place(s, "F7_Rectangle", "R", 40, 20, 100, 60);
+				BaseComponent circle = DesignSurfaceTests.Place(s, "F7_Circle", "C", 200, 20, 100, 60);
 				window.SetActiveComponent(circle);
 				Control pad = Designer.Pad<Control>("PropertyPad");
 				NumericUpDown field = Descendants(pad).OfType<NumericUpDown>().First(c => c.CanFocus);
