@@ -620,6 +620,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
             }
             else if (device is Special_MemoryDevice)
             {
+                if (cbSubElement.SelectedItem == null)
+                {
+                    MessageBox.Show(this, _ErrorMsg1, _ErrorMsg2);
+                    return;
+                }
                 _address.Address = ((int)nudFileNo.Value << 16) | (int)nudElement.Value;
                 if (_supportDataType == 1)
                 {
