@@ -168,6 +168,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 								int OffsetAddr = lastTask.Address + lastTask.Count - x.Address;
 								x.Count -= OffsetAddr;
 								x.Address += OffsetAddr;
+								x.VirtualAddress += OffsetAddr * 2;
 
 								if (x.Count <= 0)
 									continue;
@@ -217,10 +218,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
                         x.Count = newTask.Count - (newTask.Count * MAX_BYTE) / Length;
                         newTask.Count = (newTask.Count * MAX_BYTE) / Length;
                         x.Address = newTask.Address + newTask.Count;
-                        MemOffset += MAX_BYTE;
-                        x.VirtualAddress += MAX_BYTE;
+                        int ChunkLength = (newTask.Count * GetBitNumber(newTask.RegNo)) / 8;
+                        MemOffset += ChunkLength;
+                        x.VirtualAddress += newTask.Count * 2;
 
-                        newTask.LengthOfByte = MAX_BYTE;
+                        newTask.LengthOfByte = ChunkLength;
                     }
                     else
                     {

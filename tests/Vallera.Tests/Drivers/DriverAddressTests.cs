@@ -1,4 +1,8 @@
+using System.Collections;
+using System.Data;
+using System.Linq;
 using Vallera.DalmeRio.Device;
+using Vallera.DalmeRio.Project.Compiler;
 using Xunit;
 
 namespace Vallera.Tests.Drivers
@@ -45,6 +49,38 @@ namespace Vallera.Tests.Drivers
 
 			PlcAddress wrong = PlcAddress.Empty;
 			Assert.False(controller.ConvertToPlcAddress(refused, type, 1, ref wrong));
+		}
+
+		/// <summary>
+		/// N7:0 (30 words), N7:20 (20 words) and N7:25 for the compiler: the second array's words past
+		/// the first read's 64 bytes make a second read, N7:30 (10 words), and N7:25 needs only the first.
+		/// </summary>
+		[Fact]
+		public void AllenBradleyReadsOfOverlappingArraysListOnlyTheTasksTheyNeed()
+		{
+			ControllerProxy controller = Controller(61441);
+			CompilerDataset data = new CompilerDataset();
+			DataTable vars = data.Tables["VarTable"];
+			foreach (int[] v in new[] { new[] { 0, 30 }, new[] { 20, 20 }, new[] { 25, 1 } })
+			{
+				DataRow row = vars.NewRow();
+				row["ConnectID"] = 1;
+				row["PortID"] = 1;
+				row["RegNo"] = 8;
+				row["Address"] = (7 << 16) | v[0];
+				row["SubAddress"] = 0;
+				row["DataType"] = Word;
+				row["ArrayLength"] = v[1];
+				row["UpdateTimeValue"] = 100;
+				vars.Rows.Add(row);
+			}
+			ArrayList list = new ArrayList();
+			foreach (DataRowView r in new DataView(vars))
+				list.Add(r);
+			controller.BuildBestCommunication(list, data.Tables["CommTaskTable"]);
+
+			Assert.Equal(2, data.Tables["CommTaskTable"].Rows.Count);
+			Assert.Equal(new[] { "0", "0 1", "0" }, list.Cast<DataRowView>().Select(r => (string)r["TaskIndexList"]).ToArray());
 		}
 
 		[Fact]
