@@ -25,8 +25,8 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 		private int _step;
 		private int _defaultFileNo;
 		private bool _supportArray = false;
-		private ArrayList _subElementList;
-		private ArrayList _bitElementList;
+		private ArrayList _subElementList = new ArrayList();
+		private ArrayList _bitElementList = new ArrayList();
 		private int[] _supportDataType = new int[0];
 		#endregion
 
