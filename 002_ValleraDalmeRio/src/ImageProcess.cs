@@ -164,10 +164,10 @@ namespace Vallera.DalmeRio
 
                         *descP = ret;
 
-                        // The pointer is advanced through an int cast, which assumes addresses fit
-                        // in 32 bits, as in an x86 process.
-                        srcP = (int*)((int)srcP + sizeof(int));
-                        descP = (int*)((int)descP + sizeof(int));
+                        // The pointers are advanced by one pixel using pointer arithmetic, which
+                        // works for any address width.
+                        srcP++;
+                        descP++;
                     }
                 }
             }
@@ -220,8 +220,8 @@ namespace Vallera.DalmeRio
 
                         *descP = ret;
 
-                        srcP = (int*)((int)srcP + sizeof(int));
-                        descP = (int*)((int)descP + sizeof(int));
+                        srcP++;
+                        descP++;
                     }
                 }
             }

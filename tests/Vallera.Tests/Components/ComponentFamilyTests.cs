@@ -191,6 +191,17 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void PictureForA256ColourOrGrayPanelIsReducedPixelByPixel()
+		{
+			Bitmap bmp = new Bitmap(64, 64);
+			using (Graphics g = Graphics.FromImage(bmp))
+				g.Clear(Color.FromArgb(255, 200, 100, 50));
+			ImageItem item = new ImageItem("P.png", bmp, null, false);
+			Assert.Equal(Color.FromArgb(255, 223, 127, 0).ToArgb(), ((Bitmap)item.ConvertImage(HmiColorType.Color_8)).GetPixel(63, 63).ToArgb());
+			Assert.Equal(Color.FromArgb(255, 119, 119, 119).ToArgb(), ((Bitmap)item.ConvertImage(HmiColorType.Gray_4)).GetPixel(63, 63).ToArgb());
+		}
+
+		[Fact]
 		public void ShapesAreHitOnTheirOutlineOrFillAndPaintThere()
 		{
 			F7Project project = Designer.NewProject();
