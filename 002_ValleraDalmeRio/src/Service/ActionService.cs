@@ -97,13 +97,13 @@ namespace Vallera.DalmeRio.Service
 			{
 				Assembly assembly = Assembly.LoadFile(dll);
 				type = assembly.GetType(className);
-				if(ImageName!="")
+				if(!string.IsNullOrEmpty(ImageName))
 					stream = assembly.GetManifestResourceStream(ImageName);
 			}
 			else
 			{
 				type = Assembly.GetEntryAssembly().GetType(className);
-				if(ImageName!="")
+				if(!string.IsNullOrEmpty(ImageName))
 					stream = Assembly.GetEntryAssembly().GetManifestResourceStream(ImageName);
 			}
 
