@@ -43,7 +43,9 @@ namespace Vallera.DalmeRio.Service {
 			doc.XmlResolver = null;
 			doc.Load(stream);
 			ObjectRegister objReg;
-			foreach(XmlElement ele in doc.DocumentElement.ChildNodes) {
+			foreach(XmlNode node in doc.DocumentElement.ChildNodes) {
+				XmlElement ele = node as XmlElement;
+				if(ele == null) continue;
 				objReg = new ObjectRegister();
 				objReg.LoadFromXmlElement(ele);
                 _table.Add(objReg.ID, objReg);

@@ -55,10 +55,11 @@ namespace Vallera.DalmeRio.Service
 			_id = element.Attributes["ID"].Value;
 
 			// Unknown child elements are ignored, and a repeated Dll or Builder keeps the last
-			// value. This foreach cast throws if a child node is not an element, such as a
-			// comment.
-			foreach( XmlElement e in element.ChildNodes)
+			// value. Child nodes that are not elements, such as comments, are skipped.
+			foreach( XmlNode n in element.ChildNodes)
 			{
+				XmlElement e = n as XmlElement;
+				if(e == null) continue;
 				switch(e.Name)
 				{
 						// 取得Dll檔
