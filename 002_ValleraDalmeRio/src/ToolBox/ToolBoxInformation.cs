@@ -95,6 +95,7 @@ namespace Vallera.DalmeRio.ToolBox
             info.Catalog = Catalog;
             info.Group = Group;
             info.Name = Name;
+            info.Hint = Hint;
             info.IconImage = IconImage;
             info.IconNamespace = IconNamespace;
             info.IconResourceFile = IconResourceFile;
