@@ -277,10 +277,10 @@ namespace Vallera.DalmeRio.UI {
         /// <param name="id">指定的元件</param>
         /// <param name="e">事件處理函式</param>
         public void AddEventHandler_VisibleChanged(string id,VisibilityChangedEventHandler e) {
-            // An unknown id gives null and is skipped. A registered view with no panel yet throws,
-            // because DockPanel is null.
+            // An unknown id gives null and is skipped. A registered view with no panel yet is
+            // also skipped, because DockPanel is null.
             PadViewItem item = (PadViewItem)_panelViews[id];
-            if(item != null) {
+            if(item != null && item.DockPanel != null) {
                 item.DockPanel.VisibilityChanged += e;
             }
         }
