@@ -223,7 +223,7 @@ namespace Vallera.DalmeRio.Compiler {
 			Variable CircleVar = _vm.GetVariable(_component.PropCircleDial.Read.ID);					// 指针变数
 			Variable SetVar = _vm.GetVariable(ID);													// 设定范围变数
 			// Max and min variables must share the pointer variable's data type.
-			if(CircleVar.Type != SetVar.Type) {
+			if(CircleVar != null && CircleVar.Type != SetVar.Type) {
 				SetText = string.Format(SetText, _component.Name);
 				_outputPad.Message(new ComponentErrorMessage(SetText, _project, _source.GetScreen(), _source));
 				IsChecked = false;

@@ -139,6 +139,18 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void FullCircleDialWithAMaxVariableButNoPointerVariableFailsItsCheck()
+		{
+			F7Project project = Designer.NewProject();
+			Variable top = Designer.AddVariable(project, "Top", DataTypes.Word, "LW7");
+			SF_FullCircleDial dial = Build<SF_FullCircleDial>(project, "F7_FullCircleDial", "Dial");
+			dial.PropScale.MaxType = (int)DataSourceType.Variable;
+			dial.PropScale.MaxVarID.ID = top.ID;
+
+			Assert.False(Check(project, dial));
+		}
+
+		[Fact]
 		public void BarGraphNeedsAReadVariableAndCompilesItAndItsRange()
 		{
 			F7Project project = Designer.NewProject();
