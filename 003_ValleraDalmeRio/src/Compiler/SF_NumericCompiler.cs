@@ -100,8 +100,10 @@ namespace Vallera.DalmeRio.Compiler
             }
 
             // The constant limits are encoded by the data type of the tag being written in Write
-            // mode, and of the read tag in every other mode.
-            if (component.PropNumeric.TypeChoice==NumericOperateMode.Write)
+            // mode and in read-write mode with only the write tag set, and of the read tag otherwise.
+            if (component.PropNumeric.TypeChoice==NumericOperateMode.Write
+                || (component.PropNumeric.TypeChoice==NumericOperateMode.ReadWrite
+                    && component.PropReadTag.ID==Guid.Empty && component.PropWriteTag.ID!=Guid.Empty))
             {
                 // Each limit is written twice, once as an integer and once as a float; the slot
                 // that does not match the tag type is padded with 0.

@@ -151,6 +151,24 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void NumericWithOnlyAWriteVariableCompilesItsLimitsByThatVariablesType()
+		{
+			F7Project project = Designer.NewProject();
+			Variable speed = Designer.AddVariable(project, "Speed", DataTypes.Int, "LW7");
+			SF_Numeric numeric = Build<SF_Numeric>(project, "F7_Numeric", "Speed");
+			numeric.PropNumeric.TypeChoice = NumericOperateMode.ReadWrite;
+			numeric.PropWriteTag.ID = speed.ID;
+			numeric.PropNumericRange.Max_Constant = 100;
+			numeric.PropNumericRange.Min_Constant = -10;
+
+			BinaryReader r = CompiledBody(project, new SF_NumericCompiler().GetObjectID(numeric), "Speed");
+			r.ReadBytes(16 * 4);					// up to the zero fill
+			Assert.Equal(new[] { 1, 1 }, new[] { r.ReadInt32(), r.ReadInt32() });	// the write variable for reading and writing
+			r.ReadBytes(3 * 4);						// range use, limit kinds
+			Assert.Equal(new[] { 100, -10 }, new[] { r.ReadInt32(), r.ReadInt32() });	// signed, as the variable is
+		}
+
+		[Fact]
 		public void BarGraphNeedsAReadVariableAndCompilesItAndItsRange()
 		{
 			F7Project project = Designer.NewProject();
