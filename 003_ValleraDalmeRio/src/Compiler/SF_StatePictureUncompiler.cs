@@ -84,7 +84,7 @@ namespace  Vallera.DalmeRio.Compiler
 					item.Text.ForeColor =DataConvert.IntToColor(br.ReadInt32());
 					item.Text.BackColor =DataConvert.IntToColor(br.ReadInt32());
 					item.Text.BackTransparent =Convert.ToBoolean(br.ReadInt32());
-					if(bi>=1001)
+					if(bi>=1002)
 					{
 						item.Speed=(GlistenSpeed)br.ReadInt32();
 						item.ImageAlign=DataConvert.IntToAlign(br.ReadInt32());
