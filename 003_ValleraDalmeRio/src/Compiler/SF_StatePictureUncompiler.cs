@@ -87,12 +87,12 @@ namespace  Vallera.DalmeRio.Compiler
 					if(bi>=1002)
 					{
 						item.Speed=(GlistenSpeed)br.ReadInt32();
-						item.ImageAlign=DataConvert.IntToAlign(br.ReadInt32());
+						item.TextAlign=DataConvert.IntToAlign(br.ReadInt32());
 					}
 					else
 					{
 						item.Speed=GlistenSpeed.Nothing;
-						item.ImageAlign=ContentAlignment.MiddleCenter;
+						item.TextAlign=ContentAlignment.MiddleCenter;
 					}
 				}
 				

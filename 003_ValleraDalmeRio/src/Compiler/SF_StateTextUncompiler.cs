@@ -96,7 +96,7 @@ namespace Vallera.DalmeRio.Compiler
                     // Old streams carry no glisten speed, so every state gets speed 0 and the
                     // element-wide alignment.
                     item.Speed = (Vallera.DalmeRio.Property.GlistenSpeed)0;
-                    item.ImageAlign = Havlign;
+                    item.TextAlign = Havlign;
                 }
                 stateText.PropState.States.Add(item);
             }
