@@ -439,7 +439,11 @@ namespace Vallera.DalmeRio.Component
 				this.panel1.Controls.Clear();
 	
 				// 當文件分析器製作的結果為空的時候，則離開該 Method。
-				if(ia==null) return;
+				if(ia==null)
+				{
+					_Source = null;
+					return;
+				}
 
 				// Cleared before the build, which fills it anew with language-to-resource-name
 				// entries.
