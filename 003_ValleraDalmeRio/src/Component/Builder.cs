@@ -211,7 +211,7 @@ namespace Vallera.DalmeRio.Component
             // 
             // colorButton6
             // 
-            this.colorButton6.Location = new System.Drawing.Point(221, 41);
+            this.colorButton6.Location = new System.Drawing.Point(221, 73);
             this.colorButton6.Name = "colorButton6";
             this.colorButton6.SelectColor = System.Drawing.SystemColors.Control;
             this.colorButton6.Size = new System.Drawing.Size(100, 24);
@@ -229,7 +229,7 @@ namespace Vallera.DalmeRio.Component
             // 
             // colorButton5
             // 
-            this.colorButton5.Location = new System.Drawing.Point(221, 73);
+            this.colorButton5.Location = new System.Drawing.Point(221, 41);
             this.colorButton5.Name = "colorButton5";
             this.colorButton5.SelectColor = System.Drawing.SystemColors.Control;
             this.colorButton5.Size = new System.Drawing.Size(100, 24);
