@@ -162,7 +162,8 @@ namespace Vallera.DalmeRio.Component.Buttons
 			this.InitialSamplingList(data);
 			this.textBox1.Text = data.FileName;
 
-			// If no item matches SamplingID, the selection is left unchanged.
+			// If no item matches SamplingID, the selection is left empty.
+			this.cbSampling.SelectedItem = null;
 			foreach (SamplingStructure val in this.cbSampling.Properties.Items)
 			{
 				if (val.Index == data.SamplingID)
