@@ -129,7 +129,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             writer.Write(Convert.ToInt32(ActionFlag));
             // Tags are written as indexes resolved through resData, not as Guids, so Uncompiler
             // needs a matching DataSet to map them back.
-            writer.Write(DataConvert.VarGuidToInt(PropWriteTag.ID, resData));
+            writer.Write(DataConvert.VarGuidToInt(PropWriteTag.ID == Guid.Empty ? PropReadTag.ID : PropWriteTag.ID, resData));
             writer.Write(DataConvert.VarGuidToInt(PropReadTag.ID, resData));
             // Value is stored as 1 and every other type as 0, so Uncompiler can only restore Value
             // or LSB; any other MultistageType comes back as LSB.
@@ -205,13 +205,13 @@ namespace Vallera.DalmeRio.Component.Buttons
             }
             //2. 檢查寫出的Tag是否正確
             Variable _write = null;
-            // An empty write tag falls back to the read tag, and this check stores that fallback
-            // in PropWriteTag, so running the check changes the saved data.
-            if (this.PropWriteTag.ID == Guid.Empty)
+            // An empty write tag falls back to the read tag for this check only.
+            Guid writeID = this.PropWriteTag.ID;
+            if (writeID == Guid.Empty)
             {
-                this.PropWriteTag.ID = this.PropReadTag.ID;
+                writeID = this.PropReadTag.ID;
             }
-            _write = vmgr.GetVariable(this.PropWriteTag.ID);
+            _write = vmgr.GetVariable(writeID);
             if (_write == null)
             {
                 string str = string.Format(rm.GetString("Msg5"), Button.Name);
