@@ -363,12 +363,13 @@ namespace Vallera.DalmeRio.Component.Buttons
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one ignores UpdateState and leaves ProjectSaved
-        /// untouched.
+        /// Unlike the other handlers, this one writes the flag even while UpdateState is set, but
+        /// only marks the project unsaved when it is not.
         /// </summary>
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
             Value.ShowFlag = checkBox1.Checked;
+            if (!UpdateState && Project != null) Project.ProjectSaved = false;
         }
     }
 }
