@@ -385,7 +385,9 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 		private void checkBox1_CheckedChanged(object sender, EventArgs e)
 		{
+			if (this.UpdateState) return;
 			this.Value.ShowFlag = this.checkBox1.Checked;
+			if (this.Project != null) this.Project.ProjectSaved = false;
 		}
 	}
 }
