@@ -245,12 +245,12 @@ namespace Vallera.DalmeRio.Component
             //格線
             GridGB.Text = rm.GetString("GridSet");
             int i = 0;
-            foreach (Control c in GridGB.Controls)
+            foreach (Control c in GridPanel.Controls)
             {
                 if (c is LabelControl)
                 {
                     // Labels take the keys GridLabel0, GridLabel1, … in the order they appear in
-                    // GridGB.Controls.
+                    // GridPanel.Controls.
                     String fieldname = "GridLabel" + Convert.ToString(i);
                     c.Text = rm.GetString(fieldname);
                     i++;
