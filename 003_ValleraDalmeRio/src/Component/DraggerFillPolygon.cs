@@ -238,6 +238,8 @@ namespace Vallera.DalmeRio.Component
 
 		public void MouseUp(IDesignSurface doc, MouseEventArgs e)
 		{
+			if (!_start)
+				return;
 			_start = false;
 
 			// Change the location of component
