@@ -59,8 +59,14 @@ namespace Vallera.DalmeRio.Component
                     case "PropReadTag":
                         this.PropReadTag = (Prop_Tag)iter.Value;
                         break;
+                    case "LimitType":
+                        this.LimitType = (int)iter.Value;
+                        break;
                     case "Limit":
                         this.Limit = (decimal)iter.Value;
+                        break;
+                    case "LimitTag":
+                        this.LimitTag = (Prop_Tag)iter.Value;
                         break;
                     case "Interval":
                         this.Interval = (decimal)iter.Value;
@@ -84,7 +90,9 @@ namespace Vallera.DalmeRio.Component
         {
             info.AddValue("PropWriteTag", PropWriteTag);
             info.AddValue("PropReadTag", PropReadTag);
+            info.AddValue("LimitType", LimitType);
             info.AddValue("Limit", Limit);
+            info.AddValue("LimitTag", LimitTag);
             info.AddValue("Interval", Interval);
             info.AddValue("Timer1", this.Timer1);
             info.AddValue("Timer2", this.Timer2);
