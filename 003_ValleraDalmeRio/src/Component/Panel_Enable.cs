@@ -144,8 +144,8 @@ namespace Vallera.DalmeRio.Component
                     spin.Properties.MaxValue = new decimal(Int32.MaxValue);
                     break;
                 case 0x85: //float
-                    spin.Properties.MinValue = Convert.ToDecimal(Single.MinValue);
-                    spin.Properties.MaxValue = Convert.ToDecimal(Single.MaxValue);
+                    spin.Properties.MinValue = decimal.MinValue;
+                    spin.Properties.MaxValue = decimal.MaxValue;
                     break;
                 // Any other code, including 0, limits the spin edit to 0..0 and disables it.
                 default:
@@ -207,10 +207,8 @@ namespace Vallera.DalmeRio.Component
 
 			if (_propEnable == null) return;
             
-            // The value passes through float before being stored, so the stored value can differ
-            // from the spin value once it needs more digits than float keeps; a value above about
-            // 16,777,216 may be rounded.
-            _propEnable.MinValue = Convert.ToDecimal(Convert.ToSingle(numMin.Value));
+            // The spin value is stored as it is, so large integer values keep every digit.
+            _propEnable.MinValue = numMin.Value;
                   
             // A start value above the end value is pulled back to the end value. Writing
             // numMin.Value raises this handler again, and that second pass finds the range in
@@ -227,7 +225,7 @@ namespace Vallera.DalmeRio.Component
         {
 			if (_propEnable == null)	return;
             
-			_propEnable.MaxValue = Convert.ToDecimal(Convert.ToSingle(numMax.Value));
+			_propEnable.MaxValue = numMax.Value;
                         
 			// The end value is raised to the start value when it falls below it, the mirror of the
 			// start-value handler.
