@@ -11,8 +11,8 @@ using Vallera.DalmeRio.UI;
 namespace Vallera.DalmeRio.Component
 {
 	/// <summary>
-	/// Property panel for an element's X and Y. It keeps the element inside its parent's Right and
-	/// Bottom and at zero or more on both axes.
+	/// Property panel for an element's X and Y. It keeps the element inside its parent's Width and
+	/// Height and at zero or more on both axes.
 	/// </summary>
 	public class Panel_Location : DevExpress.XtraEditors.XtraUserControl, IRedrawAllContent
 	{
@@ -234,9 +234,9 @@ namespace Vallera.DalmeRio.Component
             if (this._Component == null)
                 return;
             int temp = _Component.Left;
-            // Rejected when X + Width >= Parent.Right. With Right 200 and Width 50, X = 149 is
+            // Rejected when X + Width >= Parent.Width. With parent Width 200 and Width 50, X = 149 is
             // accepted and X = 150 is rejected.
-            if ((_Component.Parent.Right - (num_X.Value + _Component.Width)-1).CompareTo(0) < 0)
+            if ((_Component.Parent.Width - (num_X.Value + _Component.Width)-1).CompareTo(0) < 0)
             {
                 // Writing the old Left back raises EditValueChanged again, so this handler runs a
                 // second time with the previous value.
@@ -259,8 +259,8 @@ namespace Vallera.DalmeRio.Component
             if (this._Component == null)
                 return;
             int temp = _Component.Top;
-            // The same rule applies vertically: Y + Height must stay below Parent.Bottom.
-            if ((_Component.Parent.Bottom - (num_Y.Value + _Component.Height) - 1).CompareTo(0) < 0)
+            // The same rule applies vertically: Y + Height must stay below Parent.Height.
+            if ((_Component.Parent.Height - (num_Y.Value + _Component.Height) - 1).CompareTo(0) < 0)
             {
                 num_Y.Value = temp;
             }

@@ -350,9 +350,9 @@ namespace Vallera.DalmeRio.Component
                 source.Height = source.Parent.Height;
             // When the component sticks out past the parent, its width becomes Parent.Width - Left
             // - 2. For example, parent width 100 and left 30 give width 68.
-            if (source.Parent.Right - source.Right < 0)
+            if (source.Parent.Width - source.Right < 0)
                 source.Width = source.Width + (source.Parent.Width - source.Left-source.Width)-2;
-            if (source.Parent.Bottom - source.Bottom < 0)
+            if (source.Parent.Height - source.Bottom < 0)
                 source.Height = source.Height + (source.Parent.Height - source.Top - source.Height)-2;
             // A floor of 1 matches the editors' minimum value.
             if (source.Width <= 0)
