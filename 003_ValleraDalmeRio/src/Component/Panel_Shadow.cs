@@ -66,10 +66,10 @@ namespace Vallera.DalmeRio.Component
 
             // Replaces the 100 cap set in InitializeComponent, so offsets are bounded only by the
             // spin range, including negative values.
-            numericUpDown1.Properties.MaxValue = long.MaxValue;
-            numericUpDown1.Properties.MinValue = long.MinValue;
-            numericUpDown2.Properties.MaxValue = long.MaxValue;
-            numericUpDown2.Properties.MinValue = long.MinValue;
+            numericUpDown1.Properties.MaxValue = int.MaxValue;
+            numericUpDown1.Properties.MinValue = int.MinValue;
+            numericUpDown2.Properties.MaxValue = int.MaxValue;
+            numericUpDown2.Properties.MinValue = int.MinValue;
         }
         private System.ComponentModel.IContainer components;
 
