@@ -1420,7 +1420,7 @@ namespace Vallera.DalmeRio.Component
             {
                 Vallera.DalmeRio.Property.Prop_StateItem_2 prop = item.Tag as Vallera.DalmeRio.Property.Prop_StateItem_2;
                 if(prop == null)
-                    return;
+                    continue;
 
                 prop.TextAlign = sF_AlignComboBox1.Value;
             }
