@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Component
 		}
 
 		/// <summary>
-		/// Nothing in this class raises DataChanged; with no subscribers the call is skipped.
+		/// Raised after an edit changes the property; with no subscribers the call is skipped.
 		/// </summary>
 		private void OnDataChanged(System.EventArgs arg) { if (this._dataChanged != null) { this._dataChanged(this, arg); } }
 
@@ -174,6 +174,7 @@ namespace Vallera.DalmeRio.Component
 			if (_propMoveOffset == null) { return; }
 			_propMoveOffset.H_IsUse = chMoveH.Checked;
 			sF_GroupBox2.Enabled = chMoveH.Checked;
+			OnDataChanged(System.EventArgs.Empty);
 		}
 
 
@@ -201,6 +202,7 @@ namespace Vallera.DalmeRio.Component
 			if (_propMoveOffset == null) { return; }
 			_propMoveOffset.H_VarTag.ID = varComboBox1.ChoiceVarId;
 			_propMoveOffset.H_VarTag.Name = varComboBox1.ChoiceVarName;
+			OnDataChanged(System.EventArgs.Empty);
 		}
 	}
 }

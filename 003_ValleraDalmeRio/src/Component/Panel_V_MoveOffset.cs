@@ -190,6 +190,7 @@ namespace Vallera.DalmeRio.Component
 
 			_propMoveOffset.V_IsUse = chMoveV.Checked;
 			sF_GroupBox5.Enabled = chMoveV.Checked;
+			OnDataChanged(EventArgs.Empty);
 		}
 		#endregion
         
@@ -218,6 +219,7 @@ namespace Vallera.DalmeRio.Component
 			// The variable ID and name are copied together so the stored tag stays consistent.
 			_propMoveOffset.V_VarTag.ID = varComboBox1.ChoiceVarId;
 			_propMoveOffset.V_VarTag.Name = varComboBox1.ChoiceVarName;
+			OnDataChanged(EventArgs.Empty);
 		}
 	}
 }
