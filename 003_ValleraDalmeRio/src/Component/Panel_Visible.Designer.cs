@@ -467,7 +467,7 @@ namespace Vallera.DalmeRio.Component
                 return;
             }
 
-            _propVisible.MinValue = Convert.ToDecimal(Convert.ToSingle(numMin.Value));
+            _propVisible.MinValue = numMin.Value;
 
             if (_propVisible.MinValue > _propVisible.MaxValue)
             {
@@ -484,7 +484,7 @@ namespace Vallera.DalmeRio.Component
                 return;
             }
 
-            _propVisible.MaxValue = Convert.ToDecimal(Convert.ToSingle(numMax.Value));
+            _propVisible.MaxValue = numMax.Value;
 
             if (_propVisible.MaxValue < _propVisible.MinValue)
             {
