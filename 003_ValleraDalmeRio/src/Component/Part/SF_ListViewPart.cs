@@ -94,9 +94,9 @@ namespace Vallera.DalmeRio.Component.Part
 			Pen ptFixedLine = new Pen(_lineColor, 1);
 			Brush brFixed = new SolidBrush(_fixedBackColor);
 			
-			// Headers are drawn only when at least one non-fixed row exists; a grid holding only
-			// fixed rows shows no header.
-			if (_fixedRowCount < _rows.Count)
+			// Headers are drawn whenever all fixed rows exist; a grid holding only
+			// fixed rows still shows its header.
+			if (_fixedRowCount <= _rows.Count)
 			{
 				for(int i = 0 ; i < _fixedRowCount; i++)
 				{
