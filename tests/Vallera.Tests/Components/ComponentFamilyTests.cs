@@ -4,6 +4,7 @@ using System.IO;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Component.Part;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
@@ -259,6 +260,21 @@ namespace Vallera.Tests.Components
 				Point on = shape == polygon ? new Point(50, 1) : new Point(50, 30);
 				Assert.True(bmp.GetPixel(on.X, on.Y).A != 0, shape.GetType().Name);
 				Assert.Equal(0, bmp.GetPixel(shape == polygon ? 20 : 1, shape == polygon ? 40 : 58).A);
+			}
+		}
+
+		[Fact]
+		public void ScrollBarMapsItsThumbBackToTheValueAboveTheMinimum()
+		{
+			SF_ScrollBarPart bar = new SF_ScrollBarPart(null);
+			bar.Width = 240;
+			bar.Height = 20;
+			bar.MinValue = 50;
+			bar.MaxValue = 150;
+			foreach (int value in new[] { 50, 100, 150 })
+			{
+				bar.Value = value;
+				Assert.Equal(value, bar.CalculateValue(bar.GetBlockRectangle()));
 			}
 		}
 	}

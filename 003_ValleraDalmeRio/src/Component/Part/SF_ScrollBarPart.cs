@@ -159,9 +159,8 @@ namespace Vallera.DalmeRio.Component.Part
 				int a = Width-_buttonArea*2 - rect.Width;
 				if (a == 0) 
 					a = 1;
-				// The result is not offset by MinValue, so it matches GetBlockRectangle only when
-				// MinValue is 0.
-				value = rect.X* delta/a;
+				// The result is offset by MinValue, so it matches GetBlockRectangle.
+				value = rect.X* delta/a + _minValue;
 			}
 			else
 			{
@@ -169,7 +168,7 @@ namespace Vallera.DalmeRio.Component.Part
 				int a = Height-_buttonArea*2 - rect.Height;
 				if (a == 0) 
 					a=1;
-				value = rect.Y *delta /a;
+				value = rect.Y *delta /a + _minValue;
 			}
 			if(value < this._minValue)
 				value = _minValue;
