@@ -258,18 +258,16 @@ namespace Vallera.DalmeRio.Component
 			
 			if(style==0)
 			{
-				// The buttons are placed at 0,0 and at the far end of rect's size, not offset by
-				// rect.X/Y, so rect is expected to start at the origin.
 				iconRect.Width = buttonArea;
 				iconRect.Height = rect.Height;
-				iconRect.Y = 0;
-				iconRect.X = 0;
+				iconRect.Y = rect.Y;
+				iconRect.X = rect.X;
 				DrawScrollButton(g,iconRect,0,color);
 			
 				iconRect.Width = buttonArea;
 				iconRect.Height = rect.Height;
-				iconRect.Y = 0;
-				iconRect.X = rect.Width - buttonArea;
+				iconRect.Y = rect.Y;
+				iconRect.X = rect.X + rect.Width - buttonArea;
 				DrawScrollButton(g,iconRect,1,color);
 			
 				g.FillRectangle(brush_fill, rect.X+buttonArea, rect.Y, rect.Width - buttonArea * 2-1, rect.Height - 1);
@@ -301,14 +299,14 @@ namespace Vallera.DalmeRio.Component
 			{
 				iconRect.Width = rect.Width;
 				iconRect.Height = buttonArea;
-				iconRect.Y = 0;
-				iconRect.X = 0;
+				iconRect.Y = rect.Y;
+				iconRect.X = rect.X;
 				DrawScrollButton(g,iconRect,2,color);
 			
 				iconRect.Width = rect.Width;
 				iconRect.Height = buttonArea;
-				iconRect.Y = rect.Height - buttonArea;
-				iconRect.X =  0;
+				iconRect.Y = rect.Y + rect.Height - buttonArea;
+				iconRect.X =  rect.X;
 				DrawScrollButton(g,iconRect,3,color);
 			
 				g.FillRectangle(brush_fill, rect.X, rect.Y+buttonArea, rect.Width-1, rect.Height - buttonArea * 2 - 1);
