@@ -196,7 +196,7 @@ namespace Vallera.DalmeRio.Component
             }
             // State 0 is off; any other state index uses the on picture.
             Prop_StaticPicture_2 prop_StaticPicture_ = ((_stateIndex == 0) ? _propOffPicture : _propOnPicture);
-            if (prop_StaticPicture_.ImageID != null)
+            if (prop_StaticPicture_.ImageID != null && DesignerHost != null)
             {
                 ImageManager imageManager = (ImageManager)DesignerHost.Project.GetManager("ImageManager");
                 ImageItem imageItem = imageManager.GetImageItem(prop_StaticPicture_.ImageID);
