@@ -250,11 +250,12 @@ namespace Vallera.DalmeRio.Component
 					p = new Pen(Color.Transparent, this.PropPen.Width);
 					break;
 				case PenStyle.Solid:
+				default:
 					p = new Pen(foreP, this.PropPen.Width);					
 					break;
 			}
-			// Only the Transparent and Solid pen styles assign p. Any other style leaves p null at
-			// this point.
+			// The Transparent pen style gets a transparent pen. Every other style is drawn with a
+			// solid pen.
 			p.LineJoin = LineJoin.Bevel;
 
 			//--------

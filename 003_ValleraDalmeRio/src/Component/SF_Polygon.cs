@@ -175,9 +175,8 @@ namespace Vallera.DalmeRio.Component
 					break;
 
 				case PenStyle.Solid:
-					pen = new Pen(penColor, this.PropPen.Width);
-					break;
 				default:
+					pen = new Pen(penColor, this.PropPen.Width);
 					break;
 			}
 
