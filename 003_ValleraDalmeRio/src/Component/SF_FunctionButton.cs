@@ -219,8 +219,8 @@ namespace Vallera.DalmeRio.Component
 				propPicture=_propOffPicture;
 			}
 			//得到Image
-			if(propPicture.ImageID!=null){
-				// DesignerHost is dereferenced without a null check, unlike the language lookup
+			if(propPicture.ImageID!=null && DesignerHost!=null){
+				// DesignerHost is checked for null, as in the language lookup
 				// above.
 				ImageManager im=(ImageManager)DesignerHost.Project.GetManager("ImageManager");
 				ImageItem im1=im.GetImageItem(propPicture.ImageID);
