@@ -199,7 +199,7 @@ namespace Vallera.DalmeRio.Component
             // Only the picture for the current state is prepared, so SetState must be followed by
             // Refresh to change the image shown.
             Prop_StaticPicture_2 picture = (_stateIndex == 0 ? _propOffPicture : _propOnPicture);
-            if (picture.ImageID == null)
+            if (picture.ImageID == null || DesignerHost == null)
             {
                 return;
             }
