@@ -273,7 +273,8 @@ namespace Vallera.DalmeRio.Component
 
 
             //draw image and text
-            Prop_StateItem_2 state = (Prop_StateItem_2)_propState.States[0];
+            int stateIdx = (_propKeyboardButton.Type != ButtonStateTypes.Single && _stateIndex >= 0 && _stateIndex < _propState.States.Count) ? _stateIndex : 0;
+            Prop_StateItem_2 state = (Prop_StateItem_2)_propState.States[stateIdx];
             DrawImage(g, rect, state.Image);
             DrawText(g, rect, state.Text);
 
