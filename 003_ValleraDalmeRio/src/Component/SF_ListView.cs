@@ -493,11 +493,11 @@ namespace Vallera.DalmeRio.Component
 			//设定任意字体
 			if(stringmaxsize.Height >= TextSize.Height)
 			{
-				tempp2.Y = tempp.Y+(TextSize.Height)*ActiveRow+ActiveRow*4;
+				tempp2.Y = tempp.Y+Convert.ToInt32(TextSize.Height)*ActiveRow+ActiveRow*4;
 			}
 			else
 			{
-				tempp2.Y = tempp.Y+(TextSize.Height)*ActiveRow+ActiveRow*4+ Math.Abs(TextSize.Height - (stringmaxsize.Height + 2))/2;
+				tempp2.Y = tempp.Y+Convert.ToInt32(TextSize.Height)*ActiveRow+ActiveRow*4+ Math.Abs(TextSize.Height - (stringmaxsize.Height + 2))/2;
 			}
 
 			RectangleF rect=new RectangleF(tempp2,tempsize);
@@ -523,10 +523,10 @@ namespace Vallera.DalmeRio.Component
 			StringFormat sfStringFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
 			sfStringFormat.FormatFlags |= StringFormatFlags.NoWrap;
 			
-			// Images share the row pitch with text: the pitch is the taller of the "0" height and
-			// the image height, plus 4.
+			// Images share the row pitch with text: the pitch is the cell height from GetTextSize,
+			// plus 4.
 			SizeF blanksize = _g.MeasureString("0", m_propfonts.Fonts[CurrentLang], int.MaxValue, sfStringFormat);
-			int stringheight = Convert.ToInt32(blanksize.Height);
+			int stringheight = Convert.ToInt32(GetTextSize().Height);
 			if(stringheight < image.Height)
 				stringheight = image.Height;
 			Point tempp=new Point(OriginP.X+1, OriginP.Y+4);
@@ -564,8 +564,7 @@ namespace Vallera.DalmeRio.Component
 					break;
 			}
 
-			// This is the same pitch as GetTextSize only when the image is at least as tall as the
-			// font; otherwise image rows and text rows can fall out of line.
+			// This is the same pitch as GetTextSize, so image rows and text rows stay in line.
 			tp.Y = tempp.Y+stringheight*ActiveRow+ActiveRow*4 + Math.Abs(stringheight - image.Height)/2;
 			_g.DrawImage(image,tp);
 
