@@ -259,14 +259,13 @@ namespace Vallera.DalmeRio.Component
 				this._surfaceImage = null;
 			}
 			Prop_StateItem_2 item = this.FindState(this._stateIndex);
-			if (item == null)
+			if (item == null || this.DesignerHost == null)
 			{
 				return;
 			}
 			if (item.Image.ImageID[langIndex] != null) 	
 			{
-				// This reaches DesignerHost without a null check, unlike the langIndex lookup
-				// above.
+				// DesignerHost is known to be set here; the method returned above when it was not.
 				Vallera.DalmeRio.Project.ImageManager imageMgr = (ImageManager) this.DesignerHost.Project.GetManager("ImageManager");
 				Vallera.DalmeRio.Project.ImageItem iitem = imageMgr.GetImageItem(item.Image.ImageID[langIndex]);
 					
