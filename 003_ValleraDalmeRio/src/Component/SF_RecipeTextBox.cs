@@ -209,9 +209,9 @@ namespace Vallera.DalmeRio.Component
 			{
 				output.Add(_propRecipe.TableVarID);
 			}
-			if(_propRecipe.ElementType == 1)
+			if(_propRecipe.RecordType == 1)
 			{
-				output.Add(_propRecipe.ElementVarID);
+				output.Add(_propRecipe.RecordVarID);
 			}
 		}
 
@@ -233,7 +233,7 @@ namespace Vallera.DalmeRio.Component
                 outputList.Add(new SearchResultItem(this, this.Name, "", rm.GetString("1")));
 			}
 
-			if (_propRecipe.RecordType == 1 && _propRecipe.RecordType.ToString() == e.Value)
+			if (_propRecipe.RecordType == 1 && _propRecipe.RecordVarID.ToString() == e.Value)
 			{
                 outputList.Add(new SearchResultItem(this, this.Name, "", rm.GetString("2")));
 			}

@@ -277,5 +277,22 @@ namespace Vallera.Tests.Components
 				Assert.Equal(value, bar.CalculateValue(bar.GetBlockRectangle()));
 			}
 		}
+
+		[Fact]
+		public void RecipeTextBoxIsFoundByItsRecordVariable()
+		{
+			F7Project project = Designer.NewProject();
+			Variable row = Designer.AddVariable(project, "Row", DataTypes.Word, "LW11");
+			SF_RecipeTextBox box = Build<SF_RecipeTextBox>(project, "F7_RecipeTextBox", "Entry");
+			box.PropRecipe.RecordType = 1;
+			box.PropRecipe.RecordVarID = row.ID;
+
+			ArrayList found = new ArrayList();
+			box.Search(new SearchArgument(SearchType.Variable, SearchRange.Project, row.ID.ToString()), found);
+			Assert.Same(box, ((SearchResultItem)Assert.Single(found)).Target);
+			ArrayList used = new ArrayList();
+			box.EnumerateTag(EnumerateTagType.Read, used);
+			Assert.True(used.Contains(row.ID));
+		}
 	}
 }
