@@ -379,6 +379,12 @@ namespace Vallera.DalmeRio.Component
 			{
 				_Component=source;
 
+				if(_project!=null)
+				{
+					_project.LanguageChanged-=new EventHandler(_project_LanguageChanged);
+					_project=null;
+				}
+
 				if(source.DesignerHost!=null)
 				{
 					_project=source.DesignerHost.Project;
@@ -419,7 +425,7 @@ namespace Vallera.DalmeRio.Component
 			sti.PropReadTag.ID=varComboBox1.ChoiceVarId;
 			sti.PropReadTag.Name=varComboBox1.ChoiceVarName;
 
-			if(_Component.DesignerHost.Project!=null)
+			if(_Component.DesignerHost!=null && _Component.DesignerHost.Project!=null)
 				_Component.DesignerHost.Project.ProjectSaved=false;
 		}
 
@@ -431,7 +437,7 @@ namespace Vallera.DalmeRio.Component
 
 			sti.PropState.StateFormat=(StateFormats)(cbFormat.SelectedIndex+1);
 
-			if(_Component.DesignerHost.Project!=null)
+			if(_Component.DesignerHost!=null && _Component.DesignerHost.Project!=null)
 				_Component.DesignerHost.Project.ProjectSaved=false;
 		}
 
@@ -454,7 +460,7 @@ namespace Vallera.DalmeRio.Component
 
 			_ds.RedrawContent(true);
 
-			if(_Component.DesignerHost.Project!=null)
+			if(_Component.DesignerHost!=null && _Component.DesignerHost.Project!=null)
 				_Component.DesignerHost.Project.ProjectSaved=false;
 		}
 
