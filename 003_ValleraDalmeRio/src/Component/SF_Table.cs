@@ -244,7 +244,7 @@ namespace Vallera.DalmeRio.Component
 			
 			// Equal mode recomputes the sizes on every paint and resets the stored originals, so
 			// any earlier manual sizes are lost.
-			if(_proptable.IsEqualColumnSize)
+			if(_proptable.IsEqualColumnSize || _widths.Count != _proptable.ColumnCount)
 			{
 				_widths = GetEqualSize(this.Width,_proptable.ColumnCount);
 				_Worigin = (System.Collections.ArrayList)_widths.Clone();
@@ -268,7 +268,7 @@ namespace Vallera.DalmeRio.Component
 			foreach(int i in _widths)
 				_listView.AddColumn(i);
 
-			if(_proptable.IsEqualRowSize)
+			if(_proptable.IsEqualRowSize || _heights.Count != _proptable.RowCount)
 			{
 				_heights = GetEqualSize(this.Height,_proptable.RowCount);
 				_Horigin = (System.Collections.ArrayList)_heights.Clone();
@@ -318,7 +318,7 @@ namespace Vallera.DalmeRio.Component
 		{	
 			_proptable.IsEqualColumnSize=false;   //Because the sheet row height of the point to change, changed the sheet column width can not change when you save also equally, you must set the property of a sheet to not equally
 			_proptable.IsEqualRowSize=false;
-			if ( rowIndex<0 || rowIndex>=_heights.Count)
+			if ( rowIndex<0 || rowIndex>=_heights.Count-1)
 				return;
 			int oldHeight= (int)_heights[rowIndex];
 			int newHeight=this.ListView.GetColumnHeight(rowIndex);
@@ -336,7 +336,7 @@ namespace Vallera.DalmeRio.Component
 		{	
 			_proptable.IsEqualColumnSize=false;   //Because the sheet column width of the point to change, changed the sheet row height can not change when you save also equally, you must set the property of a sheet to not equally
 			_proptable.IsEqualRowSize=false;
-			if ( colIndex<0 || colIndex>=_widths.Count)
+			if ( colIndex<0 || colIndex>=_widths.Count-1)
 				return;
 			int oldWidth= (int)_widths[colIndex];
 			int newWidth=this.ListView.GetColumnWidth(colIndex);
