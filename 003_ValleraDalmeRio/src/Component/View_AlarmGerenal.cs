@@ -529,7 +529,7 @@ namespace Vallera.DalmeRio.Component
 				}
 				// Without a designer host there is no project subscription, so language changes
 				// will not refresh this panel.
-				if (source.DesignerHost != null)
+				if (source.DesignerHost != null && source.DesignerHost.Project != null)
 				{
 					_project = source.DesignerHost.Project;
 					_project.LanguageChanged += new System.EventHandler(_project_LanguageChanged);
