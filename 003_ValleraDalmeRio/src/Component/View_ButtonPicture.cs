@@ -656,11 +656,11 @@ namespace Vallera.DalmeRio.Component
                 return;
 
             GraphTemplate.Base.StateTemplate patt = gtservice.GetSelectPattern();
-            // Template item 0 goes to the off state; any later item goes to the on state. The loop
-            // stops after index 2.
+            // Template item 0 goes to the off state; item 1 goes to the on state. The loop
+            // stops after index 1.
             for (int i = 0; i < patt.Items.Count; i++)
             {
-                if (i > 2)
+                if (i > 1)
                     break;
 
                 Prop_StaticPicture_2 sp;
