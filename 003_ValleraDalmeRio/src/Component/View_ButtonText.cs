@@ -158,7 +158,7 @@ namespace Vallera.DalmeRio.Component
             _OffText.ForeColor = ImageProcess.ColorConvert(colorButton1.SelectColor, this.Component.ColorType); //設定文字色彩
             colorButton1.SelectColor = _OffText.ForeColor;
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -172,7 +172,7 @@ namespace Vallera.DalmeRio.Component
             _OnText.ForeColor = ImageProcess.ColorConvert(colorButton4.SelectColor, this.Component.ColorType); //設定文字色彩
             colorButton4.SelectColor = _OnText.ForeColor;
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -188,7 +188,7 @@ namespace Vallera.DalmeRio.Component
             _OffText.Text[li] = textBox1.Text;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -203,7 +203,7 @@ namespace Vallera.DalmeRio.Component
             _OnText.Text[li] = textBox2.Text;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -219,7 +219,7 @@ namespace Vallera.DalmeRio.Component
             _Fonts.Align = sF_AlignComboBox1.Value;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -245,7 +245,7 @@ namespace Vallera.DalmeRio.Component
             _Fonts.Fonts[li] = fontControl1.SelectFont;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -283,7 +283,7 @@ namespace Vallera.DalmeRio.Component
             _OnText.Text[li] = _OffText.Text[li];
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -307,7 +307,7 @@ namespace Vallera.DalmeRio.Component
             _OffText.Text[li] = _OnText.Text[li];
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
             {
                 _component.DesignerHost.Project.ProjectSaved = false;
             }
