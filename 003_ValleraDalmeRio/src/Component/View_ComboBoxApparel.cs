@@ -57,6 +57,10 @@ namespace Vallera.DalmeRio.Component
 				{
 					components.Dispose();
 				}
+				if (_project != null)
+				{
+					_project.LanguageChanged -= new System.EventHandler(this._project_LanguageChanged);
+				}
 			}
 			base.Dispose( disposing );
 		}
@@ -251,6 +255,10 @@ namespace Vallera.DalmeRio.Component
             if (_Component != source)
             {
                 _Component = source;
+                if (_project != null)
+                {
+                    _project.LanguageChanged -= new System.EventHandler(this._project_LanguageChanged);
+                }
                 if (source.DesignerHost != null)
                 {
                     _project = source.DesignerHost.Project;
@@ -305,7 +313,7 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             TFColorBT.SelectColor = cmpnt.PropComboBox.Text.ForeColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -319,7 +327,7 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             TBColorBT.SelectColor = cmpnt.PropComboBox.Text.BackColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -333,7 +341,7 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             SFColorBT.SelectColor = cmpnt.PropComboBox.ChoiceText.ForeColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -346,7 +354,7 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             SBColorBT.SelectColor = cmpnt.PropComboBox.ChoiceText.BackColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -365,7 +373,7 @@ namespace Vallera.DalmeRio.Component
             SF_RecipeComboBox cmpnt = _Component as SF_RecipeComboBox;
             cmpnt.PropFonts.Fonts[langIndex] = fontControl1.SelectFont;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
         }
 
