@@ -379,7 +379,7 @@ namespace Vallera.DalmeRio.Component
                 case  1:
                     cb.PropRecipeComboBox.OperateMode = ComOperateMode.RWElementCorporate;
                     //index 不同
-                    IndexCB.SelectedIndex = cb.PropRecipeDataSource.ElementType;
+                    IndexCB.SelectedIndex = cb.PropRecipeDataSource.TableType;
                     break;
             }
             _ds.RedrawContent(true);
