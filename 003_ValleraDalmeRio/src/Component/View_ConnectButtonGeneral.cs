@@ -167,6 +167,9 @@ namespace Vallera.DalmeRio.Component
 
 			Connection selectConnection = (Connection)comboBoxEdit1.SelectedItem; 
 
+			if(selectConnection == null)
+				return ;
+
 			comp.PropConnectButton.ConnectIndex = selectConnection.ConnectID;
 
 			if(_Component.DesignerHost.Project != null)
