@@ -413,6 +413,8 @@ namespace Vallera.DalmeRio.Component
         public void DataSource(IProject project, BaseComponent source, IDesignSurface ds)
         {
             _ds = ds;
+            if (_Component != null && _Component.DesignerHost != null)
+                _Component.DesignerHost.Project.LanguageChanged -= new EventHandler(Project_LanguageChanged);
             if (_Component != source)
                 _Component = source;
 
@@ -425,9 +427,8 @@ namespace Vallera.DalmeRio.Component
                 _LangIndex = 0;
              
             _manager.SetLangIndex = _LangIndex;
-            // This adds a handler on every DataSource call. Dispose removes the handler only once,
-            // so calling DataSource repeatedly for the same component leaves extra subscriptions
-            // behind.
+            // A handler added by an earlier DataSource call is removed above, so only one
+            // subscription stays attached and Dispose removes it.
             if (_Component.DesignerHost != null)
                 _Component.DesignerHost.Project.LanguageChanged += new EventHandler(Project_LanguageChanged);
             #endregion
@@ -600,7 +601,7 @@ namespace Vallera.DalmeRio.Component
             _view.PropConnectView.ColumnStructures.Add(_newtemp);
             _ds.RedrawContent(true);
             
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
             
         }
@@ -647,7 +648,7 @@ namespace Vallera.DalmeRio.Component
             gridView1.SelectRow(gridView1.FocusedRowHandle);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
 
         }
@@ -692,7 +693,7 @@ namespace Vallera.DalmeRio.Component
             gridView1.FocusedRowHandle = gridView1.GetSelectedRows()[0];
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
         }
         #endregion
@@ -732,7 +733,7 @@ namespace Vallera.DalmeRio.Component
             gridView1.FocusedRowHandle = gridView1.GetSelectedRows()[0];
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
         }
         #endregion
@@ -747,7 +748,7 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null) return;
             SF_ConnectView _view = _Component as SF_ConnectView;
             ColumnActive(_view.PropConnectView.ColumnStructures, gridView1.FocusedRowHandle);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
         }
         #endregion
@@ -787,7 +788,7 @@ namespace Vallera.DalmeRio.Component
             SF_ConnectView _view = _Component as SF_ConnectView;
             ColumnActive(_view.PropConnectView.ColumnStructures, gridView1.FocusedRowHandle);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
 
         }
@@ -816,6 +817,7 @@ namespace Vallera.DalmeRio.Component
             // Tag is set only by ColumnActive. The editors are visible only after ColumnActive has
             // run. When a row could not be matched, Tag is null.
             ConnectColumnStructure _temp = (ConnectColumnStructure)groupControl2.Tag;
+            if (_temp == null) return;
             // Only the caption for the current project language is changed. Captions for the other
             // languages stay as they were.
             _temp.ColumnName.Text[_LangIndex] = NameTB.Text;
@@ -825,7 +827,7 @@ namespace Vallera.DalmeRio.Component
             _manager.UpdataData(_temp);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
 
         }
@@ -841,12 +843,13 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null) return;
             SF_ConnectView _view = _Component as SF_ConnectView;
             ConnectColumnStructure _temp = (ConnectColumnStructure)groupControl2.Tag;
+            if (_temp == null) return;
             _temp.DataIndex = (DataIndex)FormatCB.SelectedIndex;
             _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, _temp);
             _manager.UpdataData(_temp);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
         } 
         #endregion
@@ -861,6 +864,7 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null) return;
             SF_ConnectView _view = _Component as SF_ConnectView;
             ConnectColumnStructure _temp = (ConnectColumnStructure)groupControl2.Tag;
+            if (_temp == null) return;
             // WidthNUD is an integer spinner with a maximum of 9999, so the conversion to int
             // cannot overflow.
             _temp.ColumnWidth = Convert.ToInt32(WidthNUD.Value);
@@ -868,7 +872,7 @@ namespace Vallera.DalmeRio.Component
             _manager.UpdataData(_temp);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
         } 
         #endregion
