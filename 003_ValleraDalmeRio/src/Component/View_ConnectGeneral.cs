@@ -185,9 +185,8 @@ namespace Vallera.DalmeRio.Component
 
             this._ds.RedrawContent(true);
 
-            // The unsaved flag is set only when a project exists; DesignerHost itself is
-            // dereferenced without a check.
-            if (_Component.DesignerHost.Project != null)
+            // The unsaved flag is set only when a designer host and a project exist.
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -208,7 +207,7 @@ namespace Vallera.DalmeRio.Component
             SF_ConnectView conView = _Component as SF_ConnectView;
             conView.PropFonts.Fonts[SelectIndex] = fontControl1.SelectFont;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -226,7 +225,7 @@ namespace Vallera.DalmeRio.Component
             MainForeColorBT.SelectColor = ImageProcess.ColorConvert(MainForeColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.MainColor.ForeColor = MainForeColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -242,7 +241,7 @@ namespace Vallera.DalmeRio.Component
             MainBackColorBT.SelectColor = ImageProcess.ColorConvert(MainBackColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.MainColor.BackColor = MainBackColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -258,7 +257,7 @@ namespace Vallera.DalmeRio.Component
             TitleForeColorBT.SelectColor = ImageProcess.ColorConvert(TitleForeColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.TitleColor.ForeColor = TitleForeColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -274,7 +273,7 @@ namespace Vallera.DalmeRio.Component
             TitleBackColorBT.SelectColor = ImageProcess.ColorConvert(TitleBackColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.TitleColor.BackColor = TitleBackColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -290,7 +289,7 @@ namespace Vallera.DalmeRio.Component
             SelectForeColorBT.SelectColor = ImageProcess.ColorConvert(SelectForeColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.SelectColor.ForeColor = SelectForeColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -306,7 +305,7 @@ namespace Vallera.DalmeRio.Component
             SelectBackColorBT.SelectColor = ImageProcess.ColorConvert(SelectBackColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.SelectColor.BackColor = SelectBackColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
