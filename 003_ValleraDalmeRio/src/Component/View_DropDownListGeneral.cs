@@ -72,6 +72,8 @@ namespace Vallera.DalmeRio.Component
 			{
 				if (components != null) 
 					components.Dispose();
+				if (_project != null)
+					_project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
 			}
 			base.Dispose( disposing );
 		}
@@ -451,6 +453,8 @@ namespace Vallera.DalmeRio.Component
 				// refresh this panel.
 				if (source.DesignerHost != null)
 				{
+					if (_project != null)
+						_project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
 					_project = source.DesignerHost.Project;
 					_project.LanguageChanged += new EventHandler(_project_LanguageChanged);
 				}
@@ -512,7 +516,7 @@ namespace Vallera.DalmeRio.Component
             bt.PropReadTag.ID = ReadVarCB.ChoiceVarId;
 			bt.PropReadTag.Name = ReadVarCB.ChoiceVarName;
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -527,7 +531,7 @@ namespace Vallera.DalmeRio.Component
 			bt.PropWriteTag.ID = WriteVarCB.ChoiceVarId;
 			bt.PropWriteTag.Name = WriteVarCB.ChoiceVarName;
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}			
@@ -542,7 +546,7 @@ namespace Vallera.DalmeRio.Component
 			bt.PropNoticeTag.ID = NoticeVarCB.ChoiceVarId;
 			bt.PropNoticeTag.Name = NoticeVarCB.ChoiceVarName;
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -558,7 +562,7 @@ namespace Vallera.DalmeRio.Component
 			// no selection would store 0.
 			bt.PropState.StateFormat = (StateFormats)(FormatCB.SelectedIndex + 1);
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -573,7 +577,7 @@ namespace Vallera.DalmeRio.Component
 			// Value is bounded 1 to 16 by the editor, so the conversion stays within int.
 			bt.PropDropDownList.ListCount = Convert.ToInt32(ItemCountNUD.Value);
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -593,7 +597,7 @@ namespace Vallera.DalmeRio.Component
 			// 여기서 그림갱신...
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -614,7 +618,7 @@ namespace Vallera.DalmeRio.Component
 			// 여기서 그림갱신...
 			_ds.RedrawContent(true);
 
-			if (this._Component.DesignerHost.Project != null)
+			if (this._Component.DesignerHost != null && this._Component.DesignerHost.Project != null)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -629,7 +633,7 @@ namespace Vallera.DalmeRio.Component
 			bt.PropDropDownList.SelectForeColor = ImageProcess.ColorConvert(this.SelectForeColorCB.SelectColor, _Component.ColorType);
 			this.SelectForeColorCB.SelectColor = bt.PropDropDownList.SelectForeColor;
 
-			if (this._Component.DesignerHost.Project != null)
+			if (this._Component.DesignerHost != null && this._Component.DesignerHost.Project != null)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -644,7 +648,7 @@ namespace Vallera.DalmeRio.Component
 			bt.PropDropDownList.SelectBackColor = ImageProcess.ColorConvert(this.SelectBackColorCB.SelectColor, _Component.ColorType);
 			this.SelectBackColorCB.SelectColor = bt.PropDropDownList.SelectBackColor;
 
-			if (this._Component.DesignerHost.Project != null)
+			if (this._Component.DesignerHost != null && this._Component.DesignerHost.Project != null)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
