@@ -141,6 +141,11 @@ namespace Vallera.DalmeRio.Component
 				return;
 			}
 			_Component = source;
+            if (_project != null)
+            {
+                _project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
+                _project = null;
+            }
             // Components without a designer host get no language tracking, so UpdateData only runs
             // when called directly.
             if (source.DesignerHost != null)
