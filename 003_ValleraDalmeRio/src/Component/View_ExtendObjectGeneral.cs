@@ -152,6 +152,11 @@ namespace Vallera.DalmeRio.Component
 			if( _Component!=source)
 			{
 				_Component=source ;
+				if(_project!=null)
+				{
+					_project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
+					_project=null;
+				}
                 if( source.DesignerHost!=null )
 				{
 					_project=source.DesignerHost.Project;
