@@ -313,6 +313,12 @@ namespace Vallera.DalmeRio.Component
 			else
 			{
 				this.comboBox1.Enabled = false;
+				if(_FunPanel != null)
+				{
+					_FunPanel.Parent = null;
+					_FunPanel.Dispose();
+					_FunPanel = null;
+				}
 			}
 			UpdateButtonState();
 			return;
@@ -331,6 +337,8 @@ namespace Vallera.DalmeRio.Component
 			// Rewriting the item texts can disturb the current selection, so it is saved first and
 			// restored afterwards.
 			int index = this.comboBox1.SelectedIndex;
+			SF_FunctionButton source = _Button;
+			_Button = null;
 			for(int i=0; i<this.comboBox1.Properties.Items.Count; ++i)
 			{
 				// Relies on the combo holding exactly _FunTable.Length items, as set up in the
@@ -338,6 +346,7 @@ namespace Vallera.DalmeRio.Component
 				this.comboBox1.Properties.Items[i] = FunctionBuilder.GetFunctionName(_FunTable[i]);
 			}
 			this.comboBox1.SelectedIndex = index;
+			_Button = source;
 
 			if(this._FunPanel is IRedrawAllContent)
 				(this._FunPanel as IRedrawAllContent).RedrawAllContent();
