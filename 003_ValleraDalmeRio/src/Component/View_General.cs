@@ -535,10 +535,9 @@ namespace Vallera.DalmeRio.Component
 		}
 
 		/// <summary>
-		/// Only the first out-of-range bound is clamped per call, because the checks form one
-		/// else-if chain. When Max_Constant is already inside the range, an out-of-range
-		/// Min_Constant is clamped instead. For a byte variable with Max_Constant 300 and
-		/// Min_Constant -5, one call sets Max_Constant to 255 and leaves Min_Constant at -5.
+		/// Max_Constant and Min_Constant are each clamped into the range in one call. For a
+		/// byte variable with Max_Constant 300 and Min_Constant -5, one call sets Max_Constant
+		/// to 255 and Min_Constant to 0.
 		/// </summary>
 		private void CompareValue(SF_Numeric num, decimal MaxValue, decimal MinValue)
 		{
@@ -551,7 +550,7 @@ namespace Vallera.DalmeRio.Component
 			{
 				num.PropNumericRange.Max_Constant = MinValue;
 			}
-			else if (num.PropNumericRange.Min_Constant > MaxValue)
+			if (num.PropNumericRange.Min_Constant > MaxValue)
 			{
 				num.PropNumericRange.Min_Constant = MaxValue;
 			}
