@@ -90,12 +90,18 @@ namespace Vallera.DalmeRio.Component
 		}
 
 		/// <summary>
-		/// Each call adds the three project handlers again without removing earlier ones, so
-		/// calling it more than once makes each screen change refresh the list several times.
+		/// Each call removes the three project handlers from the previously bound project before
+		/// adding them to the given project, so each screen change refreshes the list once.
 		/// </summary>
 		public void DataSource(IProject project,BaseComponent source, IDesignSurface ds)
 		{
 			_ds=ds;
+			if(_project!=null)
+			{
+				_project.InsertScreenEvent-=new InsertScreenEventHandler(_project_InsertScreenEvent);
+				_project.RemoveScreenEvent-=new RemoveScreenEventHandler(_project_RemoveScreenEvent);
+				_project.PageCodeChanged-=new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(_project_PageCodeChanged);
+			}
 			_project=project;
 			panel_Keyboard1.Project=_project;
 			_project.InsertScreenEvent+=new InsertScreenEventHandler(_project_InsertScreenEvent);
