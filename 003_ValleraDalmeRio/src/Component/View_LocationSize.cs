@@ -113,9 +113,8 @@ namespace Vallera.DalmeRio.Component
 				return;
 			
 			// Members of a group are locked: the page is disabled when the parent is a group. It
-			// is re-enabled only for a later component whose parent is not a group.
-			if(source.Parent != null)
-				this.Enabled = (!source.Parent.IsGroup);
+			// is re-enabled for a later component that has no parent or whose parent is not a group.
+			this.Enabled = (source.Parent == null || !source.Parent.IsGroup);
 		}
 		#endregion 
 	    
