@@ -100,8 +100,8 @@ namespace Vallera.DalmeRio.Component
 
         /// <summary>
         /// Both offset panels are given the same property fetched from Component, so this must come
-        /// after _Component is assigned. A null source would fail at this point, because Component
-        /// is then null.
+        /// after _Component is assigned. A null source clears the property of both panels, because
+        /// Component is then null.
         /// </summary>
         public void DataSource(IProject project, BaseComponent source, IDesignSurface ds)
         {
@@ -109,8 +109,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component != source)
             {
                 _Component = source;
-                horizontal1.PropMoveOffset = (Vallera.DalmeRio.Property.Prop_MoveOffset)Component.GetProperty("PropMoveOffset", typeof(Vallera.DalmeRio.Property.Prop_MoveOffset));
-                vertical1.PropMoveOffset = (Vallera.DalmeRio.Property.Prop_MoveOffset)Component.GetProperty("PropMoveOffset", typeof(Vallera.DalmeRio.Property.Prop_MoveOffset));
+                horizontal1.PropMoveOffset = Component == null ? null : (Vallera.DalmeRio.Property.Prop_MoveOffset)Component.GetProperty("PropMoveOffset", typeof(Vallera.DalmeRio.Property.Prop_MoveOffset));
+                vertical1.PropMoveOffset = Component == null ? null : (Vallera.DalmeRio.Property.Prop_MoveOffset)Component.GetProperty("PropMoveOffset", typeof(Vallera.DalmeRio.Property.Prop_MoveOffset));
             }
             if (source != null)
             {
