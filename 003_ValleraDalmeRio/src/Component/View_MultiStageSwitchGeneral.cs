@@ -192,7 +192,7 @@ namespace Vallera.DalmeRio.Component
                 return;
             _Button.PropWriteTag.ID = varComboBox1.ChoiceVarId;
 
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
@@ -203,7 +203,7 @@ namespace Vallera.DalmeRio.Component
             if (_Button == null)
                 return;
             _Button.PropReadTag.ID = varComboBox2.ChoiceVarId;
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
@@ -228,7 +228,7 @@ namespace Vallera.DalmeRio.Component
                     numericUpDown1.Properties.MaxValue = Int32.MaxValue;
                     break;
             }
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
@@ -247,7 +247,7 @@ namespace Vallera.DalmeRio.Component
             {
                 _Button.PropMultistage.StateOrder = StateOrder.Next;
             }
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
@@ -258,7 +258,7 @@ namespace Vallera.DalmeRio.Component
             if (_Button == null)
                 return;
             _Button.PropMultistage.UseCyclle = checkBox1.Checked;
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
@@ -271,7 +271,7 @@ namespace Vallera.DalmeRio.Component
             // The spin editor's minimum of 2 and its current maximum (32 or Int32.MaxValue) keep
             // the value inside the int range.
             _Button.PropMultistage.StateCount = Convert.ToInt32(numericUpDown1.Value);
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
@@ -290,7 +290,7 @@ namespace Vallera.DalmeRio.Component
             // Unlike the other handlers, this one redraws the design surface, because a font
             // change alters what is drawn.
             _ds.RedrawContent(true);
-            if (_Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
             {
                 _Button.DesignerHost.Project.ProjectSaved = false;
             }
