@@ -572,9 +572,11 @@ namespace Vallera.DalmeRio.Component
 		/// <param name="source"></param>
 		private void SetNUDRange(SF_NumericArray array, SF_SpinEdit source)
 		{
-			// Returns -1 when no component is loaded or the tag variable is not found; -1 then
+			// Type is -1 when no project is open or the tag variable is not found; -1 then
 			// falls into the widest branch of each format below.
-			int type = GetVarType(array.PropNumericArray.PropTag.ID);
+			IProject tagProject = array.DesignerHost.Project;
+			Variable tagVar = (tagProject == null) ? null : ((VariableManager)tagProject.GetManager("VariableManager")).GetVariable(array.PropNumericArray.PropTag.ID);
+			int type = (tagVar == null) ? -1 : tagVar.Type;
 			NumericDisplayType numericType = array.PropNumericArray.DisplayType;
 			// The first switch picks how the spin editor parses and shows text; the second sets
 			// its limits. BCD is entered as a plain integer whose digits are the BCD digits.
