@@ -259,9 +259,9 @@ namespace Vallera.DalmeRio.Component
             // stays in the editor.
             try
             {
-                // Throws when the new value is not a string, so any non-string value is refused as
-                // well.
-                float i = Convert.ToSingle((string)e.NewValue);
+                // Throws when the new value cannot be converted to a float, so such a value is
+                // refused as well.
+                float i = Convert.ToSingle(e.NewValue);
             }
             catch
             {
@@ -277,7 +277,7 @@ namespace Vallera.DalmeRio.Component
             {
                 // Gain allows a fraction, but the offset must parse as a whole number, matching
                 // the "d" mask of this editor.
-                int i = Convert.ToInt32((string)e.NewValue);
+                int i = Convert.ToInt32(e.NewValue);
             }
             catch
             {

@@ -170,6 +170,22 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void NumericScalePageStoresTheEditedGainAndOffset()
+		{
+			F7Project project = Designer.NewProject();
+			SF_Numeric numeric = Build<SF_Numeric>(project, "F7_Numeric", "Scaled");
+			using (View_NumericScale page = new View_NumericScale())
+			{
+				page.DataSource(project, numeric, null);
+				page.UpdateData();
+				((DevExpress.XtraEditors.SpinEdit)page.Controls["seGain"]).Value = 2.5m;
+				((DevExpress.XtraEditors.SpinEdit)page.Controls["seOffset"]).Value = 7m;
+			}
+			Assert.Equal(2.5f, numeric.PropNumericScale.Gain);
+			Assert.Equal(7, numeric.PropNumericScale.OffsetValue);
+		}
+
+		[Fact]
 		public void BarGraphNeedsAReadVariableAndCompilesItAndItsRange()
 		{
 			F7Project project = Designer.NewProject();
