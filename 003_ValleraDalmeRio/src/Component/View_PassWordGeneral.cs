@@ -550,8 +550,8 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            // DesignerHost is dereferenced without a check here, unlike in GetLanguageIndex.
-            if (_Component.DesignerHost.Project != null)
+            // DesignerHost is checked here, as in GetLanguageIndex.
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -567,7 +567,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -583,7 +583,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -606,7 +606,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -623,7 +623,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -640,7 +640,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -657,7 +657,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -699,7 +699,7 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
