@@ -70,6 +70,11 @@ namespace Vallera.DalmeRio.Component
         {
           components.Dispose();
         }
+        if(_project != null)
+        {
+          _project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
+          _project = null;
+        }
       }
 			base.Dispose(disposing);
 	}
@@ -368,13 +373,18 @@ namespace Vallera.DalmeRio.Component
 		if(_Component != source)
 		{
 			_Component = source;
+			if (_project != null)
+			{
+				_project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
+				_project = null;
+			}
 			if (source.DesignerHost != null)
 			{
 				// Only components with a designer host get language tracking; without one the font
 				// index stays 0.
 				_project = source.DesignerHost.Project;
-				// The handler is added each time a new component with a host is attached and is
-				// never removed here, so every switch adds another subscription to the project.
+				// The handler is added each time a new component with a host is attached; the
+				// previous subscription is removed first, so only one is held at a time.
 				_project.LanguageChanged += new EventHandler(_project_LanguageChanged);
 			}
 		}
@@ -428,9 +438,8 @@ namespace Vallera.DalmeRio.Component
 			// The design is redrawn before the project is marked unsaved; each handler below keeps
 			// this order.
 			_ds.RedrawContent(true);
-			// DesignerHost is dereferenced without a check, so a component attached without a host
-			// throws here.
-			if (_Component.DesignerHost.Project != null)
+			// A component attached without a host has no project to mark.
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -446,7 +455,7 @@ namespace Vallera.DalmeRio.Component
 			View.PropRecipeView.ColumnValueWidth = Convert.ToInt32(DataNUD.Value);
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -463,7 +472,7 @@ namespace Vallera.DalmeRio.Component
 			int index = GetLanguageIndex(_Component);
 			View.PropFonts.Fonts[index] = fontControl1.SelectFont;
 			_ds.RedrawContent(true);
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -482,7 +491,7 @@ namespace Vallera.DalmeRio.Component
 			this.TFColorBT.SelectColor = View.PropRecipeView.TextColor.ForeColor;
 
 			_ds.RedrawContent(true);
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -498,7 +507,7 @@ namespace Vallera.DalmeRio.Component
 			this.TBColorBT.SelectColor = View.PropRecipeView.TextColor.BackColor;
 
 			_ds.RedrawContent(true);
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -516,7 +525,7 @@ namespace Vallera.DalmeRio.Component
 
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -533,7 +542,7 @@ namespace Vallera.DalmeRio.Component
 
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
 			{
 				_Component.DesignerHost.Project.ProjectSaved = false;
 			}
