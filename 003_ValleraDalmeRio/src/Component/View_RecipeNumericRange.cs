@@ -461,8 +461,14 @@ namespace Vallera.DalmeRio.Component
             // later edits by the user are stored again.
             BaseComponent tempComponent = _Component;
             _Component = null;
-            UpdateData(tempComponent);
-            _Component = tempComponent;
+            try
+            {
+                UpdateData(tempComponent);
+            }
+            finally
+            {
+                _Component = tempComponent;
+            }
         }
         
         /// <summary>
@@ -489,7 +495,7 @@ namespace Vallera.DalmeRio.Component
             if (source == null)
                 return;
             SF_RecipeNumeric target = source as SF_RecipeNumeric;
-            _vm = (VariableManager)source.DesignerHost.Project.GetManager("VariableManager");
+            _vm = source.DesignerHost.Project == null ? null : (VariableManager)source.DesignerHost.Project.GetManager("VariableManager");
             //更新最大最小值範圍
             SetNUDRange(target, MaxNUD);
             SetNUDRange(target, MinNUD);
