@@ -300,9 +300,9 @@ namespace Vallera.DalmeRio.Component
             // once more and writes it back.
             ForeCLB.SelectColor = source.PropTextColor.ForeColor;
             _ds.RedrawContent(true);
-            // Only the project is checked for null. The designer host is used directly, so each
-            // handler expects a component that has a designer host.
-            if (source.DesignerHost.Project != null)
+            // Both the designer host and the project are checked for null, so each handler also
+            // accepts a component that has no designer host.
+            if (source.DesignerHost != null && source.DesignerHost.Project != null)
             {
                 source.DesignerHost.Project.ProjectSaved = false;
             }
@@ -318,7 +318,7 @@ namespace Vallera.DalmeRio.Component
             // colour.
             BackCLB.SelectColor = source.PropTextColor.BackColor;
             _ds.RedrawContent(true);
-            if (source.DesignerHost.Project != null)
+            if (source.DesignerHost != null && source.DesignerHost.Project != null)
             {
                 source.DesignerHost.Project.ProjectSaved = false;
             }
@@ -331,7 +331,7 @@ namespace Vallera.DalmeRio.Component
 
             source.PropFonts.Align = AlignComboBox1.Value;
             _ds.RedrawContent(true);
-            if (source.DesignerHost.Project != null)
+            if (source.DesignerHost != null && source.DesignerHost.Project != null)
             {
                 source.DesignerHost.Project.ProjectSaved = false;
             }
@@ -346,7 +346,7 @@ namespace Vallera.DalmeRio.Component
             // own fonts.
             source.PropFonts.Fonts[langIndex] = fontControl1.SelectFont;
             _ds.RedrawContent(true);
-            if (source.DesignerHost.Project != null)
+            if (source.DesignerHost != null && source.DesignerHost.Project != null)
             {
                 source.DesignerHost.Project.ProjectSaved = false;
             }
@@ -359,7 +359,7 @@ namespace Vallera.DalmeRio.Component
 
             source.PropTextColor.BackTransparent = checkEdit1.Checked;
             _ds.RedrawContent(true);
-            if (source.DesignerHost.Project != null)
+            if (source.DesignerHost != null && source.DesignerHost.Project != null)
             {
                 source.DesignerHost.Project.ProjectSaved = false;
             }
