@@ -91,7 +91,7 @@ namespace Vallera.DalmeRio.Component
 			{
                 // Unhooks the language event so the project does not keep this panel alive or call
                 // it after disposal.
-                if (_Component != null)
+                if (_Component != null && _Component.DesignerHost != null)
                     _Component.DesignerHost.Project.LanguageChanged -= new EventHandler(Project_LanguageChanged);
 				if (components != null) 
 				{
@@ -605,7 +605,8 @@ namespace Vallera.DalmeRio.Component
             else
                 _LangIndex = 0;
 
-            _Component.DesignerHost.Project.LanguageChanged += new EventHandler(Project_LanguageChanged);
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.Project.LanguageChanged += new EventHandler(Project_LanguageChanged);
 		}
 		private void UpdateData(BaseComponent source)
 		{
