@@ -329,12 +329,17 @@ namespace Vallera.DalmeRio.Component
 			if(_Component!=source)
 			{
 				_Component = source;
+				if(_project!=null)
+				{
+					_project.LanguageChanged-=new EventHandler(_project_LanguageChanged);
+					_project=null;
+				}
 				//訂閱project的語言改變
 				if(source.DesignerHost!=null)
 				{
 					_project = source.DesignerHost.Project;
-					// The handler is added for each new component, but only the latest project is
-					// kept for removal in Dispose.
+					// The handler on the previous project is removed first, so only the latest
+					// project is kept for removal in Dispose.
 					_project.LanguageChanged +=new EventHandler(_project_LanguageChanged);					
 				}
 			}
@@ -400,7 +405,7 @@ namespace Vallera.DalmeRio.Component
 			// Assumes an item is selected; the cast gives null when the selection is empty.
 			SamplingStructure ss = (SamplingStructure)this.comboBoxEdit1.SelectedItem;
 			sfDataSampling.PropDataSampling.SamplingTag= ss.Index;
-			if(null != this._Component.DesignerHost.Project)
+			if(null != this._Component.DesignerHost && null != this._Component.DesignerHost.Project)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;			
 			}	
@@ -415,7 +420,7 @@ namespace Vallera.DalmeRio.Component
 			// unchanged.
 			sfDataSampling.PropFonts.Fonts[i] = this.fontControl1.SelectFont ;
 			this._ds.RedrawContent(true);
-			if(null != this._Component.DesignerHost.Project)
+			if(null != this._Component.DesignerHost && null != this._Component.DesignerHost.Project)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -430,7 +435,7 @@ namespace Vallera.DalmeRio.Component
 			this.TitleTextColorBT.SelectColor = Vallera.DalmeRio.ImageProcess.ColorConvert(this.TitleTextColorBT.SelectColor,this._Component.ColorType);
 			sfDataSampling.PropDataSampling.TitleRowColor.ForeColor = this.TitleTextColorBT.SelectColor ;
 			this._ds.RedrawContent(true);
-			if(null != this._Component.DesignerHost.Project)
+			if(null != this._Component.DesignerHost && null != this._Component.DesignerHost.Project)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -444,7 +449,7 @@ namespace Vallera.DalmeRio.Component
 			this.TitleBackColorBT.SelectColor = Vallera.DalmeRio.ImageProcess.ColorConvert(this.TitleBackColorBT.SelectColor,this._Component.ColorType);
 			sfDataSampling.PropDataSampling.TitleRowColor.BackColor = this.TitleBackColorBT.SelectColor ;
 			this._ds.RedrawContent(true);
-			if(null != this._Component.DesignerHost.Project)
+			if(null != this._Component.DesignerHost && null != this._Component.DesignerHost.Project)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -458,7 +463,7 @@ namespace Vallera.DalmeRio.Component
 			this.SelectForeColorBT.SelectColor = Vallera.DalmeRio.ImageProcess.ColorConvert(this.SelectForeColorBT.SelectColor,this._Component.ColorType);
 			sfDataSampling.PropDataSampling.SelectRowColor.ForeColor = this.SelectForeColorBT.SelectColor ;
 			this._ds.RedrawContent(true);
-			if(null != this._Component.DesignerHost.Project)
+			if(null != this._Component.DesignerHost && null != this._Component.DesignerHost.Project)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
@@ -472,7 +477,7 @@ namespace Vallera.DalmeRio.Component
 			this.SelectBackColorBT.SelectColor = Vallera.DalmeRio.ImageProcess.ColorConvert(this.SelectBackColorBT.SelectColor,this._Component.ColorType);
 			sfDataSampling.PropDataSampling.SelectRowColor.BackColor = this.SelectBackColorBT.SelectColor ;
 			this._ds.RedrawContent(true);
-			if(null != this._Component.DesignerHost.Project)
+			if(null != this._Component.DesignerHost && null != this._Component.DesignerHost.Project)
 			{
 				this._Component.DesignerHost.Project.ProjectSaved = false;
 			}
