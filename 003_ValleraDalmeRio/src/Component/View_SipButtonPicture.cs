@@ -699,11 +699,11 @@ namespace Vallera.DalmeRio.Component
             }
 
             DalmeRio.GraphTemplate.Base.StateTemplate stateTemplate = showTemplateService.GetSelectPattern();
-            // Item 0 fills the Off state. Every later item up to index 2 is written to the On
-            // state, and the loop stops after that.
+            // Item 0 fills the Off state and item 1 fills the On state; the loop stops after
+            // that.
             for (int i = 0; i < stateTemplate.Items.Count; i++)
             {
-                if (i > 2)
+                if (i > 1)
                 {
                     break;
                 }
