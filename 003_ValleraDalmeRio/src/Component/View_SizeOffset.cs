@@ -40,9 +40,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component != source)
             {
                 _Component = source;
-                // Throws if source is null while a component was selected before, because
-                // GetProperty is called before any null check.
-                _propSize = (Vallera.DalmeRio.Property.Prop_SizeOffset)_Component.GetProperty("PropSizeOffset" , typeof(Vallera.DalmeRio.Property.Prop_SizeOffset));
+                // Leaves the property unset when source is null.
+                _propSize = _Component == null ? null : (Vallera.DalmeRio.Property.Prop_SizeOffset)_Component.GetProperty("PropSizeOffset" , typeof(Vallera.DalmeRio.Property.Prop_SizeOffset));
                 this.UpdateData();
             }
             if (source != null)
