@@ -119,14 +119,14 @@ namespace Vallera.DalmeRio.Component
 
                 // Project is set only when a designer host exists; otherwise the panel keeps
                 // whatever project it had.
-                if (_Component.DesignerHost != null)
+                if (_Component != null && _Component.DesignerHost != null)
                     panel_StateImage1.Project = _Component.DesignerHost.Project;
 
 
 
                 // The state property is fetched as Prop_State_2; a different stored type fails on
                 // this cast.
-                panel_StateImage1.PropState = (Prop_State_2)_Component.GetProperty("PropState", typeof(Prop_State_2));
+                panel_StateImage1.PropState = _Component == null ? null : (Prop_State_2)_Component.GetProperty("PropState", typeof(Prop_State_2));
             }
         }
 
