@@ -331,9 +331,13 @@ namespace Vallera.DalmeRio.Component
 
                 if (source.DesignerHost != null)
                 {
+                    if (_project != null)
+                    {
+                        _project.LanguageChanged -= new EventHandler(Project_LanguageChanged);
+                    }
                     _project = source.DesignerHost.Project;
-                    // Each rebinding with a designer host subscribes again without removing any
-                    // earlier subscription, so only the project seen last is unhooked on dispose.
+                    // Each rebinding with a designer host removes the earlier subscription before
+                    // subscribing, so only the project seen last needs unhooking on dispose.
                     _project.LanguageChanged += new EventHandler(Project_LanguageChanged);
                 }
 
@@ -350,7 +354,7 @@ namespace Vallera.DalmeRio.Component
             m.PropReadTag.ID = varComboBox1.ChoiceVarId;
             m.PropReadTag.Name = varComboBox1.ChoiceVarName;
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -368,7 +372,7 @@ namespace Vallera.DalmeRio.Component
             m.PropState.StateFormat = (StateFormats)(cbFormat.SelectedIndex + 1);
 
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
@@ -387,7 +391,7 @@ namespace Vallera.DalmeRio.Component
 
             ds.RedrawContent(true);
 
-            if (_Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
                 _Component.DesignerHost.Project.ProjectSaved = false;
             }
