@@ -103,7 +103,8 @@ namespace Vallera.DalmeRio.Component{
         	MaxLineColor.SelectColor = trend.PropSamplingGeneral.YMaxLimit.LineColor;
         	// A stored upper line above a fixed axis maximum is clamped to that maximum in the
         	// component itself, not just in the control, before the control shows it.
-        	if(trend.PropSamplingGeneral.YMaxLimit.LimitSet.Constant > trend.PropSamplingYAxis.MaxLimit.Constant)
+        	if(trend.PropSamplingYAxis.MaxLimit.Type == 0 &&
+        	   trend.PropSamplingGeneral.YMaxLimit.LimitSet.Constant > trend.PropSamplingYAxis.MaxLimit.Constant)
         	{
         		trend.PropSamplingGeneral.YMaxLimit.LimitSet.Constant = trend.PropSamplingYAxis.MaxLimit.Constant;
         	}
@@ -117,7 +118,8 @@ namespace Vallera.DalmeRio.Component{
         	MinLineColor.SelectColor = trend.PropSamplingGeneral.YMinLimit.LineColor; 
         	// The lower line is clamped up to the axis minimum in the same way as the upper line
         	// above.
-        	if(trend.PropSamplingGeneral.YMinLimit.LimitSet.Constant < trend.PropSamplingYAxis.MinLimit.Constant)
+        	if(trend.PropSamplingYAxis.MinLimit.Type == 0 &&
+        	   trend.PropSamplingGeneral.YMinLimit.LimitSet.Constant < trend.PropSamplingYAxis.MinLimit.Constant)
         	{
         		trend.PropSamplingGeneral.YMinLimit.LimitSet.Constant = trend.PropSamplingYAxis.MinLimit.Constant;
         	}

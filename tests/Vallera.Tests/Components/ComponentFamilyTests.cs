@@ -186,6 +186,23 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void TrendLimitPageKeepsTheStoredLimitsWhenTheAxisTakesItsEndsFromVariables()
+		{
+			F7Project project = Designer.NewProject();
+			SF_TrendGraph trend = Build<SF_TrendGraph>(project, "F7_TrendGraph", "Trend");
+			trend.PropSamplingYAxis.MaxLimit.Type = 1;
+			trend.PropSamplingYAxis.MinLimit.Type = 1;
+			trend.PropSamplingGeneral.YMaxLimit.LimitSet.Constant = 500;
+			trend.PropSamplingGeneral.YMinLimit.LimitSet.Constant = -50;
+			using (View_TrendYCritial page = new View_TrendYCritial())
+			{
+				page.DataSource(project, trend, null);
+				page.UpdateData();
+			}
+			Assert.Equal(new[] { 500, -50 }, new[] { trend.PropSamplingGeneral.YMaxLimit.LimitSet.Constant, trend.PropSamplingGeneral.YMinLimit.LimitSet.Constant });
+		}
+
+		[Fact]
 		public void BarGraphNeedsAReadVariableAndCompilesItAndItsRange()
 		{
 			F7Project project = Designer.NewProject();
