@@ -152,10 +152,10 @@ namespace Vallera.DalmeRio
         {
             if (type == ColorDepth.Gray_4)
             {
-                // Weighted luminance with weights summing to 206, not 256, so white gives 205 and
-                // then 205 / 16 = 12, picking GrayTable[12] = 204. The index therefore stays
-                // within 0..12 of the 16 entries.
-                int Average = (color.R * 27 + color.G * 151 + color.B * 28) / 256;
+                // Weighted luminance with weights summing to 256, so white gives 255 and
+                // then 255 / 16 = 15, picking GrayTable[15] = 255. The index therefore stays
+                // within 0..15 of the 16 entries.
+                int Average = (color.R * 77 + color.G * 151 + color.B * 28) / 256;
 
                 Average /= 16;
                 color = Color.FromArgb(GrayTable[Average], GrayTable[Average], GrayTable[Average]);
