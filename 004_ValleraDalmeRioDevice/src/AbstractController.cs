@@ -477,8 +477,7 @@ namespace Vallera.DalmeRio.Device
                 }
                 else if (this.ConnectType == ConnectType.Ethernet && this.CommNature == CommNature.Client)
                 {
-                    // For a client the earlier values in id are not passed on.
-                    setting = new EthernetDeviceClientSetting(this._plcID);
+                    setting = new EthernetDeviceClientSetting(this._plcID, id);
                 }
             }
 
