@@ -344,9 +344,13 @@ namespace Vallera.DalmeRio.UI
 			catalog.ViewPanel = null;
 			catalog.Label.Parent = null;
 			catalog.Label.Dispose();
-			// Removing a catalog always moves the selection to the first remaining catalog, or to
-			// null when none are left.
-			if(Catalogs.Count > 0)
+			// Removing the selected catalog moves the selection to the first remaining catalog, or to
+			// null when none are left; removing another catalog only redoes the layout.
+			if(catalog != _SelectCatalog)
+			{
+				Relayout();
+			}
+			else if(Catalogs.Count > 0)
 			{
 				SelectCatalog = Catalogs[0];
 			}
