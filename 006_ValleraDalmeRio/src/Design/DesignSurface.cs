@@ -109,9 +109,9 @@ namespace Vallera.DalmeRio.Design
             {
                 if (item.Width + inc_w <= 0) return false;
                 // Needs a non-null Parent for every selected item.
-                if (item.Right + inc_w > item.Parent.Right) return false;
+                if (item.Right + inc_w > item.Parent.Width) return false;
                 if (item.Height + inc_h <= 0) return false;
-                if (item.Bottom + inc_h > item.Parent.Bottom) return false;
+                if (item.Bottom + inc_h > item.Parent.Height) return false;
             }
             return true;
         }

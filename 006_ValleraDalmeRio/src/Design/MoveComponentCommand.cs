@@ -23,11 +23,11 @@ namespace Vallera.DalmeRio.Design
             {
                 // Each component must stay within its parent's edges after the move; if any would
                 // leave, the whole move is dropped.
-                if(c.Left+offset_x < c.Parent.Left || c.Right + offset_x > c.Parent.Right )
+                if(c.Left+offset_x < 0 || c.Right + offset_x > c.Parent.Width )
                 {
                     return false;
                 }
-                if(c.Top + offset_y<c.Parent.Top || c.Bottom + offset_y > c.Parent.Bottom)
+                if(c.Top + offset_y<0 || c.Bottom + offset_y > c.Parent.Height)
                 {
                     return false;
                 }
