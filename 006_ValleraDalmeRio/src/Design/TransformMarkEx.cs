@@ -487,9 +487,9 @@ namespace Vallera.DalmeRio.Design
 				else 
 				{
 					H_Min=-_StartPos.X;
-					H_Max=_shape.Parent.Width-_StartPos.X;
+					H_Max=doc.Frame.Width-_StartPos.X;
 					V_Min=-_StartPos.Y;
-					V_Max=_shape.Parent.Height-_StartPos.Y;
+					V_Max=doc.Frame.Height-_StartPos.Y;
 				}
 				// Original bounds are recorded per selected component, in selection order;
 				// MouseMove reads them back by index, so the selection must not change during a
