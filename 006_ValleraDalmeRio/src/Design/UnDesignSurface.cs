@@ -304,7 +304,13 @@ namespace Vallera.DalmeRio.Design
 						// The focused object is dragged only when the press was inside it and it
 						// is not a group, so a child inside an active group can be moved directly;
 						// otherwise the top-level hit is used.
-						if (doc.FocusObject.IsRegion(_startPos)
+						Point localStart = _startPos;
+						for (Vallera.DalmeRio.Component.BaseComponent p = doc.FocusObject.Parent;
+							p != null && p != doc.Frame; p = p.Parent)
+						{
+							localStart = new Point(localStart.X - p.Left, localStart.Y - p.Top);
+						}
+						if (doc.FocusObject.IsRegion(localStart)
 							&& !doc.FocusObject.IsGroup)
 						{
 							_target = doc.FocusObject;
