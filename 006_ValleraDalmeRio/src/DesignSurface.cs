@@ -1781,9 +1781,9 @@ namespace Vallera.DalmeRio
 				// group change bug 2003.3.6
 				if(!control.IsGroup)
 				{
-					// Bottom is taken as one past the last row, so the +1 leaves each control's
-					// bottom one pixel lower than the reference bottom.
-					control.Top = FocusObject.Bottom - control.Height + 1;
+					// Bottom is taken as one past the last row, so each control's bottom meets
+					// the reference bottom.
+					control.Top = FocusObject.Bottom - control.Height;
 					control.CalculateVectorLocation();
 				}
 				newStates[index] = control.CreateMemento();
@@ -1813,7 +1813,7 @@ namespace Vallera.DalmeRio
 				// group change bug 2003.3.6
 				if(!control.IsGroup)
 				{
-					control.Left = FocusObject.Right - control.Width + 1;
+					control.Left = FocusObject.Right - control.Width;
 					control.CalculateVectorLocation();
 				}
 				newStates[index] = control.CreateMemento();
@@ -2088,12 +2088,12 @@ namespace Vallera.DalmeRio
 				int pos;
 
 				// Shift with the wheel scrolls horizontally. The position is clamped to
-				// 0..Maximum-LargeChange before it is assigned.
+				// 0..Maximum-LargeChange+1 before it is assigned.
 				pos = hScrollBar1.Value - e.Delta;
 				if(pos < 0)
 					pos=0;
-				else if(pos > hScrollBar1.Maximum - hScrollBar1.LargeChange)
-					pos = hScrollBar1.Maximum - hScrollBar1.LargeChange;
+				else if(pos > hScrollBar1.Maximum - hScrollBar1.LargeChange + 1)
+					pos = hScrollBar1.Maximum - hScrollBar1.LargeChange + 1;
 				hScrollBar1.Value = pos;
 				Invalidate();
 			}
@@ -2105,8 +2105,8 @@ namespace Vallera.DalmeRio
 				pos = vScrollBar1.Value - e.Delta;
 				if(pos < 0)
 					pos=0;
-				else if(pos > vScrollBar1.Maximum - vScrollBar1.LargeChange)
-					pos = vScrollBar1.Maximum - vScrollBar1.LargeChange;
+				else if(pos > vScrollBar1.Maximum - vScrollBar1.LargeChange + 1)
+					pos = vScrollBar1.Maximum - vScrollBar1.LargeChange + 1;
 				vScrollBar1.Value = pos;
 				Invalidate();
 			}

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Command;
@@ -87,6 +88,36 @@ namespace Vallera.Tests.Screens
 				s.Undo();
 				Assert.Equal(new Rectangle(200, 100, 50, 50), b.Bounds);
 				Assert.Equal(new Rectangle(40, 20, 100, 60), a.Bounds);
+			}
+		}
+
+		[Fact]
+		public void AlignBottomAndRightMeetTheReferenceEdges()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", 40, 20, 100, 60);
+				BaseComponent b = Place(s, "F7_Circle", "B", 200, 100, 50, 50);
+				Select(s, a, a, b);
+				s.VerticalLeanBottom();
+				Assert.Equal(new Rectangle(40, 20, 100, 60), a.Bounds);
+				Assert.Equal(80, b.Bottom);
+				s.HorizontalLeanRight();
+				Assert.Equal(new Rectangle(40, 20, 100, 60), a.Bounds);
+				Assert.Equal(140, b.Right);
+			}
+		}
+
+		[Fact]
+		public void WheelOverAScreenThatFitsDoesNotScroll()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				s.Size = new Size(3000, 3000);
+				typeof(DesignSurface).GetMethod("DesignSurface_MouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(s, new object[] { s, new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120) });
 			}
 		}
 
