@@ -442,6 +442,7 @@ namespace Vallera.DalmeRio.Compiler
 				pad.Message(new ErrorMessage(str_total_size));
 
 				_OutputFileList.Clear();
+				ReleaseFileLists();
 
 				OutputDatabase_debug( project);
 
@@ -465,8 +466,7 @@ namespace Vallera.DalmeRio.Compiler
 					pad.Message(new ErrorMessage(string.Format("User Font Total Size:{0}kb / {1}kb。", fontsize, disk_size)));					
 
 					_OutputFileList.Clear();
-					// _FontFileList is only cleared on the font-overflow path. The data-overflow
-					// path above leaves it holding font streams.
+					// _FontFileList is cleared here and on the data-overflow path above.
 					_FontFileList.Clear();
 
 					OutputDatabase_debug( project);
@@ -497,6 +497,7 @@ namespace Vallera.DalmeRio.Compiler
 				catch (Exception)
 				{
 					pad.Message(mgr.GetString("Msg_DeleteDirectoryError") + " " + cur_dir_path + "\\Output\\Project");
+					ReleaseFileLists();
 					return false;
 				}
 			
@@ -519,6 +520,7 @@ namespace Vallera.DalmeRio.Compiler
 				catch (Exception)
 				{
 					pad.Message(mgr.GetString("Msg_DeleteDirectoryError") + " " + cur_dir_path + "\\Output\\Font");
+					ReleaseFileLists();
 					return false;
 				}
 
@@ -631,6 +633,22 @@ namespace Vallera.DalmeRio.Compiler
 			_dataset.Dispose();
 			
 			return true;
+		}
+
+		private void ReleaseFileLists()
+		{
+			foreach (SF_FileItem item in _OutputFileList)
+			{
+				if (item.stream != null)
+					item.stream.Close();
+			}
+			foreach (SF_FileItem item in _FontFileList)
+			{
+				if (item.stream != null)
+					item.stream.Close();
+			}
+			_OutputFileList.Clear();
+			_FontFileList.Clear();
 		}
 
 		public void OutputDatabase_debug(IProject project)
