@@ -75,6 +75,7 @@ namespace Vallera.DalmeRio.Compiler
 					portSetting.Interface = pc.SER_Interface;
 					portSetting.Speed = pc.SER_BaudRate;
 					portSetting.DataBit = pc.SER_Bytes;
+					portSetting.Parity = pc.SER_Parity;
 					portSetting.StopBit = pc.SER_StopBits;
 				}
 
