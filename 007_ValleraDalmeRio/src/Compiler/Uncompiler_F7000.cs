@@ -24,6 +24,7 @@ namespace Vallera.DalmeRio.Compiler
 	{
 		private UncompilerDataset _ds;
 		private uint _CurrentVersion;
+		private string _sourceDataPath;
 		readonly Hashtable _PictureTable = new Hashtable();
 		readonly ArrayList _ComponentList = new ArrayList();
 
@@ -187,9 +188,9 @@ namespace Vallera.DalmeRio.Compiler
 			if (size >= 1400)
 			{
 				project.Settings.UseControlPassword = Convert.ToBoolean(reader.ReadInt32());
-				// The control password is read from a separate file under the application's
-				// startup folder, not under sourceDataPath.
-				FileStream m_FS = new FileStream(Application.StartupPath + @"\Output\Project\Password.ini", FileMode.Open, FileAccess.Read);
+				// The control password is read from a separate file under the project's
+				// sourceDataPath.
+				FileStream m_FS = new FileStream(_sourceDataPath + @"Project\Password.ini", FileMode.Open, FileAccess.Read);
 				BinaryReader PWReader = new BinaryReader(m_FS);
 				project.Settings.ControlPassword = StringProcess.ReadString(PWReader);
 				PWReader.Close();
@@ -401,6 +402,7 @@ namespace Vallera.DalmeRio.Compiler
 			_ds = new UncompilerDataset();
 			// The class table must be filled before ScreenUncompiler resolves component IDs.
 			InitialClassTable(_ds.Tables["ClassTable"]);
+			_sourceDataPath = sourceDataPath;
 			stream = new FileStream(sourceDataPath + @"Project\Setting.dat", FileMode.Open, FileAccess.Read);
 			UncompilerSetting(m_FMProject, stream);
 			stream.Close();
