@@ -75,7 +75,7 @@ namespace Vallera.DalmeRio.Compiler
 					}
 				
 					//無效的Register String
-					if (!pac.ConvertToPlcAddress(row.RegisterString,row.Type,row.Length,ref address))
+					if (pac == null || !pac.ConvertToPlcAddress(row.RegisterString,row.Type,row.Length,ref address))
 					{
 						string errorMsg = string.Format(rm.GetString("Msg3"),row.Name);
 						outputPad.Message(new ErrorMessage(errorMsg));
