@@ -60,6 +60,9 @@ namespace Vallera.DalmeRio
 		public ConstantVarBox()
 		{
 			InitializeComponent();
+			bool isConstant = this.imageComboBoxEdit1.SelectedIndex == 0;
+			this.varComboBox1.Visible = !isConstant;
+			this.sF_SpinEdit1.Visible = isConstant;
 		}
 
 		/// <summary> 
