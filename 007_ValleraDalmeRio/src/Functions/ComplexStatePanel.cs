@@ -375,6 +375,11 @@ namespace Vallera.DalmeRio.Functions
 					PropFunction.PropType = ComplexType.LSB;
 					// Switching to bit index limits the state count to 32, matching the load path.
 					numericUpDown1.Properties.MaxValue = 32;
+					if ( PropFunction.PropComplexState.StateCount > 32 )
+					{
+						PropFunction.PropComplexState.StateCount = 32;
+						numericUpDown1.Value = 32;
+					}
 					break;
 				case 1:
 					PropFunction.PropType = ComplexType.Value;

@@ -439,9 +439,13 @@ namespace Vallera.DalmeRio.Component.Buttons
             {
                 case 0:
                     this._propFunction.PropType = MultistageType.LSB;
-                    // Switching to Bit Index only lowers the spinner's maximum; the stored state
-                    // count is clamped only when the panel is next refreshed.
+                    // Switching to Bit Index limits the state count to 32, matching the load path.
                     this.numericUpDown1.Properties.MaxValue = 32;
+                    if (this._propFunction.PropMultistage.StateCount > 32)
+                    {
+                        this._propFunction.PropMultistage.StateCount = 32;
+                        this.numericUpDown1.Value = 32;
+                    }
                     break;
 
                 case 1:
