@@ -33,6 +33,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			if( disposing )
 			{
+				Project = null;
 				if(components != null)
 				{
 					components.Dispose();
@@ -104,9 +105,13 @@ namespace Vallera.DalmeRio.Functions
 		}
 		Project.IProject _project = null;
 		public Project.IProject Project{
-			// Each non-null assignment adds the handlers again, so setting the same project twice
-			// makes every screen event fire twice here.
+			// Each assignment removes the handlers from the previous project before adding them
+			// to the new one.
 			set{
+				if(_project != null){
+					_project.InsertScreenEvent -= new Vallera.DalmeRio.Project.InsertScreenEventHandler(_project_InsertScreenEvent);
+					_project.RemoveScreenEvent -= new Vallera.DalmeRio.Project.RemoveScreenEventHandler(_project_RemoveScreenEvent);
+				}
 				_project = value;
 				if(value != null){
 					InitialComboBoxPage();
