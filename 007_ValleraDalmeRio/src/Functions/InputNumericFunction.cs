@@ -126,6 +126,9 @@ namespace Vallera.DalmeRio.Functions
 			inputNumericFuntion.MinValueType = this.MinValueType;
 			inputNumericFuntion.MinValueConstant = this.MinValueConstant;
 			this.MinValueTag.AssignTo(inputNumericFuntion.MinValueTag);
+
+			inputNumericFuntion.Keyboard.Action = this.Keyboard.Action;
+			inputNumericFuntion.Keyboard.ScreenNo = this.Keyboard.ScreenNo;
 			base.AssignTo(obj);
 		}
 
@@ -534,15 +537,15 @@ namespace Vallera.DalmeRio.Functions
 		{
 			base.EnumerateTag (type, output);
 
-			// The write tag is reported for every query except a Write query, and the limit tags
-			// for every query except a Read query, and only when that limit comes from a tag.
-			if( type!= EnumerateTagType.Write )
+			// The write tag is reported for every query except a Read query, and the limit tags
+			// for every query except a Write query, and only when that limit comes from a tag.
+			if( type!= EnumerateTagType.Read )
 				output.Add(this.PropWriteTag.ID);
 
-			if( (this.MaxValueType == 1) && (type != EnumerateTagType.Read) )
+			if( (this.MaxValueType == 1) && (type != EnumerateTagType.Write) )
 				output.Add(this.MaxValueTag.ID);
 
-			if( (this.MinValueType == 1) && (type != EnumerateTagType.Read) )
+			if( (this.MinValueType == 1) && (type != EnumerateTagType.Write) )
 				output.Add(this.MinValueTag.ID);
 		}
 		#endregion

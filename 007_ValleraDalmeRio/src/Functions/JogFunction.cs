@@ -195,15 +195,15 @@ namespace Vallera.DalmeRio.Functions
 
 
 		/// <summary>
-		/// A Write enumeration returns only the read tag, a Read enumeration returns only the write
+		/// A Read enumeration returns only the read tag, a Write enumeration returns only the write
 		/// tag, and any other type returns both.
 		/// </summary>
 		public override void EnumerateTag( EnumerateTagType type, ArrayList output )
 		{
 			base.EnumerateTag(type, output);
-			if( type != EnumerateTagType.Write )
-				output.Add( this.PropWriteTag.ID );
 			if( type != EnumerateTagType.Read )
+				output.Add( this.PropWriteTag.ID );
+			if( type != EnumerateTagType.Write )
 				output.Add( this.PropReadTag.ID );
 		}
 

@@ -86,6 +86,20 @@ namespace Vallera.Tests.Compile
 			Assert.Equal("Compilation Failed!", Designer.Messages[Designer.Messages.Count - 1]);
 		}
 
+		/// <summary>The tags a screen polls (ScreenCommCompiler asks for the Read ones): an input's limit tags, not the tag it writes.</summary>
+		[Fact]
+		public void InputNumericFunctionReadsItsLimitTagsNotItsWriteTag()
+		{
+			Vallera.DalmeRio.Functions.InputNumericFunction input = new Vallera.DalmeRio.Functions.InputNumericFunction();
+			input.PropWriteTag.ID = Guid.NewGuid();
+			input.MaxValueType = 1;
+			input.MaxValueTag.ID = Guid.NewGuid();
+			System.Collections.ArrayList read = new System.Collections.ArrayList();
+			input.EnumerateTag(EnumerateTagType.Read, read);
+			Assert.Contains(input.MaxValueTag.ID, read.ToArray());
+			Assert.DoesNotContain(input.PropWriteTag.ID, read.ToArray());
+		}
+
 		/// <summary>The Download command's LAN download to a WinCE panel, by FTP to the panel stand-in on 127.0.0.1:21.</summary>
 		[Fact]
 		public void DownloadCommandSendsTheOutputFilesToAWinCePanel()
