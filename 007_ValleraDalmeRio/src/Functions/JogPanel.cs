@@ -328,7 +328,7 @@ namespace Vallera.DalmeRio.Functions
 				toolTip1.SetToolTip(source, text);
 				return;
 			}
-			// Types with no case here, such as Long, keep whatever range the editor already had.
+			// Types with no case here, such as Long, get the full decimal range.
 			switch(v.Type)
 			{
 				case ((int)DataTypes.Bit):
@@ -361,6 +361,7 @@ namespace Vallera.DalmeRio.Functions
 					break;
 				case ((int)DataTypes.Float):
 				case ((int)DataTypes.String):
+				default:
 					source.Properties.MaxValue = decimal.MaxValue;
 					source.Properties.MinValue = decimal.MinValue;
 					break;
