@@ -234,11 +234,11 @@ namespace Vallera.DalmeRio.Functions
             Variable writeVar = manager.GetVariable(fun.PropWriteTag.ID);
             string str = null;
             // If the variable is not found, for example when no variable is chosen, the editor
-            // takes the widest decimal range.
+            // takes the 64-bit integer range.
             if (writeVar == null)
             {
-                source.Properties.MaxValue = decimal.MaxValue;
-                source.Properties.MinValue = decimal.MinValue;
+                source.Properties.MaxValue = Int64.MaxValue;
+                source.Properties.MinValue = Int64.MinValue;
                 CheckValue(fun, source);
                 str = string.Format(_rm.GetString("Range"), source.Properties.MinValue.ToString(), source.Properties.MaxValue.ToString());
                 this.toolTip1.SetToolTip(source, str);
@@ -275,8 +275,8 @@ namespace Vallera.DalmeRio.Functions
                     source.Properties.MinValue = Int32.MinValue;
                     break;
                 case VARTYPE.LONG://LONG
-                    source.Properties.MaxValue = decimal.MaxValue;
-                    source.Properties.MinValue = decimal.MinValue;
+                    source.Properties.MaxValue = Int64.MaxValue;
+                    source.Properties.MinValue = Int64.MinValue;
                     break;
             }
             // Clamping comes after the limits are set, so a constant that fit the old type is cut
