@@ -108,7 +108,7 @@ namespace Vallera.DalmeRio
 
                 // Walks the whole stride three bytes at a time, so row padding bytes are also read
                 // as pixels; any nonzero channel gives a white bit, most significant bit first.
-                for (int i = 0; i < scanWidth; i += 3)
+                for (int i = 0; i + 2 < scanWidth; i += 3)
                 {
                     b = pSrc[i];
                     g = pSrc[i + 1];
@@ -152,7 +152,7 @@ namespace Vallera.DalmeRio
             for (int y = 0; y < srcData.Height; y++)
             {
                 pOutCur = pOut;
-                for (int i = 0; i < scanWidth; i += 3)
+                for (int i = 0; i + 2 < scanWidth; i += 3)
                 {
                     b = pSrc[i];
                     g = pSrc[i + 1];
@@ -187,7 +187,7 @@ namespace Vallera.DalmeRio
             for (int y = 0; y < srcData.Height; y++)
             {
                 pOutCur = pOut;
-                for (int i = 0; i < scanWidth; i += 3)
+                for (int i = 0; i + 2 < scanWidth; i += 3)
                 {
                     b = pSrc[i];
                     g = pSrc[i + 1];
