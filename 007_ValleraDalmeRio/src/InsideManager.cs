@@ -85,7 +85,7 @@ namespace Vallera.DalmeRio
             // values are not otherwise kept unique.
             _table.PrimaryKey = new DataColumn[] { _table.Columns["Index"] };
             DataRow dr = _table.Rows.Find(source.ID.ToString());
-            if (dr == null)return;
+            if (dr == null) { _table.PrimaryKey = null; return; }
             dr["Index"] = source.ID.ToString();
             dr["Name"] = source.Name;
             dr["Connection"] = GetConnectName(source.ConnectID);
