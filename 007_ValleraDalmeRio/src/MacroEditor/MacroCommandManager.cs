@@ -278,7 +278,10 @@ namespace Vallera.DalmeRio.MacroEditor
                 }
 
                 structure.DataType = ParamType.Integer;
-                structure.Integer.Constant = Convert.ToInt32(text);
+                if (!int.TryParse(text, out structure.Integer.Constant))
+                {
+                    return null;
+                }
             }
 
             return structure;
@@ -362,7 +365,7 @@ namespace Vallera.DalmeRio.MacroEditor
             // If that word is not in the catalogue, the structure is left empty.
             if (MacroManager.GetMacroManager.MacroMacroTranslate(0, SyntaxText, MacroByteCodeArray, new MemoryStream()))
             {
-                MacroCommandStructure structureTmp = (MacroCommandStructure)_table[Title.Trim().ToUpper()];
+                MacroCommandStructure structureTmp = Title == null ? null : (MacroCommandStructure)_table[Title.Trim().ToUpper()];
 
                 if (structureTmp == null)
                 {
