@@ -185,6 +185,30 @@ namespace Vallera.DalmeRio.Project
 							list.Remove(delBtn);
 					}
 				}
+
+				Hashtable existKeyMap = new Hashtable();
+				foreach(AssistButton aBtn in buttons)
+					existKeyMap[aBtn.KeyCode] = aBtn;
+
+				foreach(HmiButton btn in globalList)
+				{
+					if(existKeyMap.ContainsKey(btn.ID))
+						continue;
+
+					AssistButton newButton = new AssistButton();
+					newButton.KeyCode = btn.ID;
+					newButton.KeyName = btn.Name;
+					_globalButtons.Add(newButton);
+
+					foreach(ArrayList list in _localButtons.Values)
+					{
+						AssistButton localButton = new AssistButton();
+						localButton.KeyCode = btn.ID;
+						localButton.KeyName = btn.Name;
+						localButton.Enable = false;
+						list.Add(localButton);
+					}
+				}
 			}
 			else
 			{
