@@ -518,8 +518,8 @@ namespace Vallera.DalmeRio.Project.F7000
         public AnalogyAlarmDefine AnalogyAdd(AnalogyAlarmDefine source)
         {
             if (source == null) return null;
-            // Index is assigned on the caller's object itself, and the table holds that object.
-            AnalogyAlarmDefine newItem = source;
+            // The table holds a copy of the caller's object, and the copy gets a new Index.
+            AnalogyAlarmDefine newItem = source.Clone();
             newItem.Index = Guid.NewGuid();
             _analogys.Add(newItem);
             OnAddAlarm(new Guid[] { newItem.Index }, ActiveAlarm.AnalogyAlarm);
