@@ -47,6 +47,7 @@ namespace Vallera.DalmeRio.Project.F7000
         {
             AnalogyAlarmDefine p=new AnalogyAlarmDefine();
             this.AssignTo(p);
+            p.Compare=this.Compare.Clone();
             return p;
         }
       
