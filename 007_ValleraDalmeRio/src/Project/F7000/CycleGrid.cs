@@ -51,6 +51,7 @@ namespace Vallera.DalmeRio.Project.F7000
             set
             {
                 fProject = value;
+                ((DataSet)gridControl1.DataSource).Tables["CycleTable"].Rows.Clear();
                 if (fProject != null)
                 {
                     fVM = (VariableManager)fProject.GetManager("VariableManager");
