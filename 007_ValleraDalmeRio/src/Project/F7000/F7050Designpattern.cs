@@ -200,7 +200,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			{
 				// The editor opens only if the mouse is released over the same button it was
 				// pressed on, so dragging off the button cancels the click.
-				if (_activeObject.PointInRectangle(e.X, e.Y) )
+				if (surface.Frame != null && _activeObject.PointInRectangle(e.X, e.Y) )
 				{
 					#region
 					IProject project = surface.Project;
