@@ -322,7 +322,8 @@ namespace Vallera.DalmeRio.Project.F7000
 			// The stored length counts from just after the length field, so this is where the
 			// block ends. The reader jumps here at the end, even if a newer item format leaves
 			// bytes unread.
-			long p_restore = s.Position + reader.ReadInt32();
+			int blockLen = reader.ReadInt32();
+			long p_restore = s.Position + blockLen;
 
 			//讀取版本號
 			int version = reader.ReadInt32();
