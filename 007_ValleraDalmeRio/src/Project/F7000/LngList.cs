@@ -316,7 +316,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			// Acts only when exactly one row is selected.
 			if ( rows.Length > 1 || rows.Length <= 0 ) return ;
 			// An empty slot opens the new-language dialog; a filled slot opens the edit dialog.
-			if(lm.GetLngItem(rows[0]) == null)
+			if(lm.GetLngItem((int)((DataRowView)this.gridView1.GetRow(rows[0])).Row[id_gc.Name]) == null)
 			{
 				New_Action();
 			}
@@ -421,9 +421,9 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			int[] rows = this.gridView1.GetSelectedRows();
 			if ( rows.Length > 1 || rows.Length <= 0 ) return ;
-			// These checks pass rows[0], a grid row handle, to GetLngItem, while the lookup below
-			// uses the ID held in that row.
-			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem(rows[0]) == null)
+			// These checks pass the ID held in the selected row to GetLngItem, as the lookup below
+			// does.
+			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem((int)((DataRowView)this.gridView1.GetRow(rows[0])).Row[id_gc.Name]) == null)
 				return ;
 			
 			DataSet ds = (DataSet)(gridControl1.DataSource);
@@ -448,7 +448,7 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			int[] rows = this.gridView1.GetSelectedRows();
 			if ( rows.Length > 1 || rows.Length <= 0 ) return ;
-			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem(rows[0]) == null)
+			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem((int)((DataRowView)this.gridView1.GetRow(rows[0])).Row[id_gc.Name]) == null)
 				return ;
 			DataSet ds = (DataSet)(gridControl1.DataSource);
 			DataRow row = ((DataRowView)this.gridView1.GetRow(rows[0])).Row;
@@ -474,7 +474,7 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			int[] rows = this.gridView1.GetSelectedRows();
 			if ( rows.Length > 1 || rows.Length <= 0 ) return false;
-			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem(rows[0]) == null)
+			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem((int)((DataRowView)this.gridView1.GetRow(rows[0])).Row[id_gc.Name]) == null)
 				return false;
 			
 			DataSet ds = (DataSet)(gridControl1.DataSource);
@@ -492,7 +492,7 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			int[] rows = this.gridView1.GetSelectedRows();
 			if ( rows.Length > 1 || rows.Length <= 0 ) return false;
-			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem(rows[0]) == null)
+			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem((int)((DataRowView)this.gridView1.GetRow(rows[0])).Row[id_gc.Name]) == null)
 				return false;
 			
 			DataSet ds = (DataSet)(gridControl1.DataSource);
@@ -508,7 +508,7 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			int[] rows = this.gridView1.GetSelectedRows();
 			if ( rows.Length > 1 || rows.Length <= 0 ) return false;
-			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem(rows[0]) == null)
+			if(lm.GetAllLngItem().Count <= 1 || lm.GetLngItem((int)((DataRowView)this.gridView1.GetRow(rows[0])).Row[id_gc.Name]) == null)
 				return false;
 			
 			DataSet ds = (DataSet)(gridControl1.DataSource);
