@@ -331,6 +331,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			_rows.Clear();
 			_columns.Clear();
 			_table.Clear();
+			_table.Columns.Clear();
 			// Skips the stored limit value; the current COLUMN_MAX applies regardless.
 			reader.ReadInt32();
 			Name = reader.ReadString();
