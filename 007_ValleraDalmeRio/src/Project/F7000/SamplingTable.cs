@@ -56,9 +56,10 @@ namespace Vallera.DalmeRio.Project.F7000
 
 		public void Sort()
 		{
-			// Reorders InnerList only; _name keeps the old order, so index-based name lookups no
-			// longer match after sorting.
+			// Reorders InnerList, then rebuilds _name so its positions match InnerList again.
 			InnerList.Sort (new SortCompare());
+			_name.Clear();
+			foreach(SamplingStructure item in InnerList) _name.Add(item.Name);
 		}
 
 		public Boolean ContainsName(string source)
