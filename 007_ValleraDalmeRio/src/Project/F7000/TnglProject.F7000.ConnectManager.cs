@@ -369,6 +369,7 @@ namespace Vallera.DalmeRio.Project.F7000
 				conn.Name = name;
 				conn.Comment = comment;
 				((SerialPortProperties)conn.ComSetting.PortProperties).PLC_ID = plc_id;
+				conn.PLC_ID = plc_id;
 				((SerialPortProperties)conn.ComSetting.PortProperties).Interface = interface_str;
 				((SerialPortProperties)conn.ComSetting.PortProperties).Speed = speed;
 				((SerialPortProperties)conn.ComSetting.PortProperties).Parity = parity;
@@ -381,13 +382,11 @@ namespace Vallera.DalmeRio.Project.F7000
 				// Added directly, so loading old data fires no InsertConnection events.
 				this.ConnectTable.Add(conn.ConnectID , conn);
 			}
-			// Second pass moves the PLC ID from the serial port properties onto each connection
-			// and refreshes its device setting for that controller.
+			// Second pass refreshes each connection's device setting for its own controller.
 			System.Collections.IDictionaryEnumerator ide = this.ConnectTable.GetEnumerator();
 			while(ide.MoveNext())
 			{
 				Connection conn = (Connection)ide.Value;
-				conn.PLC_ID = ((SerialPortProperties)conn.ComSetting.PortProperties).PLC_ID;
 				conn.DeviceSetting = ControllerManager.Controller[conn.PLC_ID].GetDreviceSetting(conn.DeviceSetting);
 			}
 		}
@@ -428,9 +427,9 @@ namespace Vallera.DalmeRio.Project.F7000
 			for (int i=0; i<connectC; i++)
 			{
 				port_name= br.ReadString();
-				// Uses the saved hmi_id, not the fallback HMI, when a port setting has to be
+				// Uses the resolved HMI, including the fallback, when a port setting has to be
 				// created.
-				Connection conn= NewConnection(this.GetCommSetting(port_name, hmi_id));
+				Connection conn= NewConnection(this.GetCommSetting(port_name, Hmi.ID));
 				conn.LoadFromStream(s);
 				// Fires InsertConnection for each loaded connection; duplicate IDs are dropped
 				// silently.
