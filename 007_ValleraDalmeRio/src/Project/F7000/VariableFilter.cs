@@ -240,9 +240,9 @@ namespace Vallera.DalmeRio.Project.F7000
             dialog.FloatFlage = this.Float;
             dialog.ArrayFlage = this.FilterArray;
 
-            // The dialog result is ignored, so whatever Variable the dialog holds is returned even
-            // after cancel.
-            dialog.ShowDialog(window);
+            // Anything other than OK counts as cancel and yields null.
+            System.Windows.Forms.DialogResult result = dialog.ShowDialog(window);
+            if (result != System.Windows.Forms.DialogResult.OK) return null;
             return dialog.Variable;
         }
 
