@@ -789,8 +789,8 @@ namespace Vallera.DalmeRio.Project.F7000
 				_varTable.Add(variable.ID, variable);
 			}
 
-			// Files older than 1200 store no cycle list. After a load the cycle table is then left
-			// empty, because it was cleared at the start, and the defaults are not recreated.
+			// Files older than 1200 store no cycle list. For those the default cycles are created
+			// again, because the table was cleared at the start.
 			if (version >= 1200)
 			{
 				count = br.ReadInt32();
@@ -817,6 +817,10 @@ namespace Vallera.DalmeRio.Project.F7000
 
 					_cycleDataTable.Add(sId, cdata);
 				}
+			}
+			else
+			{
+				CreateDefauleCycleData();
 			}
 
 			br.BaseStream.Position = offset;
