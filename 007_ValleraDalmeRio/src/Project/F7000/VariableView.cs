@@ -81,6 +81,7 @@ namespace Vallera.DalmeRio.Project.F7000
                 // The stream is rewound before each save and each restore, so the layout is read
                 // from and written to the start of the same buffer.
                 _layoutStream.Position = 0;
+                _layoutStream.SetLength(0);
                 this.gridView1.SaveLayoutToStream(_layoutStream);
                 if(components != null)
                 {
@@ -883,9 +884,12 @@ namespace Vallera.DalmeRio.Project.F7000
                     {
                         dev = ControllerManager.Controller.GetController(_project.HmiDevice.ID);
                     }
-                    foreach (int value in dev.SupportDataType)
+                    if (dev != null)
                     {
-                        riTypeEditor.Items.Add(Enum.GetName(typeof(DataTypes), value).ToUpper());
+                        foreach (int value in dev.SupportDataType)
+                        {
+                            riTypeEditor.Items.Add(Enum.GetName(typeof(DataTypes), value).ToUpper());
+                        }
                     }
                     break;
 
