@@ -1160,7 +1160,7 @@ namespace Vallera.DalmeRio.Project
             if (e.Range == SearchRange.CurrentDocument)
             {
                 BaseComponent c = base.Screens.GetScreen(e.Page);
-                if (c != null)
+                if (c != null && c.Components != null)
                 {
                     FindComponentVar(e, c, list);
                 }
