@@ -84,7 +84,7 @@ namespace Vallera.DalmeRio
         {
             get { return _filter.Project; }
             // Changing the project refills the list and rebinds the editor through OnRefresh.
-            set { _filter.Project = value; }
+            set { _filter.Project = value; ValueUpdate(); }
         }
 
         /// <summary>
