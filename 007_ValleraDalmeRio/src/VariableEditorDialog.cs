@@ -855,7 +855,7 @@ namespace Vallera.DalmeRio
 
 			//判斷位址是否正確
 			PlcAddress address = PlcAddress.Empty;
-			if(!c.ConvertToPlcAddress(addressEdit.Text , ((TypeListItem)TypeCB.SelectedItem).TypeValue , Convert.ToInt32(LengthSE.Value) , ref address))
+			if(TypeCB.SelectedItem == null || !c.ConvertToPlcAddress(addressEdit.Text , ((TypeListItem)TypeCB.SelectedItem).TypeValue , Convert.ToInt32(LengthSE.Value) , ref address))
 			{
 				XtraMessageBox.Show(this.FindForm(), _rm.GetString("ErrorMsg1") , _rm.GetString("ErrorMsg6"));
 				return;
@@ -967,9 +967,9 @@ namespace Vallera.DalmeRio
 			//取得緩衝
 			int plc_id = _project.HmiDevice.ID;
 			Connection item = ConnectCB.SelectedItem as Connection;
-			int Dtype = ((TypeListItem)TypeCB.SelectedItem).TypeValue;
-			if(item == null)
+			if(item == null || TypeCB.SelectedItem == null)
 				return;
+			int Dtype = ((TypeListItem)TypeCB.SelectedItem).TypeValue;
 			if(item.ConnectID != Guid.Empty)
 			{
 				plc_id = item.PLC_ID;
