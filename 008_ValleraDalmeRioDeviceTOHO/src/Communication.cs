@@ -150,6 +150,7 @@ namespace Vallera.DalmeRio.Device.TOHO
                                 int n = lastTask.Address + lastTask.Count - item.Address;
                                 item.Count -= n;
                                 item.Address += n;
+                                item.VirtualAddress += n * GetBitNumber(item.RegNo) / 8;
                                 if (item.Count <= 0)
                                     continue;
                             }
