@@ -134,14 +134,15 @@ namespace Vallera.DalmeRio.Device.OEMax
         }
         private int GetMemOffset(DataTable table, DataRowView row)
         {
-            // Scans from the newest row back to the latest task row of the same register and
-            // connection that starts at or below the request, and gives -1 when there is none.
+            // Scans from the newest row back to the latest task row of the same register,
+            // connection and update time that starts at or below the request, and gives -1 when
+            // there is none.
             // Example: a task at 100 with MemOffset 8 and a word request at 103 give 8 + 3 * 16 /
             // 8 = 14.
             for (int i = table.Rows.Count-1; i >= 0 ; i--)
             {
                 DataRow x = table.Rows[i];
-                if (((int)row["RegNo"] == (int)x["RegNo"]) && ((int)row["ConnectID"] == (int)x["ConnectID"]) && ((int)row["Address"] >= (int)x["Address"]))
+                if (((int)row["RegNo"] == (int)x["RegNo"]) && ((int)row["ConnectID"] == (int)x["ConnectID"]) && ((int)row["UpdateTimeValue"] == (int)x["UpdateTimeValue"]) && ((int)row["Address"] >= (int)x["Address"]))
                 {
                     int d = (int)row["Address"] - (int)x["Address"];    //device的數目
                     int memOffset = (int)x["MemOffset"] + (d * GetBitNumber((int)row["RegNo"]) / 8);
@@ -187,7 +188,7 @@ namespace Vallera.DalmeRio.Device.OEMax
                     {
                     	// A single bit is read as the whole word that holds it, so the sub address
                     	// is dropped here.
-                    	if (x.DataType == (int)DataType.Bit)
+                    	if ((x.DataType & 0x0f) == (int)DataType.Bit)
 						{
 							x.SubAddress = 0;
 							x.Count = 1;
@@ -269,6 +270,7 @@ namespace Vallera.DalmeRio.Device.OEMax
                                 int pass = x.Address + x.Count - workTask.Address;
                                 workTask.Count -= pass;
                                 workTask.Address += pass;
+                                workTask.VirtualAddress += pass * GetBitNumber(workTask.RegNo) / 8;
 
                                 if (workTask.Count <= 0)    //如果重疊全部包含
                                     continue;

@@ -1,7 +1,10 @@
 using System.Collections;
 using System.Data;
 using System.Linq;
+using System.Collections;
+using System.Data;
 using Vallera.DalmeRio.Device;
+using Vallera.DalmeRio.Project.Compiler;
 using Vallera.DalmeRio.Project.Compiler;
 using Xunit;
 
@@ -81,6 +84,29 @@ namespace Vallera.Tests.Drivers
 
 			Assert.Equal(2, data.Tables["CommTaskTable"].Rows.Count);
 			Assert.Equal(new[] { "0", "0 1", "0" }, list.Cast<DataRowView>().Select(r => (string)r["TaskIndexList"]).ToArray());
+		}
+
+		/// <summary>Variables (register, address, length, update time) of one connection, packed into tasks as CommCompiler does.</summary>
+		static DataTable Pack(int id, params int[][] vars)
+		{
+			DataTable table = new DataTable();
+			foreach (string c in new string[] { "PortID", "ConnectID", "RegNo", "Address", "SubAddress", "DataType", "ArrayLength", "UpdateTimeValue", "MemOffset" })
+				table.Columns.Add(c, typeof(int));
+			table.Columns.Add("TaskIndexList", typeof(string));
+			foreach (int[] v in vars)
+				table.Rows.Add(1, 1, v[0], v[1], 0, Word, v[2], v[3], 0, "");
+			ArrayList list = new ArrayList();
+			foreach (DataRowView r in table.DefaultView) list.Add(r);
+			Controller(id).BuildBestCommunication(list, new CompilerDataset().Tables["CommTaskTable"]);
+			return table;
+		}
+
+		[Fact]
+		public void OEMaxRegisterReadInTwoCyclesGetsTwoBufferPlaces()
+		{
+			// W100..W103 and W101 every 100 ms, W101 every 500 ms
+			DataTable vars = Pack(61443, new int[] { 80, 100, 4, 100 }, new int[] { 80, 101, 1, 100 }, new int[] { 80, 101, 1, 500 });
+			Assert.NotEqual(vars.Rows[1]["MemOffset"], vars.Rows[2]["MemOffset"]);
 		}
 
 		[Fact]
