@@ -143,14 +143,14 @@ namespace Vallera.DalmeRio.Device.LG
                     {
                         // Other bit devices are read as whole 16-bit words. A single bit reads the
                         // one word that holds it; wider types turn the bit count back into words.
-                        if (task.DataType == (int)DataType.Bit)
+                        if ((task.DataType & 0xF) == (int)DataType.Bit)
                         {
                             task.SubAddress = 0;
                             task.Count = 1;
                         }
                         else
                         {
-                            task.Count = task.Count / SPACE_ADDRESS;
+                            task.Count = (task.Count + SPACE_ADDRESS - 1) / SPACE_ADDRESS;
                         }
                         task.DataType = (int)DataType.Word;
                         // VirtualAddress and LengthOfByte are in bytes, so word addresses and
@@ -232,6 +232,7 @@ namespace Vallera.DalmeRio.Device.LG
                                 int tempNum = dst.Address + dst.Count - src.Address;
                                 src.Count -= tempNum;
                                 src.Address += tempNum;
+                                src.VirtualAddress = (src.Address * GetBitNumber(src.RegNo)) / 8;
 
                                 if (src.Count <= 0)
                                     continue;
