@@ -38,7 +38,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
                 case DataType.Bit:
                     if ((task.RegNo != 4) && (task.RegNo != 5))
                     {
-                        if (task.DataType == 1)
+                        if ((task.DataType & 15) == 1)
                         {
                             task.SubAddress = 0;
                             task.Count = 1;
@@ -47,7 +47,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
                         {
                             // Count is turned from bits into 16-bit words here. DataType 3 then
                             // makes a bit device be read as a word register.
-                            task.Count /= 0x10;
+                            task.Count = (task.Count + 0x0f) / 0x10;
                         }
                         task.DataType = 3;
                         // Word registers are 2 bytes each, so VirtualAddress is a byte position.
@@ -143,6 +143,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
                                 overlap = task.Address + task.Count - current.Address;
                                 current.Count -= overlap;
                                 current.Address += overlap;
+                                current.VirtualAddress += (overlap * this.GetBitNumber(current.RegNo)) / 8;
                                 if (current.Count <= 0)
                                 {
                                     continue;
