@@ -471,7 +471,7 @@ namespace Common
 				for(int i=0;i<text.Length;i++)
 				{
 					char ch=text[i];
-					if(!char.IsNumber(ch))
+					if(ch<'0' || ch>'9')
 					{
 						MessageBox.Show(this,MessageText,_rm.GetString("Title"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);  
 						source.Focus();
@@ -608,7 +608,15 @@ namespace Common
 				return;
 			if(!CheckTextBoxValue(FontStyleTB,FontStyleLB,_rm.GetString("ErrorMag2")))
 				return;
-			float size=GetRealSize(Convert.ToInt32(SizeTB.Text));
+			int tempsize=Convert.ToInt32(SizeTB.Text);
+			if(tempsize==0)
+			{
+				MessageBox.Show(this,_rm.GetString("ErrorMag1"),_rm.GetString("Title"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+				SizeTB.Focus();
+				SizeTB.SelectAll();
+				return;
+			}
+			float size=GetRealSize(tempsize);
 			// The returned font is built from family, size and style only, so its unit and GDI
 			// charset are the constructor defaults.
 			_displayfont=new Font(_displayfont.FontFamily.Name,size,_displayfont.Style);		
