@@ -37,6 +37,7 @@ namespace Vallera.DalmeRio.UI
 		/// 图片加载线程
 		/// </summary>
 		private System.Threading.Thread _loadImageThread = null;
+		private ListViewItem[] _loadItems = null;
 
 		/// <summary>
 		/// 列表控件
@@ -307,6 +308,7 @@ namespace Vallera.DalmeRio.UI
 			// The flag is reset before the new thread starts, or the stop request from the
 			// previous load would end it after its first image.
 			_exitThread = false;
+			_loadItems = (ListViewItem[])itemArray.ToArray(typeof(ListViewItem));
 			_loadImageThread = new Thread(new ThreadStart(ImageLoadingThread));
 			_loadImageThread.Start();
 		}
@@ -369,6 +371,7 @@ namespace Vallera.DalmeRio.UI
 
 			_exitThread = false;
 			_loadImageThread = new Thread(new ThreadStart(ImageLoadingThread));
+			_loadItems = (ListViewItem[])itemArray.ToArray(typeof(ListViewItem));
 			_loadImageThread.Start();
 		}
 
@@ -431,7 +434,7 @@ namespace Vallera.DalmeRio.UI
 		/// </summary>
 		public void ImageLoadingThread()
 		{
-			foreach (ListViewItem item in this.listView1.Items)
+			foreach (ListViewItem item in _loadItems)
 			{
 				ImageListViewItem tempItem = item.Tag as ImageListViewItem;
 
@@ -461,7 +464,17 @@ namespace Vallera.DalmeRio.UI
 
 				// ImageIndex is set as each thumbnail is added, so thumbnails appear one at a time
 				// as the loop runs.
-				item.ImageIndex = imageList1.Images.Add(Build_ThumbnailImage(image, ImageSize.Width, ImageSize.Height), Color.Transparent);
+				ListViewItem target = item;
+				Image thumb = Build_ThumbnailImage(image, ImageSize.Width, ImageSize.Height);
+				MethodInvoker addThumb = delegate
+				{
+					if (!this.IsDisposed && target.ListView == this.listView1)
+						target.ImageIndex = imageList1.Images.Add(thumb, Color.Transparent);
+				};
+				if (this.InvokeRequired)
+					this.BeginInvoke(addThumb);
+				else
+					addThumb();
 
 				image.Dispose();
 
