@@ -336,8 +336,17 @@ namespace Vallera.DalmeRio.UI
 
 			this._fileList.Clear();
 
-			// Only files directly in the folder are listed; subfolders come from the tree.
-			string[] tempList = Directory.GetFiles(this.FindPath);
+			// Only files directly in the folder are listed; subfolders come from the tree. An
+			// unreadable folder lists no files.
+			string[] tempList;
+			try
+			{
+				tempList = Directory.GetFiles(this.FindPath);
+			}
+			catch (UnauthorizedAccessException)
+			{
+				tempList = new string[0];
+			}
 
 			ListViewItem listItem = null;
 			ArrayList itemArray = new ArrayList();

@@ -275,8 +275,16 @@ namespace Vallera.DalmeRio.UI
 			ArrayList temp = new ArrayList();
 
 			// Recurses through the whole folder tree at once, so a deep root costs time when the
-			// tree is built, and an unreadable folder throws here.
-			string[] list = Directory.GetDirectories(path);
+			// tree is built; an unreadable folder is listed with no subfolders.
+			string[] list;
+			try
+			{
+				list = Directory.GetDirectories(path);
+			}
+			catch (UnauthorizedAccessException)
+			{
+				list = new string[0];
+			}
 
 			foreach (string dir in list)
 			{
