@@ -281,6 +281,7 @@ namespace Vallera.DalmeRio.Device.Vigor
                                     dx = PrevTask.Address + PrevTask.Count - task.Address;
                                     task.Count -= dx;
                                     task.Address += dx;
+                                    task.VirtualAddress += (dx * GetBitNumber(task.RegNo)) / 8;
 
                                     if (task.Count <= 0)
                                     {
