@@ -409,7 +409,7 @@ namespace Vallera.DalmeRio.Device.Vigor
 				AddrUpDown.Maximum=memoryDevice.Address_Max;
 				AddrUpDown.Minimum=memoryDevice.Address_Min;
 			}
-			AddrUpDown.Value=memoryDevice.Address_Min;
+			AddrUpDown.Value=AddrUpDown.Minimum;
 
 			
 			// The bit picker appears only when bits are picked inside a word-sized device. Its
