@@ -161,6 +161,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 				//bit type 일 경우에는 Byte로 바꾸어 준다...
 				if ((task.RegNo & 0xf0) == 0x00)
 				{			
+					task.Count += task.SubAddress;
 					if (task.Count % 8 != 0)
 					{
 						task.Count = (task.Count / 8)+1;
@@ -245,6 +246,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 									int TaskMargin = ((Last.Address + Last.Count) - task.Address);
 									task.Count -= TaskMargin;
 									task.Address += TaskMargin;
+									task.VirtualAddress += TaskMargin*GetBitNumber(task.RegNo)/8;
 									if (task.Count <= 0) continue;
 								}
 
