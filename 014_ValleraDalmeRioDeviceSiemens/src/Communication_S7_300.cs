@@ -207,6 +207,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 									int TaskMargin = ((Last.Address + Last.Count) - task.Address);
 									task.Count -= TaskMargin;
 									task.Address += TaskMargin;
+									task.VirtualAddress += TaskMargin*GetBitNumber(task.RegNo)/8;
 									if (task.Count <= 0) continue;
 								}
 
