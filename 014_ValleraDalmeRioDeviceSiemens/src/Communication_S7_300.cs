@@ -338,7 +338,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 					if((int)row["RegNo"] == Device_T || (int)row["RegNo"] == Device_C)
 					{
 						int SubAddress = (int)row["Address"] - (int)task["Address"];
-						MemOffset = (int)task["MemOffset"] + SubAddress*3;
+						MemOffset = (int)task["MemOffset"] + SubAddress*2;
 					}
 					else//.2006.08.29
 					{

@@ -207,6 +207,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 									int TaskMargin = ((Last.Address + Last.Count) - task.Address);
 									task.Count -= TaskMargin;
 									task.Address += TaskMargin;
+									task.VirtualAddress += TaskMargin*GetBitNumber(task.RegNo)/8;
 									if (task.Count <= 0) continue;
 								}
 
@@ -339,8 +340,8 @@ namespace Vallera.DalmeRio.Device.Siemens
 					if((int)row["RegNo"] == Device_T || (int)row["RegNo"] == Device_C)
 					{
 						int SubAddress = (int)row["Address"] - (int)task["Address"];
-						// Timer and counter tags are placed 3 bytes apart in the buffer.
-						MemOffset = (int)task["MemOffset"] + SubAddress*3;
+						// Timer and counter tags are placed 2 bytes apart in the buffer.
+						MemOffset = (int)task["MemOffset"] + SubAddress*2;
 					}
 					else//.2006.08.29
 					{

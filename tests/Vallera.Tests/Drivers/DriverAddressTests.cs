@@ -109,6 +109,16 @@ namespace Vallera.Tests.Drivers
 			Assert.NotEqual(vars.Rows[1]["MemOffset"], vars.Rows[2]["MemOffset"]);
 		}
 
+		[Theory]
+		[InlineData(61449)]		// Siemens S7-300 (PC adapter)
+		[InlineData(61450)]		// Siemens S7-300 (MPI)
+		public void S7_300SecondTimerOfATaskIsTwoBytesOn(int id)
+		{
+			DataTable vars = Pack(id, new int[] { 5, 0, 1, 100 }, new int[] { 5, 1, 1, 100 });
+			Assert.Equal(0, vars.Rows[0]["MemOffset"]);
+			Assert.Equal(2, vars.Rows[1]["MemOffset"]);
+		}
+
 		[Fact]
 		public void MqttLeavesOutOfRangeAddressEmpty()
 		{
