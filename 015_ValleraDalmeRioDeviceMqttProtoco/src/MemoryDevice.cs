@@ -268,6 +268,7 @@ namespace Vallera.DalmeRio.Device.MqttProtocol
 					break;
 				case 4:
 				case 128 + 4:
+				case 5:
 				case 128 + 5:
 					count = address.Length * 32;
 					break;
