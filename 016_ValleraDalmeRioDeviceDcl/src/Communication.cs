@@ -197,6 +197,7 @@ namespace Vallera.DalmeRio.Device.Dcl
 									int m = temp.Address + temp.Count - item.Address;
 									item.Count -= m;
 									item.Address += m;
+									item.VirtualAddress += m * 2;
 
 									if(item.Count <= 0)
 									{
