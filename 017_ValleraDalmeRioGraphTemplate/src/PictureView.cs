@@ -151,14 +151,14 @@ namespace Vallera.DalmeRio.GraphTemplate
 		private void InitialScroll()
 		{
 			int w,h;
-			// Columns here ignore the scroll bar width, so the row count can differ from
-			// RelayoutPicture's.
-			w = this.ClientSize.Width / _pixel_w;
+			// Columns here subtract the scroll bar width, so the row count matches
+			// RelayoutPicture's; at least one column is counted.
+			w = (this.ClientSize.Width-vScrollBar1.Width) / _pixel_w;
+			if (w < 1) w = 1;
 			h = this.ClientSize.Height / _pixel_h;
 			if (_list.Count > 0)
 			{
-				// Maximum is the number of rows, one scroll step per row. If the control is
-				// narrower than 88 pixels, w is zero and this division throws.
+				// Maximum is the number of rows, one scroll step per row.
 				this.vScrollBar1.Maximum = _list.Count/w;
 				this.vScrollBar1.LargeChange = h;
 				this.vScrollBar1.Enabled = true;
@@ -186,9 +186,9 @@ namespace Vallera.DalmeRio.GraphTemplate
 			int n;
 			LoadImageEventArgs arg;
 
-			// Columns per row subtract the scroll bar width, unlike InitialScroll; with the
+			// Columns per row subtract the scroll bar width, as in InitialScroll; with the
 			// default 320-wide control, (320-16)/88 gives 3 columns. A width below one cell makes
-			// w zero and the modulo and division below throw.
+			// w zero, and then no cell is shown.
 			w = (this.ClientSize.Width-vScrollBar1.Width) / _pixel_w;
 			// One extra row is counted so a partly visible row at the bottom still gets loaded;
 			// 312/120+1 gives 3 rows.
@@ -363,6 +363,11 @@ namespace Vallera.DalmeRio.GraphTemplate
 			if (index >= this._list.Count || index < 0) return;
 
 			PictureItem item;
+			if (index < this.SelectIndex)
+			{
+				item = (PictureItem)_list[this.SelectIndex];
+				item.Label.BackColor = this.BackColor;
+			}
 			item = (PictureItem)_list[index];
 			item.Picture.Dispose();
 			item.Label.Dispose();

@@ -69,6 +69,16 @@ namespace Vallera.Tests.Library
 		}
 
 		[Fact]
+		public void TemplatePickerNarrowedBelowOneColumnKeepsRunning()
+		{
+			PictureView view = new PictureView();
+			view.Add(3);
+			view.Width = 60;
+			view.Width = 320;
+			view.Dispose();
+		}
+
+		[Fact]
 		public void ShippedTemplatePickedOnThePicturePageGivesTheSwitchItsPictures()
 		{
 			F7Project project = Designer.NewProject();
