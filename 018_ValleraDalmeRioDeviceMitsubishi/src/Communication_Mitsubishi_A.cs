@@ -209,6 +209,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 								int difference = prevresult.Address + prevresult.Count - task.Address;
 								task.Count -= difference;
 								task.Address += difference;
+								task.VirtualAddress = task.Address * GetBitNumber(task.RegNo) / 8;
 								if( task.Count <= 0 )
 									continue;
 							}
