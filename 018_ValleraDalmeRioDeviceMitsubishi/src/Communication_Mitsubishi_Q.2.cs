@@ -61,6 +61,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                                 num2 = (task.Address + task.Count) - task2.Address;
                                 task2.Count -= num2;
                                 task2.Address += num2;
+                                task2.VirtualAddress += (num2 * this.GetBitNumber(task2.RegNo)) / 8;
                                 if (task2.Count <= 0)
                                 {
                                     continue;
