@@ -411,7 +411,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					AddrUpDown.Maximum = resItem.Address_Max; 
 					AddrUpDown.Minimum = resItem.Address_Min ; 
 				}
-				AddrUpDown.Value = resItem.Address_Min ; 
+				AddrUpDown.Value = AddrUpDown.Minimum ; 
 
 				// The bit picker appears only when a bit is requested from a register that is not
 				// a bit device. Its range is 0..NumberOfBits-1, e.g. 0..15 for a 16-bit register.

@@ -394,7 +394,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 				AddrUpDown.Maximum = Device.Address_Max;
 				AddrUpDown.Minimum = Device.Address_Min;
 			}
-			AddrUpDown.Value = Device.Address_Min;
+			AddrUpDown.Value = AddrUpDown.Minimum;
 
 			// The bit field is offered only when the dialog asks for data type 1 and the device is
 			// not of that type. Bits range from 0 to NumberOfBits - 1, e.g. 16 bits gives 0..15.

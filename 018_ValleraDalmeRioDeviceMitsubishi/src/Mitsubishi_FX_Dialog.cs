@@ -402,7 +402,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                 AddrUpDown.Maximum = Register.Address_Max;
                 AddrUpDown.Minimum = Register.Address_Min;
             }
-            AddrUpDown.Value = Register.Address_Min;
+            AddrUpDown.Value = AddrUpDown.Minimum;
 
             // The bit field appears only when a bit is requested from a register that is not
             // itself bit-typed. For example, 16 bits per register gives bits 0 to 15. Otherwise
