@@ -281,6 +281,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 									int overlap = (int)prevTask.Address + (int)prevTask.Count - (int)task.Address;
 									task.Count -= overlap;
 									task.Address += overlap;
+									task.VirtualAddress += overlap * GetBitNumber(task.RegNo) / 8;
 									if (task.Count <= 0)
 										continue;
 								}
@@ -324,20 +325,24 @@ namespace Vallera.DalmeRio.Device.Keyence
 							// 58 gives Address 3, SubAddress 10.
 							task.Address = (int)((newTask.VirtualAddress + newTask.Count) >> 4);
 							task.SubAddress = (int)((newTask.VirtualAddress + newTask.Count) & 0x0F);
+							task.VirtualAddress = newTask.VirtualAddress + newTask.Count;
 						}
 						else
 						{
 							task.Address += newTask.Count;
+							task.VirtualAddress += GetDeviceType(newTask.RegNo) == DataType.Bit ? newTask.Count : newTask.Count * GetBitNumber(newTask.RegNo) / 8;
 						}
 
 						// Bytes rounded up; e.g. 8 words of 16 bits give (128-1)/8+1 = 16.
-						int num = (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
-						length += num;
+						int num = GetDeviceType(newTask.RegNo) == DataType.Bit ? (int)(((newTask.VirtualAddress % 0x08) + newTask.Count - 1) / 0x08 + 1) : (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
+						// The next piece starts Count bits on, so a piece that starts mid-byte
+						// shares its last byte with the next one.
+						length += (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
                         newTask.LengthOfByte = num;
 					}
 					else
 					{
-						int num = (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
+						int num = GetDeviceType(newTask.RegNo) == DataType.Bit ? (int)(((newTask.VirtualAddress % 0x08) + newTask.Count - 1) / 0x08 + 1) : (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
 						length += num;
                         newTask.LengthOfByte = num;
 					}

@@ -3,7 +3,10 @@ using System.Data;
 using System.Linq;
 using System.Collections;
 using System.Data;
+using System.Collections;
+using System.Data;
 using Vallera.DalmeRio.Device;
+using Vallera.DalmeRio.Project.Compiler;
 using Vallera.DalmeRio.Project.Compiler;
 using Vallera.DalmeRio.Project.Compiler;
 using Xunit;
@@ -23,6 +26,28 @@ namespace Vallera.Tests.Drivers
 		{
 			Designer.Start();
 			return ControllerManager.Controller[id];
+		}
+
+		/// <summary>
+		/// Plans the reads of one port as CommCompiler does; each variable is {RegNo, Address,
+		/// SubAddress, DataType, ArrayLength}. The variable rows get MemOffset and TaskIndexList.
+		/// </summary>
+		static DataTable Plan(int id, DataTable vars, params int[][] rows)
+		{
+			DataTable tasks = new CompilerDataset().Tables["CommTaskTable"];
+			int n = 0;
+			foreach (int[] r in rows)
+			{
+				DataRow row = vars.NewRow();
+				row["VarID"] = ++n; row["PortID"] = 1; row["ConnectID"] = 1; row["PlcModel"] = id; row["UpdateTimeValue"] = 100;
+				row["RegNo"] = r[0]; row["Address"] = r[1]; row["SubAddress"] = r[2]; row["DataType"] = r[3]; row["ArrayLength"] = r[4];
+				vars.Rows.Add(row);
+			}
+			ArrayList list = new ArrayList();
+			foreach (DataRowView r in new DataView(vars, "", "ConnectID, UpdateTimeValue, RegNo, Address, SubAddress", DataViewRowState.CurrentRows))
+				list.Add(r);
+			Controller(id).BuildBestCommunication(list, tasks);
+			return tasks;
 		}
 
 		[Theory]
@@ -129,6 +154,20 @@ namespace Vallera.Tests.Drivers
 			PlcAddress wrong = PlcAddress.Empty;
 			controller.ConvertToPlcAddress("MW65536", Word, 1, ref wrong);
 			Assert.Equal("", controller.ConvertToString(wrong));
+		}
+
+		[Fact]
+		public void KeyenceRelayWordFromMidByteIsReadWhole()
+		{
+			// R1.04 as a word is bits 20-35, cut into 8 bits from bit 20 and 8 bits from bit 28;
+			// each starts mid-byte and so spans 2 bytes, and the second lies 1 byte further on.
+			DataTable vars = new CompilerDataset().Tables["VarTable"];
+			DataTable tasks = Plan(61446, vars, new[] { 1, 1, 4, Word, 1 });
+			Assert.Equal(2, tasks.Rows.Count);
+			Assert.Equal(28L, tasks.Rows[1]["VirtualAddress"]);
+			Assert.Equal(1, tasks.Rows[1]["MemOffset"]);
+			Assert.Equal(2, tasks.Rows[1]["LengthOfByte"]);
+			Assert.Equal(0, vars.Rows[0]["MemOffset"]);
 		}
 	}
 }
