@@ -154,6 +154,7 @@ namespace Vallera.DalmeRio.Device.ModBus
 									new_Address = previousTask.Address+previousTask.Count - task.Address;	//column Index
 									task.Count -= new_Address;
 									task.Address += new_Address;
+									task.VirtualAddress += new_Address * this.GetBitNumber(task.RegNo) / 8;
 									if (task.Count <= 0) continue;									
 								}
 								

@@ -157,6 +157,17 @@ namespace Vallera.Tests.Drivers
 		}
 
 		[Fact]
+		public void ModBusTrimmedBlockIsNotListedForTheVariableBeforeIt()
+		{
+			// 4x1 x10 words is block 0 (bytes 0-19); 4x6 x20 words is cut to 4x11 x15, block 1
+			// (bytes 20-49), which the first variable does not touch.
+			DataTable vars = new CompilerDataset().Tables["VarTable"];
+			Plan(61440, vars, new[] { 4, 1, 0, Word, 10 }, new[] { 4, 6, 0, Word, 20 });
+			Assert.Equal("0", vars.Rows[0]["TaskIndexList"]);
+			Assert.Equal("0 1", vars.Rows[1]["TaskIndexList"]);
+		}
+
+		[Fact]
 		public void KeyenceRelayWordFromMidByteIsReadWhole()
 		{
 			// R1.04 as a word is bits 20-35, cut into 8 bits from bit 20 and 8 bits from bit 28;
