@@ -173,8 +173,9 @@ namespace Vallera.DalmeRio.Device.ModBus
             if (address.Address > this.Address_Max)
                 return false;
 
-            // The address is counted in bits here, so the last bit spanned must stay in range.
-            // Example: DataType 3 with Length 2 spans 32 bits, so Address + 31 must not exceed
+            // The span is counted in bits, then turned into address units of NumberOfBits, so the
+            // last unit spanned must stay in range. Example: DataType 3 with Length 2 spans 32
+            // bits, which on a 16-bit device is 2 units, so Address + 1 must not exceed
             // Address_Max.
             int remainBit = 0;
             switch (address.DataType)
@@ -200,6 +201,7 @@ namespace Vallera.DalmeRio.Device.ModBus
                 default:
                     return false;
             }
+            remainBit = (remainBit + this.NumberOfBits - 1) / this.NumberOfBits;
             remainBit--;
             if (address.Address + remainBit > this.Address_Max)
                 return false;
