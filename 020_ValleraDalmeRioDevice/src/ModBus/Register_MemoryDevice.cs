@@ -172,6 +172,7 @@ namespace Vallera.DalmeRio.Device.ModBus
                     length = address.Length * 16;
                     break;
                 case 4:
+                case 5:
                 case 132:
                 case 133:
                     length = address.Length * 32;
