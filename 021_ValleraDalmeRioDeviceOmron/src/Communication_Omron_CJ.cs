@@ -272,6 +272,7 @@ namespace Vallera.DalmeRio.Device.Omron
                                 n1 = (task.Address + task.Count) - XTask.Address;
                                 XTask.Count -= n1;
                                 XTask.Address += n1;
+                                XTask.VirtualAddress += n1 * GetBitNumber(XTask.RegNo) / 8;
 
                                 if (XTask.Count <= 0)
                                 {
