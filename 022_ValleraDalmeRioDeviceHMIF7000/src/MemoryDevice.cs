@@ -352,6 +352,7 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
                     len = address.Length * 16;
                     break;
                 case 4:
+                case 5:
                 case 0x84:
                 case 0x85:
                     len = address.Length * 32;
