@@ -262,6 +262,7 @@ namespace Vallera.DalmeRio.Device.Fuji
 								int offsetAdd = lastTask.Address + lastTask.Count - task.Address;		//计算地址偏移
 								task.Count -= offsetAdd;
 								task.Address += offsetAdd;
+								task.VirtualAddress = task.Address * 2;
 								if (task.Count <= 0) continue;
 							}
 							int Bytes = this.GetByteNumber(lastTask.RegNo, lastTask.Address, task.Address + task.Count -1);
