@@ -96,9 +96,9 @@ namespace Vallera.DalmeRio.Device.Fuji
 				default:
 					return false;
 			}
-			// Compares the last word's index with Address_Max even though Address holds a bit
-			// number for word types.
-			if (address.Address + tempBytes > base.Address_Max) return false; //长度太多，起始地址 + 长度 > Max
+			// Compares the bit address of the last word with Address_Max, since Address holds a
+			// bit number for word types.
+			if (address.Address + tempBytes * 16 > base.Address_Max) return false; //长度太多，起始地址 + 长度 > Max
 			// Word-type data must start on a bit address that is a multiple of 16, since word
 			// addresses are stored shifted left by 4.
 			if ((address.DataType & 0x0f) > 1 && address.Address % 16 != 0) return false;	//字类数据起始地址必须是16的倍数

@@ -19,7 +19,7 @@ namespace Vallera.Tests.Drivers
 	/// </summary>
 	public class DriverAddressTests
 	{
-		const int Bit = 1, Word = 3;
+		const int Bit = 1, Word = 3, DWord = 4;
 
 		/// <summary>A controller of the designer's PLC.xml, as its start loads it.</summary>
 		static ControllerProxy Controller(int id)
@@ -179,6 +179,17 @@ namespace Vallera.Tests.Drivers
 			Assert.Equal(1, tasks.Rows[1]["MemOffset"]);
 			Assert.Equal(2, tasks.Rows[1]["LengthOfByte"]);
 			Assert.Equal(0, vars.Rows[0]["MemOffset"]);
+		}
+
+		[Fact]
+		public void FujiNModeRefusesRelayWordsPastTheArea()
+		{
+			// X ends at bit 511: a double word at WX1E (bits 480-511) fits, one at WX1F does not.
+			ControllerProxy controller = Controller(61461);
+			PlcAddress address = PlcAddress.Empty;
+			Assert.True(controller.ConvertToPlcAddress("WX1E", DWord, 1, ref address));
+			PlcAddress wrong = PlcAddress.Empty;
+			Assert.False(controller.ConvertToPlcAddress("WX1F", DWord, 1, ref wrong));
 		}
 	}
 }
