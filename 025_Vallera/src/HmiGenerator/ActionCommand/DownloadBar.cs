@@ -125,6 +125,7 @@ namespace HmiGenerator.ActionCommand
             {
                 CreatorProBarEventHandler d = new CreatorProBarEventHandler(this.Close_ProgressBar);
                 this.Invoke(d,new object[]{sender,e});
+                return;
             }
             else
             {
