@@ -20,10 +20,19 @@ namespace Vallera.DalmeRio.Command
 			public Form form;
 			public void Run()
 			{
-				Process m = Process.Start(info);
-				while (!m.HasExited) m.WaitForExit(100);
-				m.Dispose();
-				form.Close();
+				try
+				{
+					Process m = Process.Start(info);
+					while (!m.HasExited) m.WaitForExit(100);
+					m.Dispose();
+				}
+				catch (Exception)
+				{
+				}
+				finally
+				{
+					form.Invoke(new MethodInvoker(form.Close));
+				}
             }
 		}
 		private class LoadProjectThread
