@@ -32,15 +32,16 @@ namespace Vallera.DalmeRio.Command {
 			Owner["ActDownload"].Enabled = false;
 			this.Enabled = false;
 
-			// Blocking call; the actions are re-enabled only after it returns, and not at all if
-			// it throws.
-			prj.Simulate(false);
-
-			//enable other ui
-			Owner["ActSimulate_Offline"].Enabled = true;
-			Owner["ActCompiler"].Enabled = true;
-			Owner["ActDownload"].Enabled = true;
-			this.Enabled = true;
+			// Blocking call; the actions are re-enabled after it returns or throws.
+			try {
+				prj.Simulate(false);
+			} finally {
+				//enable other ui
+				Owner["ActSimulate_Offline"].Enabled = true;
+				Owner["ActCompiler"].Enabled = true;
+				Owner["ActDownload"].Enabled = true;
+				this.Enabled = true;
+			}
 			GC.Collect();	//強制回收
 		}
 		void ps_CurrentProjectChanged(object sender, EventArgs e) {
