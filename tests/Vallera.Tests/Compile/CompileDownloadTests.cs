@@ -161,5 +161,35 @@ namespace Vallera.Tests.Compile
 				Directory.Delete(panel, true);
 			}
 		}
+
+		/// <summary>The Upload command from a WinCE panel on USB (the PCManagement stand-in) that holds no project.</summary>
+		[Fact]
+		public void UploadCommandFromAPanelWithoutProjectClosesItsBarAndIsEnabledAgain()
+		{
+			Designer.Start();
+			ActUpload upload = new ActUpload("ActUpload");
+			string panel = Path.Combine(Path.GetTempPath(), "usb-panel-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(panel, "System_Disk/HMI"));
+			string root = Environment.GetEnvironmentVariable("VALLERA_PANEL_ROOT");
+			Environment.SetEnvironmentVariable("VALLERA_PANEL_ROOT", panel);
+			try
+			{
+				upload.Run(null);
+				for (int i = 0; i < 100 && !upload.Enabled; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(100);
+				}
+				Application.DoEvents();
+				Assert.True(upload.Enabled);
+				foreach (Form form in Application.OpenForms)
+					Assert.IsNotType<MyProgressBar_Form>(form);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("VALLERA_PANEL_ROOT", root);
+				Directory.Delete(panel, true);
+			}
+		}
 	}
 }

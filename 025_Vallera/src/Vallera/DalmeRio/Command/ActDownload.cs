@@ -536,9 +536,8 @@ namespace Vallera.DalmeRio.Command
 				RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_ToDevice(list, destPath, true);
 			}
 
-			// progressBar is a WinForms form closed from the worker thread here, not through
-			// Invoke.
-			progressBar.Close();
+			// progressBar is a WinForms form, closed through Invoke on its own thread.
+			progressBar.Invoke(new MethodInvoker(progressBar.Close));
 
 			RemoteDeviceAccess.RemoteDeviceAccess.CreateProcess("System_Disk\\management\\RemoteAccess.exe", "1", true);
 			RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();

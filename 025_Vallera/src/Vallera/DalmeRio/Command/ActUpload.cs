@@ -81,6 +81,17 @@ namespace Vallera.DalmeRio.Command {
 			// progress form's UI thread.
 			progressBar.Invoke(progressBar.CurrentValue_Changing, new object[] { e, sender });
 		}
+		private void CloseProgressBar() {
+			if(!progressBar.IsDisposed)
+				progressBar.Invoke(new MethodInvoker(progressBar.Close));
+		}
+		private void SetProgressBar(string text, string caption, ulong totalSize) {
+			progressBar.Invoke(new MethodInvoker(delegate {
+				progressBar.Text = text;
+				progressBar.Caption = caption;
+				progressBar.TotalSize = totalSize;
+			}));
+		}
 		void Thread_Upload() {
 			try {
 				string folder_project = Application.StartupPath + "\\Output";
@@ -112,27 +123,28 @@ namespace Vallera.DalmeRio.Command {
 						// along with the project files.
 						totalSize = RemoteDeviceAccess.RemoteDeviceAccess.GetDirectoryFileSize(_dir_project ,true);
 					if(totalSize>0) {	//有東西要搬才搬
-						progressBar.Text = "Downloading...";
-						progressBar.Caption = "Downloading project";
-						progressBar.TotalSize = totalSize; //設定進度列total bytes 為完整檔案大小
+						SetProgressBar("Downloading...", "Downloading project", totalSize); //設定進度列total bytes 為完整檔案大小
 															//PC接收 & write to file
 						if(!RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_FromDevice(dir_project, _dir_project, true)) {
-							progressBar.Close();
+							CloseProgressBar();
 							RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 							// A failed copy returns before the finish callback, so the action
-							// stays disabled.
+							// is re-enabled here.
+							this.Enabled = true;
 							return;
 						}
 						//--remove from Device----
 						RemoteDeviceAccess.RemoteDeviceAccess.CeDeleteFile(@"System_Disk\HMI\Project\Password.ini");
 					}else { //無東西要搬透過progressbar顯示檢查完畢 結束搬移
-						progressBar.Close();
+						CloseProgressBar();
 						RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
+						this.Enabled = true;
 						return;
 					}
 						}else { //Devices中沒有要下載的 project
-						progressBar.Close();
+						CloseProgressBar();
 						RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
+						this.Enabled = true;
 						return;
 					}
 
@@ -143,25 +155,26 @@ namespace Vallera.DalmeRio.Command {
 					if(RemoteDeviceAccess.RemoteDeviceAccess.DirectoryExist(_dir_font, true)) {
 						totalSize = RemoteDeviceAccess.RemoteDeviceAccess.GetDirectoryFileSize(_dir_font , true);
 						if(totalSize > 0) {	//有東西要搬才搬
-							progressBar.Text = "Downloading...";
-							progressBar.Caption = "Downloading fonts";
-							progressBar.TotalSize = totalSize; //設定進度列total bytes 為完整檔案大小
+							SetProgressBar("Downloading...", "Downloading fonts", totalSize); //設定進度列total bytes 為完整檔案大小
 							//PC接收 & write to file
 							if(!RemoteDeviceAccess.RemoteDeviceAccess.CopyDirectoryContent_FromDevice(dir_font, _dir_font, true)) {
-								progressBar.Close();
+								CloseProgressBar();
 								RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
+								this.Enabled = true;
 								return;
 							}
 						}
 					}
 				}//if Device Disk1, etc
 				// Forces the bar to report completion before the form closes.
-				progressBar.TotalSize = 100;
-				progressBar.Close();
+				progressBar.Invoke(new MethodInvoker(delegate { progressBar.TotalSize = 100; }));
+				CloseProgressBar();
 				RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 			}
 			catch(System.Exception ex) {
-				// On error the connection may still be open, since uninit is skipped here.
+				// On error the progress form is closed and the connection released.
+				CloseProgressBar();
+				RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 				MessageBox.Show(ex.Message);
 				this.Enabled = true;
 				return;
