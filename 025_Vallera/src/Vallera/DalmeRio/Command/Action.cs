@@ -52,9 +52,8 @@ namespace Vallera.DalmeRio.Command
 
 		void eventHandler_ValueChange()
 		{
-			// Percentage of progress, e.g. 50 of 200 gives 25. A TotalSize of zero gives a
-			// non-finite float here.
-			float percent = (float)_currentSize / (float)_totalSize * 100f;
+			// Percentage of progress, e.g. 50 of 200 gives 25. A TotalSize of zero gives zero.
+			float percent = _totalSize == 0 ? 0f : (float)_currentSize / (float)_totalSize * 100f;
 			int value = (int)percent;
 			this.Value = value;
 			_caption = string.Format("({0}%)", this.Value);
