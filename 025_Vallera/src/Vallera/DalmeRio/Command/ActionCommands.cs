@@ -245,9 +245,9 @@ namespace Vallera.DalmeRio.Command
 
                 for (int i = 0; i < combox.Items.Count; i++)
                 {
-                    // Matches by reference, so an equal but distinct object is not selected and
-                    // clears the value.
-                    if (combox.Items[i] == value)
+                    // Matches by value equality, so an equal but distinct object is still
+                    // selected.
+                    if (object.Equals(combox.Items[i], value))
                     {
                         _component.EditValue = combox.Items[i];
                         return;
