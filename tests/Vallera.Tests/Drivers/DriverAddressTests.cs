@@ -1,13 +1,7 @@
 using System.Collections;
 using System.Data;
 using System.Linq;
-using System.Collections;
-using System.Data;
-using System.Collections;
-using System.Data;
 using Vallera.DalmeRio.Device;
-using Vallera.DalmeRio.Project.Compiler;
-using Vallera.DalmeRio.Project.Compiler;
 using Vallera.DalmeRio.Project.Compiler;
 using Xunit;
 
@@ -30,7 +24,8 @@ namespace Vallera.Tests.Drivers
 
 		/// <summary>
 		/// Plans the reads of one port as CommCompiler does; each variable is {RegNo, Address,
-		/// SubAddress, DataType, ArrayLength}. The variable rows get MemOffset and TaskIndexList.
+		/// SubAddress, DataType, ArrayLength} and, where given, its update time (else 100 ms).
+		/// The variable rows get MemOffset and TaskIndexList.
 		/// </summary>
 		static DataTable Plan(int id, DataTable vars, params int[][] rows)
 		{
@@ -39,7 +34,7 @@ namespace Vallera.Tests.Drivers
 			foreach (int[] r in rows)
 			{
 				DataRow row = vars.NewRow();
-				row["VarID"] = ++n; row["PortID"] = 1; row["ConnectID"] = 1; row["PlcModel"] = id; row["UpdateTimeValue"] = 100;
+				row["VarID"] = ++n; row["PortID"] = 1; row["ConnectID"] = 1; row["PlcModel"] = id; row["UpdateTimeValue"] = r.Length > 5 ? r[5] : 100;
 				row["RegNo"] = r[0]; row["Address"] = r[1]; row["SubAddress"] = r[2]; row["DataType"] = r[3]; row["ArrayLength"] = r[4];
 				vars.Rows.Add(row);
 			}
@@ -86,51 +81,19 @@ namespace Vallera.Tests.Drivers
 		[Fact]
 		public void AllenBradleyReadsOfOverlappingArraysListOnlyTheTasksTheyNeed()
 		{
-			ControllerProxy controller = Controller(61441);
-			CompilerDataset data = new CompilerDataset();
-			DataTable vars = data.Tables["VarTable"];
-			foreach (int[] v in new[] { new[] { 0, 30 }, new[] { 20, 20 }, new[] { 25, 1 } })
-			{
-				DataRow row = vars.NewRow();
-				row["ConnectID"] = 1;
-				row["PortID"] = 1;
-				row["RegNo"] = 8;
-				row["Address"] = (7 << 16) | v[0];
-				row["SubAddress"] = 0;
-				row["DataType"] = Word;
-				row["ArrayLength"] = v[1];
-				row["UpdateTimeValue"] = 100;
-				vars.Rows.Add(row);
-			}
-			ArrayList list = new ArrayList();
-			foreach (DataRowView r in new DataView(vars))
-				list.Add(r);
-			controller.BuildBestCommunication(list, data.Tables["CommTaskTable"]);
+			DataTable vars = new CompilerDataset().Tables["VarTable"];
+			DataTable tasks = Plan(61441, vars, new[] { 8, 7 << 16, 0, Word, 30 }, new[] { 8, (7 << 16) | 20, 0, Word, 20 }, new[] { 8, (7 << 16) | 25, 0, Word, 1 });
 
-			Assert.Equal(2, data.Tables["CommTaskTable"].Rows.Count);
-			Assert.Equal(new[] { "0", "0 1", "0" }, list.Cast<DataRowView>().Select(r => (string)r["TaskIndexList"]).ToArray());
-		}
-
-		/// <summary>Variables (register, address, length, update time) of one connection, packed into tasks as CommCompiler does.</summary>
-		static DataTable Pack(int id, params int[][] vars)
-		{
-			DataTable table = new DataTable();
-			foreach (string c in new string[] { "PortID", "ConnectID", "RegNo", "Address", "SubAddress", "DataType", "ArrayLength", "UpdateTimeValue", "MemOffset" })
-				table.Columns.Add(c, typeof(int));
-			table.Columns.Add("TaskIndexList", typeof(string));
-			foreach (int[] v in vars)
-				table.Rows.Add(1, 1, v[0], v[1], 0, Word, v[2], v[3], 0, "");
-			ArrayList list = new ArrayList();
-			foreach (DataRowView r in table.DefaultView) list.Add(r);
-			Controller(id).BuildBestCommunication(list, new CompilerDataset().Tables["CommTaskTable"]);
-			return table;
+			Assert.Equal(2, tasks.Rows.Count);
+			Assert.Equal(new[] { "0", "0 1", "0" }, vars.Rows.Cast<DataRow>().Select(r => (string)r["TaskIndexList"]).ToArray());
 		}
 
 		[Fact]
 		public void OEMaxRegisterReadInTwoCyclesGetsTwoBufferPlaces()
 		{
 			// W100..W103 and W101 every 100 ms, W101 every 500 ms
-			DataTable vars = Pack(61443, new int[] { 80, 100, 4, 100 }, new int[] { 80, 101, 1, 100 }, new int[] { 80, 101, 1, 500 });
+			DataTable vars = new CompilerDataset().Tables["VarTable"];
+			Plan(61443, vars, new[] { 80, 100, 0, Word, 4 }, new[] { 80, 101, 0, Word, 1 }, new[] { 80, 101, 0, Word, 1, 500 });
 			Assert.NotEqual(vars.Rows[1]["MemOffset"], vars.Rows[2]["MemOffset"]);
 		}
 
@@ -139,7 +102,8 @@ namespace Vallera.Tests.Drivers
 		[InlineData(61450)]		// Siemens S7-300 (MPI)
 		public void S7_300SecondTimerOfATaskIsTwoBytesOn(int id)
 		{
-			DataTable vars = Pack(id, new int[] { 5, 0, 1, 100 }, new int[] { 5, 1, 1, 100 });
+			DataTable vars = new CompilerDataset().Tables["VarTable"];
+			Plan(id, vars, new[] { 5, 0, 0, Word, 1 }, new[] { 5, 1, 0, Word, 1 });
 			Assert.Equal(0, vars.Rows[0]["MemOffset"]);
 			Assert.Equal(2, vars.Rows[1]["MemOffset"]);
 		}
