@@ -203,5 +203,43 @@ namespace Vallera.Tests.Screens
 				Assert.Equal("Lamp", item.Name);
 			}
 		}
+
+		/// <summary>
+		/// The object pad opened over a screen's design window, then a second screen of that project opened: a component
+		/// placed there joins the pad's tree.
+		/// </summary>
+		[Fact]
+		public void ObjectPadOpenedOverADesignWindowListsAPlacedComponent()
+		{
+			F7Project project = Designer.NewProject();
+			BaseScreen second = project.CreateScreenInstance(ScreenTypes.BaseScreen);
+			second.Name = "Screen2";
+			second.PageCode = 2;
+			project.Screens.Add(second);
+			Form main = Designer.MainForm;
+			DesignSurfaceForm first = new DesignSurfaceForm(project), next = new DesignSurfaceForm(project);
+			first.SetFrame(project.Screens[0]);
+			next.SetFrame(second);
+			main.Show();
+			try
+			{
+				ServiceManager.WorkbenchService.ShowDocument(first);
+				using (Form pad = new Form())
+				{
+					ObjectView view = new ObjectView();
+					pad.Controls.Add(view);
+					pad.Show();
+					ServiceManager.WorkbenchService.ShowDocument(next);
+					BaseComponent lamp = Place((DesignSurface)next.DesignSurface, "F7_Circle", "Lamp", 40, 20, 50, 50);
+					Assert.NotNull(view.FindNode(lamp));
+				}
+			}
+			finally
+			{
+				next.Close();
+				first.Close();
+				main.Hide();
+			}
+		}
 	}
 }
