@@ -690,6 +690,7 @@ namespace Vallera.DalmeRio
 			LibraryCatalog catalog = xtraTabControl1.SelectedTabPage.Tag as LibraryCatalog;
 			PartLibrary lib = barEditItem1.EditValue as PartLibrary;
 			if( catalog == null || lib == null ) return;
+			if( lib.Lock ) return;
 			InputTextDialog dialog = new InputTextDialog();
 			dialog.Text = this._resText[4];
 			dialog.Caption = this._resText[3];
