@@ -154,7 +154,7 @@ namespace Vallera.DalmeRio
 				return;
 
 			// Group
-			if (treeView.SelectedNode.Nodes.Count > 0)
+			if (treeView.SelectedNode.Nodes.Count > 0 || treeView.SelectedNode.Tag is IProject)
 			{
 				if (treeView.SelectedNode.Tag is IProject)
 					ps.CurrentProject = (IProject)treeView.SelectedNode.Tag;
@@ -271,6 +271,9 @@ namespace Vallera.DalmeRio
 							// The display text is the localized string for the name; the raw name
 							// stays in ProjectNode for relabelling on language change.
 							tnCur.Text = rm.GetString(reader["Name"]);
+							// A self-closing Node has no closing element, so step back up here.
+							if (reader.IsEmptyElement)
+								tnCur = tnCur.Parent;
 							break;
 
 						case "Module":
