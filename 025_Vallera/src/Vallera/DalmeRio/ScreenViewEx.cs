@@ -1086,19 +1086,27 @@ namespace Vallera.DalmeRio
 
         /// <summary>
         /// Hides the drag image before anything repaints. A drop onto the dragged node itself, or
-        /// onto a node that refuses drops, does nothing. Those early returns leave dragNode set and
-        /// the timer running.
+        /// onto a node that refuses drops, does nothing. Those early returns still clear dragNode and
+        /// stop the timer.
         /// </summary>
         private void treeView1_DragDrop(object sender, DragEventArgs e)
         {
             DragHelper.ImageList_DragLeave(this.treeView1.Handle);
             TreeNode targetNode = this.treeView1.GetNodeAt(this.treeView1.PointToClient(new Point(e.X,e.Y)));
             if (dragNode == targetNode)
+            {
+                dragNode = null;
+                timer.Enabled = false;
                 return;
+            }
 
             // A drop on empty space makes targetNode null, so this line throws in that case.
             if (!(targetNode as CustomTreeNode).CanDrop)
+            {
+                dragNode = null;
+                timer.Enabled = false;
                 return;
+            }
 
             CustomTreeNode customNode = dragNode as CustomTreeNode;
             if (customNode != null)
