@@ -65,8 +65,9 @@ namespace Vallera.DalmeRio.Communication
 		{
 			CommSetting setting = new CommSetting(this);
 			// Every new setting starts with controller ID 0x100 (256); only serial ports have
-			// properties, so others throw here.
-			setting.PortProperties.PLC_ID = 0x100;
+			// properties, so others leave the ID unset.
+			if (setting.PortProperties != null)
+				setting.PortProperties.PLC_ID = 0x100;
 			return setting;
 		}
 	}
