@@ -61,7 +61,8 @@ namespace Vallera.DalmeRio.Communication
 		{
 			get
 			{
-				(fControlPanle as IUiControl).ReverseDataToFace();
+				if (fControlPanle is IUiControl)
+					(fControlPanle as IUiControl).ReverseDataToFace();
 				return fControlPanle;
 			}
 		}
@@ -383,7 +384,8 @@ namespace Vallera.DalmeRio.Communication
 			
 			// Only serial ports get a properties object in initCommSetting, so for any other port
 			// type fPortProperties is null here.
-			fPortProperties.SaveToStream(s);
+			if (fPortProperties != null)
+				fPortProperties.SaveToStream(s);
 		}
 		/// <summary>
 		/// 讀取檔案
@@ -397,7 +399,8 @@ namespace Vallera.DalmeRio.Communication
 			fTimeOut		= br.ReadInt32();
 			fStopRetry		= br.ReadBoolean();
 
-			fPortProperties.LoadFromStream(s);
+			if (fPortProperties != null)
+				fPortProperties.LoadFromStream(s);
 		}
 
 		/// <summary>
