@@ -224,7 +224,7 @@ namespace Vallera.DalmeRio
 						{
 							foreach(BaseComponent cmpItem in list)
 							{
-								cmpItem.ChangeImageID(string.Empty,item.Name);
+								cmpItem.ChangeImageID(imageName,item.Name);
 							}							
 						}
 					}

@@ -69,6 +69,26 @@ namespace Vallera.Tests.Library
 		}
 
 		[Fact]
+		public void PartInsertedWhereItsPictureIsKeptUnderAnotherNamePointsAtThatName()
+		{
+			F7Project first = Designer.NewProject();
+			MemoryStream png = new MemoryStream();
+			new Bitmap(8, 8).Save(png, ImageFormat.Png);
+			((ImageManager)first.GetManager("ImageManager")).Add(new ImageItem("Red.png", Image.FromStream(png), png, true));
+			SF_FunctionButton button = (SF_FunctionButton)ServiceManager.ComponentService.CreateObject("F7_FunctionButton", first);
+			button.PropOffPicture.ImageID = "Red.png";
+			first.DesignerHost.Add(first.Screens[0], button);
+			PartLibrary library = new PartLibrary();
+			Assert.True(library.New_Catalog("Buttons").Add_Part(first, "Button", new Bitmap(16, 16), new BaseComponent[] { button }));
+
+			// the other project holds the same picture as Lamp.png
+			F7Project other = Designer.NewProject();
+			((ImageManager)other.GetManager("ImageManager")).Add(new ImageItem("Lamp.png", Image.FromStream(png), png, true));
+			BaseComponent[] parts = library.Get_Catalog("Buttons").Get_Part("Button").CreatePart(other.Screens);
+			Assert.Equal("Lamp.png", ((SF_FunctionButton)Assert.Single(parts)).PropOffPicture.ImageID);
+		}
+
+		[Fact]
 		public void TemplatePickerNarrowedBelowOneColumnKeepsRunning()
 		{
 			PictureView view = new PictureView();
