@@ -106,6 +106,7 @@ namespace Vallera.DalmeRio.Property
 					// 因為 .Net 的湋? collector 會有問題
 					System.IO.MemoryStream stream = new System.IO.MemoryStream();
 					this.Image[index].Save(stream, this.Image[index].RawFormat);
+					stream.Position = 0;
 					prop.Image[index] = System.Drawing.Image.FromStream( stream );
 				}
 				else
