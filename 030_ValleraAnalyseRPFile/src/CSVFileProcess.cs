@@ -208,7 +208,7 @@ namespace Vallera.AnalyseRPFile
 			{
 				if(IsContinue)
 				{
-					if(Status.StartsWith(TitleChar.ToString()))
+					if(Status.StartsWith(TitleChar.ToString(),StringComparison.Ordinal))
 					{
 
 						if(IsLastTextChar(Status,TitleChar))

@@ -124,6 +124,17 @@ namespace Vallera.Tests.RecipeEditor
 		}
 
 		[Fact]
+		public void CSVWithoutQuotesIsRead()
+		{
+			byte[] text = Encoding.ASCII.GetBytes("Name,Speed\r\nFirst,12.34\r\n");
+
+			ListStructure csv = CSVFileProcess.LoadFromCSVFile(new MemoryStream(text));
+
+			Assert.Equal("Speed",csv.Element[0].ElementName);
+			Assert.Equal("12.34",csv.Record[0].Values[0]);
+		}
+
+		[Fact]
 		public void RecordFileReadsBackWhatWasWritten()
 		{
 			ListStructure list = NewList("Mixer","Recipe000.dat");
