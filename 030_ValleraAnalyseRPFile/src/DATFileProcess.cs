@@ -327,9 +327,9 @@ namespace Vallera.AnalyseRPFile
 				int j= 0;
 				foreach(ElementStructure element in list.Element)
 				{
-					// Values are read from their text form, so the displayed "12.34" and the raw
+					// Non-float values are read from their text form, so the displayed "12.34" and the raw
 					// 1234 are both saved as 1234.
-					decimal value = RemoveFractional(record.Values[j].ToString());
+					decimal value = element.TagIndex == 0x85 ? Convert.ToDecimal(record.Values[j]) : RemoveFractional(record.Values[j].ToString());
 					ContentWriter(writer,element.TagIndex,value);
 					j++;
 				}

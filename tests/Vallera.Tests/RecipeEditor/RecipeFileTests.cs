@@ -149,6 +149,21 @@ namespace Vallera.Tests.RecipeEditor
 		}
 
 		[Fact]
+		public void RecordFileKeepsTheFractionOfAFloat()
+		{
+			ListStructure list = new ListStructure();
+			AddElement(list,"Rate",DataTypes.Float,0);
+			AddRecord(list,"First",12.5f);
+			MemoryStream ms = new MemoryStream();
+			DATFileProcess.SaveToRecordFile(ms,list);
+
+			int version = 0;
+			RecordCollection records = DATFileProcess.LoadFromRecordFile(new MemoryStream(ms.ToArray()),list.Element,ref version);
+
+			AssertSameRecords(list.Record,records);
+		}
+
+		[Fact]
 		public void FormulaTableReadsBackWhatWasWritten()
 		{
 			// Variable.dat, layout 1600: variable 7 is a Word, variable 9 a Long.
