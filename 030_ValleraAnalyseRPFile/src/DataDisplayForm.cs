@@ -622,12 +622,12 @@ namespace Vallera.AnalyseRPFile
 					}
 					else
 					{
-						// Builds half a unit in the last kept digit's next place. With DotLocation
-						// 3 this gives "0.005", so 1.234 becomes 1.239, and trimming one digit
+						// Builds half a unit in the last kept digit's next place. With DotSit
+						// 2 this gives "0.005", so 1.234 becomes 1.239, and trimming one digit
 						// leaves "1.23".
 						string s = "5";
 
-						for(int i = 0;i < DotLocation;i++)
+						for(int i = 0;i <= DotSit;i++)
 						{
 							s = s.Insert(0,"0");
 						}
@@ -835,7 +835,7 @@ namespace Vallera.AnalyseRPFile
 		}
 
 		/// <summary>
-		/// Only digits and '.' pass, so a sign, a space or an exponent marks the value as bad. An
+		/// Only digits, '.' and a leading '-' pass, so a plus sign, a space or an exponent marks the value as bad. An
 		/// empty string passes.
 		/// </summary>
 		private bool CheckRecordValue(Object Value)
@@ -846,7 +846,7 @@ namespace Vallera.AnalyseRPFile
 			for(int i = 0;i < values.Length;i++)
 			{
 				c = values[i];
-				if(!char.IsNumber(c) && c != '.')
+				if(!char.IsNumber(c) && c != '.' && !(c == '-' && i == 0))
 				{
 					return false;
 				}
@@ -863,8 +863,8 @@ namespace Vallera.AnalyseRPFile
 			bool IsReplace = false;
 
 			// Once IsFinished is set, no dialog is shown again and every remaining record follows
-			// IsReplace. When replacing, records whose names are not in the list match nothing in
-			// GetSameRecord and are skipped.
+			// IsReplace. When replacing, records whose names are not in the list are added as new
+			// records.
 			foreach(RecordStructure CSVRecord in CSVList.Record)
 			{
 				if(!IsFinished)
@@ -929,7 +929,7 @@ namespace Vallera.AnalyseRPFile
 				}
 				else
 				{
-					if(IsReplace)
+					if(IsReplace && OriginList.Record.Contains(CSVRecord.DataName))
 					{
 						foreach(RecordStructure record in OriginList.Record.GetSameRecord(CSVRecord.DataName))
 						{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using Vallera.AnalyseRPFile;
 using Vallera.AnalyseRPFile.Define;
@@ -132,6 +133,26 @@ namespace Vallera.Tests.RecipeEditor
 
 			Assert.Equal("Speed",csv.Element[0].ElementName);
 			Assert.Equal("12.34",csv.Record[0].Values[0]);
+		}
+
+		[Fact]
+		public void CSVImportKeepsNegativeValues()
+		{
+			MemoryStream ms = new MemoryStream();
+			CSVFileProcess.SaveToCSVFile(ms,NewList("Mixer","Recipe000.dat"));
+			ListStructure csv = CSVFileProcess.LoadFromCSVFile(new MemoryStream(ms.ToArray()));
+			ListStructure list = NewList("Mixer","Recipe000.dat");
+			list.Record.Clear();
+			ListCollection lists = new ListCollection();
+			lists.Add(list);
+
+			using(DataDisplayForm form = new DataDisplayForm("ENG"))
+			{
+				form.RecipeListCollection = lists;
+				typeof(DataDisplayForm).GetMethod("LoadFromCSV",BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form,new object[]{list,csv,"Mixer.csv"});
+			}
+
+			Assert.Equal("-17",list.Record[0].Values[1].ToString());
 		}
 
 		[Fact]
