@@ -500,8 +500,8 @@ namespace Vallera.AnalyseRPFile
 
 		/// <summary>
 		/// Upload returning 0 counts as a failure. The user is asked again and again until it
-		/// succeeds or they press Cancel. On Cancel the handle is closed, so callers must not use
-		/// it after a false result.
+		/// succeeds or they press Cancel. On Cancel the handle is left open, and the caller must
+		/// close it.
 		/// </summary>
 		private bool CheckUpLoadConnect(int CommHandle,string PCFileFullName,string HMIFileFullName)
 		{
@@ -511,7 +511,6 @@ namespace Vallera.AnalyseRPFile
 				string message = _message.GetString("ErrorMessage8");
 				if (DevExpress.XtraEditors.XtraMessageBox.Show(this,message,_message.GetString("HMIMessage"),MessageBoxButtons.OKCancel,MessageBoxIcon.Information) == DialogResult.Cancel)
 				{
-					CloseCommHandle(CommHandle);
 					return false;
 				}
 				value = Upload(CommHandle,PCFileFullName,HMIFileFullName,0);
@@ -520,7 +519,7 @@ namespace Vallera.AnalyseRPFile
 		}
 
 		/// <summary>
-		/// This follows the same retry rule as CheckUpLoadConnect. Cancel also closes the handle
+		/// This follows the same retry rule as CheckUpLoadConnect. Cancel closes the handle
 		/// here.
 		/// </summary>
 		private bool CheckDownLoadConnect(int CommHandle,string PCFileFullName,string HMIFileFullName)
@@ -671,6 +670,7 @@ namespace Vallera.AnalyseRPFile
 			ListCollection HMIRecipeListCollector = GetHMIRecipeList(CommHandle);
 			if (HMIRecipeListCollector == null)
 			{
+				EndUSBTransfer(CommHandle,IsRunExecute);
 				return;
 			}
 			foreach (ListStructure list in HMIRecipeListCollector)
@@ -678,6 +678,7 @@ namespace Vallera.AnalyseRPFile
 				if (!CheckUpLoadConnect(CommHandle,PCFilePath+list.RecordFileName,HMIFilePath+list.RecordFileName))
 				{
 					DeleteTMPFile(HMIRecipeListCollector);
+					EndUSBTransfer(CommHandle,IsRunExecute);
 					return;
 				}
 				FileStream fileRecord = new FileStream(PCFilePath+list.RecordFileName,FileMode.Open);
@@ -701,6 +702,7 @@ namespace Vallera.AnalyseRPFile
 			ListCollection HMIRecipeListCollector = GetHMIRecipeList(CommHandle);
 			if (HMIRecipeListCollector == null)
 			{
+				CloseCommHandle(CommHandle);
 				return;
 			}
 			foreach (ListStructure list in HMIRecipeListCollector)
@@ -735,6 +737,10 @@ namespace Vallera.AnalyseRPFile
 			foreach (ListStructure list in CompareList)
 			{
 				if(list.Name != DownLoadList[i].Name)
+				{
+					return false;
+				}
+				if(list.Element.Count != DownLoadList[i].Element.Count)
 				{
 					return false;
 				}
@@ -774,6 +780,7 @@ namespace Vallera.AnalyseRPFile
 			ListCollection HMIRecipeListCollector = GetHMIRecipeList(CommHandle);
 			if (HMIRecipeListCollector == null)
 			{
+				CloseCommHandle(CommHandle);
 				return;
 			}
 			string message = null;
@@ -788,6 +795,7 @@ namespace Vallera.AnalyseRPFile
 			bool IsRunExecute = StartUSBTransfer(CommHandle);
 			// Each local recipe is written under the panel's record file name for the recipe with
 			// the same Name. A recipe with no match is skipped.
+			bool IsDownLoadOK = true;
 			foreach (ListStructure list in form.RecipeListCollection)
 			{
 				foreach (ListStructure HMIList in HMIRecipeListCollector)
@@ -796,10 +804,21 @@ namespace Vallera.AnalyseRPFile
 					{
 						FileStream fileRecord = new FileStream(PCFilePath+HMIList.RecordFileName,FileMode.Create);
 						DATFileProcess.SaveToRecordFile(fileRecord,list);
-						Download(CommHandle,PCFilePath+HMIList.RecordFileName,HMIFilePath+HMIList.RecordFileName,0);
+						if (Download(CommHandle,PCFilePath+HMIList.RecordFileName,HMIFilePath+HMIList.RecordFileName,0) == 0)
+						{
+							IsDownLoadOK = false;
+						}
 						break;
 					}
 				}
+			}
+			if (!IsDownLoadOK)
+			{
+				DeleteTMPFile(HMIRecipeListCollector);
+				EndUSBTransfer(CommHandle,IsRunExecute);
+				message = _message.GetString("ErrorMessage8");
+				DevExpress.XtraEditors.XtraMessageBox.Show(this,message,_message.GetString("SystemMessage"),MessageBoxButtons.OK,MessageBoxIcon.Stop);
+				return;
 			}
 			// The data now matches the panel, so closing this window will not prompt to save.
 			form.IsDataChangeFlage = false;		
@@ -830,6 +849,7 @@ namespace Vallera.AnalyseRPFile
 			ListCollection HMIRecipeListCollector = GetHMIRecipeList(CommHandle);
 			if (HMIRecipeListCollector == null)
 			{
+				CloseCommHandle(CommHandle);
 				return;
 			}
 			string message = null;
@@ -840,6 +860,7 @@ namespace Vallera.AnalyseRPFile
 				CloseCommHandle(CommHandle);
 				return;
 			}
+			bool IsDownLoadOK = true;
 			foreach (ListStructure list in form.RecipeListCollection)
 			{
 				foreach (ListStructure HMIList in HMIRecipeListCollector)
@@ -848,10 +869,21 @@ namespace Vallera.AnalyseRPFile
 					{
 						FileStream fileRecord = new FileStream(PCFilePath+HMIList.RecordFileName,FileMode.Create);
 						DATFileProcess.SaveToRecordFile(fileRecord,list);
-						Download(CommHandle,PCFilePath+HMIList.RecordFileName,HMIFilePath+HMIList.RecordFileName,0);
+						if (Download(CommHandle,PCFilePath+HMIList.RecordFileName,HMIFilePath+HMIList.RecordFileName,0) == 0)
+						{
+							IsDownLoadOK = false;
+						}
 						break;
 					}
 				}
+			}
+			if (!IsDownLoadOK)
+			{
+				DeleteTMPFile(HMIRecipeListCollector);
+				CloseCommHandle(CommHandle);
+				message = _message.GetString("ErrorMessage8");
+				DevExpress.XtraEditors.XtraMessageBox.Show(this,message,_message.GetString("SystemMessage"),MessageBoxButtons.OK,MessageBoxIcon.Stop);
+				return;
 			}
 			form.IsDataChangeFlage = false;		
 			DeleteTMPFile(HMIRecipeListCollector);

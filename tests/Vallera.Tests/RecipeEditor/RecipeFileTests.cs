@@ -156,6 +156,22 @@ namespace Vallera.Tests.RecipeEditor
 		}
 
 		[Fact]
+		public void DownloadRefusesAPanelListWithMoreElements()
+		{
+			ListCollection panel = new ListCollection();
+			panel.Add(NewList("Mixer","Recipe000.dat"));
+			ListCollection local = new ListCollection();
+			local.Add(NewList("Mixer","Recipe000.dat"));
+			local[0].Element.RemoveAt(2);
+
+			using(RecipeFileDisplayDialog dialog = new RecipeFileDisplayDialog())
+			{
+				MethodInfo check = typeof(RecipeFileDisplayDialog).GetMethod("CheckRecipe",BindingFlags.NonPublic | BindingFlags.Instance);
+				Assert.False((bool)check.Invoke(dialog,new object[]{0,panel,local}));
+			}
+		}
+
+		[Fact]
 		public void RecordFileReadsBackWhatWasWritten()
 		{
 			ListStructure list = NewList("Mixer","Recipe000.dat");
