@@ -59,9 +59,8 @@ namespace Vallera.DalmeRio
 			else if(line[2].Type == TokenType.isValue)
 			{
 				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE);//參數型態
-				// Convert.ToInt32 throws on values outside the int range even though the result is
-				// stored as a long.
-				lv = Convert.ToInt32(line[2].TokenString);
+				// Parsed as a 64-bit value since the result is stored as a long.
+				lv = Convert.ToInt64(line[2].TokenString);
 				this.WriteValue(bw, lv);
 			}
 			else if(line[2].Type == TokenType.isFloat)

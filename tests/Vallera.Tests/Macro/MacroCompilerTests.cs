@@ -80,6 +80,19 @@ namespace Vallera.Tests.Macro
 			Assert.Equal(1u, r.ReadUInt32());		// address of the LABEL record
 		}
 
+		[Fact]
+		public void AssignedValueBeyondTheIntRangeIsWrittenAsLong()
+		{
+			MemoryStream ms = new MemoryStream();
+			Assert.True(Manager().MacroMacroTranslate(1, "{a} = 3000000000\n", new ArrayList(), ms));
+
+			BinaryReader r = new BinaryReader(new MemoryStream(ms.ToArray()));
+			r.ReadBytes(32);		// header, labels, record count, address, function code, operand count
+			AssertTagOperand(r, 1);
+			Assert.Equal(2, r.ReadInt32());		// value
+			Assert.Equal(3000000000L, r.ReadInt64());
+		}
+
 		[Theory]
 		[InlineData("{a} = 1\n{x} = 2\n", "C000003(2,1)")]	// undefined variable
 		[InlineData("{plc} = {a} + 1", "L05001")]			// PLC variable in arithmetic
