@@ -85,7 +85,9 @@ namespace Vallera.DalmeRio
 				WriteValue(bw, vint);
 			}                        
 
-			// A non-integer state token writes no second operand but still succeeds.
+			else
+				return false;
+
 			return true;
 		}
 	}

@@ -93,6 +93,13 @@ namespace Vallera.Tests.Macro
 			Assert.Equal(3000000000L, r.ReadInt64());
 		}
 
+		/// <summary>SHOWWINDOW takes a constant 0 or 1 as state; a tag state would leave the record without its second operand.</summary>
+		[Fact]
+		public void ShowWindowWithATagStateIsRefused()
+		{
+			Assert.False(Manager().MacroMacroTranslate(1, "SHOWWINDOW(1, {a})\n", new ArrayList(), new MemoryStream()));
+		}
+
 		[Theory]
 		[InlineData("{a} = 1\n{x} = 2\n", "C000003(2,1)")]	// undefined variable
 		[InlineData("{plc} = {a} + 1", "L05001")]			// PLC variable in arithmetic
