@@ -84,7 +84,7 @@ namespace Vallera.DalmeRio
 			{ // const float numeric
 				keycode1 = 4;
 				bw.Write(keycode1); // write type of address
-				keycodedata = Convert.ToDouble(line[2].TokenString);
+				keycodedata = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, keycodedata);
 			}
 			//*** source
@@ -121,7 +121,7 @@ namespace Vallera.DalmeRio
 			{ // const float numeric
 				keycode1 = 4;
 				bw.Write(keycode1); // write type of address
-				keycodedata = Convert.ToDouble(line[4].TokenString);
+				keycodedata = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, keycodedata);
 			}
         

@@ -60,7 +60,7 @@ namespace Vallera.DalmeRio
 			else if(line[1].Type == TokenType.isFloat)
 			{
 				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);//參數型態
-				double fv = Convert.ToDouble(line[1].TokenString);
+				double fv = Convert.ToDouble(line[1].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				this.WriteValue(bw, fv);
 			}
 

@@ -77,7 +77,7 @@ namespace Vallera.DalmeRio
 			else if(line[2].Type == TokenType.isFloat)
 			{
 				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);//參數型態
-				double fv = Convert.ToDouble(line[2].TokenString);
+				double fv = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				this.WriteValue(bw, fv);
 			}
 			//比較值
@@ -104,7 +104,7 @@ namespace Vallera.DalmeRio
 			else if(line[4].Type == TokenType.isFloat)
 			{
 				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);//參數型態
-				double fv = Convert.ToDouble(line[4].TokenString);
+				double fv = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				this.WriteValue(bw, fv);
 			}
 			//比較符號

@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio
 			else if(line[4].Type == TokenType.isFloat) //判斷是否為 Float
 			{
 				bw.Write((Int32) 4);
-				fltmp = Convert.ToDouble(line[4].TokenString);				
+				fltmp = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
 				WriteValue(bw,fltmp);
 			}
 
@@ -103,7 +103,7 @@ namespace Vallera.DalmeRio
 			else if(line[6].Type == TokenType.isFloat) //判斷是否為 Float
 			{
 				bw.Write((Int32) 4);
-				fltmp = Convert.ToDouble(line[6].TokenString);				
+				fltmp = Convert.ToDouble(line[6].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
 				WriteValue(bw,fltmp);
 			}
 

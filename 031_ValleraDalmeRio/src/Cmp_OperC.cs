@@ -91,7 +91,7 @@ namespace Vallera.DalmeRio
 			else if ( line[4].Type == TokenType.isFloat )
 			{
 				bw.Write( 4 );
-				double tmp = Convert.ToDouble( line[4].TokenString );
+				double tmp = Convert.ToDouble( line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture );
 				this.WriteValue( bw, tmp );
 			}
 

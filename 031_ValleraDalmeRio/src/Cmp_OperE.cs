@@ -61,7 +61,7 @@ namespace Vallera.DalmeRio
 			else if(line[4].Type == TokenType.isFloat)
 			{
 				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);//參數型態
-				double fv = Convert.ToDouble(line[4].TokenString);
+				double fv = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				this.WriteValue(bw, fv);
 			}	
 			return true;

@@ -50,7 +50,7 @@ namespace Vallera.DalmeRio
 			else if(line[2].Type == TokenType.isFloat)
 			{
 				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);//參數型態
-				double fv = Convert.ToDouble(line[2].TokenString);
+				double fv = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				this.WriteValue(bw, fv);
 			}
 			// If the token is none of the three types, only the header is written and true is

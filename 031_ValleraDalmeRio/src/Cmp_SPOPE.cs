@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio
 				if (line[4].Type == TokenType.isFloat) 
 			{ // const float numeric
 				bw.Write(4); 
-				double Dfloat = Convert.ToDouble(line[4].TokenString);
+				double Dfloat = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, Dfloat);
 			}
         

@@ -83,7 +83,7 @@ namespace Vallera.DalmeRio
 			{ // const float numeric
 				keycode1 = 4;
 				bw.Write(keycode1); // write type of address
-				double Dfloat = Convert.ToDouble(line[4].TokenString);
+				double Dfloat = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, Dfloat);
 			}
                         

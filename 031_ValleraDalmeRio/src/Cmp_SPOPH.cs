@@ -72,7 +72,7 @@ namespace Vallera.DalmeRio
 			{ // const float numeric
 				vtype = 4;
 				bw.Write(vtype); // write type of address
-				vfloat = Convert.ToDouble(line[2].TokenString);
+				vfloat = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, vfloat);
 			}
 

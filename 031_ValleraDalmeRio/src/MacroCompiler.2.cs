@@ -76,7 +76,7 @@ namespace Vallera.DalmeRio
             else if( line[2].Type == TokenType.isFloat )
             {
                 bw.Write( ( int )ParameterType.isFloat );
-                ld = Convert.ToDouble( line[2].TokenString );
+                ld = Convert.ToDouble( line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture );
                 WriteValue( bw, ld );
             }
 
@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio
             else if( line[4].Type == TokenType.isFloat )
             {
                 bw.Write( ( int )ParameterType.isFloat );
-                ld = Convert.ToDouble( line[4].TokenString );
+                ld = Convert.ToDouble( line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture );
                 WriteValue( bw, ld );
             }
 
@@ -215,7 +215,7 @@ namespace Vallera.DalmeRio
                 case TokenType.isFloat:
                     bw.Write( ( uint )1 );
                     bw.Write( ( int )ParameterType.isFloat );
-                    ld = Convert.ToDouble( line[1].TokenString );
+                    ld = Convert.ToDouble( line[1].TokenString, System.Globalization.CultureInfo.InvariantCulture );
                     WriteValue( bw, ld );
                     break;
                 case TokenType.isString:
@@ -271,18 +271,19 @@ namespace Vallera.DalmeRio
                         else if( line[index].Type == TokenType.isFloat )
                         {
                             bw.Write( ( int )ParameterType.isFloat );
-                            ld = Convert.ToDouble( line[index].TokenString );
+                            ld = Convert.ToDouble( line[index].TokenString, System.Globalization.CultureInfo.InvariantCulture );
                             WriteValue( bw, ld );
                         }
                     }
 
                     break;
-                // For symbol or block-keyword tokens, only the address and function code are
-                // written, with no parameter count. A reader expecting a count will misread the
-                // stream.
+                // For symbol or block-keyword tokens, the address and function code are
+                // written with a parameter count of zero and no parameters.
                 case TokenType.isSymbol:
+                    bw.Write( param_count );
                     break;
                 case TokenType.isBlockKeyWord:
+                    bw.Write( param_count );
                     break;
             }
 

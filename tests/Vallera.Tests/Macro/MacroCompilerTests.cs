@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Vallera.DalmeRio;
 using Xunit;
 
@@ -91,6 +93,27 @@ namespace Vallera.Tests.Macro
 			AssertTagOperand(r, 1);
 			Assert.Equal(2, r.ReadInt32());		// value
 			Assert.Equal(3000000000L, r.ReadInt64());
+		}
+
+		[Fact]
+		public void FloatLiteralsCompileAlikeUnderACommaDecimalCulture()
+		{
+			const string source = "{a} = 1.5\n{b} = {a} + 2.5\n";
+			MemoryStream invariant = new MemoryStream();
+			MemoryStream german = new MemoryStream();
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+				Assert.True(Manager().MacroMacroTranslate(1, source, new ArrayList(), invariant));
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+				Assert.True(Manager().MacroMacroTranslate(1, source, new ArrayList(), german));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal(invariant.ToArray(), german.ToArray());
 		}
 
 		/// <summary>SHOWWINDOW takes a constant 0 or 1 as state; a tag state would leave the record without its second operand.</summary>
