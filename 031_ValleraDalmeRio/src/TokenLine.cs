@@ -14,10 +14,10 @@ namespace Vallera.DalmeRio
             // Returns null when pos is at or past the last token, so a lone trailing token is
             // never split into a line.
             if (pos >= mc.Count - 1) return null;
-            int cur_pos = pos;
+            int cur_pos = mc.Count;
             int i;
-            // If no split token follows, cur_pos stays at pos, the line is built empty and its
-            // SetCommand will fail on fMacroLine[0].
+            // If no split token follows, cur_pos stays at the end of the collection and the line
+            // takes every remaining token.
             for ( i = pos; i < mc.Count; i++)
             {
                 if (mc[i].Type == TokenType.isSplit)
