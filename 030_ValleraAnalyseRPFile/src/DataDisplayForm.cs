@@ -835,8 +835,8 @@ namespace Vallera.AnalyseRPFile
 		}
 
 		/// <summary>
-		/// Only digits, '.' and a leading '-' pass, so a plus sign, a space or an exponent marks the value as bad. An
-		/// empty string passes.
+		/// Only digits, '.' and a leading '-' pass, so a plus sign, a space or an exponent marks the
+		/// value as bad. An empty string passes.
 		/// </summary>
 		private bool CheckRecordValue(Object Value)
 		{
