@@ -1836,36 +1836,36 @@ namespace Vallera.DalmeRio
 			object[] newStates = new object[_selections.Count];
 
 			ArrayList list = new ArrayList();
-			int index = 0;
+			int spacing = 0;
 			
 
 
-			Rectangle AParent = _selections[0].Bounds;
+			Rectangle span = _selections[0].Bounds;
 			list.AddRange(_selections);
 			// Sorting by Left makes the first and last entries the ends of the span, so the ends
 			// keep their places and the others are spaced between them.
 			list.Sort(new LocationComparer(0));
-			AParent.X = ((BaseComponent)list[0]).Left;
-			AParent.Width = ((BaseComponent)list[list.Count - 1]).Left - ((BaseComponent)list[0]).Left;
-			if(AParent.Width < 0)
+			span.X = ((BaseComponent)list[0]).Left;
+			span.Width = ((BaseComponent)list[list.Count - 1]).Left - ((BaseComponent)list[0]).Left;
+			if(span.Width < 0)
 				return;
 			
 			// The step is the span divided by the gaps, using integer division. Example: Lefts 0,
 			// 10, 100 give a step of 50, so the new Lefts are 0, 50, 100. The remainder is lost,
 			// so the last item can move slightly left.
-			index = AParent.Width / (list.Count - 1);
+			spacing = span.Width / (list.Count - 1);
 
-			for(int accesssor = 0; accesssor < list.Count; accesssor++)
+			for(int i = 0; i < list.Count; i++)
 			{
-				BaseComponent control = (BaseComponent)list[accesssor];
-				oldStates[accesssor] = control.CreateMemento();
+				BaseComponent control = (BaseComponent)list[i];
+				oldStates[i] = control.CreateMemento();
 				// group change bug 2003.3.6
 				if(!control.IsGroup)
 				{
-					control.Left = AParent.Left + index * accesssor;
+					control.Left = span.Left + spacing * i;
 					control.CalculateVectorLocation();
 				}
-				newStates[accesssor] = control.CreateMemento();
+				newStates[i] = control.CreateMemento();
 			}
 
 			// The undo command records the components in sorted order, matching the order of the
@@ -1886,33 +1886,33 @@ namespace Vallera.DalmeRio
 			object[] newStates = new object[_selections.Count];
 
 			ArrayList list = new ArrayList();
-			int index = 0;
+			int spacing = 0;
 			
 
 
-			Rectangle AParent = _selections[0].Bounds;
+			Rectangle span = _selections[0].Bounds;
 			list.AddRange(_selections);
 			list.Sort(new LocationComparer(1));
-			AParent.Y = ((BaseComponent)list[0]).Top;
-			AParent.Height = ((BaseComponent)list[list.Count - 1]).Top - ((BaseComponent)list[0]).Top;
-			if(AParent.Height < 0)
+			span.Y = ((BaseComponent)list[0]).Top;
+			span.Height = ((BaseComponent)list[list.Count - 1]).Top - ((BaseComponent)list[0]).Top;
+			if(span.Height < 0)
 				return;
 			
 			// Same as HorizontalAverage on the Top axis. Example: Tops 0, 30, 90 give a step of
 			// 45.
-			index = AParent.Height / (list.Count - 1);
+			spacing = span.Height / (list.Count - 1);
 
-			for(int accesssor = 0; accesssor < list.Count; accesssor++)
+			for(int i = 0; i < list.Count; i++)
 			{
-				BaseComponent control = (BaseComponent)list[accesssor];
-				oldStates[accesssor] = control.CreateMemento();
+				BaseComponent control = (BaseComponent)list[i];
+				oldStates[i] = control.CreateMemento();
 				// group change bug 2003.3.6
 				if(!control.IsGroup)
 				{
-					control.Top = AParent.Top + index * accesssor;
+					control.Top = span.Top + spacing * i;
 					control.CalculateVectorLocation();
 				}
-				newStates[accesssor] = control.CreateMemento();
+				newStates[i] = control.CreateMemento();
 			}
 
 			Cmd_SizeChange act = new Cmd_SizeChange((BaseComponent[])list.ToArray(typeof(BaseComponent)), oldStates, newStates);
