@@ -102,12 +102,12 @@ namespace Vallera.DalmeRio
 					Directory.CreateDirectory(desDirectory+dir[i]);				
 			}
 			
-			string[] files2=Directory.GetFiles(srcDirectoryPath, "*", SearchOption.AllDirectories);
-			string[] file2=new string[files2.Length];
-			for (int i = 0; i < files2.Length; i++)
+			string[] allFiles=Directory.GetFiles(srcDirectoryPath, "*", SearchOption.AllDirectories);
+			string[] relativeFiles=new string[allFiles.Length];
+			for (int i = 0; i < allFiles.Length; i++)
 			{
-				file2[i]=files2[i].Substring(srcDirectoryPath.Length);
-				File.Copy(files2[i], desDirectory+file2[i], true);
+				relativeFiles[i]=allFiles[i].Substring(srcDirectoryPath.Length);
+				File.Copy(allFiles[i], desDirectory+relativeFiles[i], true);
 			}
 			return true;
 		}
