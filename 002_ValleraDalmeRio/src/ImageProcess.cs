@@ -196,7 +196,7 @@ namespace Vallera.DalmeRio
                 int* srcP = (int*)srcPtr.ToPointer();
                 int* descP = (int*)descPtr.ToPointer();
 
-                int r, g, b, a, ret, ret2;
+                int r, g, b, a, ret, gray;
 
                 for (int y = 0; y < srcBmp.Height; y++)
                 {
@@ -210,11 +210,11 @@ namespace Vallera.DalmeRio
                         // Weights 77 + 151 + 28 sum to 256, so the result stays within 0..255;
                         // pure white gives 255 and GrayTable[15] gives 255.
                         ret = ((r * 77) + (g * 151) + (b * 28)) / 256;
-                        ret2 = GrayTable[ret / 16];
+                        gray = GrayTable[ret / 16];
 
-                        r = ret2;
-                        g = ret2;
-                        b = ret2;
+                        r = gray;
+                        g = gray;
+                        b = gray;
 
                         ret = b | (g << 8) | (r << 16) | (a << 24);
 
@@ -240,7 +240,7 @@ namespace Vallera.DalmeRio
         /// <returns></returns>
         public static Color ColorConvert(Color color, ColorDepth depth)
         {
-            Color color1 = color;
+            Color converted = color;
             int r, g, b, t;
             // Depths not listed, including 16 bit, return the colour unchanged with its original
             // alpha.
@@ -251,17 +251,17 @@ namespace Vallera.DalmeRio
                     g = GColor[color.G / 32];
                     b = BColor[color.B / 64];
                     // The converted colour is always fully opaque, whatever alpha the input had.
-                    color1 = Color.FromArgb(255, r, g, b);
+                    converted = Color.FromArgb(255, r, g, b);
                     break;
                 case ColorDepth.Gray_4:
                     t = ((color.R * 77) + (color.G * 151) + (color.B * 28)) / 256;
                     r = GrayTable[t / 16];
                     g = r;
                     b = r;
-                    color1 = Color.FromArgb(255, r, g, b);
+                    converted = Color.FromArgb(255, r, g, b);
                     break;
             }
-            return color1;
+            return converted;
         }
         /// <summary>
         /// 取得與指定色彩深度最近似的色彩
@@ -271,25 +271,25 @@ namespace Vallera.DalmeRio
         /// <returns></returns>
         public static Color ColorConvert(Color color, HmiColorType colorType)
         {
-            Color color1 = color;
+            Color converted = color;
             int r, g, b, t;
             switch (colorType)
             {
                 case HmiColorType.Color_16:
-                    color1 = color;
+                    converted = color;
                     break;
                 case HmiColorType.Color_8:
                     r = RColor[color.R / 32];
                     g = GColor[color.G / 32];
                     b = BColor[color.B / 64];
-                    color1 = Color.FromArgb(255, r, g, b);
+                    converted = Color.FromArgb(255, r, g, b);
                     break;
                 case HmiColorType.Gray_4:
                     t = ((color.R * 77) + (color.G * 151) + (color.B * 28)) / 256;
                     r = GrayTable[t / 16];
                     g = r;
                     b = r;
-                    color1 = Color.FromArgb(255, r, g, b);
+                    converted = Color.FromArgb(255, r, g, b);
                     break;
                 // Gray_8 keeps the full 0..255 luminance and does not quantise it through
                 // GrayTable.
@@ -298,10 +298,10 @@ namespace Vallera.DalmeRio
                     r = t;
                     g = r;
                     b = r;
-                    color1 = Color.FromArgb(255, r, g, b);
+                    converted = Color.FromArgb(255, r, g, b);
                     break;
             }
-            return color1;
+            return converted;
         }
 
         /// <summary>
