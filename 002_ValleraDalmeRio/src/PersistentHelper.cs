@@ -156,7 +156,7 @@ namespace Vallera.DalmeRio
 			if(component.Components !=null)
 				headWriter.Write(component.Components.Count);
 			else
-				headWriter.Write((int)0);
+				headWriter.Write(0);
 			//position
 			headWriter.Write(dataWriter.BaseStream.Position);
 			// Length is the number of bytes SaveToStream added, e.g. position 120 before and 180
@@ -214,9 +214,9 @@ namespace Vallera.DalmeRio
 			// File layout: version, three Int64 lengths, then the resource, head and data blocks
 			// in that same order.
 			writer.Write(VERSION);
-			writer.Write((long)resStream.Length);
-			writer.Write((long)headStream.Length);
-			writer.Write((long)dataStream.Length);
+			writer.Write(resStream.Length);
+			writer.Write(headStream.Length);
+			writer.Write(dataStream.Length);
 			resStream.Position = 0;
 			resStream.WriteTo(writer.BaseStream);
 			headStream.Position = 0;
