@@ -335,24 +335,24 @@ namespace Vallera.DalmeRio.Device
         /// </summary>
         public virtual IMemoryDevice[] SupportMemoryDevice(int[] type)
         {
-            ArrayList arr = new ArrayList();
-            foreach (IMemoryDevice imd in this._MemoryDevices)
+            ArrayList devices = new ArrayList();
+            foreach (IMemoryDevice device in this._MemoryDevices)
             {              
-                int[] ctp = imd.SupportDataType;
+                int[] supportedTypes = device.SupportDataType;
                 for (int i = 0; i < type.Length; i++)
                 {
-                    for (int j = 0; j < ctp.Length; j++)
+                    for (int j = 0; j < supportedTypes.Length; j++)
                     {
-                        if (type[i] == ctp[j])
+                        if (type[i] == supportedTypes[j])
                         {
-                            arr.Add(imd);
+                            devices.Add(device);
                             i = type.Length;
                             break;
                         }
                     }
                 }             
             }
-            return (IMemoryDevice[])arr.ToArray(typeof(IMemoryDevice));
+            return (IMemoryDevice[])devices.ToArray(typeof(IMemoryDevice));
         }
 
         /// <summary>
