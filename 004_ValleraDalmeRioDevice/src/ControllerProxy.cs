@@ -143,13 +143,13 @@ namespace Vallera.DalmeRio.Device
 			{
 				if (_controller == null)
 				{
-					Assembly ass = Assembly.LoadFile(Path.Combine(Application.StartupPath, _dllFile));
-					Type ty = ass.GetType(_className);
+					Assembly assembly = Assembly.LoadFile(Path.Combine(Application.StartupPath, _dllFile));
+					Type driverType = assembly.GetType(_className);
 					object[] args = new object[]{_plcID, _company, _model, _informationFile};
 					// The driver class needs a constructor taking (int, string, string, string) in
 					// this order; "as" leaves the field null if the type is not an
 					// AbstractController.
-					_controller = Activator.CreateInstance(ty, args) as AbstractController;
+					_controller = Activator.CreateInstance(driverType, args) as AbstractController;
 				}
 				return _controller;
 			}
