@@ -154,17 +154,17 @@ namespace Vallera.DalmeRio.UI
 		{
 			Invalidate();
 		}
-		private void DrewLevel(System.Windows.Forms.PaintEventArgs p,Color Fcr,Color Lcr)
+		private void DrewLevel(System.Windows.Forms.PaintEventArgs p,Color firstColor,Color lastColor)
 		{ 
 			g=p.Graphics;	
 			// The rectangle starts one pixel outside the control and is one pixel larger so the
 			// gradient edges fall outside the visible area and no unpainted seam shows at the left
 			// or top border.
-			System.Drawing.Rectangle g_Rectange=new Rectangle(-1,-1,this.Width+1,this.Height+1);
+			System.Drawing.Rectangle gradientBounds=new Rectangle(-1,-1,this.Width+1,this.Height+1);
 			// Degree is the gradient angle in degrees, measured clockwise from the x-axis; 0 runs
 			// first colour to last colour left to right, 90 runs top to bottom.
-			LinearGradientBrush mlgb=new LinearGradientBrush(g_Rectange,Fcr,Lcr,Degree);//渐变画刷
-			g.FillRectangle(mlgb,g_Rectange);
+			LinearGradientBrush gradientBrush=new LinearGradientBrush(gradientBounds,firstColor,lastColor,Degree);//渐变画刷
+			g.FillRectangle(gradientBrush,gradientBounds);
 		}
 		private void DrewString(PaintEventArgs p,FontStyle fontstyle) 
 		{ 
