@@ -1114,14 +1114,14 @@ namespace Vallera.DalmeRio
 			return Frame.ComponentAt(pos);
 		}
 		/// <summary>
-		/// return whether AChild is a descendant of AOwner
+		/// return whether child is a descendant of owner
 		/// </summary>
-		public bool IsChildComponent(BaseComponent AOwner, BaseComponent AChild)
+		public bool IsChildComponent(BaseComponent owner, BaseComponent child)
 		{
 			// True for any descendant, not only direct children. A null child gives false.
-			for(; AChild != null; AChild = AChild.Parent)
+			for(; child != null; child = child.Parent)
 			{
-				if(AChild.Parent == AOwner)
+				if(child.Parent == owner)
 				{
 					return true;
 				}

@@ -150,15 +150,15 @@ namespace Vallera.DalmeRio.Design
 		/// <summary>
 		/// 转换坐标到指定对象(屏幕转对象坐标)
 		/// </summary>
-		/// <param name="childer"></param>
+		/// <param name="child"></param>
 		/// <param name="pos"></param>
 		/// <returns></returns>
-		private Point ScreenToPoint(Vallera.DalmeRio.Component.BaseComponent childer, Point pos)
+		private Point ScreenToPoint(Vallera.DalmeRio.Component.BaseComponent child, Point pos)
 		{
-			for (Vallera.DalmeRio.Component.BaseComponent com = childer; com != null; com = com.Parent)
+			for (Vallera.DalmeRio.Component.BaseComponent com = child; com != null; com = com.Parent)
 			{
 				// Subtracts the offset of every ancestor, turning surface coordinates into
-				// coordinates local to childer.
+				// coordinates local to child.
 				pos = new Point(pos.X - com.Left, pos.Y - com.Top);
 			}
 			return pos;
