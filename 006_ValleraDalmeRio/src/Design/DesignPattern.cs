@@ -68,10 +68,10 @@ namespace Vallera.DalmeRio.Design
                     _designViewBound.X = Size.Height - _designViewBound.Y - _designViewBound.Height;
                     _designViewBound.Y = tmp;
 
-                    // The width and height swap only after X and Y are set, because line 65 needs
-                    // the old height.
+                    // The width and height swap only after X and Y are set, because the new X above
+                    // needs the old height.
                     _designViewBound.Size = new Size(_designViewBound.Height, _designViewBound.Width);
-                    // Size swaps last, because lines 65 and 83 read the size from before the turn.
+                    // Size swaps last, because the new X above reads the size from before the turn.
                     this.Size = new Size(Size.Height, this.Size.Width);
                     if (this.Image != null)
                         this.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
