@@ -315,11 +315,11 @@ namespace Common
 
 			// Convert.ToInt32 rounds the size, which undoes GetRealSize: 9.75 becomes 10 and 11.25
 			// becomes 11, so both match list entries.
-			int tempint=Convert.ToInt32(_font.Size);
+			int roundedSize=Convert.ToInt32(_font.Size);
 			int i=0;
 			foreach(string val in SizeLB.Items)
 			{				
-				if(tempint.ToString()==val)
+				if(roundedSize.ToString()==val)
 				{
 					SizeLB.SelectedIndex=i;
 					break;
@@ -329,7 +329,7 @@ namespace Common
 			// The loop ran out without a match, so a size missing from the list is only typed into
 			// SizeTB.
 			if(i==SizeLB.Items.Count)
-				SizeTB.Text=tempint.ToString();
+				SizeTB.Text=roundedSize.ToString();
 
 			StrikeoutCK.Checked=_font.Strikeout;
 			UnderlineCK.Checked=_font.Underline;
@@ -389,9 +389,9 @@ namespace Common
 		{
 			// Shifts the size by the remainder of dividing by 3. For example, 10 becomes 9.75, 11
 			// becomes 11.25 and 12 stays 12.
-			int s=size%3;
+			int remainder=size%3;
 			float fs=(float)size;
-			switch(s)
+			switch(remainder)
 			{
 				case 1:fs=fs-0.25f;break;
 				case 2:fs=fs+0.25f;break;
@@ -608,15 +608,15 @@ namespace Common
 				return;
 			if(!CheckTextBoxValue(FontStyleTB,FontStyleLB,_rm.GetString("ErrorMag2")))
 				return;
-			int tempsize=Convert.ToInt32(SizeTB.Text);
-			if(tempsize==0)
+			int enteredSize=Convert.ToInt32(SizeTB.Text);
+			if(enteredSize==0)
 			{
 				MessageBox.Show(this,_rm.GetString("ErrorMag1"),_rm.GetString("Title"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 				SizeTB.Focus();
 				SizeTB.SelectAll();
 				return;
 			}
-			float size=GetRealSize(tempsize);
+			float size=GetRealSize(enteredSize);
 			// The returned font is built from family, size and style only, so its unit and GDI
 			// charset are the constructor defaults.
 			_displayfont=new Font(_displayfont.FontFamily.Name,size,_displayfont.Style);		
