@@ -371,14 +371,14 @@ namespace Vallera.DalmeRio.UI
 			IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
 			
 			// 通过资源文件设置标题
-			string path_1 = "Common.SF_OpenPictureDialog.Resource." + ServiceManager.WorkbenchService.UiLanguage;
+			string resourceName = "Common.SF_OpenPictureDialog.Resource." + ServiceManager.WorkbenchService.UiLanguage;
 
-			ResourceManager res_mng_1 = new ResourceManager(path_1, this.GetType().Assembly);
+			ResourceManager resManager = new ResourceManager(resourceName, this.GetType().Assembly);
 
-			this.Text = res_mng_1.GetString("Title");
-			this.simpleButton1.Text = res_mng_1.GetString("FromFile");
-			this.simpleButton2.Text = res_mng_1.GetString("Cancel");
-			this.simpleButton3.Text = res_mng_1.GetString("OK");
+			this.Text = resManager.GetString("Title");
+			this.simpleButton1.Text = resManager.GetString("FromFile");
+			this.simpleButton2.Text = resManager.GetString("Cancel");
+			this.simpleButton3.Text = resManager.GetString("OK");
 
 		}
 
