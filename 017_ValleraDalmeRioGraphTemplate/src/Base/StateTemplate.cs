@@ -148,12 +148,12 @@ namespace Vallera.DalmeRio.GraphTemplate.Base
 		/// <returns></returns>
         public object Clone()
         {
-            StateTemplate newTempate = new StateTemplate();
-            newTempate.Name = this.Name;
+            StateTemplate copy = new StateTemplate();
+            copy.Name = this.Name;
             // The item collection is copied through its own Clone; how deep that copy goes depends
             // on StateCollections.
-            newTempate._items = (StateCollections)this._items.Clone();
-            return newTempate;
+            copy._items = (StateCollections)this._items.Clone();
+            return copy;
         }
         
 
