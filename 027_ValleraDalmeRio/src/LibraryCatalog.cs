@@ -108,8 +108,8 @@ namespace Vallera.DalmeRio
 			int version = reader.ReadInt32();
 
 			this._Name = reader.ReadString();
-			int num = reader.ReadInt32();
-			for(int i=0; i<num; i++)
+			int partCount = reader.ReadInt32();
+			for(int i=0; i<partCount; i++)
 			{
 				Part p = new Part();
 				p.LoadFromStream(reader,args);

@@ -246,8 +246,8 @@ namespace Vallera.DalmeRio
 			this._Name = reader.ReadString();
 			this._Bounds = reader.ReadRectangle();
 			this._ThumbnailImage = reader.ReadImage();
-			int num = reader.ReadInt32();
-			this._Data = reader.ReadBytes(num);
+			int dataLength = reader.ReadInt32();
+			this._Data = reader.ReadBytes(dataLength);
 		}
 
 		public void SaveToStream(PersistentWriter writer, PersistentArgs args)
