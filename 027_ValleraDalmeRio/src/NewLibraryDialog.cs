@@ -217,8 +217,8 @@ namespace Vallera.DalmeRio
             IPropertyService ps = (IPropertyService)ServiceManager.GetService("PropertyService");
             // The resource base name follows the UI language, e.g. a language "X" gives
             // "Vallera.DalmeRio.Resource.X", looked up in this assembly.
-            string def = "Vallera.DalmeRio.Resource." + ServiceManager.WorkbenchService.UiLanguage;
-            ResourceManager resManager = new ResourceManager(def, this.GetType().Assembly);
+            string resourceName = "Vallera.DalmeRio.Resource." + ServiceManager.WorkbenchService.UiLanguage;
+            ResourceManager resManager = new ResourceManager(resourceName, this.GetType().Assembly);
 
             _resText[0] = resManager.GetString("Message");
             _resText[1] = resManager.GetString("Msg7");
