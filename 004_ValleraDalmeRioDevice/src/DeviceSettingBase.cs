@@ -19,14 +19,14 @@ namespace Vallera.DalmeRio.Device
             fDeviceID = Device_ID;
 		}
 
-        public DeviceSettingBase(int Device_ID, IDeviceSetting a)
+        public DeviceSettingBase(int Device_ID, IDeviceSetting source)
 		{
             fDeviceID = Device_ID;
 
             // Copies the station number only from another DeviceSettingBase; otherwise it stays 0.
-            if (a is DeviceSettingBase)
+            if (source is DeviceSettingBase)
 			{
-				fStationNo=((DeviceSettingBase)a).fStationNo;
+				fStationNo=((DeviceSettingBase)source).fStationNo;
 			}
 		}
 

@@ -25,20 +25,20 @@ namespace Vallera.DalmeRio.Device
            
         }
 
-        public EthernetDeviceServerSetting(int Device_ID, IDeviceSetting a)
-            : base(Device_ID, a)
+        public EthernetDeviceServerSetting(int Device_ID, IDeviceSetting source)
+            : base(Device_ID, source)
         {
             // A server source copies IP and port; a client source copies only the port, so the IP
             // stays zero.
-            if (a is EthernetDeviceServerSetting)
+            if (source is EthernetDeviceServerSetting)
             {
-                EthernetDeviceServerSetting eda = (EthernetDeviceServerSetting)a;              
-                this.SetIP(eda.IP);
-                this.PortNo = eda.PortNo;
+                EthernetDeviceServerSetting server = (EthernetDeviceServerSetting)source;              
+                this.SetIP(server.IP);
+                this.PortNo = server.PortNo;
             }
-            else if (a is EthernetDeviceClientSetting)
+            else if (source is EthernetDeviceClientSetting)
             {
-                this.PortNo = ((EthernetDeviceClientSetting)a).PortNo;
+                this.PortNo = ((EthernetDeviceClientSetting)source).PortNo;
             }
         }
 
@@ -68,8 +68,8 @@ namespace Vallera.DalmeRio.Device
         /// </summary>
         public void SetIP(string ip)
         {
-            IPAddress iIP = IPAddress.Parse(ip);
-            byte[] buf = iIP.GetAddressBytes();
+            IPAddress address = IPAddress.Parse(ip);
+            byte[] buf = address.GetAddressBytes();
             for (int i = 0; i < buf.Length; i++) this.fIP[i] = buf[i];
         }
 

@@ -15,8 +15,8 @@ namespace Vallera.DalmeRio.Device
 			fControlPanle=null;
 		}
 
-        public SerialDeviceSetting(int Device_ID, IDeviceSetting a)
-            : base(Device_ID,a)
+        public SerialDeviceSetting(int Device_ID, IDeviceSetting source)
+            : base(Device_ID,source)
 		{
 			fControlPanle=null;
 		}
