@@ -78,20 +78,20 @@ namespace Vallera.DalmeRio.Device
         /// </summary>
         public virtual CommunicationTask Clone()
         {
-            CommunicationTask nctp = new CommunicationTask();
-            nctp.PortNo = this.PortNo;
-            nctp.RegNo = this.RegNo;
-            nctp.Address = this.Address;
-            nctp.SubAddress = this.SubAddress;
-            nctp.DataType = this.DataType;
-            nctp.Count = this.Count;
-            nctp.MemoryOffset = this.MemoryOffset;
-            nctp.Index = this.Index;
-            nctp.VirtualAddress = this.VirtualAddress;
-            nctp.LengthOfByte = this.LengthOfByte;
-            nctp.ConnectID = this.ConnectID;
-            nctp.UpdateTimeValue = this.UpdateTimeValue;
-            return nctp;
+            CommunicationTask copy = new CommunicationTask();
+            copy.PortNo = this.PortNo;
+            copy.RegNo = this.RegNo;
+            copy.Address = this.Address;
+            copy.SubAddress = this.SubAddress;
+            copy.DataType = this.DataType;
+            copy.Count = this.Count;
+            copy.MemoryOffset = this.MemoryOffset;
+            copy.Index = this.Index;
+            copy.VirtualAddress = this.VirtualAddress;
+            copy.LengthOfByte = this.LengthOfByte;
+            copy.ConnectID = this.ConnectID;
+            copy.UpdateTimeValue = this.UpdateTimeValue;
+            return copy;
         }
 
         #region IComparable Members
