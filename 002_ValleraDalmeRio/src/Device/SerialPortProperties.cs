@@ -66,18 +66,18 @@ namespace Vallera.DalmeRio.Device {
         /// <summary>轉成字串</summary>
         /// <returns>回應通串埠的訊號特性</returns>
         public override string ToString() {
-            string  ss = "";
-            ss = fInterface + ", ";
-            ss += fSpeed.ToString() + ", ";
-            ss += fDataBit + ", ";
+            string  text = "";
+            text = fInterface + ", ";
+            text += fSpeed.ToString() + ", ";
+            text += fDataBit + ", ";
             // A parity value outside 0 to 2 adds nothing, which leaves an empty field between the
             // commas.
-            if(fParity == 0) { ss += "None";}
-            else if(fParity == 1) { ss += "Odd"; }
-            else if(fParity == 2) { ss += "Even"; }
-            ss += ", ";
-            ss += fStopBit;
-            return ss; 
+            if(fParity == 0) { text += "None";}
+            else if(fParity == 1) { text += "Odd"; }
+            else if(fParity == 2) { text += "Even"; }
+            text += ", ";
+            text += fStopBit;
+            return text; 
         }
 
         /// <summary>序列埠的屬性編輯物件</summary>
