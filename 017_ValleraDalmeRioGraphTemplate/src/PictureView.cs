@@ -150,17 +150,17 @@ namespace Vallera.DalmeRio.GraphTemplate
 		//初始化滚动条
 		private void InitialScroll()
 		{
-			int w,h;
+			int columns,rows;
 			// Columns here subtract the scroll bar width, so the row count matches
 			// RelayoutPicture's; at least one column is counted.
-			w = (this.ClientSize.Width-vScrollBar1.Width) / _pixel_w;
-			if (w < 1) w = 1;
-			h = this.ClientSize.Height / _pixel_h;
+			columns = (this.ClientSize.Width-vScrollBar1.Width) / _pixel_w;
+			if (columns < 1) columns = 1;
+			rows = this.ClientSize.Height / _pixel_h;
 			if (_list.Count > 0)
 			{
 				// Maximum is the number of rows, one scroll step per row.
-				this.vScrollBar1.Maximum = _list.Count/w;
-				this.vScrollBar1.LargeChange = h;
+				this.vScrollBar1.Maximum = _list.Count/columns;
+				this.vScrollBar1.LargeChange = rows;
 				this.vScrollBar1.Enabled = true;
 				// Clamping keeps the first visible row valid after items are removed or the
 				// control grows.
@@ -181,22 +181,22 @@ namespace Vallera.DalmeRio.GraphTemplate
 		//重新显示图片的区域
 		private void RelayoutPicture()
 		{
-			int w,h,start,end,i;
+			int columns,rows,start,end,i;
 			PictureItem item;
-			int n;
+			int cell;
 			LoadImageEventArgs arg;
 
 			// Columns per row subtract the scroll bar width, as in InitialScroll; with the
 			// default 320-wide control, (320-16)/88 gives 3 columns. A width below one cell makes
-			// w zero, and then no cell is shown.
-			w = (this.ClientSize.Width-vScrollBar1.Width) / _pixel_w;
+			// columns zero, and then no cell is shown.
+			columns = (this.ClientSize.Width-vScrollBar1.Width) / _pixel_w;
 			// One extra row is counted so a partly visible row at the bottom still gets loaded;
 			// 312/120+1 gives 3 rows.
-			h = this.ClientSize.Height/_pixel_h +1;
-			start = this.vScrollBar1.Value * w;
+			rows = this.ClientSize.Height/_pixel_h +1;
+			start = this.vScrollBar1.Value * columns;
 			// end holds a count of cells (rows times columns), not an index; the visible range
 			// below is start up to start+end.
-			end = h*w;
+			end = rows*columns;
 			if (end > _list.Count)
 			{
 				end = _list.Count;
@@ -214,8 +214,8 @@ namespace Vallera.DalmeRio.GraphTemplate
 				}
 				else
 				{
-					n = i-start;
-					item.Picture.Location = new Point(_pixel_w * (n%w)+8,_pixel_h*(n / w) + 8);
+					cell = i-start;
+					item.Picture.Location = new Point(_pixel_w * (cell%columns)+8,_pixel_h*(cell / columns) + 8);
 					item.Label.Location = new Point(item.Picture.Left,item.Picture.Top + item.Picture.Height);
 
 					arg = new LoadImageEventArgs();
