@@ -134,9 +134,9 @@ namespace Vallera.DalmeRio.GraphTemplate
 
 			if (libraryCB.Items.Count > 0)
 			{
-				int n = libraryCB.Items.IndexOf(_lastLibrary);
-				libraryCB.SelectedIndex = n < 0 ? 0 : n;
-				if (n >= 0 && _lastIndex < current.Length)
+				int libraryIndex = libraryCB.Items.IndexOf(_lastLibrary);
+				libraryCB.SelectedIndex = libraryIndex < 0 ? 0 : libraryIndex;
+				if (libraryIndex >= 0 && _lastIndex < current.Length)
 				{
 					view.SelectIndex = _lastIndex;
 				}
@@ -170,12 +170,12 @@ namespace Vallera.DalmeRio.GraphTemplate
 			try
 			{
 				string library = r.ReadLine();
-				string index = r.ReadLine();
-				int n;
-				if (library != null && index != null && int.TryParse(index, out n))
+				string indexLine = r.ReadLine();
+				int index;
+				if (library != null && indexLine != null && int.TryParse(indexLine, out index))
 				{
 					_lastLibrary = library;
-					_lastIndex = n;
+					_lastIndex = index;
 				}
 			}
 			finally
