@@ -112,16 +112,16 @@ namespace Vallera.DalmeRio
 		private void ReadFolder(BinaryReader reader, FolderItem folder)
 		{
 			folder.Name = reader.ReadString();
-			int n = reader.ReadInt32();
-			for (int i = 0; i < n; i++)
+			int count = reader.ReadInt32();
+			for (int i = 0; i < count; i++)
 			{
 				FileItem file = new FileItem();
 				file.Name = reader.ReadString();
 				file.Value = _project.Screens.GetScreen(reader.ReadInt32());
 				folder.Files.Add(file);
 			}
-			n = reader.ReadInt32();
-			for (int i = 0; i < n; i++)
+			count = reader.ReadInt32();
+			for (int i = 0; i < count; i++)
 			{
 				FolderItem f = new FolderItem();
 				ReadFolder(reader, f);
