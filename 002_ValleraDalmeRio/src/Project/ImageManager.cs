@@ -134,13 +134,13 @@ namespace Vallera.DalmeRio.Project
 			{
 				byte[] data = new byte[item.Stream.Length];
 				item.Stream.Position = 0;
-				int n = 0;
-				while (n < data.Length)
+				int offset = 0;
+				while (offset < data.Length)
 				{
-					int read = item.Stream.Read(data, n, data.Length - n);
+					int read = item.Stream.Read(data, offset, data.Length - offset);
 					if (read <= 0)
 						break;
-					n += read;
+					offset += read;
 				}
 				return data;
 			}
