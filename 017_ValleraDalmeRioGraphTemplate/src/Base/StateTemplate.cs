@@ -76,11 +76,11 @@ namespace Vallera.DalmeRio.GraphTemplate.Base
                 if (item.ImageMD5 == "") item.ImageMD5 = null;
 
                 // A length of zero means the item has no image.
-                int n = r.ReadInt32();
-                if (n > 0)
+                int imageLength = r.ReadInt32();
+                if (imageLength > 0)
                 {
                     MemoryStream memStream;
-                    memStream = new MemoryStream(r.ReadBytes(n));
+                    memStream = new MemoryStream(r.ReadBytes(imageLength));
                     memStream.Position = 0;
                     item.Image = Image.FromStream(memStream);
                     // The memory stream is kept on the item because GDI+ needs the source stream
