@@ -338,20 +338,20 @@ namespace Vallera.DalmeRio.UI
 
 			// Only files directly in the folder are listed; subfolders come from the tree. An
 			// unreadable folder lists no files.
-			string[] tempList;
+			string[] filePaths;
 			try
 			{
-				tempList = Directory.GetFiles(this.FindPath);
+				filePaths = Directory.GetFiles(this.FindPath);
 			}
 			catch (UnauthorizedAccessException)
 			{
-				tempList = new string[0];
+				filePaths = new string[0];
 			}
 
 			ListViewItem listItem = null;
 			ArrayList itemArray = new ArrayList();
 
-			foreach (string filePath in tempList)
+			foreach (string filePath in filePaths)
 			{
 				if (_extTable.Contains(Path.GetExtension(filePath.ToLower())))
 				{
@@ -393,7 +393,7 @@ namespace Vallera.DalmeRio.UI
 		/// <returns></returns>
 		private System.Drawing.Image Build_ThumbnailImage(System.Drawing.Image image, int width, int height)
 		{
-			float imgScrale = 1;
+			float imgScale = 1;
 			int imgWidth, imgHeight;
 			// The image is shrunk only if it exceeds the box, by the longer side. Example: 256x128
 			// into 128x128 gives a scale of 0.5, so 128x64 drawn at top 32, centred on a
@@ -401,12 +401,12 @@ namespace Vallera.DalmeRio.UI
 			if (image.Width > width || image.Height > height)
 			{
 				if (image.Width > image.Height)
-					imgScrale = (float)width / image.Width;
+					imgScale = (float)width / image.Width;
 				else
-					imgScrale = (float)height / image.Height;
+					imgScale = (float)height / image.Height;
 
-				imgWidth =(int)( imgScrale * image.Width);
-				imgHeight = (int)(imgScrale * image.Height);
+				imgWidth =(int)( imgScale * image.Width);
+				imgHeight = (int)(imgScale * image.Height);
 			}
 			else
 			{
@@ -445,13 +445,13 @@ namespace Vallera.DalmeRio.UI
 		{
 			foreach (ListViewItem item in _loadItems)
 			{
-				ImageListViewItem tempItem = item.Tag as ImageListViewItem;
+				ImageListViewItem imageItem = item.Tag as ImageListViewItem;
 
 				Image image = null;
 
 				try
 				{
-					image = Image.FromFile(tempItem.FilePath);
+					image = Image.FromFile(imageItem.FilePath);
 
 					//wmf格式先转换成bmp,否则在框架内加载成功，但是获取image.Width会出异常
 					if (image.RawFormat.Guid == ImageFormat.Wmf.Guid)
