@@ -35,31 +35,31 @@ namespace Vallera.DalmeRio.Compiler
 			DataTable picTable = ds.Tables["PictureTable"];
 			BinaryReader reader = new BinaryReader(stream);
 
-			SF_FunctionButton obj = c as SF_FunctionButton;
+			SF_FunctionButton button = c as SF_FunctionButton;
 
 			//--------------------------------------------
 			// Surface
 			//--------------------------------------------
 			Vallera.DalmeRio.Component.Functions function = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
-			obj.PropSurface.SurfaceType = reader.ReadInt32();
+			button.PropSurface.SurfaceType = reader.ReadInt32();
 
 			// One state count sizes both the OffColor and the OnColor loops, so the file holds
 			// exactly 2 × state colour values.
 			int state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropSurface.OffColor[i] = DataConvert.IntToColor(reader.ReadInt32());
+				button.PropSurface.OffColor[i] = DataConvert.IntToColor(reader.ReadInt32());
 			}
 
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropSurface.OnColor[i] = DataConvert.IntToColor(reader.ReadInt32());
+				button.PropSurface.OnColor[i] = DataConvert.IntToColor(reader.ReadInt32());
 			}
 
 			//--------------------------------------------
 			// Shap
 			//--------------------------------------------
-			obj.PropFonts.Align = DataConvert.IntToAlign( reader.ReadInt32() );
+			button.PropFonts.Align = DataConvert.IntToAlign( reader.ReadInt32() );
 			// Five fields not used by this component; they are read only to keep the stream
 			// aligned.
 			reader.ReadInt32();
@@ -74,22 +74,22 @@ namespace Vallera.DalmeRio.Compiler
 			state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropOffText.Text[i] = StringProcess.ReadString(reader);
+				button.PropOffText.Text[i] = StringProcess.ReadString(reader);
 			}
-			obj.PropOffText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOffText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOffText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOffText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 
 			state = reader.ReadInt32();
 			for(int i=0;i<state;i++)
 			{
-				obj.PropOnText.Text[i] = StringProcess.ReadString(reader);
+				button.PropOnText.Text[i] = StringProcess.ReadString(reader);
 			}
-			obj.PropOnText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOnText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOnText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOnText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 
@@ -99,48 +99,48 @@ namespace Vallera.DalmeRio.Compiler
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
-			obj.PropOffPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
-			obj.PropOffPicture.SizeMode = (SizeModes)reader.ReadInt32();
-			obj.PropOffPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());			
-			obj.PropOffPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
+			button.PropOffPicture.SizeMode = (SizeModes)reader.ReadInt32();
+			button.PropOffPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());			
+			button.PropOffPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
 
-			obj.PropOnPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
-			obj.PropOnPicture.SizeMode = (SizeModes)reader.ReadInt32();
-			obj.PropOnPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());
-			obj.PropOnPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
+			button.PropOnPicture.SizeMode = (SizeModes)reader.ReadInt32();
+			button.PropOnPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOnPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
 
 			string fontName = StringProcess.ReadString(reader);
 			float emSize = reader.ReadSingle();
 			FontStyle fontStyle = DataConvert.IntToFontStyle(reader.ReadInt32());
-			obj.PropFonts.SetAllFont( new Font(fontName,emSize,fontStyle) );
+			button.PropFonts.SetAllFont( new Font(fontName,emSize,fontStyle) );
 				
 			//------------------------------------------------
 			// 陰影
 			//------------------------------------------------	
-			obj.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
-			obj.PropShadow.ShadowColor = DataConvert.IntToColor( reader.ReadInt32() );
-			obj.PropShadow.Offset_X = reader.ReadInt32();
-			obj.PropShadow.Offset_Y = reader.ReadInt32();
+			button.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
+			button.PropShadow.ShadowColor = DataConvert.IntToColor( reader.ReadInt32() );
+			button.PropShadow.Offset_X = reader.ReadInt32();
+			button.PropShadow.Offset_Y = reader.ReadInt32();
 			reader.ReadInt32();
 
 			//--------------------------------------------
 			// 讀取密碼權限
 			//--------------------------------------------	
-			obj.PropAuthority = reader.ReadInt32();		
+			button.PropAuthority = reader.ReadInt32();		
 		
 			//--------------------------------------------
 			// Function
 			//--------------------------------------------
 			Prop_ButtonFunction btFuc = new Prop_ButtonFunction();
 			btFuc.FunctionCode = function;
-			btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(obj,function);
-			obj.PropFunctions.Add(btFuc);
+			btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(button,function);
+			button.PropFunctions.Add(btFuc);
 			// The function reads its own trailing data from the same stream, so it has to be
 			// created and called last.
-			btFuc.Function.Uncompiler(1001,obj,ds,stream);			
+			btFuc.Function.Uncompiler(1001,button,ds,stream);			
 		}
 
 		/// <summary>
@@ -152,29 +152,29 @@ namespace Vallera.DalmeRio.Compiler
 			DataTable picTable = ds.Tables["PictureTable"];
 			BinaryReader reader = new BinaryReader(stream);
 
-			SF_FunctionButton obj = c as SF_FunctionButton;
+			SF_FunctionButton button = c as SF_FunctionButton;
 
 			//--------------------------------------------
 			// Surface
 			//--------------------------------------------
-			obj.PropSurface.SurfaceType = reader.ReadInt32();
+			button.PropSurface.SurfaceType = reader.ReadInt32();
 			Vallera.DalmeRio.Component.Functions function;
 
 			int state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropSurface.OffColor[i] = DataConvert.IntToColor(reader.ReadInt32());
+				button.PropSurface.OffColor[i] = DataConvert.IntToColor(reader.ReadInt32());
 			}
 
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropSurface.OnColor[i] = DataConvert.IntToColor(reader.ReadInt32());
+				button.PropSurface.OnColor[i] = DataConvert.IntToColor(reader.ReadInt32());
 			}
 
 			//--------------------------------------------
 			// Shap
 			//--------------------------------------------
-			obj.PropFonts.Align = DataConvert.IntToAlign( reader.ReadInt32() );
+			button.PropFonts.Align = DataConvert.IntToAlign( reader.ReadInt32() );
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
@@ -187,22 +187,22 @@ namespace Vallera.DalmeRio.Compiler
 			state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropOffText.Text[i] = StringProcess.ReadString(reader);
+				button.PropOffText.Text[i] = StringProcess.ReadString(reader);
 			}
-			obj.PropOffText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOffText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOffText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOffText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 
 			state = reader.ReadInt32();
 			for(int i=0;i<state;i++)
 			{
-				obj.PropOnText.Text[i] = StringProcess.ReadString(reader);
+				button.PropOnText.Text[i] = StringProcess.ReadString(reader);
 			}
-			obj.PropOnText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOnText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOnText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOnText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 
@@ -212,37 +212,37 @@ namespace Vallera.DalmeRio.Compiler
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
-		    obj.PropOffPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
-			obj.PropOffPicture.SizeMode = (SizeModes)reader.ReadInt32();
-			obj.PropOffPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());			
-			obj.PropOffPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
+		    button.PropOffPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
+			button.PropOffPicture.SizeMode = (SizeModes)reader.ReadInt32();
+			button.PropOffPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());			
+			button.PropOffPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
 
-			obj.PropOnPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
-			obj.PropOnPicture.SizeMode = (SizeModes)reader.ReadInt32();
-			obj.PropOnPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());
-			obj.PropOnPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
+			button.PropOnPicture.SizeMode = (SizeModes)reader.ReadInt32();
+			button.PropOnPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOnPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
 
 			string fontName = StringProcess.ReadString(reader);
 			float emSize = reader.ReadSingle();
 			FontStyle fontStyle = DataConvert.IntToFontStyle(reader.ReadInt32());
-			obj.PropFonts.SetAllFont( new Font(fontName,emSize,fontStyle) );
+			button.PropFonts.SetAllFont( new Font(fontName,emSize,fontStyle) );
 
 			//------------------------------------------------
 			// 陰影
 			//------------------------------------------------	
-			obj.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
-			obj.PropShadow.ShadowColor = DataConvert.IntToColor( reader.ReadInt32() );
-			obj.PropShadow.Offset_X = reader.ReadInt32();
-			obj.PropShadow.Offset_Y = reader.ReadInt32();
+			button.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
+			button.PropShadow.ShadowColor = DataConvert.IntToColor( reader.ReadInt32() );
+			button.PropShadow.Offset_X = reader.ReadInt32();
+			button.PropShadow.Offset_Y = reader.ReadInt32();
 			reader.ReadInt32();
 
 			//--------------------------------------------
 			// 讀取密碼權限
 			//--------------------------------------------	
-			obj.PropAuthority = reader.ReadInt32();		
+			button.PropAuthority = reader.ReadInt32();		
 		
 			//--------------------------------------------
 			// Function
@@ -255,10 +255,10 @@ namespace Vallera.DalmeRio.Compiler
 				function = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
 				Prop_ButtonFunction btFuc = new Prop_ButtonFunction();
 				btFuc.FunctionCode = function;
-				btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(obj,function);
+				btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(button,function);
 
-				obj.PropFunctions.Add(btFuc);
-				btFuc.Function.Uncompiler(version,obj,ds,stream);
+				button.PropFunctions.Add(btFuc);
+				btFuc.Function.Uncompiler(version,button,ds,stream);
 			}
 
 			//--------------------------------------------
@@ -266,8 +266,8 @@ namespace Vallera.DalmeRio.Compiler
 			//--------------------------------------------	
 			if(version >= 1004)
 			{
-				obj.PropEventTable.GetEvent("MouseDown").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);
-				obj.PropEventTable.GetEvent("MouseUp").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);		
+				button.PropEventTable.GetEvent("MouseDown").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);
+				button.PropEventTable.GetEvent("MouseUp").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);		
 			}	
 			
 			// From 1006 on, two more macro blocks follow; they are read only to move the stream
@@ -289,29 +289,29 @@ namespace Vallera.DalmeRio.Compiler
 			DataTable picTable = ds.Tables["PictureTable"];
 			BinaryReader reader = new BinaryReader(stream);
 
-			SF_FunctionButton obj = c as SF_FunctionButton;
+			SF_FunctionButton button = c as SF_FunctionButton;
 
 			//--------------------------------------------
 			// Surface
 			//--------------------------------------------
-			obj.PropSurface.SurfaceType = reader.ReadInt32();
+			button.PropSurface.SurfaceType = reader.ReadInt32();
 			Vallera.DalmeRio.Component.Functions function;
 
 			int state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropSurface.OffColor[i] = DataConvert.IntToColor(reader.ReadInt32());
+				button.PropSurface.OffColor[i] = DataConvert.IntToColor(reader.ReadInt32());
 			}
 
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropSurface.OnColor[i] = DataConvert.IntToColor(reader.ReadInt32());
+				button.PropSurface.OnColor[i] = DataConvert.IntToColor(reader.ReadInt32());
 			}
 
 			//--------------------------------------------
 			// Shap
 			//--------------------------------------------
-			obj.PropFonts.Align = DataConvert.IntToAlign( reader.ReadInt32() );
+			button.PropFonts.Align = DataConvert.IntToAlign( reader.ReadInt32() );
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
@@ -324,11 +324,11 @@ namespace Vallera.DalmeRio.Compiler
 			state = reader.ReadInt32();
 			for (int i = 0; i < state; i++) 
 			{
-				obj.PropOffText.Text[i] = StringProcess.ReadString(reader);
+				button.PropOffText.Text[i] = StringProcess.ReadString(reader);
 			}
-			obj.PropOffText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOffText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOffText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOffText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOffText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
@@ -337,11 +337,11 @@ namespace Vallera.DalmeRio.Compiler
 			state = reader.ReadInt32();
 			for(int i=0;i<state;i++)
 			{
-				obj.PropOnText.Text[i] = StringProcess.ReadString(reader);
+				button.PropOnText.Text[i] = StringProcess.ReadString(reader);
 			}
-			obj.PropOnText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOnText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-			obj.PropOnText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOnText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnText.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 
@@ -353,20 +353,20 @@ namespace Vallera.DalmeRio.Compiler
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
-		    obj.PropOffPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
-			obj.PropOffPicture.SizeMode = (SizeModes)reader.ReadInt32();
-			obj.PropOffPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());			
-			obj.PropOffPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
+		    button.PropOffPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
+			button.PropOffPicture.SizeMode = (SizeModes)reader.ReadInt32();
+			button.PropOffPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());			
+			button.PropOffPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
 			reader.ReadInt32();
 
-			obj.PropOnPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
-			obj.PropOnPicture.SizeMode = (SizeModes)reader.ReadInt32();
-			obj.PropOnPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());
-			obj.PropOnPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
+			button.PropOnPicture.ImageID = UncompilerHelper.GetImage( reader.ReadInt32(),ds);
+			button.PropOnPicture.SizeMode = (SizeModes)reader.ReadInt32();
+			button.PropOnPicture.UseTransparent = Convert.ToBoolean(reader.ReadInt32());
+			button.PropOnPicture.TransparentColor = DataConvert.IntToColor(reader.ReadInt32());
 
 			//---------------------------------------------
 			// Text Properties : font, padding
@@ -374,21 +374,21 @@ namespace Vallera.DalmeRio.Compiler
 			reader.ReadInt32(); //TextPadding,int
 			reader.ReadInt32(); //TextPaddingPercent,int
 
-			UncompilerHelper.ReadMultiFont(reader, obj.PropFonts);
+			UncompilerHelper.ReadMultiFont(reader, button.PropFonts);
 
 			//------------------------------------------------
 			// 陰影
 			//------------------------------------------------	
-			obj.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
-			obj.PropShadow.ShadowColor = DataConvert.IntToColor( reader.ReadInt32() );
-			obj.PropShadow.Offset_X = reader.ReadInt32();
-			obj.PropShadow.Offset_Y = reader.ReadInt32();
+			button.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
+			button.PropShadow.ShadowColor = DataConvert.IntToColor( reader.ReadInt32() );
+			button.PropShadow.Offset_X = reader.ReadInt32();
+			button.PropShadow.Offset_Y = reader.ReadInt32();
 			reader.ReadInt32();
 
 			//--------------------------------------------
 			// 讀取密碼權限
 			//--------------------------------------------	
-			obj.PropAuthority = reader.ReadInt32();		
+			button.PropAuthority = reader.ReadInt32();		
 		
 			//--------------------------------------------
 			// Function
@@ -399,16 +399,16 @@ namespace Vallera.DalmeRio.Compiler
 				function = (Vallera.DalmeRio.Component.Functions)reader.ReadInt32();
 				Prop_ButtonFunction btFuc = new Prop_ButtonFunction();
 				btFuc.FunctionCode = function;
-				btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(obj,function);
-				obj.PropFunctions.Add(btFuc);
-				btFuc.Function.Uncompiler(version,obj,ds,stream);
+				btFuc.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(button,function);
+				button.PropFunctions.Add(btFuc);
+				btFuc.Function.Uncompiler(version,button,ds,stream);
 			}
 
 			//--------------------------------------------
 			// Function
 			//--------------------------------------------	
-			obj.PropEventTable.GetEvent("MouseDown").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);
-			obj.PropEventTable.GetEvent("MouseUp").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);			
+			button.PropEventTable.GetEvent("MouseDown").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);
+			button.PropEventTable.GetEvent("MouseUp").MacroCode = UncompilerHelper.ReadMacroData(reader,ds);			
 			UncompilerHelper.ReadMacroData(reader,ds);
 			UncompilerHelper.ReadMacroData(reader,ds);
 		}
@@ -418,8 +418,8 @@ namespace Vallera.DalmeRio.Compiler
 		#region Protected Method
 		protected override BaseComponent OnCreateComponent()
 		{
-			SF_FunctionButton obj = new SF_FunctionButton();
-			return obj;
+			SF_FunctionButton button = new SF_FunctionButton();
+			return button;
 		}
 
 		/// <summary>
@@ -454,9 +454,9 @@ namespace Vallera.DalmeRio.Compiler
 		{
 			base.InitialCorelation (project, component);
 
-			SF_FunctionButton obj = component as SF_FunctionButton;
+			SF_FunctionButton button = component as SF_FunctionButton;
 
-			foreach (Prop_ButtonFunction function in obj.PropFunctions)
+			foreach (Prop_ButtonFunction function in button.PropFunctions)
 			{	
 				function.Function.UncompilerInitialCorelation(project);
 			}
