@@ -25,7 +25,7 @@ namespace Vallera.DalmeRio.Compiler
 
 		public override void Compiler(Component.BaseComponent c,DataSet resData,Stream stream)
 		{
-			Vallera.DalmeRio.Component.SF_JogButton obj=(Vallera.DalmeRio.Component.SF_JogButton)c;
+			Vallera.DalmeRio.Component.SF_JogButton jogButton=(Vallera.DalmeRio.Component.SF_JogButton)c;
 			base.Compiler (c, resData, stream);
 			BinaryWriter os=new BinaryWriter(stream);
 
@@ -33,17 +33,17 @@ namespace Vallera.DalmeRio.Compiler
 	
 			// OFF colours come before ON colours, three of each, and the count 3 written first
 			// must match both loops.
-			os.Write(obj.PropSurface.SurfaceType);	
+			os.Write(jogButton.PropSurface.SurfaceType);	
 			os.Write(3);
 			for(int t=0;t<3;t++)
 			{
-			   os.Write(DataConvert.ColorToInt(obj.PropSurface.OffColor[t]));
+			   os.Write(DataConvert.ColorToInt(jogButton.PropSurface.OffColor[t]));
 			}
 			for(int t=0;t<3;t++)
 			{
-				os.Write(DataConvert.ColorToInt(obj.PropSurface.OnColor[t]));
+				os.Write(DataConvert.ColorToInt(jogButton.PropSurface.OnColor[t]));
 			}	
-			os.Write(DataConvert.AlignToInt(obj.PropFonts.Align));
+			os.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
 
 
 			//LanguageTable
@@ -62,7 +62,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				oi=(int)r["OriginalIndex"];
 				ei=(int)r["Index"];
-				gs[ei]=obj.PropOffText.Text[oi];
+				gs[ei]=jogButton.PropOffText.Text[oi];
 			}
 			// An empty language table writes a count of zero and no strings.
 			for(int g=0;g<gs.Length;g++)
@@ -70,12 +70,12 @@ namespace Vallera.DalmeRio.Compiler
 				StringProcess.WriteString(os,gs[g]);
 			}
 			
-			os.Write(DataConvert.ColorToInt(obj.PropOffText.ForeColor));
-			os.Write(DataConvert.ColorToInt(obj.PropOffText.BackColor));
-			os.Write(Convert.ToInt32(obj.PropOffText.BackTransparent));
+			os.Write(DataConvert.ColorToInt(jogButton.PropOffText.ForeColor));
+			os.Write(DataConvert.ColorToInt(jogButton.PropOffText.BackColor));
+			os.Write(Convert.ToInt32(jogButton.PropOffText.BackTransparent));
 			os.Write(0);	//字型編號
 						
-			os.Write(DataConvert.AlignToInt(obj.PropFonts.Align));
+			os.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
 
 			//ON 的字	
 			//LanguageTable
@@ -88,19 +88,19 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				oi=(int)r["OriginalIndex"];
 				ei=(int)r["Index"];
-				gs[ei]=obj.PropOnText.Text[oi];
+				gs[ei]=jogButton.PropOnText.Text[oi];
 			}
 			for(int g=0;g<gs.Length;g++)
 			{
 				StringProcess.WriteString(os,gs[g]);
 			}
 			
-			os.Write(DataConvert.ColorToInt(obj.PropOnText.ForeColor));
-			os.Write(DataConvert.ColorToInt(obj.PropOnText.BackColor));
-			os.Write(Convert.ToInt32(obj.PropOnText.BackTransparent));
+			os.Write(DataConvert.ColorToInt(jogButton.PropOnText.ForeColor));
+			os.Write(DataConvert.ColorToInt(jogButton.PropOnText.BackColor));
+			os.Write(Convert.ToInt32(jogButton.PropOnText.BackTransparent));
 			os.Write(0);	//字型編號
 						
-			os.Write(DataConvert.AlignToInt(obj.PropFonts.Align));
+			os.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
 
 			//OFF 的圖
 			os.Write(1);
@@ -109,15 +109,15 @@ namespace Vallera.DalmeRio.Compiler
 			os.Write(0);
 			os.Write(1);	//圖形的個數
 			//Picture
-			Vallera.DalmeRio.Component.BaseComponent bComponent = (Vallera.DalmeRio.Component.BaseComponent)obj;
+			Vallera.DalmeRio.Component.BaseComponent bComponent = (Vallera.DalmeRio.Component.BaseComponent)jogButton;
 			// Registers the image in resData and writes the index it returns, so the same image
 			// used by several buttons is stored under one index.
-			os.Write(CompilerHelper.AddImage(bComponent, obj.PropOffPicture.ImageID, resData));
-			os.Write((int)obj.PropOffPicture.SizeMode);
-			os.Write(Convert.ToInt32(obj.PropOffPicture.UseTransparent));
+			os.Write(CompilerHelper.AddImage(bComponent, jogButton.PropOffPicture.ImageID, resData));
+			os.Write((int)jogButton.PropOffPicture.SizeMode);
+			os.Write(Convert.ToInt32(jogButton.PropOffPicture.UseTransparent));
 			// The transparent colour is converted to the panel's colour depth before writing, so
 			// it matches the converted image pixels.
-			Color trans=ImageProcess.ColorConvert(obj.PropOffPicture.TransparentColor,obj.ColorType);
+			Color trans=ImageProcess.ColorConvert(jogButton.PropOffPicture.TransparentColor,jogButton.ColorType);
 			os.Write(DataConvert.ColorToInt(trans));
 			os.Write(0);		//版面配置
 			os.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
@@ -127,54 +127,54 @@ namespace Vallera.DalmeRio.Compiler
 			os.Write(1);
 			os.Write(1);	//圖形的個數
 			//Picture
-			os.Write(CompilerHelper.AddImage(bComponent, obj.PropOnPicture.ImageID, resData));
-			os.Write((int)obj.PropOnPicture.SizeMode);
-			os.Write(Convert.ToInt32(obj.PropOnPicture.UseTransparent));
-			trans=ImageProcess.ColorConvert(obj.PropOnPicture.TransparentColor,obj.ColorType);
+			os.Write(CompilerHelper.AddImage(bComponent, jogButton.PropOnPicture.ImageID, resData));
+			os.Write((int)jogButton.PropOnPicture.SizeMode);
+			os.Write(Convert.ToInt32(jogButton.PropOnPicture.UseTransparent));
+			trans=ImageProcess.ColorConvert(jogButton.PropOnPicture.TransparentColor,jogButton.ColorType);
 			os.Write(DataConvert.ColorToInt(trans));
 			os.Write(0);		//版面配置
 			os.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
 
-			CompilerHelper.WriterMultiFont(os,resData,obj.PropFonts);
-			os.Write(Convert.ToInt32(obj.PropShadow.IsUse));
-			os.Write(DataConvert.ColorToInt(obj.PropShadow.ShadowColor));
-			os.Write(obj.PropShadow.Offset_X);
-			os.Write(obj.PropShadow.Offset_Y);
+			CompilerHelper.WriterMultiFont(os,resData,jogButton.PropFonts);
+			os.Write(Convert.ToInt32(jogButton.PropShadow.IsUse));
+			os.Write(DataConvert.ColorToInt(jogButton.PropShadow.ShadowColor));
+			os.Write(jogButton.PropShadow.Offset_X);
+			os.Write(jogButton.PropShadow.Offset_Y);
 	
-			os.Write(obj.PropAuthority);
+			os.Write(jogButton.PropAuthority);
 
 			// The write tag's data type decides how the limit and interval are encoded below, so
 			// both must be read with the same type on the panel.
-			DataTypes writeType=DataConvert.GetVarDataType(obj.PropFunction.PropWriteTag.ID,resData);	
-			os.Write((int)obj.PropFunction.IncreaseMode);
-			os.Write(DataConvert.VarGuidToInt(obj.PropFunction.PropWriteTag.ID,resData));	
-			os.Write(DataConvert.VarGuidToInt(obj.PropFunction.PropReadTag.ID,resData));		
-			os.Write(obj.PropFunction.LimitType);
+			DataTypes writeType=DataConvert.GetVarDataType(jogButton.PropFunction.PropWriteTag.ID,resData);	
+			os.Write((int)jogButton.PropFunction.IncreaseMode);
+			os.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.PropWriteTag.ID,resData));	
+			os.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.PropReadTag.ID,resData));		
+			os.Write(jogButton.PropFunction.LimitType);
 			// A constant limit is written inline; otherwise only the limit tag's index is written.
-			if(obj.PropFunction.LimitType==(int)Vallera.DalmeRio.Component.DataSourceType.Constant)
+			if(jogButton.PropFunction.LimitType==(int)Vallera.DalmeRio.Component.DataSourceType.Constant)
 			{//常數
-				this.WriterConstant (os, writeType, obj.PropFunction.Limit);
+				this.WriterConstant (os, writeType, jogButton.PropFunction.Limit);
 			}
 			else
 			{//記憶體位址
-				os.Write(DataConvert.VarGuidToInt(obj.PropFunction.LimitTag.ID,resData));
+				os.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.LimitTag.ID,resData));
 			}
 			// Float tags get a 4-byte float interval; every other type gets a 4-byte integer,
 			// which rounds a fractional interval.
 			if(writeType==DataTypes.Float)
 			{
-				os.Write(Convert.ToSingle(obj.PropFunction.Interval));
+				os.Write(Convert.ToSingle(jogButton.PropFunction.Interval));
 			}
 			else
 			{
-				os.Write(Convert.ToInt32(obj.PropFunction.Interval));
+				os.Write(Convert.ToInt32(jogButton.PropFunction.Interval));
 			}
-			os.Write(obj.PropFunction.Timer1);
-			os.Write(obj.PropFunction.Timer2);
+			os.Write(jogButton.PropFunction.Timer1);
+			os.Write(jogButton.PropFunction.Timer2);
 
 			// MouseDown macro is written before MouseUp; the reader expects this order.
-			CompilerHelper.WriterMacroData(obj.PropEventTable.GetEvent("MouseDown").MacroCode,os,resData);
-			CompilerHelper.WriterMacroData(obj.PropEventTable.GetEvent("MouseUp").MacroCode,os,resData);   
+			CompilerHelper.WriterMacroData(jogButton.PropEventTable.GetEvent("MouseDown").MacroCode,os,resData);
+			CompilerHelper.WriterMacroData(jogButton.PropEventTable.GetEvent("MouseUp").MacroCode,os,resData);   
 		}
 		/// <summary>
 		/// Writes a constant clamped to the range of the target type, always as 4 bytes. Signed
