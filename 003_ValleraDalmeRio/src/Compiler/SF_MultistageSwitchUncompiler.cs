@@ -31,91 +31,91 @@ namespace Vallera.DalmeRio.Compiler
 		private void Uncompiler_1001(int version,IProject project,BaseComponent c,DataSet ds,Stream stream)
 		{
 			DataTable dtbl= ds.Tables["PictureTable"];
-			BinaryReader b=new BinaryReader(stream);
+			BinaryReader reader=new BinaryReader(stream);
 			SF_MultistageSwitch ctrl=c as SF_MultistageSwitch;
 
 			// Read first here but applied only at the end: 10 selects Value mode, anything else
 			// LSB.
-			int switchType=b.ReadInt32();
-			ctrl.PropSurface.SurfaceType=b.ReadInt32();
-			int i=b.ReadInt32();
+			int switchType=reader.ReadInt32();
+			ctrl.PropSurface.SurfaceType=reader.ReadInt32();
+			int i=reader.ReadInt32();
 			for (int j=0;j<i;j++)
 			{
-				ctrl.PropSurface.OffColor[j]=DataConvert.IntToColor(b.ReadInt32());
+				ctrl.PropSurface.OffColor[j]=DataConvert.IntToColor(reader.ReadInt32());
 			}
 			for (int j=0;j<i;j++)
 			{
-				ctrl.PropSurface.OnColor[j]=DataConvert.IntToColor(b.ReadInt32());
+				ctrl.PropSurface.OnColor[j]=DataConvert.IntToColor(reader.ReadInt32());
 			}
-			ctrl.PropFonts.Align=DataConvert.IntToAlign(b.ReadInt32());
-			int t=b.ReadInt32();
+			ctrl.PropFonts.Align=DataConvert.IntToAlign(reader.ReadInt32());
+			int t=reader.ReadInt32();
 			ctrl.PropReadTag.ID=this.GetTagGuid(t,ds);
 			ctrl.PropReadTag.Name=this.GetTagName(t,ds);
 			// Result unused; the call is kept as it stands.
 			this.GetTagType(t,ds);
-			ctrl.PropState.StateFormat=(StateFormats)b.ReadInt32();
-			int n=b.ReadInt32();
+			ctrl.PropState.StateFormat=(StateFormats)reader.ReadInt32();
+			int n=reader.ReadInt32();
 			ctrl.PropState.States.Clear();
 			for (int j=0;j<n;j++)
 			{
 				Prop_StateItem_2 states=new Prop_StateItem_2();
-				states.MinValue=b.ReadUInt32();
-				states.MaxValue=b.ReadUInt32();
-				i=b.ReadInt32();
+				states.MinValue=reader.ReadUInt32();
+				states.MaxValue=reader.ReadUInt32();
+				i=reader.ReadInt32();
 				for (int k=0;k<i;k++)
 				{
-					states.Text.Text[k]=Vallera.DalmeRio.StringProcess.ReadString(b);
+					states.Text.Text[k]=Vallera.DalmeRio.StringProcess.ReadString(reader);
 				}
-				states.Text.ForeColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-				states.Text.BackColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-				states.Text.BackTransparent=Convert.ToBoolean(b.ReadInt32());
+				states.Text.ForeColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
+				states.Text.BackColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
+				states.Text.BackTransparent=Convert.ToBoolean(reader.ReadInt32());
 				states.Speed=GlistenSpeed.Slow;
 				states.TextAlign=ContentAlignment.MiddleCenter;
 				ctrl.PropState.States.Add(states);
 			}
 			// Skipped fields; they must still be read to keep the stream in step.
-			b.ReadInt32();
-			b.ReadInt32();//flag信息
+			reader.ReadInt32();
+			reader.ReadInt32();//flag信息
 			// The second pass covers the same n states as the text pass, by index, and fills in
 			// their image settings; the min and max read here replace the ones read in the text
 			// pass.
 			for(int j=0;j<n;j++)
 			{
 				Prop_StateItem_2 state=(Prop_StateItem_2)ctrl.PropState.States[j];
-				state.MinValue=b.ReadUInt32();
-				state.MaxValue=b.ReadUInt32();
-				i=b.ReadInt32();
+				state.MinValue=reader.ReadUInt32();
+				state.MaxValue=reader.ReadUInt32();
+				i=reader.ReadInt32();
 				for (int k=0;k<i;k++)
 				{
-					state.Image.ImageID[k]=UncompilerHelper.GetImage(b.ReadInt32(),ds);
+					state.Image.ImageID[k]=UncompilerHelper.GetImage(reader.ReadInt32(),ds);
 				}
-				state.Image.SizeMode=(SizeModes)b.ReadInt32();
-				state.Image.UseTransparent=Convert.ToBoolean(b.ReadInt32());
-				state.Image.TransparentColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
+				state.Image.SizeMode=(SizeModes)reader.ReadInt32();
+				state.Image.UseTransparent=Convert.ToBoolean(reader.ReadInt32());
+				state.Image.TransparentColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
 				state.Speed=GlistenSpeed.Slow;
 				state.ImageAlign=ContentAlignment.MiddleCenter;
 			}
-			string s=Vallera.DalmeRio.StringProcess.ReadString(b);
-			float pt=b.ReadSingle();
-			FontStyle fs=DataConvert.IntToFontStyle(b.ReadInt32());
+			string s=Vallera.DalmeRio.StringProcess.ReadString(reader);
+			float pt=reader.ReadSingle();
+			FontStyle fs=DataConvert.IntToFontStyle(reader.ReadInt32());
 			ctrl.PropFonts.SetAllFont(new System.Drawing.Font(s,pt,fs));
-			ctrl.PropShadow.IsUse=Convert.ToBoolean(b.ReadInt32());
-			ctrl.PropShadow.ShadowColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-			ctrl.PropShadow.Offset_X=b.ReadInt32();
-			ctrl.PropShadow.Offset_Y=b.ReadInt32();
-			b.ReadInt32();
-			ctrl.PropAuthority=b.ReadInt32();
-			b.ReadInt32();//watch...
+			ctrl.PropShadow.IsUse=Convert.ToBoolean(reader.ReadInt32());
+			ctrl.PropShadow.ShadowColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
+			ctrl.PropShadow.Offset_X=reader.ReadInt32();
+			ctrl.PropShadow.Offset_Y=reader.ReadInt32();
+			reader.ReadInt32();
+			ctrl.PropAuthority=reader.ReadInt32();
+			reader.ReadInt32();//watch...
 			// The read tag is read a second time here and replaces the one read above.
-			t=b.ReadInt32();
+			t=reader.ReadInt32();
 			ctrl.PropWriteTag.ID=this.GetTagGuid(t,ds);
 			ctrl.PropWriteTag.Name=this.GetTagName(t,ds);
-			t=b.ReadInt32();
+			t=reader.ReadInt32();
 			ctrl.PropReadTag.ID=this.GetTagGuid(t,ds);
 			ctrl.PropReadTag.Name=this.GetTagName(t,ds);
-			ctrl.PropMultistage.StateCount=b.ReadInt32();
-			ctrl.PropMultistage.StateOrder=(StateOrder)b.ReadInt32();
-			ctrl.PropMultistage.UseCyclle=Convert.ToBoolean(b.ReadInt32());
+			ctrl.PropMultistage.StateCount=reader.ReadInt32();
+			ctrl.PropMultistage.StateOrder=(StateOrder)reader.ReadInt32();
+			ctrl.PropMultistage.UseCyclle=Convert.ToBoolean(reader.ReadInt32());
 			if(switchType==10)
 			{
 				ctrl.PropSwitchType=MultistageType.Value;
@@ -132,52 +132,52 @@ namespace Vallera.DalmeRio.Compiler
 		private void Uncompiler_1002_1007(int version,IProject project,BaseComponent c,DataSet ds,Stream stream)
 		{
 			DataTable dtbl= ds.Tables["PictureTable"];
-			BinaryReader b=new BinaryReader(stream);
+			BinaryReader reader=new BinaryReader(stream);
 			SF_MultistageSwitch ctrl=c as SF_MultistageSwitch;
-			ctrl.PropSurface.SurfaceType=b.ReadInt32();
-			int i=b.ReadInt32();
+			ctrl.PropSurface.SurfaceType=reader.ReadInt32();
+			int i=reader.ReadInt32();
 			int j;
 			for (j=0;j<i;j++)
 			{
-				ctrl.PropSurface.OffColor[j]=DataConvert.IntToColor(b.ReadInt32());
+				ctrl.PropSurface.OffColor[j]=DataConvert.IntToColor(reader.ReadInt32());
 			}
 			for (j=0;j<i;j++)
 			{
-				ctrl.PropSurface.OnColor[j]=DataConvert.IntToColor(b.ReadInt32());
+				ctrl.PropSurface.OnColor[j]=DataConvert.IntToColor(reader.ReadInt32());
 			}
-			ctrl.PropFonts.Align=DataConvert.IntToAlign(b.ReadInt32());
+			ctrl.PropFonts.Align=DataConvert.IntToAlign(reader.ReadInt32());
 
 
-			int t=b.ReadInt32();//tag
+			int t=reader.ReadInt32();//tag
 			ctrl.PropReadTag.ID=this.GetTagGuid(t,ds);
 			ctrl.PropReadTag.Name=this.GetTagName(t,ds);
 			this.GetTagType(t,ds);
 
 
-			ctrl.PropState.StateFormat=(StateFormats)b.ReadInt32();
-			int n=b.ReadInt32();
+			ctrl.PropState.StateFormat=(StateFormats)reader.ReadInt32();
+			int n=reader.ReadInt32();
 			ctrl.PropState.States.Clear();
 			for (j=0;j<n;j++)
 			{
 				Prop_StateItem_2 states=new Prop_StateItem_2();
 
-				states.MinValue=b.ReadUInt32();
-				states.MaxValue=b.ReadUInt32();
+				states.MinValue=reader.ReadUInt32();
+				states.MaxValue=reader.ReadUInt32();
 
-				i=b.ReadInt32();
+				i=reader.ReadInt32();
 				for (int k=0;k<i;k++)
 				{
-					states.Text.Text[k]=Vallera.DalmeRio.StringProcess.ReadString(b);
+					states.Text.Text[k]=Vallera.DalmeRio.StringProcess.ReadString(reader);
 				}
-				states.Text.ForeColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-				states.Text.BackColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-				states.Text.BackTransparent=Convert.ToBoolean(b.ReadInt32());
+				states.Text.ForeColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
+				states.Text.BackColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
+				states.Text.BackTransparent=Convert.ToBoolean(reader.ReadInt32());
 				// Versions before 1007 store no blink speed or alignment, so fixed defaults are
 				// used.
 				if(version>=1007)
 				{
-					states.Speed=(GlistenSpeed)b.ReadInt32();
-					states.TextAlign=DataConvert.IntToAlign(b.ReadInt32());
+					states.Speed=(GlistenSpeed)reader.ReadInt32();
+					states.TextAlign=DataConvert.IntToAlign(reader.ReadInt32());
 				}
 				else
 				{
@@ -189,29 +189,29 @@ namespace Vallera.DalmeRio.Compiler
 
 
 			//flag
-			b.ReadInt32();
-			b.ReadInt32();
+			reader.ReadInt32();
+			reader.ReadInt32();
 
 			
 			for(j=0;j<n;j++)
 			{
 				Prop_StateItem_2 state=(Prop_StateItem_2)ctrl.PropState.States[j];
-				state.MinValue=b.ReadUInt32();
-				state.MaxValue=b.ReadUInt32();
+				state.MinValue=reader.ReadUInt32();
+				state.MaxValue=reader.ReadUInt32();
 
 
-				i=b.ReadInt32();
+				i=reader.ReadInt32();
 				for (int k=0;k<i;k++)
 				{
-					state.Image.ImageID[k]=UncompilerHelper.GetImage(b.ReadInt32(),ds);
+					state.Image.ImageID[k]=UncompilerHelper.GetImage(reader.ReadInt32(),ds);
 				}
-				state.Image.SizeMode=(SizeModes)b.ReadInt32();
-				state.Image.UseTransparent=Convert.ToBoolean(b.ReadInt32());
-				state.Image.TransparentColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
+				state.Image.SizeMode=(SizeModes)reader.ReadInt32();
+				state.Image.UseTransparent=Convert.ToBoolean(reader.ReadInt32());
+				state.Image.TransparentColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
 				if(version>=1007)
 				{
-					state.Speed=(GlistenSpeed)b.ReadInt32();
-					state.ImageAlign=DataConvert.IntToAlign(b.ReadInt32());
+					state.Speed=(GlistenSpeed)reader.ReadInt32();
+					state.ImageAlign=DataConvert.IntToAlign(reader.ReadInt32());
 				}
 				else
 				{
@@ -224,33 +224,33 @@ namespace Vallera.DalmeRio.Compiler
 			// all.
 			if(version<1007)
 			{
-				string s=Vallera.DalmeRio.StringProcess.ReadString(b);
-				float pt=b.ReadSingle();
-				FontStyle fs=DataConvert.IntToFontStyle(b.ReadInt32());
+				string s=Vallera.DalmeRio.StringProcess.ReadString(reader);
+				float pt=reader.ReadSingle();
+				FontStyle fs=DataConvert.IntToFontStyle(reader.ReadInt32());
 				ctrl.PropFonts.SetAllFont(new System.Drawing.Font(s,pt,fs));
 			}
 			else
 			{
-				UncompilerHelper.ReadMultiFont(b,ctrl.PropFonts);
+				UncompilerHelper.ReadMultiFont(reader,ctrl.PropFonts);
 			}
-			ctrl.PropShadow.IsUse=Convert.ToBoolean(b.ReadInt32());
-			ctrl.PropShadow.ShadowColor=Vallera.DalmeRio.DataConvert.IntToColor(b.ReadInt32());
-			ctrl.PropShadow.Offset_X=b.ReadInt32();
-			ctrl.PropShadow.Offset_Y=b.ReadInt32();
-			b.ReadInt32();
-			ctrl.PropAuthority=b.ReadInt32();
-			b.ReadInt32();//watch...
-			b.ReadInt32();//watch...
-			b.ReadInt32();
-			t=b.ReadInt32();
+			ctrl.PropShadow.IsUse=Convert.ToBoolean(reader.ReadInt32());
+			ctrl.PropShadow.ShadowColor=Vallera.DalmeRio.DataConvert.IntToColor(reader.ReadInt32());
+			ctrl.PropShadow.Offset_X=reader.ReadInt32();
+			ctrl.PropShadow.Offset_Y=reader.ReadInt32();
+			reader.ReadInt32();
+			ctrl.PropAuthority=reader.ReadInt32();
+			reader.ReadInt32();//watch...
+			reader.ReadInt32();//watch...
+			reader.ReadInt32();
+			t=reader.ReadInt32();
 			ctrl.PropWriteTag.ID=this.GetTagGuid(t,ds);
 			ctrl.PropWriteTag.Name=this.GetTagName(t,ds);
-			t=b.ReadInt32();
+			t=reader.ReadInt32();
 			ctrl.PropReadTag.ID=this.GetTagGuid(t,ds);
 			ctrl.PropReadTag.Name=this.GetTagName(t,ds);
 			// From 1002 the switch type is stored here as a flag: 1 means Value, anything else
 			// LSB.
-			if(b.ReadInt32()==1)
+			if(reader.ReadInt32()==1)
 			{
 				ctrl.PropSwitchType=MultistageType.Value;
 			}
@@ -258,29 +258,29 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				ctrl.PropSwitchType=MultistageType.LSB;
 			}
-			ctrl.PropMultistage.StateCount=b.ReadInt32();
-			ctrl.PropMultistage.StateOrder=(StateOrder)b.ReadInt32();
-			ctrl.PropMultistage.UseCyclle=Convert.ToBoolean(b.ReadInt32());
+			ctrl.PropMultistage.StateCount=reader.ReadInt32();
+			ctrl.PropMultistage.StateOrder=(StateOrder)reader.ReadInt32();
+			ctrl.PropMultistage.UseCyclle=Convert.ToBoolean(reader.ReadInt32());
 			if(version>=1004)
 			{
-				ctrl.PropEventTable.GetEvent("MouseDown").MacroCode=UncompilerHelper.ReadMacroData(b,ds);
-				ctrl.PropEventTable.GetEvent("MouseUp").MacroCode=UncompilerHelper.ReadMacroData(b,ds);
+				ctrl.PropEventTable.GetEvent("MouseDown").MacroCode=UncompilerHelper.ReadMacroData(reader,ds);
+				ctrl.PropEventTable.GetEvent("MouseUp").MacroCode=UncompilerHelper.ReadMacroData(reader,ds);
 			}
 			// Two macro blocks are read and thrown away so that the stream stays aligned.
 			if(version>=1006)
 			{
-				UncompilerHelper.ReadMacroData(b,ds);
-				UncompilerHelper.ReadMacroData(b,ds);
+				UncompilerHelper.ReadMacroData(reader,ds);
+				UncompilerHelper.ReadMacroData(reader,ds);
 			}
 		}
 
 		protected override void OnUncompiler(IProject project, BaseComponent c, DataSet ds, Stream stream,int id)
 		{
 			base.OnUncompiler (project, c, ds, stream,id);
-			BinaryReader b=new BinaryReader(stream);
+			BinaryReader reader=new BinaryReader(stream);
 			// The version picks the layout; it is read before the helper makes its own reader over
 			// the same stream.
-			int version=b.ReadInt32();
+			int version=reader.ReadInt32();
 
 			if(version<=1001)
 			{
