@@ -30,25 +30,25 @@ namespace Vallera.DalmeRio.Compiler
         {
             Bitmap image = new Bitmap(1, 1);
             Graphics graphics = Graphics.FromImage(image);
-            float num = 0f;
+            float maxHeight = 0f;
             StringFormat format = (StringFormat) StringFormat.GenericTypographic.Clone();
             format.FormatFlags |= StringFormatFlags.NoWrap;
-            foreach (System.Drawing.Font font2 in font.Fonts)
+            foreach (System.Drawing.Font oneFont in font.Fonts)
             {
                 // Measures one digit with typographic, no-wrap formatting and adds 6 pixels of
                 // padding; the tallest font sets the height, so 14.3 and 16.6 give 22.6, written
                 // as 23.
-                SizeF ef = graphics.MeasureString("0", font2, 0x7fffffff, format);
-                ef.Height += 6f;
-                if (ef.Height > num)
+                SizeF size = graphics.MeasureString("0", oneFont, 0x7fffffff, format);
+                size.Height += 6f;
+                if (size.Height > maxHeight)
                 {
-                    num = ef.Height;
+                    maxHeight = size.Height;
                 }
             }
             graphics.Dispose();
             image.Dispose();
             // With no fonts the height stays 0.
-            return Convert.ToInt32(num);
+            return Convert.ToInt32(maxHeight);
         }
 
         public override void Compiler(BaseComponent c, DataSet resData, Stream stream)
