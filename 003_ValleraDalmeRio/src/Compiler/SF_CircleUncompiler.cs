@@ -60,15 +60,15 @@ namespace Vallera.DalmeRio.Compiler
                 //横向：启用转换
                 o.PropSizeOffset.H_IsUse = Convert.ToBoolean(r.ReadInt32());
                 //横向：变量ID
-                int num = r.ReadInt32();
+                int tagIndex = r.ReadInt32();
                 // The file stores a numeric variable index, which is resolved through the dataset
                 // to the tag's identifier.
-                o.PropSizeOffset.H_VarTag.ID = GetTagGuid(num, ds);
+                o.PropSizeOffset.H_VarTag.ID = GetTagGuid(tagIndex, ds);
                 //纵向：启用转换
                 o.PropSizeOffset.V_IsUse = Convert.ToBoolean(r.ReadInt32());
                 //纵向：变量ID
-                num = r.ReadInt32();
-                o.PropSizeOffset.V_VarTag.ID = GetTagGuid(num, ds);
+                tagIndex = r.ReadInt32();
+                o.PropSizeOffset.V_VarTag.ID = GetTagGuid(tagIndex, ds);
 
             }
         }
