@@ -26,8 +26,8 @@ namespace Vallera.DalmeRio.Compiler {
 		//取得所有字体中最高的高度，并加上6个象素做为列高度
 		private int GetRowHeight(Prop_MultiFont fonts) {
 			// A 1x1 bitmap only provides a Graphics object for text measurement.
-			Bitmap b = new Bitmap(1, 1);
-			Graphics g = Graphics.FromImage(b);
+			Bitmap bitmap = new Bitmap(1, 1);
+			Graphics g = Graphics.FromImage(bitmap);
 			float maxHeight = 0;
 			StringFormat sf = (StringFormat)(StringFormat.GenericTypographic.Clone());
 			sf.FormatFlags |= StringFormatFlags.NoWrap;
@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Compiler {
 				if(sz.Height > maxHeight) maxHeight = sz.Height;
 			}
 			g.Dispose();
-			b.Dispose();
+			bitmap.Dispose();
 			// With no fonts the height stays 0.
 			return Convert.ToInt32(maxHeight);
 		}
