@@ -27,7 +27,7 @@ namespace Vallera.DalmeRio.Compiler
             base.OnUncompiler(project, c, ds, stream, id);
             SF_Table table = (SF_Table)c;
             CompileReader reader = new CompileReader(stream);
-            int num = reader.ReadInt32();
+            int version = reader.ReadInt32();
             table.PropText.ForeColor = reader.ReadColor();
             table.PropText.BackColor = reader.ReadColor();
             table.PropText.BackTransparent = reader.ReadBoolean();
