@@ -109,11 +109,11 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 		public override void OnLoadFromStream(PersistentReader reader, PersistentArgs args)
 		{
-			int num = reader.ReadInt32();
+			int version = reader.ReadInt32();
 			ActionFlag = reader.ReadBoolean();
 			// Version 2000 has no ShowFlag between ActionFlag and the data source, so it keeps its
 			// default. The read order must mirror OnSaveToStream.
-			if (num >= 2001)
+			if (version >= 2001)
 			{
 				ShowFlag = reader.ReadBoolean();
 			}
@@ -164,24 +164,24 @@ namespace Vallera.DalmeRio.Component.Buttons
 				}
 				else if (variable.Type == 133)
 				{
-					string text2 = string.Format(resourceManager.GetString("Msg28"), Button.Name, ((DataTypes)variable.Type).ToString());
-					iOutputPad.Message(new ComponentErrorMessage(text2, project, Button.GetScreen(), Button));
+					string text = string.Format(resourceManager.GetString("Msg28"), Button.Name, ((DataTypes)variable.Type).ToString());
+					iOutputPad.Message(new ComponentErrorMessage(text, project, Button.GetScreen(), Button));
 					result = false;
 				}
 			}
 			if (PropRecipeDataSource.RecordType == 1)
 			{
-				Variable variable2 = variableManager.GetVariable(PropRecipeDataSource.RecordVarID);
-				if (variable2 == null)
+				Variable recordVariable = variableManager.GetVariable(PropRecipeDataSource.RecordVarID);
+				if (recordVariable == null)
 				{
 					string text = string.Format(resourceManager.GetString("Msg29"), Button.Name);
 					iOutputPad.Message(new ComponentErrorMessage(text, project, Button.GetScreen(), Button));
 					result = false;
 				}
-				else if (variable2.Type == 133)
+				else if (recordVariable.Type == 133)
 				{
-					string text3 = string.Format(resourceManager.GetString("Msg30"), Button.Name, ((DataTypes)variable2.Type).ToString());
-					iOutputPad.Message(new ComponentErrorMessage(text3, project, Button.GetScreen(), Button));
+					string text = string.Format(resourceManager.GetString("Msg30"), Button.Name, ((DataTypes)recordVariable.Type).ToString());
+					iOutputPad.Message(new ComponentErrorMessage(text, project, Button.GetScreen(), Button));
 					result = false;
 				}
 			}
