@@ -186,9 +186,9 @@ namespace Vallera.DalmeRio.Compiler
 				return false;
 			}
 
-			// Variables whose Type code is 133 or 1 are refused for the dial and reported with the
+			// Variables of type Float or Bit are refused for the dial and reported with the
 			// component name.
-			if( (IsReadVarConst.Type == 133) || (IsReadVarConst.Type == 1) )	
+			if( (IsReadVarConst.Type == (int)DataTypes.Float) || (IsReadVarConst.Type == (int)DataTypes.Bit) )	
 			{
 				TypeText = string.Format(TypeText,_component.Name);
 				_outputPad.Message(new Vallera.DalmeRio.ComponentErrorMessage(TypeText, project, source.GetScreen() ,source ));			

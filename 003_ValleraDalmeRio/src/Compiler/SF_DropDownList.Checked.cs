@@ -109,8 +109,8 @@ namespace Vallera.DalmeRio.Compiler
 
                 return false;
             }
-            // Types 133 and 15 are refused for read and write tags.
-            if (V.Type == 133 || V.Type == 15)
+            // Float and String types are refused for read and write tags.
+            if (V.Type == (int)DataTypes.Float || V.Type == (int)DataTypes.String)
             {
                 ErrorMessage3 = string.Format(ErrorMessage3, ComponentName, ((DataTypes)V.Type).ToString());
                 _outputPad.Message(new ComponentErrorMessage(ErrorMessage3, _project, _source.GetScreen(),
@@ -123,7 +123,7 @@ namespace Vallera.DalmeRio.Compiler
 
         /// <summary>
         /// An empty ID passes, because a notice tag may be left unset. A set ID must resolve, and
-        /// only type 133 is refused here, so type 15 is allowed.
+        /// only Float is refused here, so String is allowed.
         /// </summary>
         private bool CheckNoticeVarID(Guid VarID, string ComponentName, string ErrorMessage1, string ErrorMessage2)
         {
@@ -140,7 +140,7 @@ namespace Vallera.DalmeRio.Compiler
 
                 return false;
             }
-            if (V.Type == 133)
+            if (V.Type == (int)DataTypes.Float)
             {
                 ErrorMessage2 = string.Format(ErrorMessage2, ComponentName, ((DataTypes)V.Type).ToString());
                 _outputPad.Message(new ComponentErrorMessage(ErrorMessage2, _project, _source.GetScreen(),

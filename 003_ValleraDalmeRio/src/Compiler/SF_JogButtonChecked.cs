@@ -53,9 +53,9 @@ namespace Vallera.DalmeRio.Compiler
 			}
 			else
 			{
-				// A tag of type 1 is rejected for reading; the same rule applies to the write tag
+				// A Bit tag is rejected for reading; the same rule applies to the write tag
 				// and the limit tag.
-				if(tagR.Type==1)
+				if(tagR.Type==(int)Vallera.DalmeRio.DataTypes.Bit)
 				{
 					string msg =String.Format(myLng.GetString("Msg12"),com.Name , ((Vallera.DalmeRio.DataTypes)tagR.Type).ToString() );
 					OutputPad.Message(new ComponentErrorMessage(msg ,project, com.GetScreen() , com )); 
@@ -87,7 +87,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 			else
 			{
-				if(tagW.Type==1)
+				if(tagW.Type==(int)Vallera.DalmeRio.DataTypes.Bit)
 				{
 					string msg = String.Format(myLng.GetString("Msg12"),com.Name , ((Vallera.DalmeRio.DataTypes)tagW.Type).ToString() );
 					OutputPad.Message(new ComponentErrorMessage(msg ,project , com.GetScreen() , com )); 
@@ -112,7 +112,7 @@ namespace Vallera.DalmeRio.Compiler
 
 			Variable tagL = null;
 			// A limit tag is checked only when LimitType is 1; it must then be set, exist and not
-			// be of type 1.
+			// be a Bit tag.
 			if(com.PropFunction.LimitType==1)//有配置
 			{
 				if(com.PropFunction.LimitTag.ID==Guid.Empty)
@@ -132,7 +132,7 @@ namespace Vallera.DalmeRio.Compiler
 					}
 					else
 					{
-						if(tagL.Type==1)
+						if(tagL.Type==(int)Vallera.DalmeRio.DataTypes.Bit)
 						{
 							string msg = String.Format(myLng.GetString("Msg29"),com.Name , ((Vallera.DalmeRio.DataTypes)tagL.Type).ToString());
 							OutputPad.Message(new ComponentErrorMessage(msg ,project , com.GetScreen() , com )); 

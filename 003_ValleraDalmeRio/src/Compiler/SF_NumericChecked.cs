@@ -247,8 +247,8 @@ namespace Vallera.DalmeRio.Compiler
                                 return false;
                             }
 
-                            // Type number 133 is rejected for the notify tag.
-                            if (notifyVar.Type == 133)
+                            // A Float variable is rejected for the notify tag.
+                            if (notifyVar.Type == (int)DataTypes.Float)
                             {
                                 string sError = string.Format(_RM.GetString("CheckText19"), _component.Name, ((SupportDataTypes)notifyVar.Type).ToString());
                                 _outputPad.Message(new ComponentErrorMessage(sError, project, source.GetScreen(), source));

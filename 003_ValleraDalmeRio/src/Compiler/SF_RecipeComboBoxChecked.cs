@@ -163,7 +163,7 @@ namespace Vallera.DalmeRio.Compiler
 			}	
 			
 			// These two type codes are rejected, and the type name is put into the message.
-			if(var.Type == 0x85 || var.Type == 15) 
+			if(var.Type == (int)DataTypes.Float || var.Type == (int)DataTypes.String) 
 			{
 				string t = string.Format(NotSupportText, source.Name, ((DataTypes)var.Type).ToString());
 				this._outputPad.Message(new ComponentErrorMessage(t, project, source.GetScreen(), source));

@@ -152,7 +152,7 @@ namespace Vallera.DalmeRio.Compiler
 				_outputPad.Message(new ComponentErrorMessage(message, project, source.GetScreen(), source));
 				return false;
 			}
-			else if (var.Type == 1)
+			else if (var.Type == (int)DataTypes.Bit)
 			{
 				string message = string.Format(NotSupportText, source.Name, ((DataTypes)var.Type).ToString());
 				_outputPad.Message(new ComponentErrorMessage(message, project, source.GetScreen(), source));
