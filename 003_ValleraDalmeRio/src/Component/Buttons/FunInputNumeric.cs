@@ -273,7 +273,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
 				result = false;
 			}
-			else if(variable.Type == 1)
+			else if(variable.Type == (int)DataTypes.Bit)
 			{
 				string msg = String.Format(rm.GetString("Msg12"), this.Button.Name, (DataTypes)variable.Type);
 				outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
@@ -294,7 +294,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 						outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
 						result = false;
 					}
-					else if(max.Type == 1)
+					else if(max.Type == (int)DataTypes.Bit)
 					{
 						string msg = String.Format(rm.GetString("Msg19"), this.Button.Name, (DataTypes)max.Type);
 						outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
@@ -317,7 +317,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 						outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));
 						result = false;
 					}
-					else if(min.Type == 1)
+					else if(min.Type == (int)DataTypes.Bit)
 					{
 						string msg = String.Format(rm.GetString("Msg22"), this.Button.Name, (DataTypes)min.Type);
 						outPad.Message(new ComponentErrorMessage(msg, project, this.Button.GetScreen(), this.Button));

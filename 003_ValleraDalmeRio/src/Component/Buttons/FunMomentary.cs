@@ -133,7 +133,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             else
             {
                 //操作数类型
-                if (variable.Type == 133)
+                if (variable.Type == (int)DataTypes.Float)
                 {
                     string message = string.Format(rm.GetString("Msg12"), Button.Name, ((DataTypes)variable.Type).ToString());
                     outPad.Message(new ComponentErrorMessage(message, project, Button.GetScreen(), Button));

@@ -162,7 +162,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 					// the button is reported in one pass.
 					result = false;
 				}
-				else if (variable.Type == 133)
+				else if (variable.Type == (int)DataTypes.Float)
 				{
 					string text = string.Format(resourceManager.GetString("Msg28"), Button.Name, ((DataTypes)variable.Type).ToString());
 					iOutputPad.Message(new ComponentErrorMessage(text, project, Button.GetScreen(), Button));
@@ -178,7 +178,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 					iOutputPad.Message(new ComponentErrorMessage(text, project, Button.GetScreen(), Button));
 					result = false;
 				}
-				else if (recordVariable.Type == 133)
+				else if (recordVariable.Type == (int)DataTypes.Float)
 				{
 					string text = string.Format(resourceManager.GetString("Msg30"), Button.Name, ((DataTypes)recordVariable.Type).ToString());
 					iOutputPad.Message(new ComponentErrorMessage(text, project, Button.GetScreen(), Button));

@@ -107,7 +107,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 
 			// The message takes the type code rendered as its DataTypes name.
-			if (variable.Type == 133)
+			if (variable.Type == (int)DataTypes.Float)
 			{
 				string ErrorMsg = string.Format(RM.GetString("Msg12"), Button.Name, ((DataTypes)variable.Type).ToString());
 				pad.Message(new ComponentErrorMessage(ErrorMsg, project, Button.GetScreen(), Button));
