@@ -38,7 +38,7 @@ namespace Vallera.DalmeRio.Compiler
                 // Measures one digit with typographic, no-wrap formatting and adds 6 pixels of
                 // padding; the tallest font sets the height, so 14.3 and 16.6 give 22.6, written
                 // as 23.
-                SizeF size = graphics.MeasureString("0", oneFont, 0x7fffffff, format);
+                SizeF size = graphics.MeasureString("0", oneFont, int.MaxValue, format);
                 size.Height += 6f;
                 if (size.Height > maxHeight)
                 {
