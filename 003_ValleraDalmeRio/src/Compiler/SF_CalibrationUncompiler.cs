@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Compiler
 			int version = reader.ReadInt32();
 
 			component.PropScale.Direction = 
-				(Vallera.DalmeRio.Property.Directions)(int)reader.ReadInt32();
+				(Vallera.DalmeRio.Property.Directions)reader.ReadInt32();
 			component.PropValue.MaxValue = reader.ReadInt32();
 			component.PropValue.MinValue = reader.ReadInt32();
 			component.PropScale.IsShowPerch = Convert.ToBoolean(reader.ReadInt32());
@@ -64,7 +64,7 @@ namespace Vallera.DalmeRio.Compiler
 			component.PropValue.IsReverse = Convert.ToBoolean(reader.ReadInt32());
 
 			string fontName = StringProcess.ReadString(reader);
-			float fontSize = (float)reader.ReadSingle();
+			float fontSize = reader.ReadSingle();
 			FontStyle fontStyle = DataConvert.IntToFontStyle(reader.ReadInt32());
 
 			component.PropValue.ValueFont.Font = new Font(fontName, fontSize, fontStyle);

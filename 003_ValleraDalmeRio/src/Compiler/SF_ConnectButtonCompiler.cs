@@ -59,10 +59,10 @@ namespace Vallera.DalmeRio.Compiler
 			// component to its Index slot, so Index values must run from 0 to the row count minus
 			// 1 or the array write throws.
 			System.Data.DataTable languageTable = resData.Tables["LanguageTable"];
-			writer.Write((int)1);
-			writer.Write((int)2);
-			writer.Write((int)0);
-			writer.Write((int)0);
+			writer.Write(1);
+			writer.Write(2);
+			writer.Write(0);
+			writer.Write(0);
 			//..........	
 			writer.Write((int)languageTable.Rows.Count);
 			string[] langText = new string[(languageTable.Rows.Count)];
@@ -84,8 +84,8 @@ namespace Vallera.DalmeRio.Compiler
 
 			writer.Write(DataConvert.AlignToInt(component.PropFonts.Align));
 
-			writer.Write((int)1);
-			writer.Write((int)1);
+			writer.Write(1);
+			writer.Write(1);
 			//..........	
 			writer.Write((int)languageTable.Rows.Count);
 			langText = new string[(languageTable.Rows.Count)];
@@ -107,11 +107,11 @@ namespace Vallera.DalmeRio.Compiler
 
 			//-----
 			//-- Image
-			writer.Write((int)1);
-			writer.Write((int)2);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)1);
+			writer.Write(1);
+			writer.Write(2);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(1);
 			
 			writer.Write(CompilerHelper.AddImage(component, component.PropOffPicture.ImageID, resData));			
 
@@ -127,9 +127,9 @@ namespace Vallera.DalmeRio.Compiler
 			writer.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
 
 			//-- ON Image
-			writer.Write((int)1);
-			writer.Write((int)1);
-			writer.Write((int)1);
+			writer.Write(1);
+			writer.Write(1);
+			writer.Write(1);
 
 			writer.Write(CompilerHelper.AddImage(component, component.PropOnPicture.ImageID, resData));			
 			

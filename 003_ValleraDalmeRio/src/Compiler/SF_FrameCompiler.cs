@@ -29,37 +29,37 @@ namespace Vallera.DalmeRio.Compiler
 			_component=c as SF_Frame;
 			// Twenty-one zero ints fill fixed slots ahead of the back color; removing or adding
 			// one shifts every later field.
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
-			writer.Write((int)0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(0);
 			writer.Write(DataConvert.ColorToInt(_component.BackColor));
 			writer.Write(Convert.ToInt32(_component.Visible));
 			
-            writer.Write((int)1);
-            writer.Write((int)0);
+            writer.Write(1);
+            writer.Write(0);
 			// A modal dialog writes only page code and its Enter and Leave macros, then returns,
 			// so none of the main-frame fields follow.
 			if(_component.ScreenType==ScreenTypes.Dialog)
 			{
-				writer.Write((int)1001);
+				writer.Write(1001);
 				writer.Write(_component.PageCode);
 				CompilerHelper.WriterMacroData(_component.PropEventTable.GetEvent("Enter").MacroCode,writer,resData);
 				CompilerHelper.WriterMacroData(_component.PropEventTable.GetEvent("Leave").MacroCode,writer,resData);
@@ -69,7 +69,7 @@ namespace Vallera.DalmeRio.Compiler
 			// with no type block.
 			if(_component.ScreenType==ScreenTypes.BaseScreen)
 			{
-				writer.Write((int)1001);
+				writer.Write(1001);
 				writer.Write(_component.PageCode);
 				writer.Write(DataConvert.ColorToInt(_component.Captions.BackColor));
 				writer.Write(DataConvert.ColorToInt(_component.BackColor));

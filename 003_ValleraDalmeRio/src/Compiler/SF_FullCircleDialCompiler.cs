@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.Compiler{
 			// Variable mode writes a zero placeholder where the constant would be, keeping both
 			// branches the same size.
 			writer.Write(Convert.ToInt32(true));
-			writer.Write((int)0);
+			writer.Write(0);
 			writer.Write(DataConvert.VarGuidToInt(s.PropScale.MaxVarID.ID, resData));
 		}
 		//最小常量
@@ -83,7 +83,7 @@ namespace Vallera.DalmeRio.Compiler{
 		else
 		{
 			writer.Write(Convert.ToInt32(true));
-			writer.Write((int)0);
+			writer.Write(0);
 			writer.Write(DataConvert.VarGuidToInt(s.PropScale.MinVarID.ID, resData));
 		}
 

@@ -38,7 +38,7 @@ namespace Vallera.DalmeRio.Compiler
 			writer.Write(item.Image.UseTransparent);
 			writer.Write(item.Image.TransparentColor);
 			// Placeholder for a macro flag; always zero.
-			writer.Write((int)0);   //HasMacro
+			writer.Write(0);   //HasMacro
 
 			writer.WriteAlignment(Align);
 		}
@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Compiler
 			writer.Write(item.Text.ForeColor);
 			writer.Write(item.Text.BackColor);
 			writer.Write(item.Text.BackTransparent);
-			writer.Write((int)0);   //HasMacro
+			writer.Write(0);   //HasMacro
 
 			writer.WriteAlignment(Align);
 		}

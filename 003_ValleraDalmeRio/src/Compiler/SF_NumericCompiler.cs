@@ -169,7 +169,7 @@ namespace Vallera.DalmeRio.Compiler
             Value = GetDotValue(source,Value);
             if(typeNo==133)
             {
-                writer.Write((int)0);
+                writer.Write(0);
                 return;
             }
             // Type codes without a clamp case, including 0 for an unknown tag, are cast unclamped,
@@ -239,7 +239,7 @@ namespace Vallera.DalmeRio.Compiler
                     break;
 
                 default:
-                    writer.Write((int)0);
+                    writer.Write(0);
                     break;
             }
         }

@@ -99,7 +99,7 @@ namespace Vallera.DalmeRio.Compiler
             if (Ver >= 1001)
             {
                 _c.PropKeyboard.Action = (Vallera.DalmeRio.Property.KeyboardAction)reader.ReadInt32();
-                _c.PropKeyboard.ScreenNo = (int)reader.ReadInt32();
+                _c.PropKeyboard.ScreenNo = reader.ReadInt32();
             }
         }
 

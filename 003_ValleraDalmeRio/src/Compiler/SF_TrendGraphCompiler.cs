@@ -170,7 +170,7 @@ namespace Vallera.DalmeRio.Compiler
             }
             else
             {
-                bw.Write((Int32)0);
+                bw.Write(0);
             }
 
             // Each curve record has a fixed field order and must match the count written above;
