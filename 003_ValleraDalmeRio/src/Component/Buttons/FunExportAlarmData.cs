@@ -56,10 +56,10 @@ namespace Vallera.DalmeRio.Component.Buttons
 		override public void OnSaveToStream(PersistentWriter writer, PersistentArgs args)
 		{
 			// Format 2001 appended GroupFormat, GroupConstent and GroupTag after the 2000 fields.
-			writer.Write((int)2001);		// version
+			writer.Write(2001);		// version
 			writer.Write(this.ActionFlag);				// 動作旗標設定
-			writer.Write((string)this.FileName);	//檔案名稱
-			writer.Write((int)this.OutputType);		//輸出類別
+			writer.Write(this.FileName);	//檔案名稱
+			writer.Write(this.OutputType);		//輸出類別
 			writer.Write((int)GroupFormat);
 			writer.Write((uint)GroupConstent);
 			writer.Write(GroupTag);
@@ -67,15 +67,15 @@ namespace Vallera.DalmeRio.Component.Buttons
 		
 		override public void OnLoadFromStream(PersistentReader reader,PersistentArgs args)
 		{
-			int format = (int)reader.ReadInt32();
-			this.ActionFlag = (bool)reader.ReadBoolean();		// 動作旗標設定
-			this.FileName = (string)reader.ReadString();	//檔案名稱
-			this.OutputType = (int)reader.ReadInt32();		//輸出類別
+			int format = reader.ReadInt32();
+			this.ActionFlag = reader.ReadBoolean();		// 動作旗標設定
+			this.FileName = reader.ReadString();	//檔案名稱
+			this.OutputType = reader.ReadInt32();		//輸出類別
 			// Older files keep the group defaults: format 0, constant 1, no tag.
 			if(format >= 2001)
 			{
-				GroupFormat = (int)reader.ReadInt32();
-				GroupConstent = (uint)reader.ReadUInt32();
+				GroupFormat = reader.ReadInt32();
+				GroupConstent = reader.ReadUInt32();
 				GroupTag = reader.ReadGuid();
 			}
 		}
@@ -88,7 +88,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 			// The group tag is always compiled, even when grouping is off; an empty GUID still
 			// goes through VarGuidToInt.
 			StringProcess.WriteString(binWriter, this.FileName);
-			binWriter.Write((int)this.OutputType);
+			binWriter.Write(this.OutputType);
 			binWriter.Write(GroupFormat);
 			binWriter.Write(GroupConstent);
 			binWriter.Write(DataConvert.VarGuidToInt(GroupTag, resData));

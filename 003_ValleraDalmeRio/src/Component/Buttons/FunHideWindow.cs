@@ -57,7 +57,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         { // 功能碼
             // The code is read only to advance the stream past the value OnSaveToStream writes; it
             // is not checked, so the reads below must keep the same order as the writes.
-            int code = (int)reader.ReadInt32();
+            int code = reader.ReadInt32();
 
             // 同時動作設定
             this.ActionFlag = reader.ReadBoolean();

@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		public override void OnSaveToStream(Vallera.DalmeRio.PersistentWriter writer, Vallera.DalmeRio.PersistentArgs args)
 		{
 			// 2000 is a format marker. OnLoadFromStream reads it back but does not check it.
-			writer.Write((int)2000);
+			writer.Write(2000);
 				writer.Write(this.ActionFlag);
 		}
 		public override void OnLoadFromStream(Vallera.DalmeRio.PersistentReader reader, Vallera.DalmeRio.PersistentArgs args)

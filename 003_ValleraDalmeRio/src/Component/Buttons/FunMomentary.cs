@@ -47,7 +47,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         /// </summary>
         public override void OnSaveToStream(PersistentWriter writer, PersistentArgs args)
         {
-            writer.Write((int)2000);
+            writer.Write(2000);
             writer.Write(ActionFlag);
             writer.Write(PropWriteTag.ID);
         }

@@ -39,7 +39,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			// Single format 2000; the version is read on load but not checked, so adding a field
 			// needs a version test there.
-			writer.Write((int)2000);		// version
+			writer.Write(2000);		// version
 			writer.Write(this.ActionFlag);				// 動作旗標設定
 			writer.Write(this.PropWriteTag.ID);
 		}
@@ -47,7 +47,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 		override public void OnLoadFromStream(PersistentReader reader,PersistentArgs args)
 		{
 			reader.ReadInt32();
-			this.ActionFlag = (bool)reader.ReadBoolean();				// 動作旗標設定
+			this.ActionFlag = reader.ReadBoolean();				// 動作旗標設定
 			this.PropWriteTag.ID = reader.ReadGuid();
 		}
 

@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 			//---------------------------------
 			// 版本號碼
 			//---------------------------------	
-			writer.Write((int)1000);
+			writer.Write(1000);
 
 
 		}

@@ -48,9 +48,9 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			// Format 2001 added ShowMode; loading reads it only when the stored version is 2001 or
 			// later.
-			writer.Write((int)2001);		// version
+			writer.Write(2001);		// version
 			writer.Write(this.ActionFlag);				// 動作旗標設定
-			writer.Write((int)this.WindowID);
+			writer.Write(this.WindowID);
 			writer.Write((int)ShowMode);
 		}
 		
@@ -60,13 +60,13 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// </summary>
 		override public void OnLoadFromStream(PersistentReader reader,PersistentArgs args)
 		{
-			int format = (int)reader.ReadInt32();
-			this.ActionFlag = (bool)reader.ReadBoolean();				// 動作旗標設定
-			this.WindowID = (int)reader.ReadInt32();
+			int format = reader.ReadInt32();
+			this.ActionFlag = reader.ReadBoolean();				// 動作旗標設定
+			this.WindowID = reader.ReadInt32();
 			// Older project files lack ShowMode, so it keeps its default of 0.
 			if (format >= 2001)
 			{
-				ShowMode = (int)reader.ReadInt32();
+				ShowMode = reader.ReadInt32();
 			}
 		}
 
@@ -118,8 +118,8 @@ namespace Vallera.DalmeRio.Component.Buttons
 			base.Compiler (c, resData, stream);
 			BinaryWriter binWriter = new BinaryWriter(stream);
 			binWriter.Write(Convert.ToInt32(this.ActionFlag));
-			binWriter.Write((int)this.WindowID);
-			binWriter.Write((int)this.ShowMode);
+			binWriter.Write(this.WindowID);
+			binWriter.Write(this.ShowMode);
 		}
 		override public void Uncompiler(int version, BaseComponent c, DataSet resData, Stream stream)
 		{
