@@ -27,7 +27,7 @@ namespace Vallera.DalmeRio.Compiler
         {
             base.OnUncompiler(project, c, ds, stream, id);
 
-            SF_RecipeNumeric _c = c as SF_RecipeNumeric;
+            SF_RecipeNumeric recipeNumeric = c as SF_RecipeNumeric;
 
             BinaryReader reader = new BinaryReader(stream);
 
@@ -35,71 +35,71 @@ namespace Vallera.DalmeRio.Compiler
 
             // Every field is read in the exact order the compiler wrote it; inserting, dropping or
             // reordering a read shifts all later values.
-            _c.PropAuthority = reader.ReadInt32();
+            recipeNumeric.PropAuthority = reader.ReadInt32();
 
             //ModeType
-            _c.PropRecipeDataSource.TableType = reader.ReadInt32();
+            recipeNumeric.PropRecipeDataSource.TableType = reader.ReadInt32();
 
             // The table index is stored either as a constant or as a tag, so the mode read just
             // before decides what follows.
             ReaderIndex(
                 reader,
-                _c.PropRecipeDataSource.TableType,
-                ref _c.PropRecipeDataSource.TableID,
-                ref _c.PropRecipeDataSource.TableVarID,
+                recipeNumeric.PropRecipeDataSource.TableType,
+                ref recipeNumeric.PropRecipeDataSource.TableID,
+                ref recipeNumeric.PropRecipeDataSource.TableVarID,
                 ds);
 
-            _c.PropRecipeDataSource.RecordType = reader.ReadInt32();
+            recipeNumeric.PropRecipeDataSource.RecordType = reader.ReadInt32();
 
             ReaderIndex(
                 reader,
-                _c.PropRecipeDataSource.RecordType,
-                ref _c.PropRecipeDataSource.RecordID,
-                ref _c.PropRecipeDataSource.RecordVarID,
+                recipeNumeric.PropRecipeDataSource.RecordType,
+                ref recipeNumeric.PropRecipeDataSource.RecordID,
+                ref recipeNumeric.PropRecipeDataSource.RecordVarID,
                 ds);
-            _c.PropRecipeDataSource.ElementID = reader.ReadInt32();
+            recipeNumeric.PropRecipeDataSource.ElementID = reader.ReadInt32();
 
-            _c.PropRecipeNumeric.ReadOnly = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropRecipeNumeric.ReadOnly = Convert.ToBoolean(reader.ReadInt32());
 
-            _c.PropRange.IsUse = Convert.ToBoolean(reader.ReadInt32());
-            _c.PropRange.MaxColorSet.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropRange.MaxColorSet.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropRange.MaxColorSet.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
-            _c.PropRange.MinColoSet.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropRange.MinColoSet.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropRange.MinColoSet.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropRange.IsUse = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropRange.MaxColorSet.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropRange.MaxColorSet.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropRange.MaxColorSet.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropRange.MinColoSet.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropRange.MinColoSet.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropRange.MinColoSet.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 
-            _c.PropRecipeNumeric.DataFormat = (NumericDisplayType)reader.ReadInt32();
-            _c.PropRecipeNumeric.FillZeroFlage = Convert.ToBoolean(reader.ReadInt32());
-            _c.PropRecipeNumeric.NumericLength = reader.ReadInt32();
+            recipeNumeric.PropRecipeNumeric.DataFormat = (NumericDisplayType)reader.ReadInt32();
+            recipeNumeric.PropRecipeNumeric.FillZeroFlage = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropRecipeNumeric.NumericLength = reader.ReadInt32();
 
             //Color
-            _c.PropTextColor.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropTextColor.BackColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropTextColor.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropTextColor.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropTextColor.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropTextColor.BackTransparent = Convert.ToBoolean(reader.ReadInt32());
 
             //Font
-            _c.PropFont.Align = DataConvert.IntToAlign(reader.ReadInt32());
+            recipeNumeric.PropFont.Align = DataConvert.IntToAlign(reader.ReadInt32());
 
             //shadow
-            _c.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
-            _c.PropShadow.ShadowColor = DataConvert.IntToColor(reader.ReadInt32());
-            _c.PropShadow.Offset_X = reader.ReadInt32();
-            _c.PropShadow.Offset_Y = reader.ReadInt32();
+            recipeNumeric.PropShadow.IsUse = Convert.ToBoolean(reader.ReadInt32());
+            recipeNumeric.PropShadow.ShadowColor = DataConvert.IntToColor(reader.ReadInt32());
+            recipeNumeric.PropShadow.Offset_X = reader.ReadInt32();
+            recipeNumeric.PropShadow.Offset_Y = reader.ReadInt32();
 
             // The font name, size and style are stored after the shadow, not with the alignment
             // above.
             string FontName = StringProcess.ReadString(reader);
             float fFontSize = reader.ReadSingle();
             System.Drawing.FontStyle fFontStyle = DataConvert.IntToFontStyle(reader.ReadInt32());
-            _c.PropFont.Font = new System.Drawing.Font(FontName, fFontSize, fFontStyle);
+            recipeNumeric.PropFont.Font = new System.Drawing.Font(FontName, fFontSize, fFontStyle);
 
             // The keyboard fields exist only in data of version 1001 or later; older data ends at
             // the font, so reading them there would run past the record.
             if (Ver >= 1001)
             {
-                _c.PropKeyboard.Action = (Vallera.DalmeRio.Property.KeyboardAction)reader.ReadInt32();
-                _c.PropKeyboard.ScreenNo = reader.ReadInt32();
+                recipeNumeric.PropKeyboard.Action = (Vallera.DalmeRio.Property.KeyboardAction)reader.ReadInt32();
+                recipeNumeric.PropKeyboard.ScreenNo = reader.ReadInt32();
             }
         }
 
