@@ -61,7 +61,7 @@ namespace Vallera.DalmeRio.Compiler
 		public override bool Checked(IProject project, BaseComponent source)
 		{
 			//Property Service
-			IPropertyService pro = (IPropertyService)ServiceManager.GetService("PropertyService");
+			IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
 			//目前使用的語系
 			string CurrentLang = ServiceManager.WorkbenchService.UiLanguage;
 			//多國語系
