@@ -91,12 +91,12 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// <returns></returns>
 		public override Control GetPropertyPanel()
 		{
-			SetValuePanel ucp = new SetValuePanel();
-			ucp.Project = this.Button.DesignerHost.Project;
-			ucp.PropFunction = this;
-			ucp.RedrawAllContent();
-			ucp.UpdateData();
-			return ucp;
+			SetValuePanel panel = new SetValuePanel();
+			panel.Project = this.Button.DesignerHost.Project;
+			panel.PropFunction = this;
+			panel.RedrawAllContent();
+			panel.UpdateData();
+			return panel;
 		}
 
 		/// <summary>
