@@ -101,10 +101,10 @@ namespace Vallera.DalmeRio.Component.Buttons
 			//write sampling index
 			DataTable dt = resData.Tables["SamplingTable"];
 			// The sampling is stored by Guid at design time but compiled as its table Index; if no
-			// row matches, rws[0] throws, so DataChecked should have confirmed the sampling exists
+			// row matches, rows[0] throws, so DataChecked should have confirmed the sampling exists
 			// first.
-			DataRow[] rws = dt.Select("Guid='"+this.SamplingID.ToString()+"'");
-			writer.Write((int)rws[0]["Index"]);				
+			DataRow[] rows = dt.Select("Guid='"+this.SamplingID.ToString()+"'");
+			writer.Write((int)rows[0]["Index"]);				
 			
 			// File name goes last; Uncompiler reads the index before the name, so these two must
 			// stay in this order.
@@ -125,9 +125,9 @@ namespace Vallera.DalmeRio.Component.Buttons
 			
 			DataTable dt = resData.Tables["SamplingTable"];
 			// Reverse of Compiler: maps the compiled Index back to the Guid column. An index
-			// missing from the table makes rws[0] throw.
-			DataRow[] rws = dt.Select("Index='"+i.ToString()+"'");
-			this.SamplingID = new System.Guid((string)rws[0]["Guid"]);
+			// missing from the table makes rows[0] throw.
+			DataRow[] rows = dt.Select("Index='"+i.ToString()+"'");
+			this.SamplingID = new System.Guid((string)rows[0]["Guid"]);
 			this.FileName = StringProcess.ReadString(reader);	
 		}
 
