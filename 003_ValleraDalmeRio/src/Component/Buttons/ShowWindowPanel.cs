@@ -13,16 +13,13 @@ using Vallera.DalmeRio.Service;
 using Vallera.DalmeRio.UI;
 namespace Vallera.DalmeRio.Component.Buttons
 {
-	// Token: 0x020000BE RID: 190
 	public class ShowWindowPanel : XtraUserControl, IRedrawAllContent
 	{
-		// Token: 0x06000670 RID: 1648 RVA: 0x0002771D File Offset: 0x0002591D
 		public ShowWindowPanel()
 		{
 			this.InitializeComponent();
 		}
 
-		// Token: 0x06000671 RID: 1649 RVA: 0x00027738 File Offset: 0x00025938
 		protected override void Dispose(bool disposing)
 		{
 			bool isDisposing = disposing;
@@ -43,7 +40,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			base.Dispose(disposing);
 		}
 
-		// Token: 0x06000672 RID: 1650 RVA: 0x000277B8 File Offset: 0x000259B8
 		private void InitializeComponent()
 		{
 			this.labelControl1 = new LabelControl();
@@ -76,9 +72,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			base.PerformLayout();
 		}
 
-		// Token: 0x170003CC RID: 972
-		// (get) Token: 0x06000673 RID: 1651 RVA: 0x0002795C File Offset: 0x00025B5C
-		// (set) Token: 0x06000674 RID: 1652 RVA: 0x00027974 File Offset: 0x00025B74
 		public FunShowWindow PropFunction
 		{
 			get
@@ -101,8 +94,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x170003CD RID: 973
-		// (set) Token: 0x06000675 RID: 1653 RVA: 0x000279A8 File Offset: 0x00025BA8
 		public Project.IProject Project
 		{
 			set
@@ -118,7 +109,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x06000676 RID: 1654 RVA: 0x00027A0C File Offset: 0x00025C0C
 		public void UpdateData()
 		{
 			// Refreshes the combo from the current function, using the same clear-then-restore
@@ -129,7 +119,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			this._propFunction = propFunction;
 		}
 
-		// Token: 0x06000677 RID: 1655 RVA: 0x00027A38 File Offset: 0x00025C38
 		private void Intenal_UpdateData(FunShowWindow source)
 		{
 			bool noSource = source == null;
@@ -149,7 +138,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x06000678 RID: 1656 RVA: 0x00027A94 File Offset: 0x00025C94
 		private void InitialPageComboBox()
 		{
 			ArrayList pageCodes = new ArrayList();
@@ -168,7 +156,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x06000679 RID: 1657 RVA: 0x00027B90 File Offset: 0x00025D90
 		private void comboBoxEdit1_SelectedValueChanged(object sender, EventArgs e)
 		{
 			// Nothing is written while the guard field is null or the selection is empty. This
@@ -187,7 +174,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x0600067A RID: 1658 RVA: 0x00027BE8 File Offset: 0x00025DE8
 		private void _project_InsertScreenEvent(object sender, BaseScreen screen)
 		{
 			bool noProject = this._project == null;
@@ -206,7 +192,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x0600067B RID: 1659 RVA: 0x00027C3C File Offset: 0x00025E3C
 		private void _project_RemoveScreenEvent(object sender, BaseScreen screen)
 		{
 			bool noProject = this._project == null;
@@ -234,7 +219,6 @@ namespace Vallera.DalmeRio.Component.Buttons
 			}
 		}
 
-		// Token: 0x0600067C RID: 1660 RVA: 0x00027CC8 File Offset: 0x00025EC8
 		public void RedrawAllContent()
 		{
 			ServiceManager.GetService("PropertyService");
@@ -257,20 +241,16 @@ namespace Vallera.DalmeRio.Component.Buttons
 			this.labelControl1.Text = resourceManager.GetString("WindowPage");
 		}
 
-		// Token: 0x0400034D RID: 845
 		private IContainer components;
 
-		// Token: 0x0400034E RID: 846
 		public Project.IProject _project;
 
 		private LabelControl labelControl1;
 
 		private ComboBoxEdit comboBoxEdit1;
 
-		// Token: 0x04000353 RID: 851
 		private FunShowWindow _propFunction;
 
-		// Token: 0x04000359 RID: 857
 		private string _Resource = "CHT";
 	}
 }
