@@ -45,25 +45,25 @@ namespace Vallera.DalmeRio.Compiler{
 		Vallera.DalmeRio.DataTypes cType;
 
 		// Throws InvalidCastException if handed any other component type.
-		Vallera.DalmeRio.Component.SF_FullCircleDial s = (Vallera.DalmeRio.Component.SF_FullCircleDial)c;
+		Vallera.DalmeRio.Component.SF_FullCircleDial dial = (Vallera.DalmeRio.Component.SF_FullCircleDial)c;
 		System.IO.BinaryWriter writer = new BinaryWriter(stream);
 		//取得数据类型
-		cType = DataConvert.GetVarDataType(s.PropCircleDial.Read.ID, resData);
+		cType = DataConvert.GetVarDataType(dial.PropCircleDial.Read.ID, resData);
 		//保存版本号
 		writer.Write(_Version);
 
 		//显示变量
-		writer.Write(DataConvert.VarGuidToInt(s.PropCircleDial.Read.ID, resData));
+		writer.Write(DataConvert.VarGuidToInt(dial.PropCircleDial.Read.ID, resData));
 		
 		//最大常量
 
-		if (s.PropScale.MaxType == 0)
+		if (dial.PropScale.MaxType == 0)
 		{
 			// Max flag 0 means constant: writes the constant in the display variable's type, then
 			// the max variable ID anyway so the record length stays fixed.
 			writer.Write(Convert.ToInt32(false));
-			WriterConstant(writer, cType, s.PropScale.Max_Constant);	
-			writer.Write(DataConvert.VarGuidToInt(s.PropScale.MaxVarID.ID, resData));
+			WriterConstant(writer, cType, dial.PropScale.Max_Constant);	
+			writer.Write(DataConvert.VarGuidToInt(dial.PropScale.MaxVarID.ID, resData));
 		}
 		else
 		{
@@ -71,71 +71,71 @@ namespace Vallera.DalmeRio.Compiler{
 			// branches the same size.
 			writer.Write(Convert.ToInt32(true));
 			writer.Write(0);
-			writer.Write(DataConvert.VarGuidToInt(s.PropScale.MaxVarID.ID, resData));
+			writer.Write(DataConvert.VarGuidToInt(dial.PropScale.MaxVarID.ID, resData));
 		}
 		//最小常量
-		if (s.PropScale.MinType == 0)
+		if (dial.PropScale.MinType == 0)
 		{
 			writer.Write(Convert.ToInt32(false));
-			WriterConstant(writer, cType, s.PropScale.Min_Constant);
-			writer.Write(DataConvert.VarGuidToInt(s.PropScale.MinVarID.ID, resData));
+			WriterConstant(writer, cType, dial.PropScale.Min_Constant);
+			writer.Write(DataConvert.VarGuidToInt(dial.PropScale.MinVarID.ID, resData));
 		}
 		else
 		{
 			writer.Write(Convert.ToInt32(true));
 			writer.Write(0);
-			writer.Write(DataConvert.VarGuidToInt(s.PropScale.MinVarID.ID, resData));
+			writer.Write(DataConvert.VarGuidToInt(dial.PropScale.MinVarID.ID, resData));
 		}
 
 		//起始角度
-		writer.Write(s.PropCircleDial.StartAngle);
+		writer.Write(dial.PropCircleDial.StartAngle);
 		//扇形角度
-		writer.Write(s.PropCircleDial.SlantAngle);
+		writer.Write(dial.PropCircleDial.SlantAngle);
 		//弧颜色
-		writer.Write(DataConvert.ColorToInt(s.PropCircleDial.ScaleColor));
+		writer.Write(DataConvert.ColorToInt(dial.PropCircleDial.ScaleColor));
 		
 		//主分割度
-		writer.Write(s.PropCircleDial.MainScale);
+		writer.Write(dial.PropCircleDial.MainScale);
 		//副分割度
-		writer.Write(s.PropCircleDial.DeputyScale);
+		writer.Write(dial.PropCircleDial.DeputyScale);
 	
 		//填充模式
 		writer.Write(2);
 		//前景色
-		writer.Write(DataConvert.ColorToInt(s.PropBrush.ForeColor));
+		writer.Write(DataConvert.ColorToInt(dial.PropBrush.ForeColor));
 		//背景色
-		writer.Write(DataConvert.ColorToInt(s.PropBrush.BackColor));
+		writer.Write(DataConvert.ColorToInt(dial.PropBrush.BackColor));
 		//填充样式
-		writer.Write(s.PropBrush.FillStyle);
+		writer.Write(dial.PropBrush.FillStyle);
 		
 		//文字长度
-		writer.Write(s.PropScale.FigureLength);
+		writer.Write(dial.PropScale.FigureLength);
 		//文字距
-		writer.Write(s.PropScale.DotPosition);
+		writer.Write(dial.PropScale.DotPosition);
 		//是否显示数据
-		writer.Write(Convert.ToInt32(s.PropScale.IsShowFigure));
+		writer.Write(Convert.ToInt32(dial.PropScale.IsShowFigure));
 		//文字颜色
-		writer.Write(DataConvert.ColorToInt(s.PropScale.TextColor));
+		writer.Write(DataConvert.ColorToInt(dial.PropScale.TextColor));
 		//是否反向
-		writer.Write(Convert.ToInt32(s.PropScale.IsRevrerse));
+		writer.Write(Convert.ToInt32(dial.PropScale.IsRevrerse));
 
 		//指针颜色
-		writer.Write(DataConvert.ColorToInt(s.PropCircleDial.NeedleColor));
+		writer.Write(DataConvert.ColorToInt(dial.PropCircleDial.NeedleColor));
 		
 		//色带的数量
-		writer.Write(s.PropArea.AreaCount);
+		writer.Write(dial.PropArea.AreaCount);
 				
 
 		//保存色带数据
 		Prop_Brush[] p;
 		// Only the first AreaCount brushes are used; AreaCount above 5 would run past the
 		// five-entry array and throw IndexOutOfRangeException.
-		p = Brush(s);
+		p = Brush(dial);
 
-		for(int  i = 0; i < s.PropArea.AreaCount; i++)
+		for(int  i = 0; i < dial.PropArea.AreaCount; i++)
 		{
 			//色带结束点
-			WriterConstant(writer, cType, s.PropArea.EndValue[i]);
+			WriterConstant(writer, cType, dial.PropArea.EndValue[i]);
 			//样式
 			writer.Write(p[i].FillStyle);
 			//前景色
@@ -146,14 +146,14 @@ namespace Vallera.DalmeRio.Compiler{
 		}
 
 		//保存文字
-		StringProcess.WriteString(writer, s.PropScale.PropFont.Font.Name);
+		StringProcess.WriteString(writer, dial.PropScale.PropFont.Font.Name);
 		//保存文字大小
-		writer.Write(s.PropScale.PropFont.Font.Size);
+		writer.Write(dial.PropScale.PropFont.Font.Size);
 		//字体样式
-		writer.Write(DataConvert.FontStyleToInt(s.PropScale.PropFont.Font.Style));
+		writer.Write(DataConvert.FontStyleToInt(dial.PropScale.PropFont.Font.Style));
 		// Registers the scale font with the resource data so the font is packaged alongside the
 		// compiled screen.
-		CompilerHelper.RegisterFont(resData, s.PropScale.PropFont.Font);
+		CompilerHelper.RegisterFont(resData, dial.PropScale.PropFont.Font);
            
 
 
