@@ -45,28 +45,28 @@ namespace Vallera.DalmeRio.Compiler
 		public override void Compiler(BaseComponent c, DataSet resData , Stream stream)
 		{
 			base.Compiler(c, resData , stream);
-			SF_DropDownList s = (SF_DropDownList) c;
+			SF_DropDownList dropDownList = (SF_DropDownList) c;
 			BinaryWriter br = new BinaryWriter(stream);
 			// The write order here is the layout the runtime reads back, so adding, removing or
 			// reordering any field breaks existing readers.
 			br.Write(_Version);										//13：版本號
 			// Each tag Guid is written as its index in the resource data rather than as the Guid
 			// itself.
-			br.Write(DataConvert.VarGuidToInt(s.PropWriteTag.ID , resData));	//7：寫入物件
-			br.Write(DataConvert.VarGuidToInt(s.PropReadTag.ID , resData));		//8：讀取物件
-			br.Write(DataConvert.VarGuidToInt(s.PropNoticeTag.ID , resData));	//9：通知物件
-			br.Write(s.PropDropDownList.ListCount);					//15：列表數量
-			br.Write(DataConvert.ColorToInt(s.PropDropDownList.ListBackColor));//16：列表背景色
-			br.Write(DataConvert.ColorToInt(s.PropDropDownList.SelectBackColor));//17：選取的背景色
-			br.Write(DataConvert.ColorToInt(s.PropDropDownList.SelectForeColor));//18：選取的文字色
+			br.Write(DataConvert.VarGuidToInt(dropDownList.PropWriteTag.ID , resData));	//7：寫入物件
+			br.Write(DataConvert.VarGuidToInt(dropDownList.PropReadTag.ID , resData));		//8：讀取物件
+			br.Write(DataConvert.VarGuidToInt(dropDownList.PropNoticeTag.ID , resData));	//9：通知物件
+			br.Write(dropDownList.PropDropDownList.ListCount);					//15：列表數量
+			br.Write(DataConvert.ColorToInt(dropDownList.PropDropDownList.ListBackColor));//16：列表背景色
+			br.Write(DataConvert.ColorToInt(dropDownList.PropDropDownList.SelectBackColor));//17：選取的背景色
+			br.Write(DataConvert.ColorToInt(dropDownList.PropDropDownList.SelectForeColor));//18：選取的文字色
 			// Writes the font set through the shared helper, so its layout follows that helper's
 			// format.
-			CompilerHelper.WriterMultiFont(br , resData , s.PropFonts); //2~5：字型輸出
-			br.Write((int)s.PropState.StateFormat);					//6：狀態設定
+			CompilerHelper.WriterMultiFont(br , resData , dropDownList.PropFonts); //2~5：字型輸出
+			br.Write((int)dropDownList.PropState.StateFormat);					//6：狀態設定
 			// The state count comes before the states, so a reader knows how many blocks follow;
 			// zero states writes only the count.
-			br.Write(s.PropState.States.Count);						//11：有幾個狀態
-			foreach(Prop_StateItem_2 item in s.PropState.States)
+			br.Write(dropDownList.PropState.States.Count);						//11：有幾個狀態
+			foreach(Prop_StateItem_2 item in dropDownList.PropState.States)
 			{
 				br.Write(item.MinValue);							//12：狀態最小值
 				br.Write(item.MaxValue);							//12：狀態最大值
