@@ -57,66 +57,66 @@ namespace Vallera.DalmeRio.Compiler
 		{
 			base.OnUncompiler (project, c, ds, stream, id);
 
-            SF_NumericArray n = (SF_NumericArray)c;
+            SF_NumericArray numericArray = (SF_NumericArray)c;
             
             CompileReader reader = new CompileReader(stream);
             
             DataTypes type = DataTypes.None;
             int version = reader.ReadInt32();
-            n.PropAuthority = reader.ReadInt32();
+            numericArray.PropAuthority = reader.ReadInt32();
 
-            n.PropNumericArray.PropTag.ID = reader.ReadVarID(ds, ref n.PropNumericArray.PropTag.Name, ref type);
+            numericArray.PropNumericArray.PropTag.ID = reader.ReadVarID(ds, ref numericArray.PropNumericArray.PropTag.Name, ref type);
 
-            n.PropNumericArray.DataShowMode = reader.ReadInt32();
-            n.PropNumericArray.DisplayType = (NumericDisplayType)reader.ReadInt32();
-            n.PropNumericArray.FillZero = reader.ReadBoolean();
-            n.PropNumericArray.NumericLength = reader.ReadInt32();
-            n.PropNumericArray.DotSite = reader.ReadInt32();
+            numericArray.PropNumericArray.DataShowMode = reader.ReadInt32();
+            numericArray.PropNumericArray.DisplayType = (NumericDisplayType)reader.ReadInt32();
+            numericArray.PropNumericArray.FillZero = reader.ReadBoolean();
+            numericArray.PropNumericArray.NumericLength = reader.ReadInt32();
+            numericArray.PropNumericArray.DotSite = reader.ReadInt32();
 
-            n.PropText.ForeColor = reader.ReadColor();
-            n.PropText.BackColor = reader.ReadColor();
-            n.PropText.BackTransparent = reader.ReadBoolean();
-            n.PropFont.Align = reader.ReadAlignment();
+            numericArray.PropText.ForeColor = reader.ReadColor();
+            numericArray.PropText.BackColor = reader.ReadColor();
+            numericArray.PropText.BackTransparent = reader.ReadBoolean();
+            numericArray.PropFont.Align = reader.ReadAlignment();
 
-            n.PropNumericArray.IsReadOnly = reader.ReadBoolean();
-            n.PropNumericArray.LineColor = reader.ReadColor();
+            numericArray.PropNumericArray.IsReadOnly = reader.ReadBoolean();
+            numericArray.PropNumericArray.LineColor = reader.ReadColor();
 
-            n.PropWidth = ReadIntArray(reader);
-            n.PropHeight = ReadIntArray(reader);
+            numericArray.PropWidth = ReadIntArray(reader);
+            numericArray.PropHeight = ReadIntArray(reader);
 
 
-            n.PropNumericRange.IsUse = reader.ReadBoolean();
-            n.PropNumericRange.MaxType = reader.ReadInt32();
-            n.PropNumericRange.Max_Constant = ReadContent(reader, type, n.PropNumericArray.DotSite);
-            n.PropNumericRange.MaxVarID.ID = reader.ReadVarID(ds);
-            n.PropNumericRange.MaxColorSet.ForeColor = reader.ReadColor();
-            n.PropNumericRange.MaxColorSet.BackColor = reader.ReadColor();
-            n.PropNumericRange.MaxColorSet.BackTransparent = reader.ReadBoolean();
+            numericArray.PropNumericRange.IsUse = reader.ReadBoolean();
+            numericArray.PropNumericRange.MaxType = reader.ReadInt32();
+            numericArray.PropNumericRange.Max_Constant = ReadContent(reader, type, numericArray.PropNumericArray.DotSite);
+            numericArray.PropNumericRange.MaxVarID.ID = reader.ReadVarID(ds);
+            numericArray.PropNumericRange.MaxColorSet.ForeColor = reader.ReadColor();
+            numericArray.PropNumericRange.MaxColorSet.BackColor = reader.ReadColor();
+            numericArray.PropNumericRange.MaxColorSet.BackTransparent = reader.ReadBoolean();
 
-            n.PropNumericRange.MinType = reader.ReadInt32();
-            n.PropNumericRange.Min_Constant = ReadContent(reader, type, n.PropNumericArray.DotSite);
-            n.PropNumericRange.MinVarID.ID = reader.ReadVarID(ds);
-            n.PropNumericRange.MinColoSet.ForeColor = reader.ReadColor();
-            n.PropNumericRange.MinColoSet.BackColor = reader.ReadColor();
-            n.PropNumericRange.MinColoSet.BackTransparent = reader.ReadBoolean();
+            numericArray.PropNumericRange.MinType = reader.ReadInt32();
+            numericArray.PropNumericRange.Min_Constant = ReadContent(reader, type, numericArray.PropNumericArray.DotSite);
+            numericArray.PropNumericRange.MinVarID.ID = reader.ReadVarID(ds);
+            numericArray.PropNumericRange.MinColoSet.ForeColor = reader.ReadColor();
+            numericArray.PropNumericRange.MinColoSet.BackColor = reader.ReadColor();
+            numericArray.PropNumericRange.MinColoSet.BackTransparent = reader.ReadBoolean();
 
-            n.PropShadow.IsUse = reader.ReadBoolean();
-            n.PropShadow.ShadowColor = reader.ReadColor();
-            n.PropShadow.Offset_X = reader.ReadInt32();
-            n.PropShadow.Offset_Y = reader.ReadInt32();
+            numericArray.PropShadow.IsUse = reader.ReadBoolean();
+            numericArray.PropShadow.ShadowColor = reader.ReadColor();
+            numericArray.PropShadow.Offset_X = reader.ReadInt32();
+            numericArray.PropShadow.Offset_Y = reader.ReadInt32();
 
             string name = reader.ReadString();
             float size = reader.ReadSingle();
             FontStyle style = reader.ReadFontStyle();
 
-            n.PropFont.Font = new Font(name, size, style);
+            numericArray.PropFont.Font = new Font(name, size, style);
 
-            n.PropEventTable.GetEvent("Setting").MacroCode = reader.ReadMacro(ds);
+            numericArray.PropEventTable.GetEvent("Setting").MacroCode = reader.ReadMacro(ds);
 
             if (version >= 1001)
             {
-                n.PropKeyboard.Action = (KeyboardAction)reader.ReadInt32();
-                n.PropKeyboard.ScreenNo = reader.ReadInt32();
+                numericArray.PropKeyboard.Action = (KeyboardAction)reader.ReadInt32();
+                numericArray.PropKeyboard.ScreenNo = reader.ReadInt32();
             }
 		}
     }
