@@ -66,7 +66,7 @@ namespace Vallera.DalmeRio.Compiler
 			string CurrentLang = ServiceManager.WorkbenchService.UiLanguage;
 			//多國語系
 			_RM = new System.Resources.ResourceManager("Vallera.DalmeRio.Component.SF_Component.Resource.Checked_" + CurrentLang, this.GetType().Assembly); 
-			bool Flag = true;
+			bool result = true;
 
 			// These fields must be set before the Prop*Check helpers run, because every helper
 			// reads them.
@@ -78,28 +78,28 @@ namespace Vallera.DalmeRio.Compiler
 			// Every check runs even after one fails, so the output pad lists all problems at once.
 			if(!PropVisibleCheck(project,source))
 			{
-				Flag = false;
+				result = false;
 			}
 			if(!PropEnableCheck(project, source))
 			{
-				Flag = false;
+				result = false;
 			}
 			if(!PropMoveOffsetCheck(project,source))
 			{
-				Flag = false;
+				result = false;
 			}
 			if(!PropSizeOffsetCheck(project,source))
 			{
-				Flag = false;
+				result = false;
 			}
 
-			return Flag;
+			return result;
 		}
 
 		//編譯時檢查參數部分
 		private bool PropVisibleCheck(IProject project,BaseComponent source)
 		{
-			bool Flag = true;
+			bool result = true;
 
 			// A setting that is turned off is not validated at all.
 			if(!_component.PropVisible.IsUse)
@@ -113,7 +113,7 @@ namespace Vallera.DalmeRio.Compiler
                 string s = string.Format(this._RM.GetString("Msg1"), _component.Name);
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 				this._outputPad.Message(message);
-				Flag = false;
+				result = false;
 			}
 			Variable var = _vm.GetVariable(_component.PropVisible.Tag.ID);
 			if(var == null)
@@ -121,22 +121,22 @@ namespace Vallera.DalmeRio.Compiler
                 string s = string.Format(this._RM.GetString("Msg2"), _component.Name);
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 				this._outputPad.Message(message);
-				Flag = false;
+				result = false;
 			}
 			else if(var.Type == (int)DataTypes.String)
 			{
                 string s = string.Format(this._RM.GetString("Msg3"), _component.Name,((DataTypes)var.Type).ToString());
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 				this._outputPad.Message(message);
-				Flag = false;
+				result = false;
 			}
 
-			return Flag;
+			return result;
 		}
 
 		private bool PropEnableCheck(IProject project,BaseComponent source)
 		{
-			bool Flag = true;
+			bool result = true;
 
 			if(!_component.PropEnable.IsUse)
 			{
@@ -147,7 +147,7 @@ namespace Vallera.DalmeRio.Compiler
                 string s = string.Format(this._RM.GetString("Msg8"), _component.Name);
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 				this._outputPad.Message(message);
-				Flag = false;
+				result = false;
 			}
 			Variable var = _vm.GetVariable(_component.PropEnable.VarTag.ID);
 			if(var == null)
@@ -155,22 +155,22 @@ namespace Vallera.DalmeRio.Compiler
                 string s = string.Format(this._RM.GetString("Msg9"), _component.Name);
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 				this._outputPad.Message(message);
-				Flag = false;
+				result = false;
 			}
 			else if(var.Type == (int)DataTypes.String)
 			{
                 string s = string.Format(this._RM.GetString("Msg10"), _component.Name,((DataTypes)var.Type).ToString());
 				ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 				this._outputPad.Message(message);
-				Flag = false;
+				result = false;
 			}
 
-			return Flag;
+			return result;
 		}
 
 		private bool PropMoveOffsetCheck(IProject project,BaseComponent source)
 		{
-			bool Flag = true;
+			bool result = true;
 
 			//水平
 			if(_component.PropMoveOffset.H_IsUse)
@@ -181,14 +181,14 @@ namespace Vallera.DalmeRio.Compiler
                     string s = string.Format(this._RM.GetString("Msg4"), _component.Name);
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg5"), _component.Name,((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 			}
 
@@ -201,22 +201,22 @@ namespace Vallera.DalmeRio.Compiler
                     string s = string.Format(this._RM.GetString("Msg6"), _component.Name);
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg7"), _component.Name, ((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 			}
-			return Flag;
+			return result;
 		}
 
 		private bool PropSizeOffsetCheck(IProject project,BaseComponent source)
 		{
-			bool Flag = true;
+			bool result = true;
 
 			//水平
 			if(_component.PropSizeOffset.H_IsUse)
@@ -227,14 +227,14 @@ namespace Vallera.DalmeRio.Compiler
                     string s = string.Format(this._RM.GetString("Msg11"), _component.Name);
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg12"), _component.Name, ((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 			}
 
@@ -247,17 +247,17 @@ namespace Vallera.DalmeRio.Compiler
                     string s = string.Format(this._RM.GetString("Msg13"), _component.Name);
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 				else if(var.Type == (int)DataTypes.String || var.Type == (int)DataTypes.Bit)
 				{
                     string s = string.Format(this._RM.GetString("Msg14"), _component.Name, ((DataTypes)var.Type).ToString());
 					ComponentErrorMessage message = new ComponentErrorMessage(s,  project, source.GetScreen(),source);
 					this._outputPad.Message(message);
-					Flag = false;
+					result = false;
 				}
 			}
-			return Flag;
+			return result;
 		}
 
 		/// <summary>

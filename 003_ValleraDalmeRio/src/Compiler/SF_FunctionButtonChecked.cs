@@ -30,7 +30,7 @@ namespace Vallera.DalmeRio.Compiler
 
 		public override bool Checked(IProject project, BaseComponent source)
 		{
-			bool Flag = true;
+			bool result = true;
 
 			IPropertyService pro = (IPropertyService)ServiceManager.GetService("PropertyService");
 			_ws = (WorkbenchService)Vallera.DalmeRio.Service.ServiceManager.GetService("WorkbenchService");
@@ -44,7 +44,7 @@ namespace Vallera.DalmeRio.Compiler
 			// All checks run so that every error gets reported, not just the first.
 			if(!base.Checked(project, source))
 			{
-				Flag = false;
+				result = false;
 			}
 
 			foreach(Prop_ButtonFunction pf in _component.PropFunctions)
@@ -52,7 +52,7 @@ namespace Vallera.DalmeRio.Compiler
 				// Each function reports its own errors. This class only records the failure.
 				if(!(pf.Function.DataChecked(project)))
 				{
-					Flag = false;
+					result = false;
 				}
 			}
 
@@ -61,16 +61,16 @@ namespace Vallera.DalmeRio.Compiler
                 string s = string.Format(this._RM.GetString("Msg26"), _component.Name);
                 ComponentErrorMessage message = new ComponentErrorMessage(s, project, source.GetScreen(), source);
                 this._outputPad.Message(message);
-                Flag = false;
+                result = false;
             }
             if (!CheckMacro(project, _component, "MouseUp"))
             {
                 string s = string.Format(this._RM.GetString("Msg25"), _component.Name);
                 ComponentErrorMessage message = new ComponentErrorMessage(s, project, source.GetScreen(), source);
                 this._outputPad.Message(message);
-                Flag = false;
+                result = false;
             }
-			return Flag;
+			return result;
 		}
 	}
 }
