@@ -145,8 +145,7 @@ namespace Vallera.DalmeRio
         {
             // Device order is R in the low byte, then G, then B; alpha is dropped. Pure red is
             // 0x0000FF and pure blue 0xFF0000.
-            int ret = color.R | (color.G << 8) | (color.B << 16);
-            return ret;
+            return color.R | (color.G << 8) | (color.B << 16);
         }
         public static int ColorToInt(Color color, ColorDepth type)
         {
