@@ -418,8 +418,7 @@ namespace Vallera.DalmeRio.Compiler
 		#region Protected Method
 		protected override BaseComponent OnCreateComponent()
 		{
-			SF_FunctionButton button = new SF_FunctionButton();
-			return button;
+			return new SF_FunctionButton();
 		}
 
 		/// <summary>
