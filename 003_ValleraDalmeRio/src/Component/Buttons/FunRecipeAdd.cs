@@ -56,8 +56,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
         public override Control GetPropertyPanel()
         {
-            FunRecipeAddPanel p = new FunRecipeAddPanel();
-            return p;
+            return new FunRecipeAddPanel();
         }
 
         #endregion

@@ -37,8 +37,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 		public override Control GetPropertyPanel()
 		{
-			FunRecipeDownloadPanel panel = new FunRecipeDownloadPanel();
-			return panel;
+			return new FunRecipeDownloadPanel();
 		}
 
 		/// <summary>

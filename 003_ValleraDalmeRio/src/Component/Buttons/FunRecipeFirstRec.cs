@@ -39,8 +39,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 		public override Control GetPropertyPanel()
 		{
-			FunRecipeFirstRecPanel panel = new FunRecipeFirstRecPanel();
-			return panel;
+			return new FunRecipeFirstRecPanel();
 		}
 
 		/// <summary>
