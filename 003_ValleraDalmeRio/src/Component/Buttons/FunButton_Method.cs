@@ -64,15 +64,15 @@ namespace Vallera.DalmeRio.Component.Buttons
             // "OriginalIndex" against LangIndex; when no row matches, -1 is written.
             BinaryWriter writer= new BinaryWriter(stream);
             writer.Write(Convert.ToInt32(this.ActionFlag));
-            int temp_index = -1;
-            System.Data.DataTable ft = resData.Tables["LanguageTable"];
-            foreach(System.Data.DataRow dr in ft.Rows) {
+            int languageIndex = -1;
+            System.Data.DataTable languageTable = resData.Tables["LanguageTable"];
+            foreach(System.Data.DataRow dr in languageTable.Rows) {
                 if((int) dr["OriginalIndex"] == this.LangIndex) {
-                    temp_index = (int) dr["Index"];
+                    languageIndex = (int) dr["Index"];
                     break;
                 }
             }
-            writer.Write(temp_index);//index
+            writer.Write(languageIndex);//index
         }
 
         //反編譯
@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         //===========================================================
         public override bool DataChecked(IProject project)
         {
-            bool r = false;
+            bool result = false;
             IPropertyService PropService = (IPropertyService) ServiceManager.GetService("PropertyService");
             WorkbenchService WS = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
             Vallera.DalmeRio.UI.IOutputPad outputPad = (Vallera.DalmeRio.UI.IOutputPad) WS.PadViewManager.FindViewByID("OutputPad");
@@ -109,18 +109,18 @@ namespace Vallera.DalmeRio.Component.Buttons
                 // button and fails.
                 if(lng.ID == this.LangIndex && lng.LngID != 0 && lng.Enabled == true)
                 {
-                    r = true;
+                    result = true;
                     break;
                 }
             }
-            if(r == false)
+            if(result == false)
             {
                 //自動於錯誤視窗顯示
                 string msg = string.Format(res.GetString("Msg9"), Button.Name);
                 outputPad.Message(new ComponentErrorMessage(msg, project, Button.GetScreen(), Button));
-                r = false;
+                result = false;
             }
-            return r;
+            return result;
         }
 	}//end of class FunSetLanguage
 
@@ -220,10 +220,10 @@ namespace Vallera.DalmeRio.Component.Buttons
         {
             // The same null-guard as the PropFunction setter, so that refreshing the combo box
             // from the current function does not echo back as an edit.
-            FunMomentary temp = _propFunction;
+            FunMomentary function = _propFunction;
             _propFunction     = null; 
-            Intenal_UpdateData(temp);
-            _propFunction     = temp;
+            Intenal_UpdateData(function);
+            _propFunction     = function;
         }
 
         //===================================
@@ -332,7 +332,7 @@ namespace Vallera.DalmeRio.Component.Buttons
         //===========================================================
         public override bool DataChecked(IProject project)
         {
-            bool r = true;
+            bool result = true;
             IPropertyService PropService = (IPropertyService) ServiceManager.GetService("PropertyService");
             WorkbenchService WS = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
             Vallera.DalmeRio.UI.IOutputPad outputPad = (Vallera.DalmeRio.UI.IOutputPad) WS.PadViewManager.FindViewByID("OutputPad");
@@ -349,9 +349,9 @@ namespace Vallera.DalmeRio.Component.Buttons
             {
                 string msg = string.Format(res.GetString("Msg10"), Button.Name);
                 outputPad.Message(new ComponentErrorMessage(msg, project, Button.GetScreen(), Button));
-                r = false;
+                result = false;
             }
-            return r;
+            return result;
         }
 
         private void corelation_ValueChanged(object sender, EventArgs e)
