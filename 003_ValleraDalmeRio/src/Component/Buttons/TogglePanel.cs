@@ -172,10 +172,10 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			// Reloads the current function with the same null guard as the setter, so the reload
 			// does not mark the project unsaved.
-			FunToggle tmp = this._propFunction;
+			FunToggle function = this._propFunction;
 			_propFunction = null;
-			Intenal_UpdateData(tmp);
-			_propFunction = tmp;
+			Intenal_UpdateData(function);
+			_propFunction = function;
 		}	
 		
 		public void RedrawAllContent()
