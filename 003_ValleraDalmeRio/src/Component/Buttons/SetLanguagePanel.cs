@@ -128,10 +128,10 @@ namespace Vallera.DalmeRio.Component.Buttons {
         {
             // Same guard as the PropFunction setter. The combo is refreshed without echoing the
             // change back into the function.
-            FunSetLanguage t = this._propFunction;
+            FunSetLanguage function = this._propFunction;
             this._propFunction = null;
-            Intenal_UpdateData(t);
-            this._propFunction = t;
+            Intenal_UpdateData(function);
+            this._propFunction = function;
         }
 
         #region IRedrawAllContent 成员
