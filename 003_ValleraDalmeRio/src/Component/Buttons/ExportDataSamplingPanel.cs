@@ -164,11 +164,11 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 			// If no item matches SamplingID, the selection is left empty.
 			this.cbSampling.SelectedItem = null;
-			foreach (SamplingStructure val in this.cbSampling.Properties.Items)
+			foreach (SamplingStructure sampling in this.cbSampling.Properties.Items)
 			{
-				if (val.Index == data.SamplingID)
+				if (sampling.Index == data.SamplingID)
 				{
-					this.cbSampling.SelectedItem = val;
+					this.cbSampling.SelectedItem = sampling;
 					break;
 				}
 			}
@@ -183,10 +183,10 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// </summary>
 		public void UpdateData()
 		{
-			FunExportDataSampling d = this._propFunction;
+			FunExportDataSampling function = this._propFunction;
 			this._propFunction = null;
-			this.Intenal_UpdateData (d);
-			this._propFunction = d;
+			this.Intenal_UpdateData (function);
+			this._propFunction = function;
 		}
 		public void RedrawAllContent()
 		{
@@ -216,10 +216,10 @@ namespace Vallera.DalmeRio.Component.Buttons
 			// Needs Project to be set before data is loaded; the list is rebuilt on every load so
 			// it follows the current sampling setup.
 			DataSamplingManager mgr = (DataSamplingManager) this.Project.GetManager("DataSamplingManager");
-			SamplingStructure[] li = mgr.GetSampling();
+			SamplingStructure[] samplings = mgr.GetSampling();
 
 			this.cbSampling.Properties.Items.Clear();
-			this.cbSampling.Properties.Items.AddRange(li);
+			this.cbSampling.Properties.Items.AddRange(samplings);
 		}
 
 		private void cbSampling_SelectedValueChanged(object sender, System.EventArgs e)
