@@ -51,12 +51,12 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// <returns>功能屬性面板控制項</returns>
 		public override Control GetPropertyPanel()
 		{
-			ExportDataSamplingPanel d = new ExportDataSamplingPanel();
-			d.Project = Button.DesignerHost.Project;
-			d.PropFunction = this;
-			d.RedrawAllContent();
-			d.UpdateData();
-			return d;
+			ExportDataSamplingPanel panel = new ExportDataSamplingPanel();
+			panel.Project = Button.DesignerHost.Project;
+			panel.PropFunction = this;
+			panel.RedrawAllContent();
+			panel.UpdateData();
+			return panel;
 		}
 		/// <summary>
 		/// 儲存
