@@ -37,17 +37,17 @@ namespace Vallera.DalmeRio.Component.Buttons
 		/// </summary>
 		public override System.Windows.Forms.Control GetPropertyPanel()
 		{
-			ExportRecipePanel p;
+			ExportRecipePanel panel;
 						
-			p=new ExportRecipePanel();
+			panel=new ExportRecipePanel();
 
 			// Init value
-			p.Project=Button.DesignerHost.Project;
-			p.PropFunction=this;
-			p.RedrawAllContent();
-			p.UpdateData();
+			panel.Project=Button.DesignerHost.Project;
+			panel.PropFunction=this;
+			panel.RedrawAllContent();
+			panel.UpdateData();
 
-			return p;
+			return panel;
 		}
 
 		public override void OnSaveToStream(PersistentWriter writer, PersistentArgs args)
@@ -97,7 +97,7 @@ namespace Vallera.DalmeRio.Component.Buttons
             // These are the characters Windows does not allow in file names. The name must be a
             // bare file name, with no folder part.
             char[] CharsetNotAllowedInPath = { '\\', '/', ':', '*', '?', '\"', '<', '>', '|' };
-            IPropertyService pro = (IPropertyService)ServiceManager.GetService("PropertyService");
+            IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
             //多國語系
             string LanguagePath = ServiceManager.WorkbenchService.UiLanguage;
             _RM = new ResourceManager("Vallera.DalmeRio.Component.SF_FunctionButton.Resource.Checked_" + LanguagePath, this.GetType().Assembly);
