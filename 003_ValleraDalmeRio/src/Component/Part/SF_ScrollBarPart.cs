@@ -156,19 +156,19 @@ namespace Vallera.DalmeRio.Component.Part
 			if (_scrollStyle == 0) 
 			{
 				rect.X -= _buttonArea;
-				int a = Width-_buttonArea*2 - rect.Width;
-				if (a == 0) 
-					a = 1;
+				int trackLength = Width-_buttonArea*2 - rect.Width;
+				if (trackLength == 0) 
+					trackLength = 1;
 				// The result is offset by MinValue, so it matches GetBlockRectangle.
-				value = rect.X* delta/a + _minValue;
+				value = rect.X* delta/trackLength + _minValue;
 			}
 			else
 			{
 				rect.Y -= _buttonArea;
-				int a = Height-_buttonArea*2 - rect.Height;
-				if (a == 0) 
-					a=1;
-				value = rect.Y *delta /a + _minValue;
+				int trackLength = Height-_buttonArea*2 - rect.Height;
+				if (trackLength == 0) 
+					trackLength=1;
+				value = rect.Y *delta /trackLength + _minValue;
 			}
 			if(value < this._minValue)
 				value = _minValue;
