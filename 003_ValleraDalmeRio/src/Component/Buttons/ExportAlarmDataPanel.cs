@@ -381,17 +381,17 @@ namespace Vallera.DalmeRio.Component.Buttons
             DisableAllBT.Text = RM.GetString("DisableAll");
             // Replacing the item texts can change the selection, so the index is saved and set
             // again afterwards.
-            int tmpInx = comboBox1.SelectedIndex;
+            int selectedIndex = comboBox1.SelectedIndex;
             for (int i = 0; i < comboBox1.Properties.Items.Count; ++i )
             {
                 comboBox1.Properties.Items[i] = RM.GetString("13_Type_" + i.ToString());
             }
-            comboBox1.SelectedIndex = tmpInx;
+            comboBox1.SelectedIndex = selectedIndex;
 
-            tmpInx = GroupCB.SelectedIndex;
+            selectedIndex = GroupCB.SelectedIndex;
             GroupCB.Properties.Items[0] = RM.GetString("Group");
             GroupCB.Properties.Items[1] = RM.GetString("12_Variable");
-            GroupCB.SelectedIndex = tmpInx;
+            GroupCB.SelectedIndex = selectedIndex;
 
             if (_propFunction == null)
             {
