@@ -281,20 +281,20 @@ namespace Vallera.DalmeRio.Component.Buttons
 
 		public override void RedrawAllContent()
 		{
-			Service.IPropertyService ips = (Service.IPropertyService)Service.ServiceManager.GetService("PropertyService");
+			Service.IPropertyService propertyService = (Service.IPropertyService)Service.ServiceManager.GetService("PropertyService");
 			// The language code selects the resource set; with no stored setting it falls back to
 			// CHT, which gives a resource name such as "...SF_FunctionButton.Function.CHT".
-			string resourceType = (string)ips.GetProperty("UiLanguage", "CHT");
+			string resourceType = (string)propertyService.GetProperty("UiLanguage", "CHT");
 			string resourcePath = "Vallera.DalmeRio.Component.SF_FunctionButton.Function." + resourceType;
-			System.Resources.ResourceManager rs = new System.Resources.ResourceManager(resourcePath, base.GetType().Assembly);
+			System.Resources.ResourceManager rm = new System.Resources.ResourceManager(resourcePath, base.GetType().Assembly);
 
-			lbRecipe.Text = rs.GetString("12_Recipe");
-			lbRecord.Text = rs.GetString("12_Record");
+			lbRecipe.Text = rm.GetString("12_Recipe");
+			lbRecord.Text = rm.GetString("12_Record");
 
 			int iSelect;
             iSelect = this.cbRecipeType.SelectedIndex;
-            this.cbRecipeType.Properties.Items[0] = rs.GetString("12_Constant");
-            this.cbRecipeType.Properties.Items[1] = rs.GetString("12_Variable");
+            this.cbRecipeType.Properties.Items[0] = rm.GetString("12_Constant");
+            this.cbRecipeType.Properties.Items[1] = rm.GetString("12_Variable");
             // Assigning -1 before restoring the saved index forces SelectedIndexChanged to fire
             // even when the index is unchanged, so the combo redraws the newly localized item text
             // and the visibility of the variable picker and spin edit is reapplied.
@@ -302,12 +302,12 @@ namespace Vallera.DalmeRio.Component.Buttons
             this.cbRecipeType.SelectedIndex = iSelect;
 
 			iSelect = this.cbRecordType.SelectedIndex;
-            this.cbRecordType.Properties.Items[0] = rs.GetString("12_Constant");
-            this.cbRecordType.Properties.Items[1] = rs.GetString("12_Variable");
+            this.cbRecordType.Properties.Items[0] = rm.GetString("12_Constant");
+            this.cbRecordType.Properties.Items[1] = rm.GetString("12_Variable");
             this.cbRecordType.SelectedIndex = -1;
             this.cbRecordType.SelectedIndex = iSelect;
 
-			rs.ReleaseAllResources();
+			rm.ReleaseAllResources();
 		}
 
 		#endregion
