@@ -164,8 +164,8 @@ namespace Vallera.DalmeRio.Component.Buttons
             WorkbenchService wbs = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
             Vallera.DalmeRio.UI.IOutputPad outputPad = (Vallera.DalmeRio.UI.IOutputPad)wbs.PadViewManager.FindViewByID("OutputPad");
             VariableManager varMgr = (VariableManager)project.GetManager("VariableManager");
-            string ff = ServiceManager.WorkbenchService.UiLanguage;
-            System.Resources.ResourceManager rm = new System.Resources.ResourceManager("Vallera.DalmeRio.Component.SF_FunctionButton.Resource.Checked_" + ff, GetType().Assembly);
+            string uiLanguage = ServiceManager.WorkbenchService.UiLanguage;
+            System.Resources.ResourceManager rm = new System.Resources.ResourceManager("Vallera.DalmeRio.Component.SF_FunctionButton.Resource.Checked_" + uiLanguage, GetType().Assembly);
 
             Variable var;
             // The table variable is checked only when TableType is 1; a constant table ID is not
