@@ -113,15 +113,15 @@ namespace Vallera.DalmeRio.Compiler
 		/// <returns>有否正确</returns>
 		private bool CheckVarivale(Vallera.DalmeRio.Project.IProject project, Vallera.DalmeRio.Component.BaseComponent source)
 		{
-			bool ret1 = true;
-			bool ret2 = true;
+			bool maxValid = true;
+			bool minValid = true;
 			string Text = _RM.GetString("CheckName1");
 			string SetText = _RM.GetString("CheckName4");
 			string Empty = _RM.GetString("CheckName11");
 
 			// The read variable is checked first; both limit-variable checks compare against its
 			// type, so if it failed they are marked false without running CheckType.
-			bool ret3 =  CheckBaseVariable(project,source,_component.PropCircleDial.Read.ID,Text,Empty,SetText);
+			bool readValid =  CheckBaseVariable(project,source,_component.PropCircleDial.Read.ID,Text,Empty,SetText);
 			// MaxType or MinType equal to 1 means the limit comes from a variable, so only then is
 			// that variable checked.
 			if(_component.PropScale.MaxType == 1)
@@ -130,29 +130,29 @@ namespace Vallera.DalmeRio.Compiler
 				// own resource strings.
 				Text = _RM.GetString("CheckName2");
 				SetText = _RM.GetString("CheckName5");
-				if(ret3)
+				if(readValid)
 				{
-					ret1 = CheckType(project,source,_component.PropScale.MaxVarID.ID,_RM.GetString("CheckName7"),_RM.GetString("CheckName12"));
+					maxValid = CheckType(project,source,_component.PropScale.MaxVarID.ID,_RM.GetString("CheckName7"),_RM.GetString("CheckName12"));
 				}
 				else
 				{
-					ret1 = false;
+					maxValid = false;
 				}
 			}
 			if(_component.PropScale.MinType == 1)
 			{
 				Text = _RM.GetString("CheckName3");
 				SetText = _RM.GetString("CheckName6");
-				if(ret3)
+				if(readValid)
 				{
-					ret2 =  CheckType(project,source,_component.PropScale.MinVarID.ID,_RM.GetString("CheckName8"),_RM.GetString("CheckName13"));
+					minValid =  CheckType(project,source,_component.PropScale.MinVarID.ID,_RM.GetString("CheckName8"),_RM.GetString("CheckName13"));
 				}
 				else
 				{
-					ret2 = false;
+					minValid = false;
 				}
 			}
-			return ret1 & ret2 & ret3;
+			return maxValid & minValid & readValid;
 		}
 
 		/// <summary>
@@ -208,12 +208,12 @@ namespace Vallera.DalmeRio.Compiler
 		/// <returns>是否设置正确</returns>
 		private bool CheckType(Vallera.DalmeRio.Project.IProject project ,Vallera.DalmeRio.Component.BaseComponent source  , Guid ID, string SetText, string SetVarText)
 		{
-			// Var1 is the read variable; it is only reached after CheckBaseVariable found it, so
+			// readVar is the read variable; it is only reached after CheckBaseVariable found it, so
 			// it is not null here.
-			Variable Var1 = _vm.GetVariable(_component.PropCircleDial.Read.ID);
-			Variable Var2 = _vm.GetVariable(ID);
+			Variable readVar = _vm.GetVariable(_component.PropCircleDial.Read.ID);
+			Variable limitVar = _vm.GetVariable(ID);
 
-			if (Var2  == null )	
+			if (limitVar  == null )	
 			{
 				string OutName = string.Format(SetVarText);
 				_outputPad.Message(new Vallera.DalmeRio.ComponentErrorMessage(OutName, project, source.GetScreen() ,source ));
@@ -221,7 +221,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 
 			// A limit variable must have exactly the same Type code as the read variable.
-			if( (Var1.Type != Var2.Type) )	
+			if( (readVar.Type != limitVar.Type) )	
 			{
 				SetText = string.Format(SetText,_component.Name);
 				_outputPad.Message(new Vallera.DalmeRio.ComponentErrorMessage(SetText, project, source.GetScreen() ,source ));
