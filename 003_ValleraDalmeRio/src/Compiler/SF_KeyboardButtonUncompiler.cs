@@ -70,8 +70,8 @@ namespace Vallera.DalmeRio.Compiler
 				cr.ReadInt32();
 				cr.ReadInt32();
 
-				int q=cr.ReadInt32();
-				for(int k=0;k<q;k++)
+				int textCount=cr.ReadInt32();
+				for(int k=0;k<textCount;k++)
 				{
 					IteminState.Text.Text[k]=cr.ReadString();
 				}
@@ -91,26 +91,26 @@ namespace Vallera.DalmeRio.Compiler
 			// exactly here.
 			button.PropState.StateFormat=(StateFormats)cr.ReadInt32();
 			iColorCount=cr.ReadInt32();
-			Prop_StateItem_2 IteminState2;                                               
+			Prop_StateItem_2 imageStateItem;                                               
 			// Per-state image block, with the same state-count assumption as the text block.
 			for(int i=0;i<iColorCount;i++)
 			{
-				IteminState2=(Prop_StateItem_2)button.PropState.States[i];
+				imageStateItem=(Prop_StateItem_2)button.PropState.States[i];
 
 				// The minimum and maximum are stored as unsigned 32-bit values.
-				IteminState2.MinValue=cr.ReadUInt32();
-				IteminState2.MaxValue=cr.ReadUInt32();
+				imageStateItem.MinValue=cr.ReadUInt32();
+				imageStateItem.MaxValue=cr.ReadUInt32();
 
-				int d=cr.ReadInt32();
-				for(int k=0;k<d;k++)
+				int imageCount=cr.ReadInt32();
+				for(int k=0;k<imageCount;k++)
 				{
-					IteminState2.Image.ImageID[k]=cr.ReadImageName(ds);
+					imageStateItem.Image.ImageID[k]=cr.ReadImageName(ds);
 				}
 
 
-				IteminState2.Image.SizeMode=(SizeModes)cr.ReadInt32();
-				IteminState2.Image.UseTransparent=cr.ReadBoolean();
-				IteminState2.Image.TransparentColor=cr.ReadColor();
+				imageStateItem.Image.SizeMode=(SizeModes)cr.ReadInt32();
+				imageStateItem.Image.UseTransparent=cr.ReadBoolean();
+				imageStateItem.Image.TransparentColor=cr.ReadColor();
 
 				cr.ReadInt32();
 				
