@@ -52,23 +52,23 @@ namespace Vallera.DalmeRio.Compiler
             
             //Image
             writer.Write((int)pic.PropImage2.SizeMode);
-            // One image ID is written per language row. tmp is indexed by each row's "Index", so
+            // One image ID is written per language row. imageIds is indexed by each row's "Index", so
             // IDs come out in Index order whatever the row order. Index must cover 0..Count-1
             // exactly once, or an index goes out of range or a slot is left 0. OriginalIndex
             // selects the design-time image.
             DataTable LanguageTable = resData.Tables["LanguageTable"] ;
             writer.Write(LanguageTable.Rows.Count ) ;
-            int[] tmp = new int[LanguageTable.Rows.Count] ;
+            int[] imageIds = new int[LanguageTable.Rows.Count] ;
             foreach(DataRow row in LanguageTable.Rows)
             {
                 int oriIndex = (int)row["OriginalIndex"] ;
                 int index = (int)row["Index"] ;
-                tmp[index] = CompilerHelper.AddImage(c ,pic.PropImage2.ImageID[oriIndex] ,resData) ;
+                imageIds[index] = CompilerHelper.AddImage(c ,pic.PropImage2.ImageID[oriIndex] ,resData) ;
             }
 
-            for(int i = 0 ; i < tmp.Length; i++)
+            for(int i = 0 ; i < imageIds.Length; i++)
             {
-                writer.Write(tmp[i]);
+                writer.Write(imageIds[i]);
             }
 
             //Align
