@@ -84,9 +84,9 @@ namespace Vallera.DalmeRio.Compiler
 			_component = source as SF_AlarmView;
 			if(_component ==  null)
 			{
-				string temp;
-				temp = mgrResource.GetString("CheckText0");
-				_outputPad.Message(new ComponentErrorMessage(temp,project, source.GetScreen() ,source));
+				string message;
+				message = mgrResource.GetString("CheckText0");
+				_outputPad.Message(new ComponentErrorMessage(message,project, source.GetScreen() ,source));
 				bSuccess = false;
 			}
 
