@@ -44,76 +44,76 @@ namespace Vallera.DalmeRio.Compiler
 		protected override void OnUncompiler(IProject project, BaseComponent c, DataSet ds, Stream stream, int id)
 		{
 			base.OnUncompiler(project, c, ds, stream, id);
-			SF_FillPolygon myc = c as SF_FillPolygon;
+			SF_FillPolygon fillPolygon = c as SF_FillPolygon;
 			// Fields below are read in exactly the order the compiler wrote them, so each read
 			// must match the stored layout one for one.
 			BinaryReader reader = new BinaryReader(stream);
 			//讀取版本。
 			int _componentversion = reader.ReadInt32();
 			//將「筆的顏色」反編譯出來
-			myc.PropPen.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			fillPolygon.PropPen.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
 			//將「筆的背景色」反編譯出來
-			myc.PropPen.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			fillPolygon.PropPen.BackColor = DataConvert.IntToColor(reader.ReadInt32());
 			//將「筆的樣式」反編譯出來
-			myc.PropPen.Style = (PenStyle)reader.ReadInt32();
+			fillPolygon.PropPen.Style = (PenStyle)reader.ReadInt32();
 			//將「筆的寬度」反編譯出來
-			myc.PropPen.Width = reader.ReadInt32();
+			fillPolygon.PropPen.Width = reader.ReadInt32();
 			//將「填滿的前景色」反編譯出來
-			myc.PropBrush.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+			fillPolygon.PropBrush.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
 			//將「填滿的背景色」反編譯出來
-			myc.PropBrush.BackColor = DataConvert.IntToColor(reader.ReadInt32());
+			fillPolygon.PropBrush.BackColor = DataConvert.IntToColor(reader.ReadInt32());
 			//將「填滿樣式」反編譯出來
-			myc.PropBrush.FillStyle = reader.ReadInt32();
+			fillPolygon.PropBrush.FillStyle = reader.ReadInt32();
 			// The point count comes before the point pairs; a count of zero leaves both point
 			// lists empty.
 			int _cnt = reader.ReadInt32();
 			// Both lists are cleared together so that Points and VectorPoints keep the same length
 			// and index order.
-			myc.Points.Clear();
-			myc.VectorPoints.Clear();
+			fillPolygon.Points.Clear();
+			fillPolygon.VectorPoints.Clear();
 			for (int i = 0; i < _cnt; i++)
 			{
 				Point p = new Point(0);
 				p.X = reader.ReadInt32();
 				p.Y = reader.ReadInt32();
 
-				PointF pP = new PointF();
+				PointF vectorPoint = new PointF();
 				// Version 1000 data stores points in screen coordinates, so the component's Left
 				// and Top are subtracted first. For example, with Left 100, Width 200 and X 150,
 				// the ratio is 0.25.
 				if ( _componentversion == 1000)
 				{
-					pP.X = ( p.X - c.Left ) / (float) c.Width;
-					pP.Y = ( p.Y - c.Top ) / (float) c.Height;
+					vectorPoint.X = ( p.X - c.Left ) / (float) c.Width;
+					vectorPoint.Y = ( p.Y - c.Top ) / (float) c.Height;
 				}
 				else
 				{
 					// Later versions store points relative to the component, so only the size is
 					// divided out.
-					pP.X = p.X / (float) c.Width;
-					pP.Y = p.Y / (float) c.Height;
+					vectorPoint.X = p.X / (float) c.Width;
+					vectorPoint.Y = p.Y / (float) c.Height;
 				}
 				
 				// The pixel point is rebuilt from the ratio, so it ends up relative to the
 				// component's own origin whichever version was read. For example, 0.25 × Width 200
 				// gives X 50.
-				p.X = (int) ( c.Width * pP.X);
-				p.Y = (int) ( c.Height * pP.Y);
-				myc.VectorPoints.Add(pP);
-				myc.Points.Add(p);
+				p.X = (int) ( c.Width * vectorPoint.X);
+				p.Y = (int) ( c.Height * vectorPoint.Y);
+				fillPolygon.VectorPoints.Add(vectorPoint);
+				fillPolygon.Points.Add(p);
 			}
 			// Size-offset fields exist only in data of version 1101 or later; older data leaves
 			// them at their defaults.
 			if ( _componentversion >= 1101)
 			{
-				myc.PropSizeOffset.H_IsUse = Convert.ToBoolean(reader.ReadInt32());
+				fillPolygon.PropSizeOffset.H_IsUse = Convert.ToBoolean(reader.ReadInt32());
 				// The stored value is a resource index, turned back into a tag Guid through the
 				// data set.
 				int guidIndex = reader.ReadInt32();
-				myc.PropSizeOffset.H_VarTag.ID = GetTagGuid(guidIndex, ds);
-				myc.PropSizeOffset.V_IsUse = Convert.ToBoolean(reader.ReadInt32());
+				fillPolygon.PropSizeOffset.H_VarTag.ID = GetTagGuid(guidIndex, ds);
+				fillPolygon.PropSizeOffset.V_IsUse = Convert.ToBoolean(reader.ReadInt32());
 				guidIndex = reader.ReadInt32();
-				myc.PropSizeOffset.V_VarTag.ID = GetTagGuid(guidIndex, ds);
+				fillPolygon.PropSizeOffset.V_VarTag.ID = GetTagGuid(guidIndex, ds);
 			}
 
 		}
