@@ -53,32 +53,32 @@ namespace Vallera.DalmeRio.Compiler
                 pt.X = r.ReadInt32();
                 pt.Y = r.ReadInt32();
 
-                System.Drawing.PointF point1;
+                System.Drawing.PointF vectorPoint;
 
                 // Version 1000 data stores absolute points, so the item origin is taken off first.
                 // For example, X 150 with Left 100 and Width 200 gives 0.25.
                 if (version == 1000)
                 {
-                    point1 = new System.Drawing.PointF();
+                    vectorPoint = new System.Drawing.PointF();
 
-                    point1.X = (float)(pt.X - c.Left) / (float)c.Width;
-                    point1.Y = (float)(pt.Y - c.Top) / (float)c.Height;
+                    vectorPoint.X = (float)(pt.X - c.Left) / (float)c.Width;
+                    vectorPoint.Y = (float)(pt.Y - c.Top) / (float)c.Height;
                 }
                 else
                 {
                     // Later versions store points relative to the item, so they are only divided
                     // by the size. A zero Width or Height yields an infinite or NaN ratio here.
-                    point1 = new System.Drawing.PointF();
-                    point1.X = (float)pt.X / (float)c.Width;
-                    point1.Y = (float)pt.Y / (float)c.Height;
+                    vectorPoint = new System.Drawing.PointF();
+                    vectorPoint.X = (float)pt.X / (float)c.Width;
+                    vectorPoint.Y = (float)pt.Y / (float)c.Height;
                 }
 
                 // Points are rebuilt from the ratio so that they always match VectorPoints. The
                 // cast truncates, so 0.333 of 100 gives 33.
-                pt.X = (int)(c.Width * point1.X);
-                pt.Y = (int)(c.Height * point1.Y);
+                pt.X = (int)(c.Width * vectorPoint.X);
+                pt.Y = (int)(c.Height * vectorPoint.Y);
 
-                polygon.VectorPoints.Add(point1);
+                polygon.VectorPoints.Add(vectorPoint);
                 polygon.Points.Add(pt);
             }
 
