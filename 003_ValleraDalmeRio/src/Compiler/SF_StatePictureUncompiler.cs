@@ -26,11 +26,11 @@ namespace  Vallera.DalmeRio.Compiler
 		{
 			base.OnUncompiler(project,c,ds,stream,id);
 
-			DataTable vt=ds.Tables["PictureTable"];
+			DataTable pictureTable=ds.Tables["PictureTable"];
 			BinaryReader br=new BinaryReader(stream);
 
 			SF_StatePicture picture=c as SF_StatePicture;
-			int bi=br.ReadInt32();
+			int version=br.ReadInt32();
 
 			int varindex=br.ReadInt32();
 			picture.PropReadTag.ID=GetTagGuid(varindex,ds);
@@ -54,7 +54,7 @@ namespace  Vallera.DalmeRio.Compiler
 				item.Image.SizeMode=(SizeModes)br.ReadInt32();
 				item.Image.UseTransparent=Convert.ToBoolean(br.ReadInt32());
 				item.Image.TransparentColor=DataConvert.IntToColor(br.ReadInt32());
-				if(bi>=1002)
+				if(version>=1002)
 				{
 					item.Speed=(GlistenSpeed)br.ReadInt32();
 					item.ImageAlign=DataConvert.IntToAlign(br.ReadInt32());
@@ -66,7 +66,7 @@ namespace  Vallera.DalmeRio.Compiler
 				}
 				picture.PropState.States.Add(item);
 			}
-			if(bi>=1001)
+			if(version>=1001)
 			{
 				//unuse stingtable
 				br.ReadInt32();
@@ -84,7 +84,7 @@ namespace  Vallera.DalmeRio.Compiler
 					item.Text.ForeColor =DataConvert.IntToColor(br.ReadInt32());
 					item.Text.BackColor =DataConvert.IntToColor(br.ReadInt32());
 					item.Text.BackTransparent =Convert.ToBoolean(br.ReadInt32());
-					if(bi>=1002)
+					if(version>=1002)
 					{
 						item.Speed=(GlistenSpeed)br.ReadInt32();
 						item.TextAlign=DataConvert.IntToAlign(br.ReadInt32());
