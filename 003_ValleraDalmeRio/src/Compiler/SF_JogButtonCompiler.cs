@@ -27,154 +27,154 @@ namespace Vallera.DalmeRio.Compiler
 		{
 			Vallera.DalmeRio.Component.SF_JogButton jogButton=(Vallera.DalmeRio.Component.SF_JogButton)c;
 			base.Compiler (c, resData, stream);
-			BinaryWriter os=new BinaryWriter(stream);
+			BinaryWriter writer=new BinaryWriter(stream);
 
-			os.Write(_Version);	//版本別
+			writer.Write(_Version);	//版本別
 	
 			// OFF colours come before ON colours, three of each, and the count 3 written first
 			// must match both loops.
-			os.Write(jogButton.PropSurface.SurfaceType);	
-			os.Write(3);
+			writer.Write(jogButton.PropSurface.SurfaceType);	
+			writer.Write(3);
 			for(int t=0;t<3;t++)
 			{
-			   os.Write(DataConvert.ColorToInt(jogButton.PropSurface.OffColor[t]));
+			   writer.Write(DataConvert.ColorToInt(jogButton.PropSurface.OffColor[t]));
 			}
 			for(int t=0;t<3;t++)
 			{
-				os.Write(DataConvert.ColorToInt(jogButton.PropSurface.OnColor[t]));
+				writer.Write(DataConvert.ColorToInt(jogButton.PropSurface.OnColor[t]));
 			}	
-			os.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
+			writer.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
 
 
 			//LanguageTable
 			DataTable tabl=resData.Tables["LanguageTable"];
-			os.Write(1);	//版本別
-			os.Write((int)Vallera.DalmeRio.Component.DataSourceType.Constant);
-			os.Write(0);
-			os.Write(0);
-			os.Write(tabl.Rows.Count);
+			writer.Write(1);	//版本別
+			writer.Write((int)Vallera.DalmeRio.Component.DataSourceType.Constant);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(tabl.Rows.Count);
 			// Strings are reordered by the table's "Index" column so the output follows the
 			// language table order, not the button's own order; each Index must be below the row
 			// count or the array store throws.
-			string[] gs=new string[tabl.Rows.Count];
+			string[] texts=new string[tabl.Rows.Count];
 			int oi,ei;
 			foreach(DataRow r in tabl.Rows)
 			{
 				oi=(int)r["OriginalIndex"];
 				ei=(int)r["Index"];
-				gs[ei]=jogButton.PropOffText.Text[oi];
+				texts[ei]=jogButton.PropOffText.Text[oi];
 			}
 			// An empty language table writes a count of zero and no strings.
-			for(int g=0;g<gs.Length;g++)
+			for(int g=0;g<texts.Length;g++)
 			{
-				StringProcess.WriteString(os,gs[g]);
+				StringProcess.WriteString(writer,texts[g]);
 			}
 			
-			os.Write(DataConvert.ColorToInt(jogButton.PropOffText.ForeColor));
-			os.Write(DataConvert.ColorToInt(jogButton.PropOffText.BackColor));
-			os.Write(Convert.ToInt32(jogButton.PropOffText.BackTransparent));
-			os.Write(0);	//字型編號
+			writer.Write(DataConvert.ColorToInt(jogButton.PropOffText.ForeColor));
+			writer.Write(DataConvert.ColorToInt(jogButton.PropOffText.BackColor));
+			writer.Write(Convert.ToInt32(jogButton.PropOffText.BackTransparent));
+			writer.Write(0);	//字型編號
 						
-			os.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
+			writer.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
 
 			//ON 的字	
 			//LanguageTable
 			
-			os.Write(1);	//版本別
-			os.Write(1);
-			os.Write(tabl.Rows.Count);
-			gs=new string[tabl.Rows.Count];
+			writer.Write(1);	//版本別
+			writer.Write(1);
+			writer.Write(tabl.Rows.Count);
+			texts=new string[tabl.Rows.Count];
 			foreach(DataRow r in tabl.Rows)
 			{
 				oi=(int)r["OriginalIndex"];
 				ei=(int)r["Index"];
-				gs[ei]=jogButton.PropOnText.Text[oi];
+				texts[ei]=jogButton.PropOnText.Text[oi];
 			}
-			for(int g=0;g<gs.Length;g++)
+			for(int g=0;g<texts.Length;g++)
 			{
-				StringProcess.WriteString(os,gs[g]);
+				StringProcess.WriteString(writer,texts[g]);
 			}
 			
-			os.Write(DataConvert.ColorToInt(jogButton.PropOnText.ForeColor));
-			os.Write(DataConvert.ColorToInt(jogButton.PropOnText.BackColor));
-			os.Write(Convert.ToInt32(jogButton.PropOnText.BackTransparent));
-			os.Write(0);	//字型編號
+			writer.Write(DataConvert.ColorToInt(jogButton.PropOnText.ForeColor));
+			writer.Write(DataConvert.ColorToInt(jogButton.PropOnText.BackColor));
+			writer.Write(Convert.ToInt32(jogButton.PropOnText.BackTransparent));
+			writer.Write(0);	//字型編號
 						
-			os.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
+			writer.Write(DataConvert.AlignToInt(jogButton.PropFonts.Align));
 
 			//OFF 的圖
-			os.Write(1);
-			os.Write(2);
-			os.Write(0);
-			os.Write(0);
-			os.Write(1);	//圖形的個數
+			writer.Write(1);
+			writer.Write(2);
+			writer.Write(0);
+			writer.Write(0);
+			writer.Write(1);	//圖形的個數
 			//Picture
 			Vallera.DalmeRio.Component.BaseComponent bComponent = (Vallera.DalmeRio.Component.BaseComponent)jogButton;
 			// Registers the image in resData and writes the index it returns, so the same image
 			// used by several buttons is stored under one index.
-			os.Write(CompilerHelper.AddImage(bComponent, jogButton.PropOffPicture.ImageID, resData));
-			os.Write((int)jogButton.PropOffPicture.SizeMode);
-			os.Write(Convert.ToInt32(jogButton.PropOffPicture.UseTransparent));
+			writer.Write(CompilerHelper.AddImage(bComponent, jogButton.PropOffPicture.ImageID, resData));
+			writer.Write((int)jogButton.PropOffPicture.SizeMode);
+			writer.Write(Convert.ToInt32(jogButton.PropOffPicture.UseTransparent));
 			// The transparent colour is converted to the panel's colour depth before writing, so
 			// it matches the converted image pixels.
 			Color trans=ImageProcess.ColorConvert(jogButton.PropOffPicture.TransparentColor,jogButton.ColorType);
-			os.Write(DataConvert.ColorToInt(trans));
-			os.Write(0);		//版面配置
-			os.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
+			writer.Write(DataConvert.ColorToInt(trans));
+			writer.Write(0);		//版面配置
+			writer.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
 
 			//ON 的圖
-			os.Write(1);
-			os.Write(1);
-			os.Write(1);	//圖形的個數
+			writer.Write(1);
+			writer.Write(1);
+			writer.Write(1);	//圖形的個數
 			//Picture
-			os.Write(CompilerHelper.AddImage(bComponent, jogButton.PropOnPicture.ImageID, resData));
-			os.Write((int)jogButton.PropOnPicture.SizeMode);
-			os.Write(Convert.ToInt32(jogButton.PropOnPicture.UseTransparent));
+			writer.Write(CompilerHelper.AddImage(bComponent, jogButton.PropOnPicture.ImageID, resData));
+			writer.Write((int)jogButton.PropOnPicture.SizeMode);
+			writer.Write(Convert.ToInt32(jogButton.PropOnPicture.UseTransparent));
 			trans=ImageProcess.ColorConvert(jogButton.PropOnPicture.TransparentColor,jogButton.ColorType);
-			os.Write(DataConvert.ColorToInt(trans));
-			os.Write(0);		//版面配置
-			os.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
+			writer.Write(DataConvert.ColorToInt(trans));
+			writer.Write(0);		//版面配置
+			writer.Write(DataConvert.AlignToInt(ContentAlignment.MiddleCenter));
 
-			CompilerHelper.WriterMultiFont(os,resData,jogButton.PropFonts);
-			os.Write(Convert.ToInt32(jogButton.PropShadow.IsUse));
-			os.Write(DataConvert.ColorToInt(jogButton.PropShadow.ShadowColor));
-			os.Write(jogButton.PropShadow.Offset_X);
-			os.Write(jogButton.PropShadow.Offset_Y);
+			CompilerHelper.WriterMultiFont(writer,resData,jogButton.PropFonts);
+			writer.Write(Convert.ToInt32(jogButton.PropShadow.IsUse));
+			writer.Write(DataConvert.ColorToInt(jogButton.PropShadow.ShadowColor));
+			writer.Write(jogButton.PropShadow.Offset_X);
+			writer.Write(jogButton.PropShadow.Offset_Y);
 	
-			os.Write(jogButton.PropAuthority);
+			writer.Write(jogButton.PropAuthority);
 
 			// The write tag's data type decides how the limit and interval are encoded below, so
 			// both must be read with the same type on the panel.
 			DataTypes writeType=DataConvert.GetVarDataType(jogButton.PropFunction.PropWriteTag.ID,resData);	
-			os.Write((int)jogButton.PropFunction.IncreaseMode);
-			os.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.PropWriteTag.ID,resData));	
-			os.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.PropReadTag.ID,resData));		
-			os.Write(jogButton.PropFunction.LimitType);
+			writer.Write((int)jogButton.PropFunction.IncreaseMode);
+			writer.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.PropWriteTag.ID,resData));	
+			writer.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.PropReadTag.ID,resData));		
+			writer.Write(jogButton.PropFunction.LimitType);
 			// A constant limit is written inline; otherwise only the limit tag's index is written.
 			if(jogButton.PropFunction.LimitType==(int)Vallera.DalmeRio.Component.DataSourceType.Constant)
 			{//常數
-				this.WriterConstant (os, writeType, jogButton.PropFunction.Limit);
+				this.WriterConstant (writer, writeType, jogButton.PropFunction.Limit);
 			}
 			else
 			{//記憶體位址
-				os.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.LimitTag.ID,resData));
+				writer.Write(DataConvert.VarGuidToInt(jogButton.PropFunction.LimitTag.ID,resData));
 			}
 			// Float tags get a 4-byte float interval; every other type gets a 4-byte integer,
 			// which rounds a fractional interval.
 			if(writeType==DataTypes.Float)
 			{
-				os.Write(Convert.ToSingle(jogButton.PropFunction.Interval));
+				writer.Write(Convert.ToSingle(jogButton.PropFunction.Interval));
 			}
 			else
 			{
-				os.Write(Convert.ToInt32(jogButton.PropFunction.Interval));
+				writer.Write(Convert.ToInt32(jogButton.PropFunction.Interval));
 			}
-			os.Write(jogButton.PropFunction.Timer1);
-			os.Write(jogButton.PropFunction.Timer2);
+			writer.Write(jogButton.PropFunction.Timer1);
+			writer.Write(jogButton.PropFunction.Timer2);
 
 			// MouseDown macro is written before MouseUp; the reader expects this order.
-			CompilerHelper.WriterMacroData(jogButton.PropEventTable.GetEvent("MouseDown").MacroCode,os,resData);
-			CompilerHelper.WriterMacroData(jogButton.PropEventTable.GetEvent("MouseUp").MacroCode,os,resData);   
+			CompilerHelper.WriterMacroData(jogButton.PropEventTable.GetEvent("MouseDown").MacroCode,writer,resData);
+			CompilerHelper.WriterMacroData(jogButton.PropEventTable.GetEvent("MouseUp").MacroCode,writer,resData);   
 		}
 		/// <summary>
 		/// Writes a constant clamped to the range of the target type, always as 4 bytes. Signed
