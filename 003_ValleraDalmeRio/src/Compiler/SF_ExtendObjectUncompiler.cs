@@ -32,13 +32,13 @@ namespace Vallera.DalmeRio.Compiler
 			base.OnUncompiler(project, c, ds, stream, id);
 
 			BinaryReader br = new BinaryReader(stream);
-			SF_ExtendObject o = c as SF_ExtendObject;
+			SF_ExtendObject extendObject = c as SF_ExtendObject;
             
 		
 			// Skips the 32-bit marker that precedes the properties string; dropping this read
 			// would parse the marker as string data.
 			br.ReadInt32();
-			o.Properties = StringProcess.ReadString(br);
+			extendObject.Properties = StringProcess.ReadString(br);
 		}
 
 		#endregion
