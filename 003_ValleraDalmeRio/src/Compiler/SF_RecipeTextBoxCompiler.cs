@@ -31,58 +31,58 @@ namespace Vallera.DalmeRio.Compiler
 		    // depends on this exact field order.
 		    base.Compiler(c, resData, stream);			// 將Base的內容先寫進去
 
-		    SF_RecipeTextBox o = (SF_RecipeTextBox)c;
+		    SF_RecipeTextBox recipeTextBox = (SF_RecipeTextBox)c;
     	
 
 		    // Left undisposed, since disposing a BinaryWriter also closes the stream passed in.
 		    BinaryWriter bw = new BinaryWriter(stream);
 
 		    bw.Write(_Version);
-		    bw.Write((int)o.PropStyle);					// 最多16種Type
+		    bw.Write((int)recipeTextBox.PropStyle);					// 最多16種Type
 
 		    // PropRecipe 的處理
-		    bw.Write(o.PropRecipe.TableType);			// 固定
+		    bw.Write(recipeTextBox.PropRecipe.TableType);			// 固定
 		    // Type 0 writes the fixed ID. Any other type resolves the variable's GUID to an int
 		    // through resData, and records follow the same rule.
-		    if (o.PropRecipe.TableType == 0)
+		    if (recipeTextBox.PropRecipe.TableType == 0)
 		    {
-			    bw.Write(o.PropRecipe.TableID);
+			    bw.Write(recipeTextBox.PropRecipe.TableID);
 		    }
 		    else
 		    {
-			    bw.Write(DataConvert.VarGuidToInt(o.PropRecipe.TableVarID, resData));
+			    bw.Write(DataConvert.VarGuidToInt(recipeTextBox.PropRecipe.TableVarID, resData));
 		    }
-		    bw.Write(o.PropRecipe.RecordType);			// 固定
-		    if (o.PropRecipe.RecordType == 0)
+		    bw.Write(recipeTextBox.PropRecipe.RecordType);			// 固定
+		    if (recipeTextBox.PropRecipe.RecordType == 0)
 		    {
-			    bw.Write(o.PropRecipe.RecordID);
+			    bw.Write(recipeTextBox.PropRecipe.RecordID);
 		    }
 		    else
 		    {
-			    bw.Write(DataConvert.VarGuidToInt(o.PropRecipe.RecordVarID, resData));
+			    bw.Write(DataConvert.VarGuidToInt(recipeTextBox.PropRecipe.RecordVarID, resData));
 		    }
-		    bw.Write(o.PropRecipe.ElementID);			// 固定
+		    bw.Write(recipeTextBox.PropRecipe.ElementID);			// 固定
     		
 		    // Booleans go out as four-byte ints, 1 or 0.
-		    bw.Write(System.Convert.ToInt32(o.PropReadOnly));
+		    bw.Write(System.Convert.ToInt32(recipeTextBox.PropReadOnly));
 
 		    //PropTextColor
-			    bw.Write(DataConvert.ColorToInt(o.PropTextColor.ForeColor));
-			    bw.Write(DataConvert.ColorToInt(o.PropTextColor.BackColor));
-			    bw.Write(System.Convert.ToInt32(o.PropTextColor.BackTransparent));
+			    bw.Write(DataConvert.ColorToInt(recipeTextBox.PropTextColor.ForeColor));
+			    bw.Write(DataConvert.ColorToInt(recipeTextBox.PropTextColor.BackColor));
+			    bw.Write(System.Convert.ToInt32(recipeTextBox.PropTextColor.BackTransparent));
 		    // PropFonts
-			    bw.Write(DataConvert.AlignToInt(o.PropFonts.Align));
+			    bw.Write(DataConvert.AlignToInt(recipeTextBox.PropFonts.Align));
 		    // PropShadow
-			    bw.Write(System.Convert.ToInt32(o.PropShadow.IsUse));
-			    bw.Write(DataConvert.ColorToInt(o.PropShadow.ShadowColor));
-			    bw.Write(o.PropShadow.Offset_X);
-			    bw.Write(o.PropShadow.Offset_Y);
+			    bw.Write(System.Convert.ToInt32(recipeTextBox.PropShadow.IsUse));
+			    bw.Write(DataConvert.ColorToInt(recipeTextBox.PropShadow.ShadowColor));
+			    bw.Write(recipeTextBox.PropShadow.Offset_X);
+			    bw.Write(recipeTextBox.PropShadow.Offset_Y);
     		
-		    CompilerHelper.WriterMultiFont(bw, resData, o.PropFonts);
+		    CompilerHelper.WriterMultiFont(bw, resData, recipeTextBox.PropFonts);
     		
 		    //Keyboard
-			    bw.Write((int)o.PropKeyboard.Action);
-			    bw.Write(o.PropKeyboard.ScreenNo);
+			    bw.Write((int)recipeTextBox.PropKeyboard.Action);
+			    bw.Write(recipeTextBox.PropKeyboard.ScreenNo);
 
     	
     	
