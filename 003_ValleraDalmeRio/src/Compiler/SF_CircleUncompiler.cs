@@ -31,26 +31,26 @@ namespace Vallera.DalmeRio.Compiler
             // The base class reads the common element data first, so this stream position is where
             // the circle-specific fields begin.
             base.OnUncompiler(project, c, ds, stream, id);
-            SF_Circle o = c as SF_Circle;
+            SF_Circle circle = c as SF_Circle;
             // Fields must be read in exactly the order they were written, each as a 32-bit
             // integer; reordering any read shifts every later value.
             BinaryReader r = new BinaryReader(stream);
             //版本
             int v = r.ReadInt32();
             //线条的色彩
-            o.PropPen.ForeColor = DataConvert.IntToColor(r.ReadInt32());
+            circle.PropPen.ForeColor = DataConvert.IntToColor(r.ReadInt32());
             //背景色彩
-            o.PropPen.BackColor = DataConvert.IntToColor(r.ReadInt32());
+            circle.PropPen.BackColor = DataConvert.IntToColor(r.ReadInt32());
             //线条风格
-            o.PropPen.Style = (PenStyle)r.ReadInt32();
+            circle.PropPen.Style = (PenStyle)r.ReadInt32();
             //线条的宽度
-            o.PropPen.Width = r.ReadInt32();
+            circle.PropPen.Width = r.ReadInt32();
             //前景色
-            o.PropBrush.ForeColor = DataConvert.IntToColor(r.ReadInt32());
+            circle.PropBrush.ForeColor = DataConvert.IntToColor(r.ReadInt32());
             //背景色
-            o.PropBrush.BackColor = DataConvert.IntToColor(r.ReadInt32());
+            circle.PropBrush.BackColor = DataConvert.IntToColor(r.ReadInt32());
             //填充类型
-            o.PropBrush.FillStyle = r.ReadInt32();
+            circle.PropBrush.FillStyle = r.ReadInt32();
 
             // Files below version 1001 end after the fill style, so the size-offset block is read
             // only when present; reading it unconditionally would run past the record into the
@@ -58,17 +58,17 @@ namespace Vallera.DalmeRio.Compiler
             if (v >= 1001)
             {
                 //横向：启用转换
-                o.PropSizeOffset.H_IsUse = Convert.ToBoolean(r.ReadInt32());
+                circle.PropSizeOffset.H_IsUse = Convert.ToBoolean(r.ReadInt32());
                 //横向：变量ID
                 int tagIndex = r.ReadInt32();
                 // The file stores a numeric variable index, which is resolved through the dataset
                 // to the tag's identifier.
-                o.PropSizeOffset.H_VarTag.ID = GetTagGuid(tagIndex, ds);
+                circle.PropSizeOffset.H_VarTag.ID = GetTagGuid(tagIndex, ds);
                 //纵向：启用转换
-                o.PropSizeOffset.V_IsUse = Convert.ToBoolean(r.ReadInt32());
+                circle.PropSizeOffset.V_IsUse = Convert.ToBoolean(r.ReadInt32());
                 //纵向：变量ID
                 tagIndex = r.ReadInt32();
-                o.PropSizeOffset.V_VarTag.ID = GetTagGuid(tagIndex, ds);
+                circle.PropSizeOffset.V_VarTag.ID = GetTagGuid(tagIndex, ds);
 
             }
         }
