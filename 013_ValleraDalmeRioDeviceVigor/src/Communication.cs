@@ -328,28 +328,28 @@ namespace Vallera.DalmeRio.Device.Vigor
                         //新開溝通任務
                         do
                         {
-                            CommunicationTask task1 = task.Clone();
-                            task1.MemoryOffset = MOffset;
-                            Length = GetByteNumber(task1.RegNo, task1.Address, task1.Address + task1.Count - 1);
+                            CommunicationTask chunk = task.Clone();
+                            chunk.MemoryOffset = MOffset;
+                            Length = GetByteNumber(chunk.RegNo, chunk.Address, chunk.Address + chunk.Count - 1);
                             // Splits an oversized task into chunks of MAX_BYTE. A word task with
                             // Count 40 is 80 bytes: 16 words (32 bytes), then 16 words from the
                             // remaining 24, then the last 8 words (16 bytes). The remainder stays
                             // in task for the next pass.
                             if (Length > MAX_BYTE)
                             {
-                                task.Count = task1.Count - ((task1.Count * MAX_BYTE) / Length);
-                                task1.Count = (task1.Count * MAX_BYTE) / Length;
-                                task.Address = task1.Address + task1.Count;
+                                task.Count = chunk.Count - ((chunk.Count * MAX_BYTE) / Length);
+                                chunk.Count = (chunk.Count * MAX_BYTE) / Length;
+                                task.Address = chunk.Address + chunk.Count;
                                 MOffset += MAX_BYTE;
                                 task.VirtualAddress += MAX_BYTE;
-                                task1.LengthOfByte = MAX_BYTE;
+                                chunk.LengthOfByte = MAX_BYTE;
                             }
                             else
                             {
                                 MOffset += Length;
-                                task1.LengthOfByte = Length;
+                                chunk.LengthOfByte = Length;
                             }
-                            BestTaskList.Add(task1);
+                            BestTaskList.Add(chunk);
                         } while (Length > MAX_BYTE);
                     } while (ReStart);
                 }
@@ -357,24 +357,24 @@ namespace Vallera.DalmeRio.Device.Vigor
                 {
                     do
                     {
-                        CommunicationTask task1 = task.Clone();
-                        task1.MemoryOffset = MOffset;
-                        Length = GetByteNumber(task1.RegNo, task1.Address, task1.Address + task1.Count - 1);
+                        CommunicationTask chunk = task.Clone();
+                        chunk.MemoryOffset = MOffset;
+                        Length = GetByteNumber(chunk.RegNo, chunk.Address, chunk.Address + chunk.Count - 1);
                         if (Length > MAX_BYTE)
                         {
-                            task.Count = task1.Count - ((task1.Count * MAX_BYTE) / Length);
-                            task1.Count = (task1.Count * MAX_BYTE) / Length;
-                            task.Address = task1.Address + task1.Count;
+                            task.Count = chunk.Count - ((chunk.Count * MAX_BYTE) / Length);
+                            chunk.Count = (chunk.Count * MAX_BYTE) / Length;
+                            task.Address = chunk.Address + chunk.Count;
                             MOffset += MAX_BYTE;
                             task.VirtualAddress += MAX_BYTE;
-                            task1.LengthOfByte = MAX_BYTE;
+                            chunk.LengthOfByte = MAX_BYTE;
                         }
                         else
                         {
                             MOffset += Length;
-                            task1.LengthOfByte = Length;
+                            chunk.LengthOfByte = Length;
                         }
-                        BestTaskList.Add(task1);
+                        BestTaskList.Add(chunk);
                     } while (Length > MAX_BYTE);
                 }
             }
@@ -451,16 +451,16 @@ namespace Vallera.DalmeRio.Device.Vigor
             // the one that holds it.
             for (int i = table.Rows.Count - 1; i >= 0; i--)
             {
-                DataRow b = table.Rows[i];
-                if ((int)row["ConnectID"] == (int)b["ConnectID"] &&
-                    (int)row["UpdateTimeValue"] == (int)b["UpdateTimeValue"] &&
-                    (int)row["RegNo"] == (int)b["RegNo"] &&
-                    (int)row["Address"] >= (int)b["Address"])
+                DataRow blockRow = table.Rows[i];
+                if ((int)row["ConnectID"] == (int)blockRow["ConnectID"] &&
+                    (int)row["UpdateTimeValue"] == (int)blockRow["UpdateTimeValue"] &&
+                    (int)row["RegNo"] == (int)blockRow["RegNo"] &&
+                    (int)row["Address"] >= (int)blockRow["Address"])
                 {
-                    int x = (int)row["Address"] - (int)b["Address"];
+                    int x = (int)row["Address"] - (int)blockRow["Address"];
                     // Byte offset of the tag inside its block: a word 3 units past the start adds
                     // 6. For bits, the position within the byte is dropped, so bit 13 adds 1.
-                    int MemOFF = (int)b["MemOffset"] + (x * GetBitNumber((int)row["RegNo"])) / 8;
+                    int MemOFF = (int)blockRow["MemOffset"] + (x * GetBitNumber((int)row["RegNo"])) / 8;
 
                     return MemOFF;
                 }
