@@ -293,8 +293,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
                     if ((int)row["RegNo"] == (int)table_row["RegNo"] && (int)row["Address"] >= (int)table_row["Address"])
                     {
                         int dif = (int)row["Address"] - (int)table_row["Address"];
-                        int MemOffset = (int)(table_row["MemOffset"]) + (dif * GetBitNumber((int)(row["RegNo"]))) / 8;
-                        return MemOffset;
+                        return (int)(table_row["MemOffset"]) + (dif * GetBitNumber((int)(row["RegNo"]))) / 8;
                     }
                 }
             }

@@ -280,9 +280,7 @@ namespace Vallera.DalmeRio.Device.TOHO
                     int distance = (int)row["Address"] - (int)dataRow["Address"];
                     // e.g. a block at Address 10 with MemOffset 8 and a row at Address 11 give 8 +
                     // 1*32/8 = 12.
-                    int offset = (int)dataRow["MemOffset"] + (distance * GetBitNumber((int)row["RegNo"])) / 8;
-
-                    return offset;
+                    return (int)dataRow["MemOffset"] + (distance * GetBitNumber((int)row["RegNo"])) / 8;
                 }
             }
             return -1;

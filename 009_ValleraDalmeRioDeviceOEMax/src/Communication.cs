@@ -145,8 +145,7 @@ namespace Vallera.DalmeRio.Device.OEMax
                 if (((int)row["RegNo"] == (int)x["RegNo"]) && ((int)row["ConnectID"] == (int)x["ConnectID"]) && ((int)row["UpdateTimeValue"] == (int)x["UpdateTimeValue"]) && ((int)row["Address"] >= (int)x["Address"]))
                 {
                     int d = (int)row["Address"] - (int)x["Address"];    //device的數目
-                    int memOffset = (int)x["MemOffset"] + (d * GetBitNumber((int)row["RegNo"]) / 8);
-                    return memOffset;
+                    return (int)x["MemOffset"] + (d * GetBitNumber((int)row["RegNo"]) / 8);
                 }
             }
             return -1;

@@ -460,9 +460,7 @@ namespace Vallera.DalmeRio.Device.Vigor
                     int x = (int)row["Address"] - (int)blockRow["Address"];
                     // Byte offset of the tag inside its block: a word 3 units past the start adds
                     // 6. For bits, the position within the byte is dropped, so bit 13 adds 1.
-                    int MemOFF = (int)blockRow["MemOffset"] + (x * GetBitNumber((int)row["RegNo"])) / 8;
-
-                    return MemOFF;
+                    return (int)blockRow["MemOffset"] + (x * GetBitNumber((int)row["RegNo"])) / 8;
                 }
             }
             // -1 means no block matched this tag.

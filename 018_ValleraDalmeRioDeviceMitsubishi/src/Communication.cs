@@ -380,8 +380,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					(int)row["Address"] >= (int)trow["Address"] )
 				{
 					int offset = (int)row["Address"] - (int)trow["Address"] ;
-					int addr = (int)trow["MemOffset"]+ offset*GetBitNumber((int)row["RegNo"])/8;
-					return addr;
+					return (int)trow["MemOffset"]+ offset*GetBitNumber((int)row["RegNo"])/8;
 				}
 			}
 			return -1 ;

@@ -86,8 +86,7 @@ namespace Vallera.DalmeRio.Device
 		/// <inheritdoc/>
 		public override IDeviceSetting CloneMe()
 		{
-			ModbusTcpClientSetting ds = new ModbusTcpClientSetting(base.DeviceID, this);
-			return ds;
+			return new ModbusTcpClientSetting(base.DeviceID, this);
 		}
 		
 		/// <inheritdoc/>

@@ -86,8 +86,7 @@ namespace Vallera.DalmeRio.Device
 		/// <inheritdoc/>
 		public override IDeviceSetting CloneMe()
 		{
-			ModbusTcpServerSetting ds = new ModbusTcpServerSetting(base.DeviceID, this);
-			return ds;
+			return new ModbusTcpServerSetting(base.DeviceID, this);
 		}
 		
 		/// <inheritdoc/>

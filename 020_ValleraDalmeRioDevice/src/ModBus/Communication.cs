@@ -324,8 +324,7 @@ namespace Vallera.DalmeRio.Device.ModBus
 					(int)row["Address"] >= (int)temp_row["Address"])
 				{
 					double gap=(int)row["Address"]-(int)temp_row["Address"];
-					int new_MemOffset = (int)(temp_row["MemOffset"]) + (int)(gap*((double)this.GetBitNumber((int)row["RegNo"])/8.0));
-					return new_MemOffset;
+					return (int)(temp_row["MemOffset"]) + (int)(gap*((double)this.GetBitNumber((int)row["RegNo"])/8.0));
 				}
 			}
 			return -1;
