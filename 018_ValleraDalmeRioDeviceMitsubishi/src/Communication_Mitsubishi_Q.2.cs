@@ -20,74 +20,74 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 
         public void BuildBestCommunication(ArrayList list, DataTable table)
         {
-            CommunicationTask task = null;
-            ArrayList list2 = new ArrayList();
-            ArrayList list3 = new ArrayList();
+            CommunicationTask lastBlock = null;
+            ArrayList sourceTasks = new ArrayList();
+            ArrayList blockTasks = new ArrayList();
             int addressOffset = 0;
             int num2 = 0;
             table.DefaultView.Sort = "PortID, ConnectID, UpdateTimeValue, RegNo, Address, SubAddress";
             // Assumes every row in list shares the PortID of the first one, and an empty list
             // throws here.
             table.DefaultView.RowFilter = "PortID = " + ((DataRowView) list[0])["PortID"];
-            foreach (DataRowView view2 in list)
+            foreach (DataRowView row in list)
             {
-                list2.Add(this.CreateTask(view2));
+                sourceTasks.Add(this.CreateTask(row));
             }
             // The merge below only looks at the last block, so tasks have to arrive sorted for
             // neighbours to fold together.
-            list2.Sort();
-            foreach (CommunicationTask task2 in list2)
+            sourceTasks.Sort();
+            foreach (CommunicationTask sourceTask in sourceTasks)
             {
-                if (task2.Count <= 0)
+                if (sourceTask.Count <= 0)
                 {
                     continue;
                 }
                 // A task can join the previous block only when RegNo, ConnectID and
                 // UpdateTimeValue all match and the byte gap is no more than 16.
-                if (list3.Count > 0)
+                if (blockTasks.Count > 0)
                 {
-                    task = (CommunicationTask) list3[list3.Count - 1];
-                    if (((task2.RegNo == task.RegNo) && (task2.ConnectID == task.ConnectID)) && (task2.UpdateTimeValue == task.UpdateTimeValue))
+                    lastBlock = (CommunicationTask) blockTasks[blockTasks.Count - 1];
+                    if (((sourceTask.RegNo == lastBlock.RegNo) && (sourceTask.ConnectID == lastBlock.ConnectID)) && (sourceTask.UpdateTimeValue == lastBlock.UpdateTimeValue))
                     {
-                        long virtualAddress = task2.VirtualAddress;
-                        long num3 = task.VirtualAddress + task.LengthOfByte;
-                        long num4 = virtualAddress - num3;
-                        if (num4 <= 0L)
+                        long virtualAddress = sourceTask.VirtualAddress;
+                        long lastBlockEnd = lastBlock.VirtualAddress + lastBlock.LengthOfByte;
+                        long distance = virtualAddress - lastBlockEnd;
+                        if (distance <= 0L)
                         {
                             // When the ranges overlap, the part already covered is cut from the
-                            // front of task2. If that leaves nothing, the task is dropped.
-                            if (virtualAddress < num3)
+                            // front of sourceTask. If that leaves nothing, the task is dropped.
+                            if (virtualAddress < lastBlockEnd)
                             {
-                                num2 = (task.Address + task.Count) - task2.Address;
-                                task2.Count -= num2;
-                                task2.Address += num2;
-                                task2.VirtualAddress += (num2 * this.GetBitNumber(task2.RegNo)) / 8;
-                                if (task2.Count <= 0)
+                                num2 = (lastBlock.Address + lastBlock.Count) - sourceTask.Address;
+                                sourceTask.Count -= num2;
+                                sourceTask.Address += num2;
+                                sourceTask.VirtualAddress += (num2 * this.GetBitNumber(sourceTask.RegNo)) / 8;
+                                if (sourceTask.Count <= 0)
                                 {
                                     continue;
                                 }
                             }
-                            // The block is widened from its own start to the end of task2, and
+                            // The block is widened from its own start to the end of sourceTask, and
                             // this only holds while the whole span still fits in 32 bytes.
-                            num2 = this.GetByteNumber(task.RegNo, task.Address, (task2.Address + task2.Count) - 1);
+                            num2 = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
                             if (num2 <= 0x20)
                             {
-                                task.Count = (task2.Address + task2.Count) - task.Address;
-                                task.LengthOfByte = num2;
+                                lastBlock.Count = (sourceTask.Address + sourceTask.Count) - lastBlock.Address;
+                                lastBlock.LengthOfByte = num2;
                                 // addressOffset follows the end of the last block, so the next new
                                 // block starts right after it in memory.
-                                addressOffset = task.MemoryOffset + num2;
+                                addressOffset = lastBlock.MemoryOffset + num2;
                                 continue;
                             }
                         }
-                        else if (num4 <= 0x10L)
+                        else if (distance <= 0x10L)
                         {
-                            num2 = this.GetByteNumber(task.RegNo, task.Address, (task2.Address + task2.Count) - 1);
+                            num2 = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
                             if (num2 <= 0x20)
                             {
-                                task.Count = (task2.Address + task2.Count) - task.Address;
-                                task.LengthOfByte = num2;
-                                addressOffset = task.MemoryOffset + num2;
+                                lastBlock.Count = (sourceTask.Address + sourceTask.Count) - lastBlock.Address;
+                                lastBlock.LengthOfByte = num2;
+                                addressOffset = lastBlock.MemoryOffset + num2;
                                 continue;
                             }
                         }
@@ -98,56 +98,56 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                 // the next pass.
                 do
                 {
-                    CommunicationTask item = task2.Clone();
-                    item.MemoryOffset = addressOffset;
-                    num2 = this.GetByteNumber(item.RegNo, item.Address, (item.Address + item.Count) - 1);
+                    CommunicationTask piece = sourceTask.Clone();
+                    piece.MemoryOffset = addressOffset;
+                    num2 = this.GetByteNumber(piece.RegNo, piece.Address, (piece.Address + piece.Count) - 1);
                     if (num2 > 0x20)
                     {
-                        task2.Count = item.Count - ((item.Count * 0x20) / num2);
-                        item.Count = (item.Count * 0x20) / num2;
-                        task2.Address = item.Address + item.Count;
+                        sourceTask.Count = piece.Count - ((piece.Count * 0x20) / num2);
+                        piece.Count = (piece.Count * 0x20) / num2;
+                        sourceTask.Address = piece.Address + piece.Count;
                         addressOffset += 0x20;
-                        task2.VirtualAddress += 0x20L;
-                        item.LengthOfByte = 0x20;
+                        sourceTask.VirtualAddress += 0x20L;
+                        piece.LengthOfByte = 0x20;
                     }
                     else
                     {
                         addressOffset += num2;
-                        item.LengthOfByte = num2;
+                        piece.LengthOfByte = num2;
                     }
-                    list3.Add(item);
+                    blockTasks.Add(piece);
                 }
                 while (num2 > 0x20);
             }
-            foreach (CommunicationTask task4 in list3)
+            foreach (CommunicationTask block in blockTasks)
             {
                 DataRow newRow = table.NewRow();
                 // Index is the row position at the moment of adding, and it is what TaskIndexList
                 // refers to later.
-                task4.Index = table.Rows.Count;
-                newRow["PortID"] = task4.PortNo;
-                newRow["ConnectID"] = task4.ConnectID;
-                newRow["RegNo"] = task4.RegNo;
-                newRow["Address"] = task4.Address;
-                newRow["SubAddress"] = task4.SubAddress;
-                newRow["DataType"] = task4.DataType;
-                newRow["ArrayLength"] = task4.Count;
-                newRow["MemOffset"] = task4.MemoryOffset;
+                block.Index = table.Rows.Count;
+                newRow["PortID"] = block.PortNo;
+                newRow["ConnectID"] = block.ConnectID;
+                newRow["RegNo"] = block.RegNo;
+                newRow["Address"] = block.Address;
+                newRow["SubAddress"] = block.SubAddress;
+                newRow["DataType"] = block.DataType;
+                newRow["ArrayLength"] = block.Count;
+                newRow["MemOffset"] = block.MemoryOffset;
                 newRow["Priority"] = 2;
                 newRow["Access"] = 1;
-                newRow["Index"] = task4.Index;
-                newRow["VirtualAddress"] = task4.VirtualAddress;
-                newRow["LengthOfByte"] = task4.LengthOfByte;
-                newRow["UpdateTimeValue"] = task4.UpdateTimeValue;
+                newRow["Index"] = block.Index;
+                newRow["VirtualAddress"] = block.VirtualAddress;
+                newRow["LengthOfByte"] = block.LengthOfByte;
+                newRow["UpdateTimeValue"] = block.UpdateTimeValue;
                 table.Rows.Add(newRow);
             }
             // Every source row then gets its offset into the packed memory and the list of blocks
             // it reads from.
-            foreach (DataRowView view3 in list)
+            foreach (DataRowView row in list)
             {
-                CommunicationTask task5 = this.CreateTask(view3);
-                view3["MemOffset"] = this.GetMemOffset(table, view3);
-                view3["TaskIndexList"] = this.GetTaskIndex(task5, list3);
+                CommunicationTask rowTask = this.CreateTask(row);
+                row["MemOffset"] = this.GetMemOffset(table, row);
+                row["TaskIndexList"] = this.GetTaskIndex(rowTask, blockTasks);
             }
         }
 
@@ -170,12 +170,12 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
             {
                 case DataType.Bit:
                 {
-                    int num = task.Address + task.Count;
+                    int endAddress = task.Address + task.Count;
                     // Bit reads are aligned down to a multiple of 16 and padded up to a whole 16
                     // bits. Example: address 21, count 3 becomes address 16, count 16, which is 2
                     // bytes at virtual byte 2.
                     task.Address &= 0xFFF0;
-                    task.Count = num - task.Address;
+                    task.Count = endAddress - task.Address;
                     if ((task.Count % 0x10) != 0)
                     {
                         task.Count += 0x10 - (task.Count % 0x10);
@@ -218,15 +218,15 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 
         private int GetByteNumber(int DevID, int Addr_Start, int Addr_End)
         {
-            int num = this.GetBitNumber(DevID);
+            int bitsPerAddress = this.GetBitNumber(DevID);
             // The result is rounded down to whole bytes with a minimum of 1, so a span of 3 bits
             // counts as 1 byte.
-            int num2 = (((Addr_End - Addr_Start) + 1) * num) / 8;
-            if (num2 == 0)
+            int byteCount = (((Addr_End - Addr_Start) + 1) * bitsPerAddress) / 8;
+            if (byteCount == 0)
             {
-                num2 = 1;
+                byteCount = 1;
             }
-            return num2;
+            return byteCount;
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
         /// </summary>
         private int GetDeviceCount(int DeviceID, int Type, int Number)
         {
-            int num = 0;
+            int count = 0;
             Type &= 15;
             switch (this.GetDeviceType(DeviceID))
             {
@@ -269,11 +269,11 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                     }
                     if (Type == 1)
                     {
-                        num = 1;
+                        count = 1;
                     }
                     break;
             }
-            return num;
+            return count;
         }
 
         private DataType GetDeviceType(int DeviceID)
@@ -294,11 +294,11 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
         {
             for (int i = table.Rows.Count - 1; i >= 0; i--)
             {
-                DataRow row2 = table.Rows[i];
-                if ((((int) row["ConnectID"] == (int) row2["ConnectID"]) && ((int) row["UpdateTimeValue"] == (int) row2["UpdateTimeValue"])) && (((int) row["RegNo"] == (int) row2["RegNo"]) && ((int) row["Address"] >= (int) row2["Address"])))
+                DataRow blockRow = table.Rows[i];
+                if ((((int) row["ConnectID"] == (int) blockRow["ConnectID"]) && ((int) row["UpdateTimeValue"] == (int) blockRow["UpdateTimeValue"])) && (((int) row["RegNo"] == (int) blockRow["RegNo"]) && ((int) row["Address"] >= (int) blockRow["Address"])))
                 {
-                    int num2 = ((int) row["Address"]) - ((int) row2["Address"]);
-                    return (((int) row2["MemOffset"]) + ((num2 * this.GetBitNumber((int) row["RegNo"])) / 8));
+                    int distance = ((int) row["Address"]) - ((int) blockRow["Address"]);
+                    return (((int) blockRow["MemOffset"]) + ((distance * this.GetBitNumber((int) row["RegNo"])) / 8));
                 }
             }
             return -1;
