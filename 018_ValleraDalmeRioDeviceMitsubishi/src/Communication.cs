@@ -192,7 +192,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			CommunicationTask curTask = null;
 
 			// 把原始溝通排列需求存放入陣列中
-			ArrayList list2 = new ArrayList() ;
+			ArrayList sourceTasks = new ArrayList() ;
 			ArrayList db = new ArrayList();
 			int offset = 0 ;
 
@@ -200,14 +200,14 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 			table.DefaultView.RowFilter = "PortID = " + ((DataRowView)list[0])["PortID"];
 			foreach(DataRowView row in list)
 			{
-				list2.Add(CreateTask(row));
+				sourceTasks.Add(CreateTask(row));
 			}
 			
 			// 進行排序
-			list2.Sort();
+			sourceTasks.Sort();
 
 			// 依順序進行排列
-			foreach(CommunicationTask task in list2)
+			foreach(CommunicationTask task in sourceTasks)
 			{
 				// A Count of 0 comes from an unsupported type and device combination; such tasks
 				// are dropped.
