@@ -124,20 +124,20 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 				//如果陣列長度不等於 1, 但裝置卻不支援陣列 則不合法
 				return false;
 			//檢查資料型別是否合法
-			bool b=false;
+			bool typeSupported=false;
 			foreach(int n in SupportDataType)
 			{
 				if(address.DataType==n )
 				{
 
 				
-					b=true;	
+					typeSupported=true;	
 					break ;
 
 				}
 
 			}
-			if(false==b)
+			if(false==typeSupported)
 				return false;		//找不到合法的資料型別
 
 			if(address.Address<this.Address_Min)
