@@ -189,7 +189,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 			CommunicationTask prevTask = null;
 			ArrayList taskList = new ArrayList();
 			ArrayList newTaskList = new ArrayList();
-			int length = 0;
+			int memoryOffset = 0;
 
 			table.DefaultView.Sort = "PortID, ConnectID, UpdateTimeValue, RegNo, Address, SubAddress";
 			table.DefaultView.RowFilter = "PortID = " + (int)((DataRowView)list[0])["PortID"];
@@ -221,11 +221,11 @@ namespace Vallera.DalmeRio.Device.Keyence
 							
 							Int64 currentAddress = task.VirtualAddress;
 							Int64 prevAddress = prevTask.VirtualAddress + prevTask.Count;
-							Int64 s = currentAddress - prevAddress;
+							Int64 distance = currentAddress - prevAddress;
 
 							// Only touching or overlapping tasks are merged; any gap starts a new
 							// block.
-							if (s <= 0x00)
+							if (distance <= 0x00)
 							{
 								if (currentAddress < prevAddress)
 								{
@@ -249,7 +249,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 
 									// Offset of the trimmed start within the previous block, in
 									// whole bytes.
-									length = prevTask.MemoryOffset + (int)((task.VirtualAddress - prevTask.VirtualAddress) / 0x08);
+									memoryOffset = prevTask.MemoryOffset + (int)((task.VirtualAddress - prevTask.VirtualAddress) / 0x08);
 								}
 
 								// A merged block may hold at most MAX_NUMBER elements; larger
@@ -261,7 +261,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 									// Byte length is recomputed from the block's start bit so a
 									// start in mid-byte still counts its first byte.
 									prevTask.LengthOfByte = (int)(((prevTask.VirtualAddress % 0x08) + prevTask.Count - 1) / 0x08 + 1);
-	                                length = prevTask.MemoryOffset + prevTask.LengthOfByte;
+	                                memoryOffset = prevTask.MemoryOffset + prevTask.LengthOfByte;
 									continue;
 								}
 							}
@@ -272,9 +272,9 @@ namespace Vallera.DalmeRio.Device.Keyence
 							// For word areas the end is measured in bytes, matching VirtualAddress
 							// = Address * 2.
 							Int64 prevAddress = prevTask.VirtualAddress + prevTask.LengthOfByte;
-							Int64 s = (currentAddress - prevAddress);
+							Int64 distance = (currentAddress - prevAddress);
 
-							if (s <= 0x00)
+							if (distance <= 0x00)
 							{
 								if (currentAddress < prevAddress)
 								{
@@ -288,13 +288,13 @@ namespace Vallera.DalmeRio.Device.Keyence
 
 								if (prevTask.Count + task.Count <= MAX_NUMBER)
 								{
-									int num = GetByteNumber(prevTask.RegNo, (int)prevTask.Address, (int)(task.Address + task.Count - 1));
+									int byteLength = GetByteNumber(prevTask.RegNo, (int)prevTask.Address, (int)(task.Address + task.Count - 1));
 									// Count becomes the full span from the previous start to the
 									// current end, including any overlap.
 									prevTask.Count = (int)task.Address + (int)task.Count - (int)prevTask.Address;
-									prevTask.LengthOfByte = num;
+									prevTask.LengthOfByte = byteLength;
 
-	                                length = prevTask.MemoryOffset + num;
+	                                memoryOffset = prevTask.MemoryOffset + byteLength;
 	                                continue;
 								}
 							}
@@ -307,7 +307,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 				do
 				{
 					CommunicationTask newTask = task.Clone();
-					newTask.MemoryOffset = length;
+					newTask.MemoryOffset = memoryOffset;
 					split = false;
 					if (newTask.Count > MAX_NUMBER)
 					{
@@ -334,17 +334,17 @@ namespace Vallera.DalmeRio.Device.Keyence
 						}
 
 						// Bytes rounded up; e.g. 8 words of 16 bits give (128-1)/8+1 = 16.
-						int num = GetDeviceType(newTask.RegNo) == DataType.Bit ? (int)(((newTask.VirtualAddress % 0x08) + newTask.Count - 1) / 0x08 + 1) : (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
+						int byteLength = GetDeviceType(newTask.RegNo) == DataType.Bit ? (int)(((newTask.VirtualAddress % 0x08) + newTask.Count - 1) / 0x08 + 1) : (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
 						// The next piece starts Count bits on, so a piece that starts mid-byte
 						// shares its last byte with the next one.
-						length += (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
-                        newTask.LengthOfByte = num;
+						memoryOffset += (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
+                        newTask.LengthOfByte = byteLength;
 					}
 					else
 					{
-						int num = GetDeviceType(newTask.RegNo) == DataType.Bit ? (int)(((newTask.VirtualAddress % 0x08) + newTask.Count - 1) / 0x08 + 1) : (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
-						length += num;
-                        newTask.LengthOfByte = num;
+						int byteLength = GetDeviceType(newTask.RegNo) == DataType.Bit ? (int)(((newTask.VirtualAddress % 0x08) + newTask.Count - 1) / 0x08 + 1) : (GetBitNumber(newTask.RegNo) * newTask.Count - 1) / 8 + 1;
+						memoryOffset += byteLength;
+                        newTask.LengthOfByte = byteLength;
 					}
 
 					newTaskList.Add(newTask);
@@ -439,48 +439,48 @@ namespace Vallera.DalmeRio.Device.Keyence
 		/// </summary>
 		int GetMemOffset(DataTable table, DataRowView row)
 		{
-			int length = table.Rows.Count - 1;
-			for (; length >= 0; --length)
+			int i = table.Rows.Count - 1;
+			for (; i >= 0; --i)
 			{
-				DataRow trow = table.Rows[length];
+				DataRow trow = table.Rows[i];
 
 				if ((int)row["ConnectID"] == (int)trow["ConnectID"] &&
                     (int)row["UpdateTimeValue"] == (int)trow["UpdateTimeValue"] &&
                     (int)row["RegNo"] == (int)trow["RegNo"] &&
 					(int)row["Address"] >= (int)trow["Address"])
 				{
-					int n = (int)row["RegNo"];
-					if (n >= 0x01 && n <= 0x04)
+					int regNo = (int)row["RegNo"];
+					if (regNo >= 0x01 && regNo <= 0x04)
 					{
-						int cv = ((int)row["Address"] << 4) + (int)row["SubAddress"];
-						int tv = ((int)trow["Address"] << 4) + (int)trow["SubAddress"];
+						int rowBit = ((int)row["Address"] << 4) + (int)row["SubAddress"];
+						int blockBit = ((int)trow["Address"] << 4) + (int)trow["SubAddress"];
 						
 						// Both positions are rounded down to a byte boundary so the difference is
 						// a whole number of bytes.
-						int b = (cv & 0x0FFFFFF8) - (tv & 0x0FFFFFF8);
-						int mo = (int)trow["MemOffset"] + b / 8;
+						int bitDistance = (rowBit & 0x0FFFFFF8) - (blockBit & 0x0FFFFFF8);
+						int mo = (int)trow["MemOffset"] + bitDistance / 8;
 						return mo;
 					}
 					else
 					{
-						switch (n)
+						switch (regNo)
 						{
 							case 0x80:
 							case 0x83:
 							case 0x86:
-								int a = (int)row["Address"];
-								int a1 = (int)trow["Address"];
-								int b = (a & 0x0FFFFFF8) - (a1 & 0x0FFFFFF8);
-								int mo = (int)trow["MemOffset"] + b / 8;
+								int rowAddress = (int)row["Address"];
+								int blockAddress = (int)trow["Address"];
+								int bitDistance = (rowAddress & 0x0FFFFFF8) - (blockAddress & 0x0FFFFFF8);
+								int mo = (int)trow["MemOffset"] + bitDistance / 8;
 								return mo;
 						}
 
-						int a2 = (int)row["Address"];
-						int a3 = (int)trow["Address"];
-						int b3 = (int)a2 - (int)a3;
+						int rowElement = (int)row["Address"];
+						int blockElement = (int)trow["Address"];
+						int elementDistance = (int)rowElement - (int)blockElement;
 						// Word and larger areas: element difference times bits per element, in
 						// bytes; e.g. 3 words later gives +6.
-						int mo3 = (int)trow["MemOffset"] + b3 * GetBitNumber((int)row["RegNo"]) / 8;
+						int mo3 = (int)trow["MemOffset"] + elementDistance * GetBitNumber((int)row["RegNo"]) / 8;
 						return mo3;
 					}
 				}
