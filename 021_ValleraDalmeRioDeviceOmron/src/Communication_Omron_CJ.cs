@@ -146,10 +146,10 @@ namespace Vallera.DalmeRio.Device.Omron
 
         private int GetByteNumber(int DevID, int Addr_Start, int Addr_End)
         {
-            int b = GetBitNumber(DevID);
+            int bitsPerAddress = GetBitNumber(DevID);
             // Bytes spanned by the inclusive range; e.g. words 10..25 give 16*16/8 = 32. The
             // division truncates, so a few flags give 0, which is raised to 1.
-            int ByteNumber = ((Addr_End - Addr_Start) + 1) * b / 8;
+            int ByteNumber = ((Addr_End - Addr_Start) + 1) * bitsPerAddress / 8;
             if (ByteNumber == 0)
             {
                 ByteNumber = 1;
