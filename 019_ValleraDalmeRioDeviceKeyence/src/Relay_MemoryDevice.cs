@@ -68,16 +68,16 @@ namespace Vallera.DalmeRio.Device.Keyence
             if (address.Length > 1 && address.DataType == 0x01)
                 return false;
 
-            bool flag = false;
+            bool typeSupported = false;
             foreach (int value in this.SupportDataType)
             {
                 if (address.DataType == value)
                 {
-                    flag = true;
+                    typeSupported = true;
                     break;
                 }
             }
-            if (flag == false)
+            if (typeSupported == false)
                 return false;
 
             if (address.Address < this.Address_Min)

@@ -90,18 +90,18 @@ namespace Vallera.DalmeRio.Device.HMI_F7000
                 return false;
             }
 
-            bool flag=false;
+            bool typeSupported=false;
 
             foreach (int i in SupportDataType)
             {
                 if (address.DataType == i)
                 {
-                    flag = true;
+                    typeSupported = true;
                     break;
                 }
             }
 
-            if (!flag)
+            if (!typeSupported)
             {
                 return false;
             }

@@ -43,12 +43,12 @@ namespace Vallera.DalmeRio.Device.Fuji
 				return false;
 			
 			// 是否支援該資料型態
-			bool flag=false;
+			bool typeSupported=false;
 			foreach (int dt in this.SupportDataType)
 			{
-				if (address.DataType == dt) {flag=true;break;}
+				if (address.DataType == dt) {typeSupported=true;break;}
 			}
-			if (!flag) {return false;}
+			if (!typeSupported) {return false;}
 
 			// 是否在記憶體的範圍內
 			if (address.Address < base.Address_Min) {return false;}
