@@ -156,9 +156,9 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 
 			// The sub-element number must equal a listed Value. Sub-element 0, the plain element,
 			// passes only if some entry has Value 0.
-			foreach(RegisterSubElement obj in this._subElementList)
+			foreach(RegisterSubElement subElement in this._subElementList)
 			{
-				if((address.SubAddress>>4) == obj.Value)return true;
+				if((address.SubAddress>>4) == subElement.Value)return true;
 			}
 			return false;
 		}
@@ -255,24 +255,24 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			int fileNo = (address.Address>>16)&0xff;
 			int element = (address.Address)&0xff;
 			ret += fileNo.ToString() + ":" + element.ToString();
-			foreach(RegisterSubElement obj in this._subElementList)
+			foreach(RegisterSubElement subElement in this._subElementList)
 			{
-				if((address.SubAddress>>4) == obj.Value)
+				if((address.SubAddress>>4) == subElement.Value)
 				{
-					if(obj.Name != "")
+					if(subElement.Name != "")
 					{
-						ret += "." + obj.Name;
+						ret += "." + subElement.Name;
 					}
 					break;
 				}
 			}
 			if(address.DataType == (int)DataTypes.Bit)
 			{
-				foreach(RegisterSubElement obj in this._bitElementList)
+				foreach(RegisterSubElement bitElement in this._bitElementList)
 				{
-					if((address.SubAddress&0xf) == obj.Value)
+					if((address.SubAddress&0xf) == bitElement.Value)
 					{
-						ret += "/" + obj.Name;
+						ret += "/" + bitElement.Name;
 						return ret;
 					}
 				}
@@ -326,11 +326,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 				subAddr = -1;
 				// A bit name listed in BitElement is tried first; only if none matches is the text
 				// read as a number.
-				foreach(RegisterSubElement obj in this._bitElementList)
+				foreach(RegisterSubElement bitElement in this._bitElementList)
 				{
-					if(bitName == obj.Name)
+					if(bitName == bitElement.Name)
 					{
-						subAddr = obj.Value;
+						subAddr = bitElement.Value;
 						targetSymbol = targetSymbol.Substring(0,pointer);
 						break;
 					}
@@ -360,11 +360,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 				string subName = targetSymbol.Substring(pointer+1);
 				// Get sub-element number
 				sub = -1;
-				foreach(RegisterSubElement obj in this._subElementList)
+				foreach(RegisterSubElement subElement in this._subElementList)
 				{
-					if(subName == obj.Name)
+					if(subName == subElement.Name)
 					{
-						sub = obj.Value;
+						sub = subElement.Value;
 						targetSymbol = targetSymbol.Substring(0,pointer);
 						break;
 					}
