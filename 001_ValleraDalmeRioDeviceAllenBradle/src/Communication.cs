@@ -141,11 +141,11 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 					lastTask = (CommunicationTask)buildList[buildList.Count - 1];
 
 					//Continuous or Extensible Continuous Address!!
-                    int v1 = ((x.Address >> 16) & 0xFF);
-                    int v2 = ((lastTask.Address >> 16) & 0xFF);
-                    int v3 = ((x.Address >> 8) & 0xFF);
-                    int v4 = ((lastTask.Address >> 8) & 0xFF);
-                    if (x.RegNo == lastTask.RegNo && x.ConnectID == lastTask.ConnectID && x.UpdateTimeValue == lastTask.UpdateTimeValue && v1 == v2 && v3 == v4)
+                    int fileNo = ((x.Address >> 16) & 0xFF);
+                    int lastFileNo = ((lastTask.Address >> 16) & 0xFF);
+                    int slot = ((x.Address >> 8) & 0xFF);
+                    int lastSlot = ((lastTask.Address >> 8) & 0xFF);
+                    if (x.RegNo == lastTask.RegNo && x.ConnectID == lastTask.ConnectID && x.UpdateTimeValue == lastTask.UpdateTimeValue && fileNo == lastFileNo && slot == lastSlot)
 					{
 						// Requests on the 48-bit registers are never merged; only an exact
 						// duplicate address is dropped.
