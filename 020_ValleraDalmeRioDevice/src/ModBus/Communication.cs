@@ -188,25 +188,25 @@ namespace Vallera.DalmeRio.Device.ModBus
 					{
 						// Splits an oversized task into MAX_BYTE pieces. For example, 40 word
 						// registers need 80 bytes and give pieces of 16, 16 and 8 registers.
-						CommunicationTask task2 = (CommunicationTask) task.Clone();
-						task2.MemoryOffset = new_MemOffset;
-						length = this.GetByteNumber(task2.RegNo, task2.Address, task2.Address+task2.Count-1);
+						CommunicationTask piece = (CommunicationTask) task.Clone();
+						piece.MemoryOffset = new_MemOffset;
+						length = this.GetByteNumber(piece.RegNo, piece.Address, piece.Address+piece.Count-1);
 						if (length > MAX_BYTE)
 						{
 							//need another worktask
-							task.Count = task2.Count-(task2.Count*MAX_BYTE/length);
-							task2.Count -= task.Count;
-							task.Address = task2.Address+task2.Count;
+							task.Count = piece.Count-(piece.Count*MAX_BYTE/length);
+							piece.Count -= task.Count;
+							task.Address = piece.Address+piece.Count;
 							new_MemOffset += MAX_BYTE;
 							task.VirtualAddress += MAX_BYTE;
-							task2.LengthOfByte = MAX_BYTE;
+							piece.LengthOfByte = MAX_BYTE;
 						}
 						else
 						{
 							new_MemOffset += length;
-							task2.LengthOfByte = length;
+							piece.LengthOfByte = length;
 						}
-						result.Add(task2);
+						result.Add(piece);
 					}
 					while (length > MAX_BYTE);
 				}
