@@ -117,10 +117,9 @@ namespace Vallera.DalmeRio.Device.ModBus
             this.panel1.TabIndex = 2;
             this.AddrUpDown.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.AddrUpDown.Location = new System.Drawing.Point(88, 48);
-            System.Windows.Forms.NumericUpDown local1 = this.AddrUpDown;
-            int[] local2 = new int[4];
-            local2[0] = 999999999;
-            local1.Maximum = new decimal(local2);
+            int[] addrMaximumBits = new int[4];
+            addrMaximumBits[0] = 999999999;
+            this.AddrUpDown.Maximum = new decimal(addrMaximumBits);
             this.AddrUpDown.Name = "AddrUpDown";
             this.AddrUpDown.Size = new System.Drawing.Size(89, 22);
             this.AddrUpDown.TabIndex = 8;
@@ -178,10 +177,9 @@ namespace Vallera.DalmeRio.Device.ModBus
             this.spanel.Visible = false;
             this.bitUpDown.Font = new System.Drawing.Font("Times New Roman", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.bitUpDown.Location = new System.Drawing.Point(64, 8);
-            System.Windows.Forms.NumericUpDown local3 = this.bitUpDown;
-            int[] local4 = new int[4];
-            local4[0] = 15;
-            local3.Maximum = new decimal(local4);
+            int[] bitMaximumBits = new int[4];
+            bitMaximumBits[0] = 15;
+            this.bitUpDown.Maximum = new decimal(bitMaximumBits);
             this.bitUpDown.Name = "bitUpDown";
             this.bitUpDown.Size = new System.Drawing.Size(89, 22);
             this.bitUpDown.TabIndex = 1;
