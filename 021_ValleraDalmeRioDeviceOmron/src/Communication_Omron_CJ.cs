@@ -256,23 +256,23 @@ namespace Vallera.DalmeRio.Device.Omron
                     task = (CommunicationTask)MergeList[MergeList.Count - 1];
                     if (XTask.RegNo == task.RegNo && XTask.ConnectID == task.ConnectID && XTask.UpdateTimeValue == task.UpdateTimeValue)
                     {
-                        Int64 v1 = XTask.VirtualAddress;
-                        Int64 e1 = task.VirtualAddress + task.LengthOfByte;
+                        Int64 taskStart = XTask.VirtualAddress;
+                        Int64 lastEnd = task.VirtualAddress + task.LengthOfByte;
                         // distance is the byte gap from the end of the last request to this task's
                         // start; zero or less means touching or overlapping.
-                        Int64 distance = v1 - e1;
+                        Int64 distance = taskStart - lastEnd;
 
                         if (distance <= 0)//切掉重疊
                         {
-                            int n1;
-                            if (v1 < e1)
+                            int overlap;
+                            if (taskStart < lastEnd)
                             {
                                 // Drop the part already covered, counted in device units. A task
                                 // lying wholly inside the last request adds nothing.
-                                n1 = (task.Address + task.Count) - XTask.Address;
-                                XTask.Count -= n1;
-                                XTask.Address += n1;
-                                XTask.VirtualAddress += n1 * GetBitNumber(XTask.RegNo) / 8;
+                                overlap = (task.Address + task.Count) - XTask.Address;
+                                XTask.Count -= overlap;
+                                XTask.Address += overlap;
+                                XTask.VirtualAddress += overlap * GetBitNumber(XTask.RegNo) / 8;
 
                                 if (XTask.Count <= 0)
                                 {
