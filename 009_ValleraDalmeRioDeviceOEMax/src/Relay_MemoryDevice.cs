@@ -157,8 +157,8 @@ namespace Vallera.DalmeRio.Device.OEMax
 
 			t = t.Substring(this.DeviceSymbol.Length);
 
-			string t1 = null;
-			string t2 = null;
+			string addressText = null;
+			string subAddressText = null;
 			bool main = true;
             // Text before the first dot is the address, and everything after it is the sub
             // address.
@@ -167,18 +167,18 @@ namespace Vallera.DalmeRio.Device.OEMax
 				if (main)
 				{
 					if (c != '.')
-						t1 += Convert.ToString(c);
+						addressText += Convert.ToString(c);
 					else
 						main = false;
 				}
 				else
-					t2 += Convert.ToString(c);
+					subAddressText += Convert.ToString(c);
 			}
 
 			switch(this.AddressFormat)
 			{
 				case AddressFormats.Decimal:
-					if (!NumericConvert.IsNumeric(t1, NumericConvert.NumericType.Decimal))
+					if (!NumericConvert.IsNumeric(addressText, NumericConvert.NumericType.Decimal))
 						return false;
 					break;
 				default:
@@ -190,7 +190,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 				switch(this.SubAddressFormat)
 				{
 					case AddressFormats.Decimal:
-						if (!NumericConvert.IsNumeric(t2, NumericConvert.NumericType.Decimal))
+						if (!NumericConvert.IsNumeric(subAddressText, NumericConvert.NumericType.Decimal))
 							return false;
 						break;
 					default:
@@ -201,15 +201,15 @@ namespace Vallera.DalmeRio.Device.OEMax
 			else
 			{
 				// A sub address is refused unless the device has them and the type is Bit.
-				if (t2 != null)	// exist sub address
+				if (subAddressText != null)	// exist sub address
 					return false;
 			}
 
 
 			PlcAddress addr = new PlcAddress(this.DeviceID, 0, 0, 0, length);
-			addr.Address = Convert.ToInt32(t1);
+			addr.Address = Convert.ToInt32(addressText);
 			// Convert.ToInt32 turns a null string into 0, so a missing sub address becomes 0.
-			addr.SubAddress = Convert.ToInt32(t2);
+			addr.SubAddress = Convert.ToInt32(subAddressText);
 			addr.DataType = type;
 
 			if (!CheckMemoryDevice(addr))
