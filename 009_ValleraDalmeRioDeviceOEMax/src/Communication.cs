@@ -364,9 +364,9 @@ namespace Vallera.DalmeRio.Device.OEMax
             {
                 // Tasks are rebuilt from the rows because the ones in workList were trimmed and
                 // split during merging.
-                CommunicationTask x2 =CreateTask(row);
+                CommunicationTask rowTask =CreateTask(row);
                 row["MemOffset"] = GetMemOffset(table, row);
-                row["TaskIndexList"] = GetTaskIndex(x2, taskList);
+                row["TaskIndexList"] = GetTaskIndex(rowTask, taskList);
             }
         }
         /// <summary>
