@@ -217,15 +217,15 @@ namespace Vallera.DalmeRio.Device.LG
                     // Only reads of the same device, connection and update time may share a block.
                     if (src.RegNo == dst.RegNo && src.ConnectID == dst.ConnectID && src.UpdateTimeValue == dst.UpdateTimeValue)
                     {
-                        long addr1 = src.VirtualAddress;
-                        long addr2 = dst.VirtualAddress + dst.LengthOfByte;
-                        long different = addr1 - addr2;
+                        long srcStart = src.VirtualAddress;
+                        long dstEnd = dst.VirtualAddress + dst.LengthOfByte;
+                        long different = srcStart - dstEnd;
 
                         // A start inside dst or right at its end extends dst. A gap of up to
                         // SPACE_ADDRESS bytes is bridged by also reading the unused bytes between.
                         if (different <= 0)
                         {
-                            if (addr1 < addr2)
+                            if (srcStart < dstEnd)
                             {
                                 // Skips the address units dst already covers. If nothing is left,
                                 // src lies wholly inside dst.
