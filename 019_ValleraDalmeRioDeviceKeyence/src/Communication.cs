@@ -458,8 +458,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 						// Both positions are rounded down to a byte boundary so the difference is
 						// a whole number of bytes.
 						int bitDistance = (rowBit & 0x0FFFFFF8) - (blockBit & 0x0FFFFFF8);
-						int mo = (int)trow["MemOffset"] + bitDistance / 8;
-						return mo;
+						return (int)trow["MemOffset"] + bitDistance / 8;
 					}
 					else
 					{
@@ -471,8 +470,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 								int rowAddress = (int)row["Address"];
 								int blockAddress = (int)trow["Address"];
 								int bitDistance = (rowAddress & 0x0FFFFFF8) - (blockAddress & 0x0FFFFFF8);
-								int mo = (int)trow["MemOffset"] + bitDistance / 8;
-								return mo;
+								return (int)trow["MemOffset"] + bitDistance / 8;
 						}
 
 						int rowElement = (int)row["Address"];
@@ -480,8 +478,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 						int elementDistance = (int)rowElement - (int)blockElement;
 						// Word and larger areas: element difference times bits per element, in
 						// bytes; e.g. 3 words later gives +6.
-						int mo3 = (int)trow["MemOffset"] + elementDistance * GetBitNumber((int)row["RegNo"]) / 8;
-						return mo3;
+						return (int)trow["MemOffset"] + elementDistance * GetBitNumber((int)row["RegNo"]) / 8;
 					}
 				}
 			}
