@@ -249,8 +249,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
 
         private int GetBitNumber(int DeviceID)
         {
-            int num = DeviceID;
-            switch (num)
+            switch (DeviceID)
             {
                 case 1:
                 case 2:
@@ -331,8 +330,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
 
         private DataType GetDeviceType(int DeviceID)
         {
-            int num = DeviceID;
-            switch (num)
+            switch (DeviceID)
             {
                 case 1:
                 case 2:
