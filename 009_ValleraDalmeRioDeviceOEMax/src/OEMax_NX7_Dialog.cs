@@ -311,7 +311,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 
 			// The bit field is used only when picking a Bit on a device with sub addresses.
 			// Otherwise it is forced to 0, so YesBT_Click stores 0.
-			if (Md.HaveSubAddress && _type == 1) // RegisterType Bit/BIT
+			if (Md.HaveSubAddress && _type == (int)DataTypes.Bit)
 			{
 				spanel.Visible = true;
 				bitUpDown.Maximum = Md.SubAddress_Max;
@@ -339,7 +339,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 			_plcaddr.DeviceID = Md.DeviceID;
 			_plcaddr.DataType = _type;
 			_plcaddr.Address = (int)AddrUpDown.Value;
-			if (Md.HaveSubAddress && _type == 1) // RegisterType Bit/BIT
+			if (Md.HaveSubAddress && _type == (int)DataTypes.Bit)
 				_plcaddr.SubAddress = (int)bitUpDown.Value;
 			else
 				_plcaddr.SubAddress = 0;

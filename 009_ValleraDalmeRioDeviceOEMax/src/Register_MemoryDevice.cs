@@ -46,16 +46,16 @@ namespace Vallera.DalmeRio.Device.OEMax
 			// Only the low nibble counts, so extended codes behave like their base types.
 			switch(address.DataType & 0x0F)
 			{
-				case 0x01://DataType_Bit:
+				case (int)DataTypes.Bit:
 					NumberOfBits_Offset = address.Length;
 					break;
-				case 0x02://DataType_Byte:
+				case (int)DataTypes.Byte:
 					NumberOfBits_Offset = address.Length * 8;
 					break;
-				case 0x03://DataType_Word:
+				case (int)DataTypes.Word:
 					NumberOfBits_Offset = address.Length * 16;
 					break;
-				case 0x04://DataType_DWord:
+				case (int)DataTypes.DWord:
 				case 0x05://DataType_Float:
 					NumberOfBits_Offset = address.Length * 32;
 					break;
@@ -161,13 +161,13 @@ namespace Vallera.DalmeRio.Device.OEMax
 			// 16 bits moves 4 addresses, and past Address_Max the input is returned.
 			switch(address.DataType)
 			{
-				case 0x03://DataType_Word:
-				case 0x83://DataTypeExt_Word:
+				case (int)DataTypes.Word:
+				case (int)DataTypes.Int:
 					t = address.Length * 16;
 					break;
-				case 0x04://DataType_DWord:
-				case 0x84://DataTypeExt_DWord:
-				case 0x85://DataTypeExt_Float:
+				case (int)DataTypes.DWord:
+				case (int)DataTypes.Long:
+				case (int)DataTypes.Float:
 					t = address.Length * 32;
 					break;
 			}

@@ -48,20 +48,20 @@ namespace Vallera.DalmeRio.Device.OEMax
 			int NumberOfBits_Offset = 0;
 			switch(address.DataType)
 			{
-				case 0x01://DataType_Bit:
+				case (int)DataTypes.Bit:
 					NumberOfBits_Offset = address.Length;
 					break;
-				case 0x02://DataType_Byte:
+				case (int)DataTypes.Byte:
 				case 0x82://DataTypeExt_Bit:
 					NumberOfBits_Offset = address.Length * 8;
 					break;
-				case 0x03://DataType_Word:
-				case 0x83://DataTypeExt_Word:
+				case (int)DataTypes.Word:
+				case (int)DataTypes.Int:
 					NumberOfBits_Offset = address.Length * 16;
 					break;
-				case 0x04://DataType_DWord:
-				case 0x84://DataTypeExt_DWord:
-				case 0x85://DataTypeExt_Float:
+				case (int)DataTypes.DWord:
+				case (int)DataTypes.Long:
+				case (int)DataTypes.Float:
 					NumberOfBits_Offset = address.Length * 32;
 					break;
 				default:
@@ -132,7 +132,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 			}
 
 			// The ".n" suffix is written only for plain Bit, not for extended codes.
-			if (this.HaveSubAddress && address.DataType == 1)	// DataType == Bit
+			if (this.HaveSubAddress && address.DataType == (int)DataTypes.Bit)
 			{
 				output += "." + address.SubAddress.ToString();
 			}
@@ -185,7 +185,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 					return false;
 			}
 
-			if (this.HaveSubAddress && type == 1)	// DataType == BIT
+			if (this.HaveSubAddress && type == (int)DataTypes.Bit)
 			{
 				switch(this.SubAddressFormat)
 				{
@@ -240,19 +240,19 @@ namespace Vallera.DalmeRio.Device.OEMax
 			PlcAddress temp = address;
 			switch(address.DataType)
 			{
-				case 0x01://DataType_Bit:
+				case (int)DataTypes.Bit:
 					t = address.Length;
 					break;
-				case 0x03://DataType_Word:
-				case 0x83://DataTypeExt_Word:
+				case (int)DataTypes.Word:
+				case (int)DataTypes.Int:
 					t = address.Length * 16;
 					break;
-				case 0x04://DataType_DWord:
-				case 0x84://DataTypeExt_DWord:
-				case 0x85://DataTypeExt_Float:
+				case (int)DataTypes.DWord:
+				case (int)DataTypes.Long:
+				case (int)DataTypes.Float:
 					t = address.Length * 32;
 					break;
-				case 0x02://DataType_Byte:
+				case (int)DataTypes.Byte:
 				default:
 					break;
 			}
