@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                             // The block is widened from its own start to the end of sourceTask, and
                             // this only holds while the whole span still fits in 32 bytes.
                             num2 = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
-                            if (num2 <= 0x20)
+                            if (num2 <= MAX_BYTE)
                             {
                                 lastBlock.Count = (sourceTask.Address + sourceTask.Count) - lastBlock.Address;
                                 lastBlock.LengthOfByte = num2;
@@ -80,10 +80,10 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                                 continue;
                             }
                         }
-                        else if (distance <= 0x10L)
+                        else if (distance <= SPACE_ADDRESS)
                         {
                             num2 = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
-                            if (num2 <= 0x20)
+                            if (num2 <= MAX_BYTE)
                             {
                                 lastBlock.Count = (sourceTask.Address + sourceTask.Count) - lastBlock.Address;
                                 lastBlock.LengthOfByte = num2;
@@ -101,14 +101,14 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                     CommunicationTask piece = sourceTask.Clone();
                     piece.MemoryOffset = addressOffset;
                     num2 = this.GetByteNumber(piece.RegNo, piece.Address, (piece.Address + piece.Count) - 1);
-                    if (num2 > 0x20)
+                    if (num2 > MAX_BYTE)
                     {
-                        sourceTask.Count = piece.Count - ((piece.Count * 0x20) / num2);
-                        piece.Count = (piece.Count * 0x20) / num2;
+                        sourceTask.Count = piece.Count - ((piece.Count * MAX_BYTE) / num2);
+                        piece.Count = (piece.Count * MAX_BYTE) / num2;
                         sourceTask.Address = piece.Address + piece.Count;
-                        addressOffset += 0x20;
-                        sourceTask.VirtualAddress += 0x20L;
-                        piece.LengthOfByte = 0x20;
+                        addressOffset += MAX_BYTE;
+                        sourceTask.VirtualAddress += MAX_BYTE;
+                        piece.LengthOfByte = MAX_BYTE;
                     }
                     else
                     {
@@ -117,7 +117,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                     }
                     blockTasks.Add(piece);
                 }
-                while (num2 > 0x20);
+                while (num2 > MAX_BYTE);
             }
             foreach (CommunicationTask block in blockTasks)
             {
