@@ -117,13 +117,13 @@ namespace Vallera.DalmeRio.Device.Matsushita
                     task = (CommunicationTask) mergedTasks[mergedTasks.Count - 1];
                     // Bit devices 4 and 5 allow only 4 bytes per block. All other devices allow
                     // MAX_BYTE (28) bytes.
-                    if ((task.RegNo == 4) || (task.RegNo == 5))
+                    if ((task.RegNo == DEVICE_T_FLAG) || (task.RegNo == DEVICE_C_FLAG))
                     {
                         maxByte = 4;
                     }
                     else
                     {
-                        maxByte = 0x1c;
+                        maxByte = MAX_BYTE;
                     }
                     // Only requests with the same device, connection and update rate can share a
                     // block. The sort order keeps those requests next to each other and in rising
@@ -163,7 +163,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
                         // Also reached when an overlapping merge was too large: the trimmed
                         // request starts at or before the block end, so the gap is still <= 0, and
                         // the same size check runs again before a new block starts.
-                        if (gap <= 0x10L)
+                        if (gap <= SPACE_ADDRESS)
                         {
                             bit = this.GetByteNumber(task.RegNo, task.Address, (current.Address + current.Count) - 1);
                             if (bit <= maxByte)
@@ -181,13 +181,13 @@ namespace Vallera.DalmeRio.Device.Matsushita
                     CommunicationTask item = current.Clone();
                     item.MemoryOffset = memoryOffset;
                     bit = this.GetByteNumber(item.RegNo, item.Address, (item.Address + item.Count) - 1);
-                    if ((item.RegNo == 4) || (item.RegNo == 5))
+                    if ((item.RegNo == DEVICE_T_FLAG) || (item.RegNo == DEVICE_C_FLAG))
                     {
                         maxByte = 4;
                     }
                     else
                     {
-                        maxByte = 0x1c;
+                        maxByte = MAX_BYTE;
                     }
                     if (bit > maxByte)
                     {
@@ -251,19 +251,19 @@ namespace Vallera.DalmeRio.Device.Matsushita
         {
             switch (DeviceID)
             {
-                case 1:
-                case 2:
-                case 3:
-                case 6:
-                case 80:
-                case 0x51:
-                case 0x52:
-                case 0x53:
-                case 0x54:
+                case DEVICE_X:
+                case DEVICE_Y:
+                case DEVICE_R:
+                case DEVICE_L:
+                case DEVICE_DT:
+                case DEVICE_SV:
+                case DEVICE_EV:
+                case DEVICE_LD:
+                case DEVICE_FL:
                     return 0x10;
 
-                case 4:
-                case 5:
+                case DEVICE_T_FLAG:
+                case DEVICE_C_FLAG:
                     return 1;
             }
             return 0;
@@ -332,19 +332,19 @@ namespace Vallera.DalmeRio.Device.Matsushita
         {
             switch (DeviceID)
             {
-                case 1:
-                case 2:
-                case 3:
-                case 4:
-                case 5:
-                case 6:
+                case DEVICE_X:
+                case DEVICE_Y:
+                case DEVICE_R:
+                case DEVICE_T_FLAG:
+                case DEVICE_C_FLAG:
+                case DEVICE_L:
                     return DataType.Bit;
 
-                case 80:
-                case 0x51:
-                case 0x52:
-                case 0x53:
-                case 0x54:
+                case DEVICE_DT:
+                case DEVICE_SV:
+                case DEVICE_EV:
+                case DEVICE_LD:
+                case DEVICE_FL:
                     return DataType.Word;
             }
             // Unknown device numbers give 0, which is neither Bit nor Word, so CreateTask throws
