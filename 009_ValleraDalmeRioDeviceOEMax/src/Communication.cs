@@ -287,7 +287,7 @@ namespace Vallera.DalmeRio.Device.OEMax
 								continue;
 							}
                         }
-                        else if (gap <= 16)
+                        else if (gap <= SPACE_ADDRESS)
                         {
                             //沒有overlap, 空隙在範圍內
 							if (GetByteNumber(workTask.RegNo, x.Address, (workTask.Address + workTask.Count - 1)) <= MAX_BYTE)
