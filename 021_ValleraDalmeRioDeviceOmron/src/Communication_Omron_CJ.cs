@@ -294,7 +294,7 @@ namespace Vallera.DalmeRio.Device.Omron
                             Offset = task.MemoryOffset + NumberOfBytes;
                             continue;
                         }
-                        else if (distance <= 16)//可以合併
+                        else if (distance <= SPACE_ADDRESS)//可以合併
                         {
 
                             // A gap of up to 16 bytes is read as filler to save a request. E.g. a
