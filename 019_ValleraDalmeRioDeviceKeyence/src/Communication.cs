@@ -139,7 +139,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 
 			task.Count = (int)row["ArrayLength"];
             // From here on Count is in area elements (bits or words), not in the requested type.
-            task.Count = GetDeviceCount(task.RegNo, task.DataType & 0x0f, (int)task.Count);
+            task.Count = GetDeviceCount(task.RegNo, task.DataType & 0x0f, task.Count);
 
 			switch (GetDeviceType(task.RegNo))
 			{
@@ -278,7 +278,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 							{
 								if (currentAddress < prevAddress)
 								{
-									int overlap = (int)prevTask.Address + (int)prevTask.Count - (int)task.Address;
+									int overlap = prevTask.Address + prevTask.Count - task.Address;
 									task.Count -= overlap;
 									task.Address += overlap;
 									task.VirtualAddress += overlap * GetBitNumber(task.RegNo) / 8;
@@ -288,10 +288,10 @@ namespace Vallera.DalmeRio.Device.Keyence
 
 								if (prevTask.Count + task.Count <= MAX_NUMBER)
 								{
-									int byteLength = GetByteNumber(prevTask.RegNo, (int)prevTask.Address, (int)(task.Address + task.Count - 1));
+									int byteLength = GetByteNumber(prevTask.RegNo, prevTask.Address, task.Address + task.Count - 1);
 									// Count becomes the full span from the previous start to the
 									// current end, including any overlap.
-									prevTask.Count = (int)task.Address + (int)task.Count - (int)prevTask.Address;
+									prevTask.Count = task.Address + task.Count - prevTask.Address;
 									prevTask.LengthOfByte = byteLength;
 
 	                                memoryOffset = prevTask.MemoryOffset + byteLength;
@@ -475,7 +475,7 @@ namespace Vallera.DalmeRio.Device.Keyence
 
 						int rowElement = (int)row["Address"];
 						int blockElement = (int)trow["Address"];
-						int elementDistance = (int)rowElement - (int)blockElement;
+						int elementDistance = rowElement - blockElement;
 						// Word and larger areas: element difference times bits per element, in
 						// bytes; e.g. 3 words later gives +6.
 						return (int)trow["MemOffset"] + elementDistance * GetBitNumber((int)row["RegNo"]) / 8;
