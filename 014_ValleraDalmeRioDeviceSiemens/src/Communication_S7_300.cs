@@ -242,7 +242,7 @@ namespace Vallera.DalmeRio.Device.Siemens
 					// become 32 + 32 + 6, advancing the remainder each pass.
 					do
 					{				
-						CommunicationTask copyTask = (CommunicationTask)task.Clone();
+						CommunicationTask copyTask = task.Clone();
 
 						copyTask.MemoryOffset = MemoryOffset;
 						LengthOfByte = GetByteNumber(copyTask.RegNo, copyTask.Address, copyTask.Address + copyTask.Count - 1);
