@@ -287,7 +287,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
             // Scans from the end, so the last matching row added wins; the port is not compared.
             for (int i = table.Rows.Count - 1; i >= 0; i--)
             {
-                DataRow table_row = (DataRow)table.Rows[i];
+                DataRow table_row = table.Rows[i];
                 if ((int)row["ConnectID"] == (int)table_row["ConnectID"] && (int)row["UpdateTimeValue"] == (int)table_row["UpdateTimeValue"])
                 {
                     if ((int)row["RegNo"] == (int)table_row["RegNo"] && (int)row["Address"] >= (int)table_row["Address"])

@@ -162,8 +162,8 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					task.DataType = (int)Vallera.DalmeRio.DataTypes.Bit ; 
 
 					// 換算虛擬位址
-					task.VirtualAddress = (int)task.Address/8;
-					task.LengthOfByte = (int)task.Count/8 ;
+					task.VirtualAddress = task.Address/8;
+					task.LengthOfByte = task.Count/8 ;
 					break;
 				case DataType.Word :
 					// 換算虛擬位址

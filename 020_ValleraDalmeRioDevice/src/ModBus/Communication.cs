@@ -188,7 +188,7 @@ namespace Vallera.DalmeRio.Device.ModBus
 					{
 						// Splits an oversized task into MAX_BYTE pieces. For example, 40 word
 						// registers need 80 bytes and give pieces of 16, 16 and 8 registers.
-						CommunicationTask piece = (CommunicationTask) task.Clone();
+						CommunicationTask piece = task.Clone();
 						piece.MemoryOffset = new_MemOffset;
 						length = this.GetByteNumber(piece.RegNo, piece.Address, piece.Address+piece.Count-1);
 						if (length > MAX_BYTE)
