@@ -24,7 +24,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
             ArrayList sourceTasks = new ArrayList();
             ArrayList blockTasks = new ArrayList();
             int addressOffset = 0;
-            int num2 = 0;
+            int length = 0;
             table.DefaultView.Sort = "PortID, ConnectID, UpdateTimeValue, RegNo, Address, SubAddress";
             // Assumes every row in list shares the PortID of the first one, and an empty list
             // throws here.
@@ -58,10 +58,10 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                             // front of sourceTask. If that leaves nothing, the task is dropped.
                             if (virtualAddress < lastBlockEnd)
                             {
-                                num2 = (lastBlock.Address + lastBlock.Count) - sourceTask.Address;
-                                sourceTask.Count -= num2;
-                                sourceTask.Address += num2;
-                                sourceTask.VirtualAddress += (num2 * this.GetBitNumber(sourceTask.RegNo)) / 8;
+                                length = (lastBlock.Address + lastBlock.Count) - sourceTask.Address;
+                                sourceTask.Count -= length;
+                                sourceTask.Address += length;
+                                sourceTask.VirtualAddress += (length * this.GetBitNumber(sourceTask.RegNo)) / 8;
                                 if (sourceTask.Count <= 0)
                                 {
                                     continue;
@@ -69,25 +69,25 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                             }
                             // The block is widened from its own start to the end of sourceTask, and
                             // this only holds while the whole span still fits in 32 bytes.
-                            num2 = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
-                            if (num2 <= MAX_BYTE)
+                            length = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
+                            if (length <= MAX_BYTE)
                             {
                                 lastBlock.Count = (sourceTask.Address + sourceTask.Count) - lastBlock.Address;
-                                lastBlock.LengthOfByte = num2;
+                                lastBlock.LengthOfByte = length;
                                 // addressOffset follows the end of the last block, so the next new
                                 // block starts right after it in memory.
-                                addressOffset = lastBlock.MemoryOffset + num2;
+                                addressOffset = lastBlock.MemoryOffset + length;
                                 continue;
                             }
                         }
                         else if (distance <= SPACE_ADDRESS)
                         {
-                            num2 = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
-                            if (num2 <= MAX_BYTE)
+                            length = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
+                            if (length <= MAX_BYTE)
                             {
                                 lastBlock.Count = (sourceTask.Address + sourceTask.Count) - lastBlock.Address;
-                                lastBlock.LengthOfByte = num2;
-                                addressOffset = lastBlock.MemoryOffset + num2;
+                                lastBlock.LengthOfByte = length;
+                                addressOffset = lastBlock.MemoryOffset + length;
                                 continue;
                             }
                         }
@@ -100,11 +100,11 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                 {
                     CommunicationTask piece = sourceTask.Clone();
                     piece.MemoryOffset = addressOffset;
-                    num2 = this.GetByteNumber(piece.RegNo, piece.Address, (piece.Address + piece.Count) - 1);
-                    if (num2 > MAX_BYTE)
+                    length = this.GetByteNumber(piece.RegNo, piece.Address, (piece.Address + piece.Count) - 1);
+                    if (length > MAX_BYTE)
                     {
-                        sourceTask.Count = piece.Count - ((piece.Count * MAX_BYTE) / num2);
-                        piece.Count = (piece.Count * MAX_BYTE) / num2;
+                        sourceTask.Count = piece.Count - ((piece.Count * MAX_BYTE) / length);
+                        piece.Count = (piece.Count * MAX_BYTE) / length;
                         sourceTask.Address = piece.Address + piece.Count;
                         addressOffset += MAX_BYTE;
                         sourceTask.VirtualAddress += MAX_BYTE;
@@ -112,12 +112,12 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                     }
                     else
                     {
-                        addressOffset += num2;
-                        piece.LengthOfByte = num2;
+                        addressOffset += length;
+                        piece.LengthOfByte = length;
                     }
                     blockTasks.Add(piece);
                 }
-                while (num2 > MAX_BYTE);
+                while (length > MAX_BYTE);
             }
             foreach (CommunicationTask block in blockTasks)
             {
