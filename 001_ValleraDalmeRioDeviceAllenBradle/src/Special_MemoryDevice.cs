@@ -72,7 +72,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 					{
 						this._subElementList = new ArrayList();
 					}
-					this._subElementList.Add((object)new RegisterSubElement(name,value));
+					this._subElementList.Add(new RegisterSubElement(name,value));
 					return;
 				}
 				if(reader.NodeType!=XmlNodeType.EndElement)
@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 					{
 						this._bitElementList = new ArrayList();
 					}
-					this._bitElementList.Add((object)new RegisterSubElement(name,value));
+					this._bitElementList.Add(new RegisterSubElement(name,value));
 					return;
 				}
 				if(reader.NodeType!=XmlNodeType.EndElement)
