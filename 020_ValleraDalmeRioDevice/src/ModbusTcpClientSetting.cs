@@ -95,7 +95,7 @@ namespace Vallera.DalmeRio.Device
 			base.DataCompiler(s);			
 			BinaryWriter br = new BinaryWriter(s, Encoding.Unicode);
 			// UnCompiler reads back exactly one int, so both methods must stay in step.
-			br.Write((int)0);
+			br.Write(0);
 		}
 		#endregion IDeviceSetting
 
