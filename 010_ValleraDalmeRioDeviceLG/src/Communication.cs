@@ -369,7 +369,6 @@ namespace Vallera.DalmeRio.Device.LG
         /// </summary>
         private int GetMemOffset(DataTable table, DataRowView row)
         {
-            int result;
             for (int i = table.Rows.Count - 1; i >= 0; i--)
             {
                 DataRow rowTemp = table.Rows[i];
@@ -387,8 +386,7 @@ namespace Vallera.DalmeRio.Device.LG
                     continue;
 
                 int offset = (int)row["Address"] - (int)rowTemp["Address"];
-                result = (int)rowTemp["MemOffset"] + ((offset * GetBitNumber((int)row["RegNo"])) / 8);
-                return result;
+                return (int)rowTemp["MemOffset"] + ((offset * GetBitNumber((int)row["RegNo"])) / 8);
             }
             return (-1);
         }

@@ -318,15 +318,14 @@ namespace Vallera.DalmeRio.Device.Dcl
 		/// </summary>
 		private int GetMemOffset(DataTable table,DataRowView row)
 		{
-			int addr,offset;
+			int addr;
 			for(int i=table.Rows.Count - 1;i>=0;i--)
 			{
 				DataRow temp = table.Rows[i];
 				if((int)row["ConnectID"] == (int)temp["ConnectID"] && (int)row["UpdateTimeValue"] == (int)temp["UpdateTimeValue"] &&(int)row["RegNo"] == (int)temp["RegNo"] && (int)row["Address"] >= (int)temp["Address"])
 				{
 					addr = (int)row["Address"] - (int)temp["Address"];
-					offset = (int)temp["MemOffset"] + addr * GetBitNumber((int)row["RegNo"]) / Constant.BIT_OF_BYTE;
-					return offset;
+					return (int)temp["MemOffset"] + addr * GetBitNumber((int)row["RegNo"]) / Constant.BIT_OF_BYTE;
 				}
 			}
 

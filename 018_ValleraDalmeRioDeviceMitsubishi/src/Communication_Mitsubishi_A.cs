@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 		private int GetMemOffset(DataTable table, DataRowView row)
 		{
 			DataRow tlistrow;
-			int MemOffset, Number;
+			int Number;
 			for(int i=table.Rows.Count-1; i>=0; i--) {
 				tlistrow = table.Rows[i];
 				if( (int)row["ConnectID"] != (int)tlistrow["ConnectID"] ||
@@ -114,8 +114,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 					(int)row["Address"] < (int)tlistrow["Address"] )
 					continue;
 				Number = (int)row["Address"] - (int)tlistrow["Address"];
-				MemOffset = (int)tlistrow["MemOffset"] + Number * GetBitNumber((int)row["RegNo"]) / 8;
-				return MemOffset;
+				return (int)tlistrow["MemOffset"] + Number * GetBitNumber((int)row["RegNo"]) / 8;
 			}
 			return -1;
 		}

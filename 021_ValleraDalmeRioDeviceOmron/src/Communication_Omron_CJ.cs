@@ -406,7 +406,6 @@ namespace Vallera.DalmeRio.Device.Omron
         private int GetMemOffset(DataTable table,DataRowView row)
         {
             DataRow readRow;
-            int offset;
             int addrOffset;
             // Scans from the newest row, so the first hit is the last request added for this
             // device that starts at or below the value's address. Returns -1 when no row matches.
@@ -421,8 +420,7 @@ namespace Vallera.DalmeRio.Device.Omron
                     addrOffset = (int)row["Address"] - (int)readRow["Address"];
                     // E.g. a word request at 100 with MemOffset 32 and a value at 105 give 32 +
                     // 5*16/8 = 42. For flags the division drops the bit position within the byte.
-                    offset = (int)readRow["MemOffset"] + addrOffset * GetBitNumber((int)row["RegNo"]) / 8;
-                    return offset;
+                    return (int)readRow["MemOffset"] + addrOffset * GetBitNumber((int)row["RegNo"]) / 8;
                 }
             }
             return -1;
