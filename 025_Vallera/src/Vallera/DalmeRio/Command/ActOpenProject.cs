@@ -22,9 +22,9 @@ namespace Vallera.DalmeRio.Command
 			{
 				try
 				{
-					Process m = Process.Start(info);
-					while (!m.HasExited) m.WaitForExit(100);
-					m.Dispose();
+					Process process = Process.Start(info);
+					while (!process.HasExited) process.WaitForExit(100);
+					process.Dispose();
 				}
 				catch (Exception)
 				{
@@ -66,10 +66,10 @@ namespace Vallera.DalmeRio.Command
             nVersion = br.ReadInt32();
             br.Close();
 
-            string str = AppConfigService.Properties["ProjectFileID"] as string;
-            if (projectID[ 0 ] != str[ 0 ]||
-                projectID[ 1 ] != str[ 1 ]||
-                projectID[ 2 ] != str[ 2 ])
+            string fileID = AppConfigService.Properties["ProjectFileID"] as string;
+            if (projectID[ 0 ] != fileID[ 0 ]||
+                projectID[ 1 ] != fileID[ 1 ]||
+                projectID[ 2 ] != fileID[ 2 ])
             {
                 return  0; 
             }
@@ -94,10 +94,10 @@ namespace Vallera.DalmeRio.Command
             info.WorkingDirectory = (System.Windows.Forms.Application.StartupPath + @"\Convert\").Replace('\\', Path.DirectorySeparatorChar);
 
             BusyForm frm = new BusyForm();
-            WaitProcessThread obj = new WaitProcessThread();
-            obj.info = info;
-            obj.form = frm;
-            frm.Thread = new Thread(obj.Run);
+            WaitProcessThread waitThread = new WaitProcessThread();
+            waitThread.info = info;
+            waitThread.form = frm;
+            frm.Thread = new Thread(waitThread.Run);
             frm.ShowDialog(Form.ActiveForm);
 
             int size = 0;
@@ -110,15 +110,15 @@ namespace Vallera.DalmeRio.Command
             slotServer.Dispose();
 
             if (buffer == null) return false;
-            string str = new string(Encoding.Unicode.GetChars(buffer));
-            string[] tmp = str.Split(',');
-            if (tmp.Length <= 0)
+            string reply = new string(Encoding.Unicode.GetChars(buffer));
+            string[] fields = reply.Split(',');
+            if (fields.Length <= 0)
                 return false;
-            if (tmp.Length == 1 || tmp[0] == "0" || tmp[1] == "2")
+            if (fields.Length == 1 || fields[0] == "0" || fields[1] == "2")
                 return false;
-            if (tmp[0] == "1" && File.Exists(tmp[1]))
+            if (fields[0] == "1" && File.Exists(fields[1]))
             {
-                filename = tmp[1];
+                filename = fields[1];
                 return true;
             }
 
@@ -199,12 +199,12 @@ namespace Vallera.DalmeRio.Command
 				project.ProjectFileName = filename;
 				project.ProjectSaved = true;
 
-				ArrayList ary = (ArrayList)propertyService.GetProperty("OpenProjectHistory", new ArrayList());
-				if (ary.Contains(project.ProjectFileName))
-					ary.Remove(project.ProjectFileName);
-				ary.Add(project.ProjectFileName);
-				if (ary.Count > 10)
-					ary.RemoveAt(0);
+				ArrayList history = (ArrayList)propertyService.GetProperty("OpenProjectHistory", new ArrayList());
+				if (history.Contains(project.ProjectFileName))
+					history.Remove(project.ProjectFileName);
+				history.Add(project.ProjectFileName);
+				if (history.Count > 10)
+					history.RemoveAt(0);
 				if (project.Screens.Count > 0)
 				{
 					ShowDesignSurfaceArgs args = new ShowDesignSurfaceArgs(project, project.Screens[0], null);
