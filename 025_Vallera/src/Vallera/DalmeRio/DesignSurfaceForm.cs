@@ -127,8 +127,8 @@ namespace Vallera.DalmeRio
 
 			Vallera.DalmeRio.Service.PropertyService ps = (Vallera.DalmeRio.Service.PropertyService)Vallera.DalmeRio.Service.ServiceManager.GetService("PropertyService");
 			ps.PropertyChanged += new Vallera.DalmeRio.PropertyChangingEventHandler(ps_PropertyChanged);
-			Vallera.DalmeRio.Service.ToolBoxServiceEx tbs = (Vallera.DalmeRio.Service.ToolBoxServiceEx)Vallera.DalmeRio.Service.ServiceManager.GetService("ToolBoxService");
-			tbs.SelectedChanged += new EventHandler(service_SelectedComponentChanged);
+			Vallera.DalmeRio.Service.ToolBoxServiceEx toolBoxService = (Vallera.DalmeRio.Service.ToolBoxServiceEx)Vallera.DalmeRio.Service.ServiceManager.GetService("ToolBoxService");
+			toolBoxService.SelectedChanged += new EventHandler(service_SelectedComponentChanged);
 
 			// The grid size defaults to 8 by 8 when no setting is stored.
 			int gridWidth =  (int)ps.GetProperty("DesignSurface_GridSize_Width",(int)8);
@@ -166,7 +166,7 @@ namespace Vallera.DalmeRio
 
             // Applies the current toolbox selection once, so a tool already picked before the form
             // opened takes effect.
-            service_SelectedComponentChanged(tbs,EventArgs.Empty);
+            service_SelectedComponentChanged(toolBoxService,EventArgs.Empty);
             // Runs last so that the pattern matches the tab chosen above and the project is
             // already set.
             this.AssignDesignPattern();
@@ -210,8 +210,8 @@ namespace Vallera.DalmeRio
 				Vallera.DalmeRio.Service.PropertyService ps = (Vallera.DalmeRio.Service.PropertyService)Vallera.DalmeRio.Service.ServiceManager.GetService("PropertyService");
 			    ps.PropertyChanged -= new Vallera.DalmeRio.PropertyChangingEventHandler(ps_PropertyChanged);
 
-				Vallera.DalmeRio.Service.ToolBoxServiceEx tbs = (Vallera.DalmeRio.Service.ToolBoxServiceEx)Vallera.DalmeRio.Service.ServiceManager.GetService("ToolBoxService");
-			    tbs.SelectedChanged -= new EventHandler(service_SelectedComponentChanged);
+				Vallera.DalmeRio.Service.ToolBoxServiceEx toolBoxService = (Vallera.DalmeRio.Service.ToolBoxServiceEx)Vallera.DalmeRio.Service.ServiceManager.GetService("ToolBoxService");
+			    toolBoxService.SelectedChanged -= new EventHandler(service_SelectedComponentChanged);
 
 			    // The frame's resources are released before the project reference is dropped.
 			    this.designSurface1.Frame.FreeResource();
@@ -787,7 +787,7 @@ namespace Vallera.DalmeRio
 			// The pad's new page takes the place of the old one, whose control had been the pad's
 			// active one: Mono then gives the pad the focus, so the surface takes its keys back.
 			bool keys = designSurface1.Focused;
-			Vallera.DalmeRio.Service.ActionService as2 = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
+			Vallera.DalmeRio.Service.ActionService actionService = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
 
 			Vallera.DalmeRio.Component.IAttributeView iav = null;
 			Vallera.DalmeRio.Service.WorkbenchService ws = (Vallera.DalmeRio.Service.WorkbenchService)Vallera.DalmeRio.Service.ServiceManager.GetService("WorkbenchService");
@@ -806,7 +806,7 @@ namespace Vallera.DalmeRio
                 iav.DataSource(this.Project, this.designSurface1.FocusObject, this.designSurface1);
 				pp.ShowPad(iav.ControlHandle);
 			}
-			as2["ActLocked"].UpdateState();
+			actionService["ActLocked"].UpdateState();
 			if (keys)
 				designSurface1.Focus();
 		}
@@ -856,14 +856,14 @@ namespace Vallera.DalmeRio
 		/// </summary>
 		private void DesignSurfaceForm_Activated(object sender, System.EventArgs e)
 		{
-			Vallera.DalmeRio.Service.ActionService as2 = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
+			Vallera.DalmeRio.Service.ActionService actionService = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
 			Vallera.DalmeRio.Service.WorkbenchService ws = (Vallera.DalmeRio.Service.WorkbenchService)Vallera.DalmeRio.Service.ServiceManager.GetService("WorkbenchService");
 			Vallera.DalmeRio.UI.IPropertyPad pp = (Vallera.DalmeRio.UI.IPropertyPad)ws.PadViewManager.FindViewByID("PropertyPad");
 			Vallera.DalmeRio.Component.IAttributeView iav = null;
 			if(this.designSurface1.FocusObject == null)
 			{
 				SetActionState(false);
-                as2["ActPaste"].Enabled = designSurface1.IsPaste();
+                actionService["ActPaste"].Enabled = designSurface1.IsPaste();
 
 				iav = this.designSurface1.Frame.GetPropertyPanel();
 				iav.DataSource(this.Project,this.designSurface1.Frame,this.designSurface1);
@@ -876,15 +876,15 @@ namespace Vallera.DalmeRio
 				iav.DataSource(this.Project,this.designSurface1.FocusObject,this.designSurface1);
 				pp.ShowPad(iav.ControlHandle);
 			}
-			as2["ActDeleteScreen"].Enabled = true;
+			actionService["ActDeleteScreen"].Enabled = true;
 		}
 		private void DesignSurfaceForm_Deactivate(object sender, System.EventArgs e)
 		{
             Vallera.DalmeRio.Service.WorkbenchService ws = (Vallera.DalmeRio.Service.WorkbenchService)Vallera.DalmeRio.Service.ServiceManager.GetService("WorkbenchService");
             Vallera.DalmeRio.UI.IPropertyPad pp = (Vallera.DalmeRio.UI.IPropertyPad)ws.PadViewManager.FindViewByID("PropertyPad");
-            Vallera.DalmeRio.Service.ActionService as2 = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
+            Vallera.DalmeRio.Service.ActionService actionService = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
 			SetActionState(false);
-            as2["ActDeleteScreen"].Enabled = false;
+            actionService["ActDeleteScreen"].Enabled = false;
 			// Clears the property pad so that it never shows data from an inactive window.
 			pp.ShowPad(null);
 		}
@@ -909,8 +909,8 @@ namespace Vallera.DalmeRio
 		public bool Copy()
 		{
 			designSurface1.Command_Copy();
-			Vallera.DalmeRio.Service.ActionService as1 = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
-			as1["ActPaste"].Enabled = designSurface1.IsPaste();
+			Vallera.DalmeRio.Service.ActionService actionService = (Vallera.DalmeRio.Service.ActionService)Vallera.DalmeRio.Service.ServiceManager.GetService("ActionService");
+			actionService["ActPaste"].Enabled = designSurface1.IsPaste();
 			return true;
 		}
 
@@ -1070,8 +1070,8 @@ namespace Vallera.DalmeRio
 
         public void RedrawAllContent()
         {
-            Vallera.DalmeRio.Service.ResourceService msm = (Vallera.DalmeRio.Service.ResourceService)Vallera.DalmeRio.Service.ServiceManager.GetService("ResourceService");
-            System.Resources.ResourceManager rm = msm.CreateResourceManager("Menu.DesignSurfaceMenu");
+            Vallera.DalmeRio.Service.ResourceService resourceService = (Vallera.DalmeRio.Service.ResourceService)Vallera.DalmeRio.Service.ServiceManager.GetService("ResourceService");
+            System.Resources.ResourceManager rm = resourceService.CreateResourceManager("Menu.DesignSurfaceMenu");
             miSelect.Caption = rm.GetString("Select");
             barSubItem2.Caption = rm.GetString("Group");
             barSubItem3.Caption = rm.GetString("Layer");
