@@ -158,14 +158,14 @@ namespace Vallera.DalmeRio
 		/// </summary>
 		ObjectTreeNode BuildNode(IProject project, Component.BaseComponent c)
 		{
-			ObjectTreeNode c1, c2;
+			ObjectTreeNode node, childNode;
 			Type type = c.GetType();
-			c1 = new ObjectTreeNode(project, c);
-			c1.Text = c.Name;
+			node = new ObjectTreeNode(project, c);
+			node.Text = c.Name;
 			if (c is GroupContainer) {
 				// Group containers always use image index 3 instead of a per-type icon.
-				c1.ImageIndex = 3;
-				c1.SelectedImageIndex = 3;
+				node.ImageIndex = 3;
+				node.SelectedImageIndex = 3;
 			} else {
 				if (!_iconTable.ContainsKey(type)) {
 					ComponentService cs = (ComponentService)ServiceManager.GetService("ComponentService");
@@ -174,18 +174,18 @@ namespace Vallera.DalmeRio
 					_iconTable.Add(type, key);
 				}
 			
-				c1.ImageIndex = (int)_iconTable[type];
-				c1.SelectedImageIndex = (int)_iconTable[type];
+				node.ImageIndex = (int)_iconTable[type];
+				node.SelectedImageIndex = (int)_iconTable[type];
 			}
 			if (c.Components == null) {
-				return c1;
+				return node;
 			}
 			foreach (Component.BaseComponent child in c.Components) {
-				c2 = BuildNode(project, child);
-				c1.Nodes.Add(c2);          
+				childNode = BuildNode(project, child);
+				node.Nodes.Add(childNode);          
 			}
 
-			return c1;
+			return node;
 		}
 
 		public TreeNode BuildScreenItem(IProject project, Component.BaseScreen screen)
