@@ -607,36 +607,36 @@ namespace Vallera.DalmeRio
         {
             foreach (CustomTreeNode node in treeView1.Nodes)
             {
-                TreeNode temp = node;
+                TreeNode current = node;
 
-                while (temp != null)
+                while (current != null)
                 {
 
-                    if ((temp as CustomTreeNode).IsEqual(value))
-                        return temp;
+                    if ((current as CustomTreeNode).IsEqual(value))
+                        return current;
 
-                    if (temp.Nodes.Count > 0)
+                    if (current.Nodes.Count > 0)
                     {
-                        temp = temp.Nodes[0];
+                        current = current.Nodes[0];
                     }
-                    else if (temp.NextNode == null)
+                    else if (current.NextNode == null)
                     {
                         // Climbing out of the last child of a project node reaches null, which
                         // ends the walk of that tree. The outer foreach then moves on to the next
                         // project.
-                        while (temp.NextNode == null)
+                        while (current.NextNode == null)
                         {
-                            temp = temp.Parent;
-                            if (temp == null)
+                            current = current.Parent;
+                            if (current == null)
                                 break;
                         }
 
-                        if (temp != null)
-                            temp = temp.NextNode;
+                        if (current != null)
+                            current = current.NextNode;
                     }
                     else
                     {
-                        temp = temp.NextNode;
+                        current = current.NextNode;
                     }
                 }
             }
@@ -649,13 +649,13 @@ namespace Vallera.DalmeRio
         /// </summary>
         private IProject FindProject(TreeNode node)
         {
-            TreeNode temp = node;
-            while (temp != null)
+            TreeNode current = node;
+            while (current != null)
             {
-                if (temp.Parent == null)
-                    return temp.Tag as IProject;
+                if (current.Parent == null)
+                    return current.Tag as IProject;
                 
-                temp = temp.Parent;
+                current = current.Parent;
             }
 
             return null;
@@ -1211,12 +1211,12 @@ namespace Vallera.DalmeRio
 
             // A node may not be dropped into its own subtree. If any ancestor of the target is the
             // dragged node, the effect is forced back to None.
-            TreeNode temp = node;
-            while (temp.Parent != null)
+            TreeNode current = node;
+            while (current.Parent != null)
             {
-                if (temp.Parent == dragNode)
+                if (current.Parent == dragNode)
                     e.Effect = DragDropEffects.None;
-                temp = temp.Parent;
+                current = current.Parent;
             }
 
         }
