@@ -105,8 +105,8 @@ namespace Vallera.DalmeRio.Command
 				{
 					case DownloadTarget.USB:
 						string usb = "";
-						DriveInfo[] dis = DriveInfo.GetDrives();
-						foreach (DriveInfo d in dis)
+						DriveInfo[] drives = DriveInfo.GetDrives();
+						foreach (DriveInfo d in drives)
 						{
 							// Only the first removable drive is used, and only as the dialog's
 							// starting folder.
@@ -177,14 +177,14 @@ namespace Vallera.DalmeRio.Command
 									RemoteDeviceAccess.RemoteDeviceAccess.Download_ProgressChanged = new ProgressEventHandler(this.ProgressValueChanged);
 								}
 
-								RemoteDeviceAccess.RAPIINIT rapiinit_ = new RemoteDeviceAccess.RAPIINIT();
+								RemoteDeviceAccess.RAPIINIT rapiInit = new RemoteDeviceAccess.RAPIINIT();
 								// cbsize must be set before the RAPI init call, which checks the
 								// structure size.
-								rapiinit_.cbsize = Marshal.SizeOf(rapiinit_);
-								RemoteDeviceAccess.RemoteDeviceAccess.CeRapiInitEx(ref rapiinit_);
+								rapiInit.cbsize = Marshal.SizeOf(rapiInit);
+								RemoteDeviceAccess.RemoteDeviceAccess.CeRapiInitEx(ref rapiInit);
 								// A nonzero result means the CE link failed; the actions are
 								// restored by hand and the user gets no message.
-								if (rapiinit_.hrRapiInit != 0)
+								if (rapiInit.hrRapiInit != 0)
 								{
 									this.Enabled = true;
 
@@ -215,8 +215,8 @@ namespace Vallera.DalmeRio.Command
 				{
 					case DownloadTarget.USB:
 						string usb = "";
-						DriveInfo[] dis = DriveInfo.GetDrives();
-						foreach (DriveInfo d in dis)
+						DriveInfo[] drives = DriveInfo.GetDrives();
+						foreach (DriveInfo d in drives)
 						{
 							if (d.DriveType == DriveType.Removable)
 							{
@@ -262,14 +262,14 @@ namespace Vallera.DalmeRio.Command
 								{
 									// Every file in the output project folder is uploaded; the bar
 									// counts files, not bytes.
-									string strpath2 = System.Windows.Forms.Application.StartupPath + "\\" + "Output\\Project";
-									string[] file_list2 = Directory.GetFiles(strpath2);
-									int count2 = 0;
-									int fw_Version2 = 0;
+									string projectFolder = System.Windows.Forms.Application.StartupPath + "\\" + "Output\\Project";
+									string[] uploadFiles = Directory.GetFiles(projectFolder);
+									int uploadedCount = 0;
+									int firmwareVersion = 0;
 
 									HmiGenerator.ActionCommand.DownloadBar_Linux downloadBar_linux = new HmiGenerator.ActionCommand.DownloadBar_Linux();
 									downloadBar_linux.setValue(0);
-									downloadBar_linux.setValueMax(file_list2.Length);
+									downloadBar_linux.setValueMax(uploadFiles.Length);
 									downloadBar_linux.setlabel1("Uploading...");
 									downloadBar_linux.Show();
 
@@ -290,17 +290,17 @@ namespace Vallera.DalmeRio.Command
 										break;
 									}
 
-									SshCommand get_fw_Version = sshclient.RunCommand("HmiServer -v");
+									SshCommand command = sshclient.RunCommand("HmiServer -v");
 									// The version output must be a plain integer, or int.Parse
 									// throws.
-									fw_Version2 = int.Parse(get_fw_Version.Result.ToString());
+									firmwareVersion = int.Parse(command.Result.ToString());
 
 									Action<ulong> uploadCallback = null;
 
 									// Firmware version 1000 uses the /root/hmi layout. Any other
 									// version uses /mnt/HmiRT_install and splits out the
 									// advertising files.
-									if (fw_Version2 == 1000)
+									if (firmwareVersion == 1000)
 									{
 										sshclient.RunCommand("pkill HmiRT");
 										sshclient.RunCommand("rm -f /root/hmi/HmiRT/Project/*.*");
@@ -309,28 +309,28 @@ namespace Vallera.DalmeRio.Command
 										// files are replaced.
 										Thread.Sleep(1500);
 
-										foreach (var file in file_list2)
+										foreach (var file in uploadFiles)
 										{
 											using (FileStream fs = File.OpenRead(file))
 											{
 												sftpclient.ChangeDirectory("/root/hmi/HmiRT/Project");
 												sftpclient.UploadFile(fs, Path.GetFileName(file), uploadCallback);
 											}
-											count2++;
-											downloadBar_linux.setValue(count2);
+											uploadedCount++;
+											downloadBar_linux.setValue(uploadedCount);
 										}
 
 										sshclient.RunCommand("sync");
 
-										get_fw_Version = sshclient.RunCommand("pgrep Hmi");
+										command = sshclient.RunCommand("pgrep Hmi");
 										// pkill is repeated until pgrep finds no matching process,
 										// so the restart script never runs next to an old
 										// instance.
-										while (get_fw_Version.Result.Length != 0)
+										while (command.Result.Length != 0)
 										{
 											sshclient.RunCommand("pkill Hmi");
 											Thread.Sleep(250);
-											get_fw_Version = sshclient.RunCommand("pgrep Hmi");
+											command = sshclient.RunCommand("pgrep Hmi");
 										}
 										// The runtime is started detached so RunCommand returns
 										// instead of waiting on it.
@@ -341,7 +341,7 @@ namespace Vallera.DalmeRio.Command
 										sshclient.RunCommand("pkill HmiRT");
 										sshclient.RunCommand("rm -f /mnt/HmiRT_install/hmi/Project/*.*");
 										sshclient.RunCommand("rm -f /mnt/HmiRT_install/hmi/advertising/");
-										foreach (var file in file_list2)
+										foreach (var file in uploadFiles)
 										{
 											// Files whose names start with "@ad_" go to the
 											// advertising folder.
@@ -365,8 +365,8 @@ namespace Vallera.DalmeRio.Command
 													sftpclient.UploadFile(fs, Path.GetFileName(file), uploadCallback);
 												}
 											}
-											count2++;
-											downloadBar_linux.setValue(count2);
+											uploadedCount++;
+											downloadBar_linux.setValue(uploadedCount);
 											// Running sync after each file flushes it to storage
 											// before the next one is sent.
 											sshclient.RunCommand("sync");
@@ -445,21 +445,21 @@ namespace Vallera.DalmeRio.Command
 			string font = "Output\\Font";
 			string runtimePath = (string)prj.HmiDevice.GetProperty("RuntimePath");
 
-			ArrayList al = new ArrayList();
+			ArrayList folders = new ArrayList();
 			if (prj.Settings.DownloadProjectFolder)
 			{
-				al.Add(project);
+				folders.Add(project);
 			}
 			if (prj.Settings.DownloadFontFolder)
 			{
-				al.Add(font);
+				folders.Add(font);
 			}
 			if (prj.Settings.DownloadRuntimeFolder)
 			{
-				al.Add(runtimePath);
+				folders.Add(runtimePath);
 			}
 
-			string[] sourceFolders = (string[])al.ToArray(typeof(string));
+			string[] sourceFolders = (string[])folders.ToArray(typeof(string));
 			Drarimex.DalmeRio.DownloadUSBDiskTool tool = new Drarimex.DalmeRio.DownloadUSBDiskTool(prj.Settings.UsbDownloadFilename, sourceFolders);
 
 			tool.Package();
