@@ -13,19 +13,19 @@ namespace Vallera.DalmeRio.Command
 		
 		public override void Run(object param)
 		{
-			WorkbenchService service1 = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
+			WorkbenchService ws = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
 
 			// Reuses an open start page so that only one exists.
-			foreach (Form form in service1.Forms) {
+			foreach (Form form in ws.Forms) {
 				if (form is StartupForm) {
-					service1.ShowDocument(form);
+					ws.ShowDocument(form);
 					return;
 				}
 			}
 
 			// Created only when no StartupForm is already open.
 			StartupForm startupForm = new StartupForm();
-			service1.ShowDocument(startupForm);
+			ws.ShowDocument(startupForm);
 		}
 	}
 }
