@@ -1233,11 +1233,11 @@ namespace Vallera.DalmeRio
 			if( !e.Data.GetDataPresent(typeof(Part)) )
 				return;
 
-			Part object1 = (Part)e.Data.GetData(typeof(Part));
+			Part part = (Part)e.Data.GetData(typeof(Part));
 
-			BaseComponent[] object2 = object1.CreatePart(this.Project.Screens);
+			BaseComponent[] partComponents = part.CreatePart(this.Project.Screens);
 
-			this.Project.DesignerHost.Add((BaseComponent)designSurface1.Frame,object2);
+			this.Project.DesignerHost.Add((BaseComponent)designSurface1.Frame,partComponents);
 
 			// calc component loc
 			Point mouseLoc = designSurface1.PointToScreen(new Point(0,0));
@@ -1248,7 +1248,7 @@ namespace Vallera.DalmeRio
 			mouseLoc.X = e.X - mouseLoc.X;
 			mouseLoc.Y = e.Y - mouseLoc.Y;
 			mouseLoc = designSurface1.ScreenToDocument(mouseLoc.X,mouseLoc.Y);
-			foreach (BaseComponent c in  object2)
+			foreach (BaseComponent c in  partComponents)
 			{
 				// Each component keeps its own Left/Top as an offset from the drop point, so a
 				// multi-component part keeps its internal layout.
@@ -1277,7 +1277,7 @@ namespace Vallera.DalmeRio
 			{
 				// The command is added to CommandHistory, which raises InsertEvent and so
 				// refreshes the Undo/Redo enabled state.
-				Vallera.DalmeRio.Command.Cmd_NewComponent cmd = new Vallera.DalmeRio.Command.Cmd_NewComponent(object2,(BaseComponent)designSurface1.Frame,this.Project.DesignerHost);
+				Vallera.DalmeRio.Command.Cmd_NewComponent cmd = new Vallera.DalmeRio.Command.Cmd_NewComponent(partComponents,(BaseComponent)designSurface1.Frame,this.Project.DesignerHost);
 				designSurface1.CommandHistory.Add(cmd);
 				// This marks the project unsaved through designSurface1_DataChanged before the
 				// frame is redrawn.
