@@ -2159,8 +2159,8 @@ namespace HmiGenerator
             ProjectService.Projects.CurrentProjectChanged +=new EventHandler(Projects_CurrentProjectChanged);
 
             // The startup page opens first, so a project opened from the command line follows it.
-            StartupForm st = new StartupForm();
-            ws.ShowDocument(st);
+            StartupForm startupForm = new StartupForm();
+            ws.ShowDocument(startupForm);
 
             ( miUpload as DevExpress.XtraBars.BarItem ).Enabled = false;
 
@@ -2173,7 +2173,7 @@ namespace HmiGenerator
         /// </summary>
         private void ProcessCommandLines()
         {
-            ActionService _actionService
+            ActionService actionService
                 = ServiceManager.GetService("ActionService")
                 as ActionService;
 
@@ -2190,7 +2190,7 @@ namespace HmiGenerator
             {
                 return;
             }
-            _actionService["ActOpenProject"].Run (fullname) ;
+            actionService["ActOpenProject"].Run (fullname) ;
         }
 
         /// <summary>
@@ -2782,10 +2782,10 @@ namespace HmiGenerator
             {
                 string key = item.Name + ".Caption";
 
-                string s = rm.GetString(key);
-                if (s != null)
+                string caption = rm.GetString(key);
+                if (caption != null)
                 {
-                    item.Caption = s;
+                    item.Caption = caption;
                 }
                 
             }
@@ -2846,12 +2846,12 @@ namespace HmiGenerator
         /// </summary>
         private void NewMainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            ActionService _actionService = ServiceManager.GetService("ActionService") as ActionService;
+            ActionService actionService = ServiceManager.GetService("ActionService") as ActionService;
             ProjectService ps
                 = ServiceManager.GetService("ProjectService")
                 as ProjectService;
 
-            _actionService["ActCloseProject"].Run(null);
+            actionService["ActCloseProject"].Run(null);
             if (ps.CurrentProject == null)
             {
                 e.Cancel = false;
@@ -3059,13 +3059,13 @@ namespace HmiGenerator
                     LibraryCatalog exportCatalog = exportLib.New_Catalog(catalog.Name);
                     foreach (Vallera.DalmeRio.Part part in catalog.Get_Part())
                     {
-                        BaseComponent[] componets = part.CreatePart(prj.Screens);
+                        BaseComponent[] partComponents = part.CreatePart(prj.Screens);
                         // Parts are added to the designer before capture, because Add_Part reads
                         // them from the project.
-                        prj.DesignerHost.Add(prj.Screens[0], componets);
-                        exportCatalog.Add_Part(prj, part.Name, part.ThumbnailImage, componets);
+                        prj.DesignerHost.Add(prj.Screens[0], partComponents);
+                        exportCatalog.Add_Part(prj, part.Name, part.ThumbnailImage, partComponents);
                         // Removing each part again leaves the screen as it was before the export.
-                        prj.DesignerHost.Remove(componets);
+                        prj.DesignerHost.Remove(partComponents);
                     }
                 }
 
@@ -3200,7 +3200,7 @@ namespace HmiGenerator
                 "ActShowSearchPad",
                 "ActShowToolBoxPad",
                 "ActShowLibraryPad"};
-            DevExpress.XtraBars.Docking.VisibilityChangedEventHandler[] eh = new DevExpress.XtraBars.Docking.VisibilityChangedEventHandler[]{
+            DevExpress.XtraBars.Docking.VisibilityChangedEventHandler[] visibilityHandlers = new DevExpress.XtraBars.Docking.VisibilityChangedEventHandler[]{
                 this.ProjectPadVisibleChanged,
                 this.ScreenPadVisibleChanged,
                 this.ObjectPadVisibleChanged,
@@ -3211,7 +3211,7 @@ namespace HmiGenerator
                 this.LibraryPadVisibleChanged};
             for (int i = 0; i < padViewAct.Length; i++)
             {
-                _actionService[padViewAct[i]].AddEventHandler_VisibleChanged(eh[i]);
+                _actionService[padViewAct[i]].AddEventHandler_VisibleChanged(visibilityHandlers[i]);
             }
         }
 
