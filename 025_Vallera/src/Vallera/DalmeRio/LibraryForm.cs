@@ -98,9 +98,9 @@ namespace Vallera.DalmeRio
 		public void RedrawAllContent()
 		{
 			IResourceService rs = (IResourceService)ServiceManager.GetService("ResourceService") ;
-			ResourceManager _resourceManager = rs.CreateResourceManager("Pad");
-			this.Text = _resourceManager.GetString("PartLibView");
-			_resourceManager.ReleaseAllResources();   
+			ResourceManager rm = rs.CreateResourceManager("Pad");
+			this.Text = rm.GetString("PartLibView");
+			rm.ReleaseAllResources();   
 
 			this.partLibraryView1.RedrawAllContent();
 		}
