@@ -119,23 +119,23 @@ namespace Vallera.DalmeRio
 
 		private ICommand CreatingPlugIn( ProjectNode node)
 		{
-			IPropertyService properser = (IPropertyService)ServiceManager.GetService("PropertyService");
-			string PluInPath = System.Windows.Forms.Application.StartupPath;
+			IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
+			string pluginFolder = System.Windows.Forms.Application.StartupPath;
 
 			// A node with no ClassType has no plug-in to run.
 			if (node.ClassType == null)
 				return null;
 
-			ICommand act;
+			ICommand plugin;
 
 			try
 			{
 				// The plug-in file is resolved relative to the application's startup folder; any
 				// load or creation failure yields null instead of an exception.
-				Assembly DLLAssembly = Assembly.LoadFile(Path.Combine(PluInPath, node.FileName));
-				Type MyClass = DLLAssembly.GetType(node.ClassType);
+				Assembly pluginAssembly = Assembly.LoadFile(Path.Combine(pluginFolder, node.FileName));
+				Type pluginType = pluginAssembly.GetType(node.ClassType);
 			            
-				act =(ICommand)Activator.CreateInstance(MyClass);
+				plugin =(ICommand)Activator.CreateInstance(pluginType);
 
 			}
 			catch
@@ -143,7 +143,7 @@ namespace Vallera.DalmeRio
 				return null;
 			}
 
-			return act;
+			return plugin;
 		}
 
 		private void treeView_DoubleClick(object sender, System.EventArgs e)
@@ -163,18 +163,18 @@ namespace Vallera.DalmeRio
 			}
 
 			// Find Project Node
-			TreeNode theNode = treeView.SelectedNode;
+			TreeNode rootNode = treeView.SelectedNode;
 			// Walks up to the root node, whose Tag is the project.
-			for (; theNode.Parent != null; theNode = theNode.Parent);
+			for (; rootNode.Parent != null; rootNode = rootNode.Parent);
 
-			ps.CurrentProject = (IProject)theNode.Tag;
+			ps.CurrentProject = (IProject)rootNode.Tag;
 
 			// PlugIn
 
             ICommand cmd = CreatingPlugIn((ProjectNode)treeView.SelectedNode.Tag);
 
 			if (cmd != null)
-				cmd.Run(theNode.Tag);
+				cmd.Run(rootNode.Tag);
 			
 		}
 		
@@ -194,7 +194,7 @@ namespace Vallera.DalmeRio
 
 			TreeNode tnRoot=null;
 			TreeNode tnCur=null;
-			TreeNode tnTemp;
+			TreeNode tnNew;
 			XmlTextReader	reader = new XmlTextReader(stream);
 			// Resolver disabled so the XML reader fetches no external entities or DTDs.
 			reader.XmlResolver = null;
@@ -225,21 +225,21 @@ namespace Vallera.DalmeRio
 					switch(reader.Name)
 					{
 						case "Node":
-							tnTemp = new TreeNode();
-							tnTemp.Text = reader["Name"];
-							tnTemp.ImageIndex = 1;
-							tnTemp.SelectedImageIndex = 1;
+							tnNew = new TreeNode();
+							tnNew.Text = reader["Name"];
+							tnNew.ImageIndex = 1;
+							tnNew.SelectedImageIndex = 1;
 
 							iconName = reader["icon"];
 							if (tnCur == null)
 							{
-								treeView.Nodes.Add(tnTemp);
-								tnCur = tnTemp;
+								treeView.Nodes.Add(tnNew);
+								tnCur = tnNew;
 							}
 							else
 							{
-								tnCur.Nodes.Add(tnTemp);
-								tnCur = tnTemp;
+								tnCur.Nodes.Add(tnNew);
+								tnCur = tnNew;
 
 								// A parent below the root receives image 0 once it gains a child;
 								// direct children of the root keep image 1.
@@ -336,8 +336,8 @@ namespace Vallera.DalmeRio
 		{
 			ProjectService ps  = (ProjectService)sender;
 
-			TreeNode theNode = FindProjectNode(ps.CurrentProject);
-			if (theNode == null)
+			TreeNode projectNode = FindProjectNode(ps.CurrentProject);
+			if (projectNode == null)
 				return;
 
 			// Puts the previous current project back to the regular font and image 2 before
@@ -349,12 +349,12 @@ namespace Vallera.DalmeRio
 				_CurrentPrjNode.SelectedImageIndex = 2;
 			}
 
-			theNode.NodeFont = new Font(treeView.Font, FontStyle.Underline);
-			theNode.ImageIndex = 3;
-			theNode.SelectedImageIndex = 3;
+			projectNode.NodeFont = new Font(treeView.Font, FontStyle.Underline);
+			projectNode.ImageIndex = 3;
+			projectNode.SelectedImageIndex = 3;
 
 
-			_CurrentPrjNode = theNode;
+			_CurrentPrjNode = projectNode;
 
 		}
 
@@ -370,9 +370,9 @@ namespace Vallera.DalmeRio
         {
             if (node.Tag is ProjectNode)
             {
-                ProjectNode pnode = node.Tag as  ProjectNode;
+                ProjectNode projectNode = node.Tag as  ProjectNode;
 
-                node.Text = rm.GetString(pnode.Name);
+                node.Text = rm.GetString(projectNode.Name);
             }
             
             foreach (TreeNode child in node.Nodes)
@@ -392,9 +392,9 @@ namespace Vallera.DalmeRio
 
             // The pad title comes from a per-language resource embedded in this assembly, named by
             // language ID.
-            ResourceManager irm = new ResourceManager("HmiGenerator.UI.ProjectView.Resource_" + langID, this.GetType().Assembly);
+            ResourceManager titleResources = new ResourceManager("HmiGenerator.UI.ProjectView.Resource_" + langID, this.GetType().Assembly);
 
-            this.Text = irm.GetString("Title");
+            this.Text = titleResources.GetString("Title");
 
             ResourceManager rm = _rs.CreateResourceManager("Project.ProjectText");
 
