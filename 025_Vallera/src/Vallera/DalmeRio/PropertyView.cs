@@ -121,10 +121,10 @@ namespace Vallera.DalmeRio
 		private void _project_LanguageChanged(object sender, System.EventArgs e)
 		{
 			IProject project = (IProject)sender;
-			INotifyLanguageChanged nf = _ChildControl as INotifyLanguageChanged;
-			if (nf != null)
+			INotifyLanguageChanged listener = _ChildControl as INotifyLanguageChanged;
+			if (listener != null)
 			{
-				nf.OnLanguageChanged(project.LangIndex);
+				listener.OnLanguageChanged(project.LangIndex);
 			}
 		}
 
