@@ -106,8 +106,8 @@ namespace Vallera.DalmeRio
 			if(_file == null)
 				return ;
 
-			ActionService actSerivce = (ActionService)ServiceManager.GetService("ActionService");
-			actSerivce["ActShowDesignSurface"].Run(new ShowDesignSurfaceArgs(_project,(BaseScreen)(_file.Value),null));
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
+			actionService["ActShowDesignSurface"].Run(new ShowDesignSurfaceArgs(_project,(BaseScreen)(_file.Value),null));
 		}
 
 		public override bool IsEqual(object value)
