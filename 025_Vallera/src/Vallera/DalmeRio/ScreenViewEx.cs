@@ -413,10 +413,10 @@ namespace Vallera.DalmeRio
             PersistentWriter writer = new PersistentWriter(stream, System.Text.Encoding.Unicode);
             PersistentReader reader = new PersistentReader(stream, System.Text.Encoding.Unicode);
 
-            BaseComponent[] objlist = {
+            BaseComponent[] sourceScreens = {
                 project.Screens.GetScreen(pagecode),
             };            
-            helper.SaveToStream(objlist, writer, args);
+            helper.SaveToStream(sourceScreens, writer, args);
             
             stream.Position = 0;
             args = new ComponentPersistentArgs(
@@ -424,8 +424,8 @@ namespace Vallera.DalmeRio
             
             // Only one screen is saved, so only the first loaded component is returned. If it is
             // not a BaseScreen, the result is null.
-            BaseComponent[] comps = helper.LoadFromStream(reader, args);
-            return comps[0] as BaseScreen;
+            BaseComponent[] loadedComponents = helper.LoadFromStream(reader, args);
+            return loadedComponents[0] as BaseScreen;
         }
 
         /// <summary>
@@ -460,24 +460,24 @@ namespace Vallera.DalmeRio
             node.ImageIndex = 4;
             node.SelectedImageIndex = 4;
 
-            TreeNode n;
+            TreeNode childNode;
             foreach (FolderItem f in folder.Folders)
             {
-                n = BuildNode(project, f);
-                node.Nodes.Add(n);
+                childNode = BuildNode(project, f);
+                node.Nodes.Add(childNode);
             }
 
-            foreach (FileItem _file in folder.Files)
+            foreach (FileItem file in folder.Files)
             {
-                n = new ScreenTreeNode(project, _file);                
-                n.ImageIndex = 0;
-                n.SelectedImageIndex = 0;
-                BaseScreen screen = _file.Value as BaseScreen;
+                childNode = new ScreenTreeNode(project, file);                
+                childNode.ImageIndex = 0;
+                childNode.SelectedImageIndex = 0;
+                BaseScreen screen = file.Value as BaseScreen;
                 if (screen != null)
                 {
-                    n.Text = screen.PageCode + ": " + screen.Name;
+                    childNode.Text = screen.PageCode + ": " + screen.Name;
                 }
-                node.Nodes.Add(n);
+                node.Nodes.Add(childNode);
             }
                         
             // Sorts this folder's direct children only. Subfolders were already sorted by their
@@ -496,17 +496,17 @@ namespace Vallera.DalmeRio
         {
             ProjectTreeNode node = new ProjectTreeNode(project);
 
-            TreeNode n;
-            foreach (FolderItem _folder in project.Folders.Root.Folders)
+            TreeNode childNode;
+            foreach (FolderItem folder in project.Folders.Root.Folders)
             {
-                n = BuildNode(project, _folder);
-                node.Nodes.Add(n);
+                childNode = BuildNode(project, folder);
+                node.Nodes.Add(childNode);
             }
 
-            foreach (FileItem _file in project.Folders.Root.Files)
+            foreach (FileItem file in project.Folders.Root.Files)
             {
-                n = BuildNode(project, _file);
-                node.Nodes.Add(n);
+                childNode = BuildNode(project, file);
+                node.Nodes.Add(childNode);
             }
 
             node.Text = project.Title;
@@ -663,9 +663,9 @@ namespace Vallera.DalmeRio
 
         private void ShowDesignForm(IProject project, BaseScreen screen)
         {
-            ActionService acts = (ActionService)
+            ActionService actionService = (ActionService)
                 ServiceManager.GetService("ActionService");
-            acts["ActShowDesignSurface"].Run(                
+            actionService["ActShowDesignSurface"].Run(                
                 new ShowDesignSurfaceArgs(project, screen,null));
         }
 
@@ -771,9 +771,9 @@ namespace Vallera.DalmeRio
                        
             // The source page code is taken only after the dialog closes. It is needed twice: to
             // serialize the source and to look up its assist buttons.
-            int old_pageCode = (node.File.Value as BaseScreen).PageCode;
+            int sourcePageCode = (node.File.Value as BaseScreen).PageCode;
 
-            BaseScreen screen = CopyScreen(node.Project, old_pageCode);
+            BaseScreen screen = CopyScreen(node.Project, sourcePageCode);
             screen.PageCode = dlg.PageCode;
             screen.Name = dlg.ScreenName;
             screen.BackColor = dlg.ScreenBackColor;
@@ -789,7 +789,7 @@ namespace Vallera.DalmeRio
             AssistButtonManager manager = (AssistButtonManager)
                 node.Project.GetManager("AssistButtonManager");
 
-            AssistButton[] buttons = manager.GetButtons(old_pageCode);
+            AssistButton[] buttons = manager.GetButtons(sourcePageCode);
 
             foreach (AssistButton src in buttons)
             {
@@ -828,9 +828,9 @@ namespace Vallera.DalmeRio
         {
             IProject project = (IProject)sender;
             BaseScreen screen = project.Screens.GetScreen(newCode);
-            TreeNode screen_node = this.FindNode(screen);
-            screen_node.Text = screen.PageCode + ": " + screen.Name;
-            TreeViewSort(screen_node.Parent);
+            TreeNode screenNode = this.FindNode(screen);
+            screenNode.Text = screen.PageCode + ": " + screen.Name;
+            TreeViewSort(screenNode.Parent);
         }
 
 
@@ -1010,8 +1010,8 @@ namespace Vallera.DalmeRio
         {
             // Files are matched by their Value (the screen), since node equality is defined on
             // what the node holds.
-            TreeNode n = this.FindNode(file.Value);
-            n.Remove();
+            TreeNode fileNode = this.FindNode(file.Value);
+            fileNode.Remove();
 
         }
         #endregion
@@ -1020,7 +1020,7 @@ namespace Vallera.DalmeRio
         private void menuItem8_Click(object sender, EventArgs e)
         {
             ProjectService ps = (ProjectService)ServiceManager.GetService("ProjectService");
-            TreeNode old_root = this.treeView1.SelectedNode;
+            TreeNode previousSelection = this.treeView1.SelectedNode;
             treeView1.Nodes.Clear();
             // Rebuilds every project's tree from scratch. The old selected node is gone after
             // Clear, so assigning it back does not reselect anything.
@@ -1028,7 +1028,7 @@ namespace Vallera.DalmeRio
             {
                 BuildScreenItem(project);
             }
-            this.treeView1.SelectedNode = old_root;
+            this.treeView1.SelectedNode = previousSelection;
 
         }
 
@@ -1181,9 +1181,9 @@ namespace Vallera.DalmeRio
 
         private void treeView1_DragOver(object sender, DragEventArgs e)
         {
-            Point formP = this.PointToClient(new Point(e.X, e.Y));
+            Point formPoint = this.PointToClient(new Point(e.X, e.Y));
             
-            DragHelper.ImageList_DragMove(formP.X - this.treeView1.Left, formP.Y - this.treeView1.Top);
+            DragHelper.ImageList_DragMove(formPoint.X - this.treeView1.Left, formPoint.Y - this.treeView1.Top);
             
             TreeNode node = this.treeView1.GetNodeAt(this.treeView1.PointToClient(new Point(e.X, e.Y)));
 
@@ -1236,14 +1236,14 @@ namespace Vallera.DalmeRio
             this.imageListDrag.ImageSize = new Size(dragNode.Bounds.Size.Width + treeView1.Indent, dragNode.Bounds.Height);
 
             Bitmap bmp;
-            Graphics graphs;
+            Graphics graphics;
             {
                 Rectangle bounds = dragNode.Bounds;
                 bmp = new Bitmap(bounds.Width + this.treeView1.Indent, dragNode.Bounds.Height);
-                graphs = Graphics.FromImage(bmp);
+                graphics = Graphics.FromImage(bmp);
 
-                graphs.DrawImage(this.treeView1.ImageList.Images[dragNode.ImageIndex], 0, 0);
-                graphs.DrawString(dragNode.Text, this.treeView1.Font, new SolidBrush(this.treeView1.ForeColor),
+                graphics.DrawImage(this.treeView1.ImageList.Images[dragNode.ImageIndex], 0, 0);
+                graphics.DrawString(dragNode.Text, this.treeView1.Font, new SolidBrush(this.treeView1.ForeColor),
                     (float)this.treeView1.Indent, 1.0f);
                 this.imageListDrag.Images.Add(bmp);
 
