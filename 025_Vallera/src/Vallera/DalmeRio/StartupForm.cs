@@ -155,11 +155,11 @@ namespace Vallera.DalmeRio
 		public void RedrawAllContent()
 		{
 			IPropertyService ps = (IPropertyService)ServiceManager.GetService("PropertyService");
-            String resouceFileName = "HmiGenerator.Form.StartupForm.Resource.";
-            resouceFileName += ServiceManager.WorkbenchService.UiLanguage;
+            String resourceFileName = "HmiGenerator.Form.StartupForm.Resource.";
+            resourceFileName += ServiceManager.WorkbenchService.UiLanguage;
 			// The resource base name carries the UI language as a suffix, so switching language
 			// loads a different resource set when this is called again.
-			ResourceManager res = new ResourceManager(resouceFileName, this.GetType().Assembly);
+			ResourceManager res = new ResourceManager(resourceFileName, this.GetType().Assembly);
 			this.Text = res.GetString("Title");
 			levelUI1.Text = String.Format(res.GetString("Caption"),AppConfigService.Properties["ProductName"]);
 			linkLabel1.Text = res.GetString("Action1");
@@ -180,68 +180,68 @@ namespace Vallera.DalmeRio
 		{
 			
 			PropertyService ps = (PropertyService)ServiceManager.GetService("PropertyService");
-			String ver = String.Format("Product Version:{0}",AppConfigService.Properties["VersionString"]);
-			ver += "\n" + AppConfigService.Properties["Copyright"];
-			label1.Text = ver;
+			String versionText = String.Format("Product Version:{0}",AppConfigService.Properties["VersionString"]);
+			versionText += "\n" + AppConfigService.Properties["Copyright"];
+			label1.Text = versionText;
 			RedrawAllContent();
 			
-			ArrayList pp = (ArrayList)ps.GetProperty("OpenProjectHistory",new ArrayList());
-			String[] strs = (String[])pp.ToArray(typeof(String));
+			ArrayList history = (ArrayList)ps.GetProperty("OpenProjectHistory",new ArrayList());
+			String[] paths = (String[])history.ToArray(typeof(String));
 			// Rows start below the two fixed action links, with the date column indented to x=48.
-			int ofs = 48;
+			int left = 48;
 			int y = 80;
 			// Walked from the end so the most recently added project is listed first. Iterates a
-			// copied array, so removing from pp inside the loop is allowed.
-			for(int i=strs.Length-1;i>=0;i--)
+			// copied array, so removing from history inside the loop is allowed.
+			for(int i=paths.Length-1;i>=0;i--)
 			{
-				String str = strs[i];
+				String path = paths[i];
 				// Paths no longer on disk are skipped and dropped from the stored history list
 				// instead of being shown.
-				if(System.IO.File.Exists(str))
+				if(System.IO.File.Exists(path))
 				{
-					Label l = new Label();
-					l.Text = System.IO.File.GetLastWriteTime(str).ToString();
-					l.AutoSize = true;
-					l.Location = new Point(ofs, y);
-					l.Parent = this.panel1;
-					LinkLabel label = new LinkLabel();
-					label.AutoSize = true;
-					label.Text = str;
-					// Placed after the AutoSize label has its width, leaving a 16 pixel gap; e.g.
+					Label dateLabel = new Label();
+					dateLabel.Text = System.IO.File.GetLastWriteTime(path).ToString();
+					dateLabel.AutoSize = true;
+					dateLabel.Location = new Point(left, y);
+					dateLabel.Parent = this.panel1;
+					LinkLabel pathLink = new LinkLabel();
+					pathLink.AutoSize = true;
+					pathLink.Text = path;
+					// Placed after the AutoSize date label has its width, leaving a 16 pixel gap; e.g.
 					// a 120 wide date puts the link at x=184.
-					label.Location = new Point(ofs + l.Width + 16, y);
-					label.Parent = this.panel1;
-					label.LinkClicked += new LinkLabelLinkClickedEventHandler(label_LinkClicked);
+					pathLink.Location = new Point(left + dateLabel.Width + 16, y);
+					pathLink.Parent = this.panel1;
+					pathLink.LinkClicked += new LinkLabelLinkClickedEventHandler(label_LinkClicked);
 					// Each row advances by the link's height plus 8, so row spacing follows the
 					// font.
-					y += label.Height + 8;
+					y += pathLink.Height + 8;
 				}
 				else 
 				{
-					pp.Remove(str);
+					history.Remove(path);
 				}
 			}			
 		}
 
         private void linkLabel1_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			ActionService aService = (ActionService)ServiceManager.GetService("ActionService");
-			aService["ActNewProject"].Run(null);
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
+			actionService["ActNewProject"].Run(null);
 		}
 
         private void linkLabel2_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
-			ActionService aService = (ActionService)ServiceManager.GetService("ActionService");
-			aService["ActOpenProject"].Run(null);
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
+			actionService["ActOpenProject"].Run(null);
 		}
 
         private void label_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			ActionService aService = (ActionService)ServiceManager.GetService("ActionService");
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
 			LinkLabel label = sender as LinkLabel;
 			// The link text is the full project path, which the open action receives as its
 			// parameter.
-			aService["ActOpenProject"].Run(label.Text);
+			actionService["ActOpenProject"].Run(label.Text);
 		}
 	}
 }
