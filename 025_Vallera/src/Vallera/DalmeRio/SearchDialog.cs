@@ -178,7 +178,7 @@ namespace Vallera.DalmeRio
             this.comboBoxEdit1.Properties.AutoHeight = false;
             DevExpress.XtraEditors.Controls.EditorButtonCollection editorbuttoncollection1 = this.comboBoxEdit1.Properties.Buttons;
             DevExpress.XtraEditors.Controls.EditorButton[] editorbutton1 = new DevExpress.XtraEditors.Controls.EditorButton[1];
-            editorbutton1[0] = new DevExpress.XtraEditors.Controls.EditorButton(((DevExpress.XtraEditors.Controls.ButtonPredefines)(DevExpress.XtraEditors.Controls.ButtonPredefines)(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)));
+            editorbutton1[0] = new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo);
             editorbuttoncollection1.AddRange(editorbutton1);
             ((System.Windows.Forms.Control)(this.comboBoxEdit1)).Size = new System.Drawing.Size(232, 24);
             this.comboBoxEdit1.TabIndex = 6;
