@@ -131,11 +131,11 @@ namespace Vallera.DalmeRio
 			toolBoxService.SelectedChanged += new EventHandler(service_SelectedComponentChanged);
 
 			// The grid size defaults to 8 by 8 when no setting is stored.
-			int gridWidth =  (int)ps.GetProperty("DesignSurface_GridSize_Width",(int)8);
-			int gridHeight =  (int)ps.GetProperty("DesignSurface_GridSize_Height",(int)8);
-			int displayGrid = Convert.ToInt32(ps.GetProperty("DesignSurface_DisplayGrid",(bool)true));
-			int snapToGrid = Convert.ToInt32(ps.GetProperty("DesignSurface_SnapToGrid",(bool)true));
-            int defaultMode = (int)ps.GetProperty("DesignSurface_DefaultMode", (int)1);
+			int gridWidth =  (int)ps.GetProperty("DesignSurface_GridSize_Width",8);
+			int gridHeight =  (int)ps.GetProperty("DesignSurface_GridSize_Height",8);
+			int displayGrid = Convert.ToInt32(ps.GetProperty("DesignSurface_DisplayGrid",true));
+			int snapToGrid = Convert.ToInt32(ps.GetProperty("DesignSurface_SnapToGrid",true));
+            int defaultMode = (int)ps.GetProperty("DesignSurface_DefaultMode", 1);
 			designSurface1.Project = project;
 			designSurface1.DataChanged += new EventHandler(designSurface1_DataChanged);
 			designSurface1.GridSize = new System.Drawing.Size(gridWidth,gridHeight);

@@ -42,7 +42,7 @@ namespace Vallera.DalmeRio.Command {
 			int hr = RemoteDeviceAccess.RemoteDeviceAccess.CeRapiInitEx(ref riInit);
 			// Success is judged from hrRapiInit filled into the structure, not from the returned
 			// hr.
-			if (riInit.hrRapiInit != (uint)0) {
+			if (riInit.hrRapiInit != 0) {
 				DevExpress.XtraEditors.XtraMessageBox.Show("USB connection failed.");
 				RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 				return;

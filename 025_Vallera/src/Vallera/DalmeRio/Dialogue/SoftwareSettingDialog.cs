@@ -61,8 +61,8 @@ namespace Vallera.DalmeRio.Dialogue
 			this.CancelButton = cancel;
 
 			PropertyService ps = (PropertyService)ServiceManager.GetService("PropertyService");
-			_gridWidth.Value = Math.Max(1, Math.Min(100, (int)ps.GetProperty("DesignSurface_GridSize_Width", (int)8)));
-			_gridHeight.Value = Math.Max(1, Math.Min(100, (int)ps.GetProperty("DesignSurface_GridSize_Height", (int)8)));
+			_gridWidth.Value = Math.Max(1, Math.Min(100, (int)ps.GetProperty("DesignSurface_GridSize_Width", 8)));
+			_gridHeight.Value = Math.Max(1, Math.Min(100, (int)ps.GetProperty("DesignSurface_GridSize_Height", 8)));
 			_displayHint.Checked = Convert.ToBoolean(ps.GetProperty("DesignSurface_DisplayHint", true));
 			_style.SelectedItem = (string)ps.GetProperty("WorkbenchStyle", "SDI");
 			_font.SelectedItem = (string)ps.GetProperty("SystemFontName", "Tahoma");
@@ -86,8 +86,8 @@ namespace Vallera.DalmeRio.Dialogue
 		private void ok_Click(object sender, EventArgs e)
 		{
 			PropertyService ps = (PropertyService)ServiceManager.GetService("PropertyService");
-			SetIfChanged(ps, "DesignSurface_GridSize_Width", (int)_gridWidth.Value, (int)8);
-			SetIfChanged(ps, "DesignSurface_GridSize_Height", (int)_gridHeight.Value, (int)8);
+			SetIfChanged(ps, "DesignSurface_GridSize_Width", (int)_gridWidth.Value, 8);
+			SetIfChanged(ps, "DesignSurface_GridSize_Height", (int)_gridHeight.Value, 8);
 			SetIfChanged(ps, "DesignSurface_DisplayHint", _displayHint.Checked, true);
 			if (_style.SelectedItem != null)
 				SetIfChanged(ps, "WorkbenchStyle", (string)_style.SelectedItem, "SDI");
