@@ -109,8 +109,7 @@ namespace HmiGenerator.ActionCommand
                 // total passes the stage total, or the total is 0, the value falls outside 0–100
                 // and the setter throws ArgumentOutOfRangeException; the catch then leaves the bar
                 // where it was.
-                int proValue = (int)(((float)_uploadedFileSize / (float)e.FullSize) * 100.0);
-                SofgrProBar.Value=proValue;
+                SofgrProBar.Value=(int)(((float)_uploadedFileSize / (float)e.FullSize) * 100.0);
             }
             catch
             {
