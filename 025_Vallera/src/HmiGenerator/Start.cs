@@ -56,7 +56,7 @@ namespace HmiGenerator
 			Initial();
 
 			CommandLines = args;
-			NewMainForm MainForm = new NewMainForm();
+			NewMainForm mainForm = new NewMainForm();
 
 			// The splash closes only after the main form is built, covering all loading work.
 			if (_loadForm != null)
@@ -65,8 +65,8 @@ namespace HmiGenerator
 				_loadForm = null;
 			}
 
-			MainForm.Initial();
-			Application.Run(MainForm);
+			mainForm.Initial();
+			Application.Run(mainForm);
 
 			// Runs after the message loop ends, saving configuration and the template log.
 			Deinitial();
@@ -97,7 +97,7 @@ namespace HmiGenerator
 		{
 			Vallera.DalmeRio.GraphTemplate.GraphTemplateService gts	= (Vallera.DalmeRio.GraphTemplate.GraphTemplateService)ServiceManager.GetService("GraphTemplateService");
 			IResourceService rs			= (IResourceService)ServiceManager.GetService("ResourceService");
-			PropertyService properser   = (PropertyService)ServiceManager.GetService("PropertyService");
+			PropertyService ps   = (PropertyService)ServiceManager.GetService("PropertyService");
 
 			// The UI language is read after InitialAppProperty, so a saved language in Config.dat
 			// applies at start.
@@ -120,9 +120,9 @@ namespace HmiGenerator
 			GlobalMessage.SetResourceManager(rs.CreateResourceManager("MessageText"));
 			Localizer.Active = new ResLocalizer(langID);
 
-			ActionService actionser = (ActionService)ServiceManager.GetService("ActionService");
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
 			Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("HmiGenerator.MenuAction.xml");
-			actionser.LoadActionList(stream);
+			actionService.LoadActionList(stream);
 			stream.Close();
 
             {
@@ -143,18 +143,18 @@ namespace HmiGenerator
 				    ls.Add_Library(pl);
 			    }
 
-			    string[] tbs;
+			    string[] libraryFiles;
 
 			    // Load 使用者 Library
 			    {
 				    // Throws when the Library folder is missing; only .gtl files are loaded,
 				    // whatever the case of the extension.
-				    tbs = System.IO.Directory.GetFiles(Application.StartupPath + "\\Library");
+				    libraryFiles = System.IO.Directory.GetFiles(Application.StartupPath + "\\Library");
 
-				    for (int x = 0; x < tbs.Length; x++)
+				    for (int x = 0; x < libraryFiles.Length; x++)
 				    {
-					    if (System.IO.Path.GetExtension(tbs[x]).ToLower() == ".gtl")
-						    gts.LoadLibrary(tbs[x]);
+					    if (System.IO.Path.GetExtension(libraryFiles[x]).ToLower() == ".gtl")
+						    gts.LoadLibrary(libraryFiles[x]);
 				    }
 			    }
 
@@ -165,16 +165,16 @@ namespace HmiGenerator
 
 			{
                 ToolBoxServiceEx toolbox    = (ToolBoxServiceEx)ServiceManager.GetService("ToolBoxService");
-				Stream			 Regstream  = Assembly.GetExecutingAssembly().GetManifestResourceStream("HmiGenerator.Resource.ToolBox.xml");
-				toolbox.LoadFromXml(Regstream);
-				Regstream.Close();
+				Stream			 xmlStream  = Assembly.GetExecutingAssembly().GetManifestResourceStream("HmiGenerator.Resource.ToolBox.xml");
+				toolbox.LoadFromXml(xmlStream);
+				xmlStream.Close();
 
 			    //Component 註冊清單
 			    {
 				    ComponentService cs = (ComponentService)ServiceManager.GetService("ComponentService");
-				    Regstream = Assembly.GetExecutingAssembly().GetManifestResourceStream("HmiGenerator.Resource.ClassRegister.xml");
-				    cs.LoadFromXml(Regstream);
-				    Regstream.Close();
+				    xmlStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("HmiGenerator.Resource.ClassRegister.xml");
+				    cs.LoadFromXml(xmlStream);
+				    xmlStream.Close();
 
 					// Refreshed after the component registry loads so error texts use the active
 					// language.
@@ -186,11 +186,11 @@ namespace HmiGenerator
 		static private void Deinitial()
 		{
 			// Save Config
-			PropertyService properser = ServiceManager.PropertyService;
+			PropertyService ps = ServiceManager.PropertyService;
 			// FileMode.Create overwrites the previous Config.dat on every exit.
 			Stream	fs = new FileStream(Application.StartupPath+ "\\Config.dat", FileMode.Create,FileAccess.ReadWrite);
 
-			properser.SaveToStream(fs);
+			ps.SaveToStream(fs);
 			fs.Close();
 
 
@@ -212,13 +212,13 @@ namespace HmiGenerator
 
 		static private void InitialAppProperty()
 		{
-			PropertyService properser = (PropertyService)ServiceManager.GetService("PropertyService");
+			PropertyService ps = (PropertyService)ServiceManager.GetService("PropertyService");
 
 			// Load Config
 			if (System.IO.File.Exists(Application.StartupPath + "\\Config.dat"))
 			{
 				Stream	fs = new FileStream(Application.StartupPath + "\\Config.dat", FileMode.Open,FileAccess.Read);
-				properser.LoadFromStream(fs);
+				ps.LoadFromStream(fs);
 				fs.Close();
 			}
 		}
@@ -233,7 +233,7 @@ namespace HmiGenerator
 			{
 				WorkbenchService ws			= (WorkbenchService)ServiceManager.GetService("WorkbenchService");
 				IResourceService rs			= (IResourceService)ServiceManager.GetService("ResourceService");
-				PropertyService properser   = (PropertyService)ServiceManager.GetService("PropertyService");
+				PropertyService ps   = (PropertyService)ServiceManager.GetService("PropertyService");
 
 				string langID = ServiceManager.WorkbenchService.UiLanguage;
 
