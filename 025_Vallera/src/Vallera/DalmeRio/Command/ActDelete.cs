@@ -15,12 +15,12 @@ namespace Vallera.DalmeRio.Command
 		public override void Run(object param)
 		{
             WorkbenchService ws = ServiceManager.GetService("WorkbenchService") as WorkbenchService;
-			IBaseEditing be = ws.ActiveDocument as IBaseEditing;
-			if (be == null)
+			IBaseEditing editor = ws.ActiveDocument as IBaseEditing;
+			if (editor == null)
 			{
 				return ;
 			}
-			if (be.Delete() )
+			if (editor.Delete() )
 			{
 				ProjectService projectService = ServiceManager.GetService("ProjectService") as ProjectService;
 				if (projectService.CurrentProject != null)
@@ -34,14 +34,14 @@ namespace Vallera.DalmeRio.Command
         public override void UpdateState()
         {
             WorkbenchService ws = ServiceManager.GetService("WorkbenchService") as WorkbenchService;
-            IBaseEditing be = ws.ActiveDocument as IBaseEditing;
-            if (be == null)
+            IBaseEditing editor = ws.ActiveDocument as IBaseEditing;
+            if (editor == null)
             {
                 this.Enabled = false;
                 return;
             }
 
-            this.Enabled = be.IsDelete();
+            this.Enabled = editor.IsDelete();
         }
 	}
 }

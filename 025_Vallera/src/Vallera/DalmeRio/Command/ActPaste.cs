@@ -15,10 +15,10 @@ namespace Vallera.DalmeRio.Command
 		public override void Run(object param)
 		{
 			Vallera.DalmeRio.Service.WorkbenchService ws = (Vallera.DalmeRio.Service.WorkbenchService)Vallera.DalmeRio.Service.ServiceManager.GetService("WorkbenchService");
-			IBaseEditing be = ws.ActiveDocument as IBaseEditing;
-			if (be == null) return;
+			IBaseEditing editor = ws.ActiveDocument as IBaseEditing;
+			if (editor == null) return;
 
-			if (be.Paste()) 
+			if (editor.Paste()) 
 			{
 				Vallera.DalmeRio.Service.ProjectService ps = (Vallera.DalmeRio.Service.ProjectService)Vallera.DalmeRio.Service.ServiceManager.GetService("ProjectService");
 				if (ps.CurrentProject != null) 
@@ -29,20 +29,20 @@ namespace Vallera.DalmeRio.Command
 		}
 
 		/// <summary>
-		/// Enabled only when the active document supports editing and reports that something can be
+		/// Enabled only when the active document supports editing and reports that something can editor
 		/// pasted.
 		/// </summary>
 		public override void UpdateState()
 		{
 			Vallera.DalmeRio.Service.WorkbenchService ws = (Vallera.DalmeRio.Service.WorkbenchService)Vallera.DalmeRio.Service.ServiceManager.GetService("WorkbenchService");
-			IBaseEditing be = ws.ActiveDocument as IBaseEditing;
-			if (be == null) 
+			IBaseEditing editor = ws.ActiveDocument as IBaseEditing;
+			if (editor == null) 
 			{
 				this.Enabled = false;
 			}
 			else 
 			{
-				this.Enabled = be.IsPaste();
+				this.Enabled = editor.IsPaste();
 			}		
 		}
 	}
