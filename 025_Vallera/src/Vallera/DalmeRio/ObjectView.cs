@@ -281,8 +281,8 @@ namespace Vallera.DalmeRio
 
 		void ShowDesignForm(IProject project, Component.BaseScreen screen)
 		{
-			ActionService ats = (ActionService)ServiceManager.GetService("ActionService");
-			ats["ActShowDesignSurface"].Run(new ShowDesignSurfaceArgs(project, screen, null));
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
+			actionService["ActShowDesignSurface"].Run(new ShowDesignSurfaceArgs(project, screen, null));
 		}
 		
 		void treeView1_DoubleClick(object sender, EventArgs e)
@@ -388,12 +388,12 @@ namespace Vallera.DalmeRio
 		// IRedrawAllContent interface
 		public void RedrawAllContent()
 		{
-			PropertyService ss = (PropertyService)ServiceManager.GetService("PropertyService");
+			PropertyService ps = (PropertyService)ServiceManager.GetService("PropertyService");
 			IResourceService rs = (IResourceService)ServiceManager.GetService("ResourceService");
-			if (ss == null || rs == null) {
+			if (ps == null || rs == null) {
 				return;
 			}
-			this.Font = new Font((string)ss.GetProperty("SystemFontName", "Tahoma"), this.Font.Size);
+			this.Font = new Font((string)ps.GetProperty("SystemFontName", "Tahoma"), this.Font.Size);
 			this.treeView1.Font = new Font(this.Font.Name, this.treeView1.Font.Size);
 			ResourceManager rm = rs.CreateResourceManager("ObjectView.Resource");
 			this.Text = rm.GetString("0" );	
