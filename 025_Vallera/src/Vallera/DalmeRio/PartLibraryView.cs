@@ -588,13 +588,13 @@ namespace Vallera.DalmeRio
 			if( part == null ) return;
 			
 			// Create new components from library part and add to the designer
-			BaseComponent[] cons = part.CreatePart(designer.DesignSurface.Frame.ScreenManager);
-			designer.DesignSurface.Frame.DesignerHost.Add(designer.DesignSurface.Frame, cons);
+			BaseComponent[] partComponents = part.CreatePart(designer.DesignSurface.Frame.ScreenManager);
+			designer.DesignSurface.Frame.DesignerHost.Add(designer.DesignSurface.Frame, partComponents);
 
 			// New components take the designer's current state index so they match the state being
 			// edited.
-			foreach(BaseComponent com in cons)
-				com.SetState(designer.DesignSurface.StateIndex);
+			foreach(BaseComponent component in partComponents)
+				component.SetState(designer.DesignSurface.StateIndex);
 
 			designer.DesignSurface.Frame.Refresh();
 			(designer as System.Windows.Forms.Control).Invalidate();
@@ -770,36 +770,36 @@ namespace Vallera.DalmeRio
 		/// </summary>
 		public void RedrawAllContent()
 		{
-			IPropertyService _manager = (IPropertyService)ServiceManager.GetService("PropertyService");
-			// This local hides the _manager field and is only used for the font lookup below.
+			IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
+			// This local is only used for the font lookup below.
 			string resource = @"HmiGenerator.UI.PartLibraryView.Resource." + ServiceManager.WorkbenchService.UiLanguage;
-			System.Resources.ResourceManager rsm = new System.Resources.ResourceManager(resource, this.GetType().Assembly);
-			_resText[0] = rsm.GetString("Message");
-			_resText[1] = rsm.GetString("Msg1");
-			_resText[2] = rsm.GetString("Msg2");
-			_resText[3] = rsm.GetString("InputCatalogName");
-			_resText[4] = rsm.GetString("InputName");
+			System.Resources.ResourceManager rm = new System.Resources.ResourceManager(resource, this.GetType().Assembly);
+			_resText[0] = rm.GetString("Message");
+			_resText[1] = rm.GetString("Msg1");
+			_resText[2] = rm.GetString("Msg2");
+			_resText[3] = rm.GetString("InputCatalogName");
+			_resText[4] = rm.GetString("InputName");
 
-			miNew.Caption = rsm.GetString("New");
-			miInsertPart.Caption = rsm.GetString("InsertToScreen");
-			miDelete.Caption = rsm.GetString("Delete");
-			miDeletePart.Caption = rsm.GetString("Delete");
-			miRename.Caption = rsm.GetString("Rename");
-			miRenamePart.Caption = rsm.GetString("Rename");
+			miNew.Caption = rm.GetString("New");
+			miInsertPart.Caption = rm.GetString("InsertToScreen");
+			miDelete.Caption = rm.GetString("Delete");
+			miDeletePart.Caption = rm.GetString("Delete");
+			miRename.Caption = rm.GetString("Rename");
+			miRenamePart.Caption = rm.GetString("Rename");
 
-			miNewLibrary.Caption = rsm.GetString("NewLibrary");
+			miNewLibrary.Caption = rm.GetString("NewLibrary");
 			miNewLibrary.Hint = miNewLibrary.Caption;
-			miOpenLibrary.Caption = rsm.GetString("OpenLibrary");
+			miOpenLibrary.Caption = rm.GetString("OpenLibrary");
 			miOpenLibrary.Hint = miOpenLibrary.Caption;
-			miRemoveLibrary.Caption = rsm.GetString("RemoveLibrary");
+			miRemoveLibrary.Caption = rm.GetString("RemoveLibrary");
 			miRemoveLibrary.Hint = miRemoveLibrary.Caption;
-			barStaticItem1.Caption = rsm.GetString("Library");
+			barStaticItem1.Caption = rm.GetString("Library");
 			
 			
-			this.Text = rsm.GetString("Title");
+			this.Text = rm.GetString("Title");
 
 			this.Font = new System.Drawing.Font(
-				(string)_manager.GetProperty("SystemFontName", "Tahoma"),
+				(string)propertyService.GetProperty("SystemFontName", "Tahoma"),
 				this.Font.Size
 				);
 			UpdateAllFont(this.Controls);
@@ -848,8 +848,8 @@ namespace Vallera.DalmeRio
 			if( catalog == null ) return;
 
 			// Radio values 1 to 4 map to 32, 64, 96 and 128 pixel thumbnails.
-			int val = ((int)barEditItem3.EditValue) * 32;
-			RebuildThumbnailImage(catalog, val, val);
+			int thumbSize = ((int)barEditItem3.EditValue) * 32;
+			RebuildThumbnailImage(catalog, thumbSize, thumbSize);
 		}
 
 		#region property changed event
@@ -1017,8 +1017,8 @@ namespace Vallera.DalmeRio
 			if( _zoom + 1 > 4 )	// Max scale
 				return;
 			_zoom++;
-			int val = _zoom * 32;
-			RebuildThumbnailImage(catalog, val, val);
+			int thumbSize = _zoom * 32;
+			RebuildThumbnailImage(catalog, thumbSize, thumbSize);
 		}
 				
 		private void barButtonItem2_ItemClick_1(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1032,8 +1032,8 @@ namespace Vallera.DalmeRio
 			if( _zoom - 1 <= 0 )	// Min scale
 				return;
 			_zoom--;
-			int val = _zoom * 32;
-			RebuildThumbnailImage(catalog, val, val);
+			int thumbSize = _zoom * 32;
+			RebuildThumbnailImage(catalog, thumbSize, thumbSize);
 		}
 
 		#region IPadView Members
