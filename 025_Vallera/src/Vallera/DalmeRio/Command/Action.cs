@@ -91,11 +91,11 @@ namespace Vallera.DalmeRio.Command
 		public override void Run(object param)
 		{
 			WorkbenchService ws = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
-			ActionService ats = (ActionService)ServiceManager.GetService("ActionService");
+			ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
 			ProjectService ps = (ProjectService)ServiceManager.GetService("ProjectService");
 			// A close that leaves a project open (such as a cancelled save prompt) stops the new
 			// project from being created.
-			ats["ActCloseProject"].Run(null);
+			actionService["ActCloseProject"].Run(null);
 			if (ps.CurrentProject != null) {
 				return;
 			}
@@ -114,7 +114,7 @@ namespace Vallera.DalmeRio.Command
 				// The wizard must leave at least one screen, since the first one is opened right
 				// after.
 				ShowDesignSurfaceArgs args = new ShowDesignSurfaceArgs(project, project.Screens[0], null);
-				ats["ActShowDesignSurface"].Run(args);
+				actionService["ActShowDesignSurface"].Run(args);
 				return;
 			}
 			// A cancelled wizard closes the half-built project without adding it.
