@@ -474,8 +474,7 @@ namespace Vallera.DalmeRio
 				part.ThumbnailImage.Height, System.Drawing.GraphicsUnit.Pixel);
 			gr.Dispose();
 			// The list may keep this bitmap until its handle is made, so it is not disposed here.
-			int index = imageList1.Images.Add(image, Color.Transparent);
-			return index;
+			return imageList1.Images.Add(image, Color.Transparent);
 		}
 
 		/// <summary>

@@ -54,8 +54,7 @@ namespace Vallera.DalmeRio.Command
 		{
 			// Percentage of progress, e.g. 50 of 200 gives 25. A TotalSize of zero gives zero.
 			float percent = _totalSize == 0 ? 0f : (float)_currentSize / (float)_totalSize * 100f;
-			int value = (int)percent;
-			this.Value = value;
+			this.Value = (int)percent;
 			_caption = string.Format("({0}%)", this.Value);
 		}
 	}
