@@ -197,10 +197,10 @@ namespace Vallera.DalmeRio.Command {
 		/// </summary>
 		void Thread_Upload_Finished() {
 			ProjectService ps = (ProjectService) ServiceManager.GetService("ProjectService");
-			ActionService actSvc = (ActionService) ServiceManager.GetService("ActionService");
+			ActionService actionService = (ActionService) ServiceManager.GetService("ActionService");
 			string folder_project = Application.StartupPath + @"\Output\";
 			if(ps.CurrentProject != null) {
-				actSvc.Actions["ActCloseProject"].Run(null);
+				actionService.Actions["ActCloseProject"].Run(null);
 				if(ps.CurrentProject != null) {
 					this.Enabled = true;
 					return;
@@ -226,7 +226,7 @@ namespace Vallera.DalmeRio.Command {
 			// Opens the first screen for display even when loading failed.
 			if(prj.Screens.Count > 0) {
 				ShowDesignSurfaceArgs arg = new ShowDesignSurfaceArgs(prj, prj.Screens[0], null);
-				actSvc["ActShowDesignSurface"].Run(arg);
+				actionService["ActShowDesignSurface"].Run(arg);
 			}
 			this.Enabled = true;
 		}

@@ -122,8 +122,8 @@ namespace Vallera.DalmeRio.Command
                 
                 if (dr == DialogResult.Yes)
                 {
-                    ActionService aService = (ActionService)ServiceManager.GetService("ActionService");
-                    aService["ActSaveProject"].Run(null);
+                    ActionService actionService = (ActionService)ServiceManager.GetService("ActionService");
+                    actionService["ActSaveProject"].Run(null);
                     // Saving can fail or be abandoned, so the flag is checked again and the close
                     // stops if the project is still unsaved.
                     if (ps.CurrentProject.ProjectSaved == false)
