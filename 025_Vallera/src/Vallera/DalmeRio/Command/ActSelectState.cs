@@ -52,13 +52,13 @@ namespace Vallera.DalmeRio.Command {
 		
 		private void ws_ActiveDocumentChanged(object sender, EventArgs e) {
 			WorkbenchService ws = (WorkbenchService) ServiceManager.GetService("WorkbenchService");
-			IDesignWindow docu = ws.ActiveDocument as IDesignWindow;
-			if(docu == null) {
+			IDesignWindow designWindow = ws.ActiveDocument as IDesignWindow;
+			if(designWindow == null) {
 				return;
 			}
 			// Syncs the selector without a user action; this also writes the same index back to
 			// the surface.
-			this.EditValue = docu.DesignSurface.StateIndex;
+			this.EditValue = designWindow.DesignSurface.StateIndex;
 		}
 	}
 }
