@@ -857,7 +857,7 @@ namespace Vallera.DalmeRio
 		/// and selected. When the selected library is removed, the item now at its index is
 		/// selected, otherwise the last item, or null when the list is empty.
 		/// </summary>
-		private void _manager_LibraryChanged(object send, LibraryChangedArgs e)
+		private void _manager_LibraryChanged(object sender, LibraryChangedArgs e)
 		{
 			switch(e.ActionType)
 			{
@@ -890,7 +890,7 @@ namespace Vallera.DalmeRio
 					break;
 			}	
 		}
-		private void _manager_CatalogChanged(object send, LibraryChangedArgs e)
+		private void _manager_CatalogChanged(object sender, LibraryChangedArgs e)
 		{
 			// Events for libraries other than the selected one are ignored, because only its tabs
 			// are shown.
@@ -920,7 +920,7 @@ namespace Vallera.DalmeRio
 					break;	// Not implement now
 			}
 		}
-		private void _manager_PartChanged(object send, LibraryChangedArgs e)
+		private void _manager_PartChanged(object sender, LibraryChangedArgs e)
 		{
 			if( e.Library != barEditItem1.EditValue ) return;
 			// Part events matter only for the catalog whose tab is currently shown.
