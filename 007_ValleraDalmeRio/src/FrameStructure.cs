@@ -18,7 +18,7 @@ namespace Vallera.DalmeRio
 		{
 			// Version 2001 is written first; LoadFromStream reads ClearFlag only when the stored
 			// version is at least 2001, so older streams keep the default true.
-			writer.Write((Int32)2001);
+			writer.Write(2001);
 			writer.Write(Enable_Monitor);
 			writer.Write(ReadTag.ToString());
 			writer.Write(Enable_Notify);

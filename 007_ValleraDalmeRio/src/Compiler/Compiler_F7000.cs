@@ -110,11 +110,11 @@ namespace Vallera.DalmeRio.Compiler
 			BinaryWriter writer = new BinaryWriter(stream);
 			if (project.Settings.Buzzer)
 			{
-				writer.Write((int)1);
+				writer.Write(1);
 			}
 			else
 			{	
-				writer.Write((int)0);
+				writer.Write(0);
 			}
 
 			writer.Write((ushort)2000);

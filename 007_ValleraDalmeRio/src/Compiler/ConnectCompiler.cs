@@ -29,8 +29,8 @@ namespace Vallera.DalmeRio.Compiler
 			bw.Write(mark);										//mark
 			// These counts must equal the number of records written below. Every row that is not
 			// the placeholder must therefore have a nonzero PortID or ConnectID.
-			bw.Write((int)dt_ConnectConfig.Rows.Count - 1);		//Loop count
-			bw.Write((int)dt_ConnectTable.Rows.Count - 1);
+			bw.Write(dt_ConnectConfig.Rows.Count - 1);		//Loop count
+			bw.Write(dt_ConnectTable.Rows.Count - 1);
 			foreach(DataRow _row in dt_ConnectConfig.Rows)
 			{
 				if((int)_row["PortID"]==0)

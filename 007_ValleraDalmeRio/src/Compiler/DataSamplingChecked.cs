@@ -93,30 +93,30 @@ namespace Vallera.DalmeRio.Compiler
 		{
 			Variable v = _vm.GetVariable(id);
 			if(v == null)
-				return(Int32)0;
+				return 0;
 			switch(v.Type)
 			{
 				case (Int32)DataTypes.Byte :
 				case (Int32)(DataTypes.Array | DataTypes.Byte) :
 				{
-					return(Int32)v.Length;					
+					return v.Length;					
 				}
 				case (Int32)DataTypes.Word :
 				case (Int32)(DataTypes.Array | DataTypes.Word) :
 				{
-					return(Int32)v.Length * 2;					
+					return v.Length * 2;					
 				}
 				case (Int32)DataTypes.Float :
 				case (Int32)(DataTypes.Array | DataTypes.Float) :
 				case (Int32)(DataTypes.Array | DataTypes.Long) :				
 				{
-					return(Int32)v.Length * 4;					
+					return v.Length * 4;					
 				}
 
 
 
 				default :
-					return (Int32)0;
+					return 0;
 				
 			}
 

@@ -48,7 +48,7 @@ namespace Vallera.DalmeRio.Compiler
             else
             {
                 // Written as int so the field width matches a jump page value.
-                args.Write((int)0);
+                args.Write(0);
             }
 
             args.Write(PwdManager.LogOutStructural.Time);

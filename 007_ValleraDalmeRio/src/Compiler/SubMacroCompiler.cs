@@ -32,7 +32,7 @@ namespace Vallera.DalmeRio.Compiler
 
 			SubMacroManager subMacroManager = (SubMacroManager)project.GetManager("SubMacroManager");
 			int[] ids=subMacroManager.GetAllSubMacroID();
-			w.Write((int)1000);
+			w.Write(1000);
 
 			w.Write(ids.Length);
 			foreach(int id in ids)
@@ -61,7 +61,7 @@ namespace Vallera.DalmeRio.Compiler
 			BinaryWriter w=new BinaryWriter(stream, Encoding.Unicode);
 			SubMacroManager subMacroManager = (SubMacroManager)project.GetManager("SubMacroManager");
 			int[] ids=subMacroManager.GetAllSubMacroID();
-			w.Write((int)1000);
+			w.Write(1000);
 			w.Write(ids.Length);
 			
 			foreach(int id in ids)

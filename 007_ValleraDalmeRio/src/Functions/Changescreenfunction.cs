@@ -48,7 +48,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			get
 			{
-				return (int)5;
+				return 5;
 			}
 		}
 

@@ -65,7 +65,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// Streams written before version 3000 carry an extra boolean, which LoadFromStream
 			// reads and discards.
-			writer.Write((int)3000);			// Version number
+			writer.Write(3000);			// Version number
 
 			// Write Function Data
 			writer.Write(FileName);
@@ -106,7 +106,7 @@ namespace Vallera.DalmeRio.Functions
 
 			// The compiled format has its own version number, separate from the 3000 used by the
 			// project stream.
-			writer.Write((int)1000);
+			writer.Write(1000);
 
 			// Write Function Data
 			writer.Write(FileName);

@@ -104,7 +104,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			get
 			{
-				return (int)21;
+				return 21;
 			}
 		}
 		#endregion

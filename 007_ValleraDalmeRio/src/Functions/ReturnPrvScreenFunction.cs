@@ -21,7 +21,7 @@ namespace Vallera.DalmeRio.Functions
         }
         #region FunctionBase 成員
 
-        public override int ID { get { return (int)DfnFunction.Function_ReturnPrvScreen; } }
+        public override int ID { get { return DfnFunction.Function_ReturnPrvScreen; } }
 
 
        

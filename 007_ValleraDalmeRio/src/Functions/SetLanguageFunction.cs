@@ -31,7 +31,7 @@ namespace Vallera.DalmeRio.Functions
 
 		#region FunctionBase 成員
 
-		public override int ID{get{return (int)DfnFunction.Function_SetLanguage;}}
+		public override int ID{get{return DfnFunction.Function_SetLanguage;}}
 
 
 		protected override void AssignTo(FunctionBase obj)

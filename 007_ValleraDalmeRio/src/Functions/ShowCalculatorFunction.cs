@@ -28,7 +28,7 @@ namespace Vallera.DalmeRio.Functions
         /// <summary>
         /// No settings of its own, so only the version marker is stored and compiled.
         /// </summary>
-        public override int ID { get { return (int)DfnFunction.Func_Show_Calculator; } }
+        public override int ID { get { return DfnFunction.Func_Show_Calculator; } }
 
         public override FunctionBase Clone()
         {

@@ -30,7 +30,7 @@ namespace Vallera.DalmeRio.Functions
 
 		#region FunctionBase 成員
 
-		public override int ID{get{return (int)DfnFunction.Function_ToggleOpr;}}
+		public override int ID{get{return DfnFunction.Function_ToggleOpr;}}
 
 
 		/// <summary>

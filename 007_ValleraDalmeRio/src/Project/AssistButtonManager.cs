@@ -360,7 +360,7 @@ namespace Vallera.DalmeRio.Project
 			// A zero placeholder is written for the chunk size, then patched once the body length
 			// is known.
 			long savePos = writer.Seek(0,SeekOrigin.Current);
-			writer.Write((int)0);			
+			writer.Write(0);			
 			writer.Write(VER);
 
 			//***系統

@@ -365,7 +365,7 @@ namespace Vallera.DalmeRio.Project
                 // the loader can skip a block by size even if its manager is missing or reads too
                 // little.
                 long n = bw.BaseStream.Position;
-                bw.Write((int)0);
+                bw.Write(0);
                 manager.SaveToStream(outstr);
                 // The size covers only the manager's data, not the 4-byte size field itself, which
                 // is why 4 is taken off.
@@ -829,7 +829,7 @@ namespace Vallera.DalmeRio.Project
             bw.Write(Settings.CustomerVersion);
             // This is a reserved int. LoadProjectSetting reads it into a dummy, so it must stay to
             // keep the field order.
-            bw.Write((int)0); //委託單號
+            bw.Write(0); //委託單號
             bw.Write(HmiDevice.ID);
             bw.Write(Settings.HmiStation);
             bw.Write(Settings.UseOpenPassword);

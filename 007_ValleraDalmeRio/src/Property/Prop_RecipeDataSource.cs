@@ -69,7 +69,7 @@ namespace Vallera.DalmeRio.Property
 		public void SaveToStream( PersistentWriter writer , PersistentArgs args )
 		{
 			//W2000
-			writer.Write( (int)2000 ) ;
+			writer.Write( 2000 ) ;
 			writer.Write( this.TableType ) ;
 			writer.Write( this.TableID ) ;
 			writer.Write( this.TableVarID ) ;

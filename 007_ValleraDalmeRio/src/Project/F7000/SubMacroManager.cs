@@ -97,15 +97,15 @@ namespace Vallera.DalmeRio.Project.F7000
 
 		public override void SaveToStream(Stream s)
 		{
-			int dataversion = (int)1000;
+			int dataversion = 1000;
 			BinaryWriter w = new BinaryWriter(s, System.Text.Encoding.Unicode);
 
 			w.Write("SubMacro");
 			// Position of the length placeholder, which is patched once the body size is known.
 			long posL = w.Seek(0, SeekOrigin.Current);
-			w.Write((int)0);		//DataLength
+			w.Write(0);		//DataLength
 			w.Write(dataversion);
-			w.Write((int)_table.Count);
+			w.Write(_table.Count);
 			foreach(int id in _table.Keys)
 			{
 				SubMacroObject o = (SubMacroObject)_table[id];
