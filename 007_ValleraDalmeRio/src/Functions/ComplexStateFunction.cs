@@ -67,7 +67,7 @@ namespace Vallera.DalmeRio.Functions
         /// </summary>
         public override void SaveToStream(PersistentWriter writer, PersistentArgs args)
         {
-            writer.Write(3000);
+            writer.Write(DfnFunction.Project_Infinity);
             writer.Write(PropWriteTag.ID);
             writer.Write(PropReadTag.ID);
 
@@ -81,7 +81,7 @@ namespace Vallera.DalmeRio.Functions
             int version = reader.ReadInt32();
             // Streams older than 3000 carry one extra boolean before the tag IDs, which is read
             // and discarded to keep the rest aligned.
-            if (version < 3000)
+            if (version < DfnFunction.Project_Infinity)
             {
                 reader.ReadBoolean();
             }

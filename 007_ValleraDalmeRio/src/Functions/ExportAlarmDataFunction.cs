@@ -109,7 +109,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// Format version marker. LoadFromStream expects it first, and older data below 3000
 			// holds an extra boolean after it.
-			writer.Write(3000);
+			writer.Write(DfnFunction.Project_Infinity);
 			// Fields must be read back in exactly this order by LoadFromStream.
 			writer.Write(FileName);
 			writer.Write(OutputType);
@@ -125,7 +125,7 @@ namespace Vallera.DalmeRio.Functions
 		public override void LoadFromStream(PersistentReader reader, PersistentArgs args )
 		{
 			int version=reader.ReadInt32(); 
-			if (version<3000)
+			if (version<DfnFunction.Project_Infinity)
 			{
 				// The boolean from older data is read and dropped so the later fields line up.
 				reader.ReadBoolean();

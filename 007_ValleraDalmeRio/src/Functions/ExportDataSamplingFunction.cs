@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio.Functions
         {
             // Version marker written ahead of the fields; LoadFromStream compares it with 3000 to
             // decide whether an extra older field has to be skipped.
-            writer.Write(3000);
+            writer.Write(DfnFunction.Project_Infinity);
             writer.Write(this.FileName);
             writer.Write(this.SamplingID);
         }
@@ -120,7 +120,7 @@ namespace Vallera.DalmeRio.Functions
             // Fields must be read in the same order SaveToStream writes them: version, file name,
             // then sampling ID.
             int version = reader.ReadInt32();
-            if (version < 3000)
+            if (version < DfnFunction.Project_Infinity)
             {
                 // Streams older than version 3000 hold one more boolean ahead of the file name; it
                 // is read and thrown away so the following reads line up.

@@ -53,7 +53,7 @@ namespace Vallera.DalmeRio.Functions
 		}
 		public override void SaveToStream(PersistentWriter writer,PersistentArgs args){
 			// Stream format 3000 writes only the file name.
-			const int version = 3000;
+			const int version = DfnFunction.Project_Infinity;
 			writer.Write(version);
 			writer.Write(FileName);
 		}
@@ -61,7 +61,7 @@ namespace Vallera.DalmeRio.Functions
 			int version = reader.ReadInt32();
 			// Streams older than 3000 hold an extra boolean before the file name; it is read and
 			// discarded to keep the stream aligned.
-			if(version < 3000){
+			if(version < DfnFunction.Project_Infinity){
 				bool keepParent = reader.ReadBoolean();
 			}
 			FileName = reader.ReadString();

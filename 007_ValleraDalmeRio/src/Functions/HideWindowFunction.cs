@@ -58,7 +58,7 @@ namespace Vallera.DalmeRio.Functions
 
 		public override void SaveToStream( PersistentWriter writer, PersistentArgs args )
 		{
-			const int VERSION = 3000;
+			const int VERSION = DfnFunction.Project_Infinity;
 			writer.Write( VERSION );
 			writer.Write( this.WindowID );
 		}
@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.Functions
 		public override void LoadFromStream( PersistentReader reader, PersistentArgs args )
 		{															   	
 			int version = reader.ReadInt32();
-			if (version<3000) // 舊版共用一個 Guid
+			if (version<DfnFunction.Project_Infinity) // 舊版共用一個 Guid
 				reader.ReadBoolean();
 			this.WindowID = reader.ReadInt32();
 		}

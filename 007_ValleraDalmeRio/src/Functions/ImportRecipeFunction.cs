@@ -65,7 +65,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// Streams written before version 3000 carry an extra boolean, which LoadFromStream
 			// reads and discards.
-			writer.Write(3000);			// Version number
+			writer.Write(DfnFunction.Project_Infinity);			// Version number
 
 			// Write Function Data
 			writer.Write(FileName);
@@ -81,7 +81,7 @@ namespace Vallera.DalmeRio.Functions
 			int ver = reader.ReadInt32();
 			// For versions below 3000 the boolean sits between the version and the file name, so
 			// it must be read even though its value is not kept.
-			if (ver < 3000)
+			if (ver < DfnFunction.Project_Infinity)
 			{
 				reader.ReadBoolean();
 			}

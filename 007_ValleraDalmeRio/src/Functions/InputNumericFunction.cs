@@ -213,7 +213,7 @@ namespace Vallera.DalmeRio.Functions
 
 			// Files older than version 3000 carry an extra boolean right after the version; it is
 			// read and dropped so that every field after it lines up.
-			if (version < 3000)
+			if (version < DfnFunction.Project_Infinity)
 			{
 				bool bTemp = reader.ReadBoolean();
 			}

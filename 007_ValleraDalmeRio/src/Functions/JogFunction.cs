@@ -71,7 +71,7 @@ namespace Vallera.DalmeRio.Functions
 		/// </summary>
 		public override void SaveToStream( PersistentWriter writer, PersistentArgs args )
 		{
-			const int VERSION = 3000;
+			const int VERSION = DfnFunction.Project_Infinity;
 			writer.Write( VERSION ); 
 			writer.Write( this.PropWriteTag.ID );
 			writer.Write( this.PropReadTag.ID );
@@ -84,7 +84,7 @@ namespace Vallera.DalmeRio.Functions
 			int version = reader.ReadInt32();
 			// Data saved before version 3000 has one extra boolean after the version, which is
 			// read and dropped.
-			if (version<3000) // 舊版共用一個 Guid
+			if (version<DfnFunction.Project_Infinity) // 舊版共用一個 Guid
 				reader.ReadBoolean();
 			                         
 			this.PropWriteTag.ID = reader.ReadGuid();

@@ -53,7 +53,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// Only the version is written. The loader reads it to tell whether an older trailing
 			// boolean is present.
-			writer.Write(3000); //版本
+			writer.Write(DfnFunction.Project_Infinity); //版本
 		}
 
 		/// <summary>
@@ -66,7 +66,7 @@ namespace Vallera.DalmeRio.Functions
 			int ver = reader.ReadInt32();
 			// Streams older than 3000 carry one boolean that is now skipped, which keeps the
 			// stream aligned for whatever is read next.
-			if (ver<3000)
+			if (ver<DfnFunction.Project_Infinity)
 			{
 				reader.ReadBoolean();
 			}

@@ -31,7 +31,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 
 		  // Only a version number is saved, and this function holds no settings of its own.
-		  writer.Write( 3000 );
+		  writer.Write( DfnFunction.Project_Infinity );
 
 		}
 
@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Functions
 			int version = reader.ReadInt32();
 			// Data written before version 3000 carries one extra boolean, which is read and
 			// discarded to keep the stream aligned.
-			if( version < 3000 )
+			if( version < DfnFunction.Project_Infinity )
 				reader.ReadBoolean();
 
 		}

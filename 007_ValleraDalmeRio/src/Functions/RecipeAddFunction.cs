@@ -60,7 +60,7 @@ namespace Vallera.DalmeRio.Functions
 
 		public override void SaveToStream(PersistentWriter writer, PersistentArgs args)
 		{
-			writer.Write(3000);
+			writer.Write(DfnFunction.Project_Infinity);
 			// After version 3000, the data source writes its own fields.
 			this.PropRecipeDataSource.SaveToStream(writer,args);
 		}
@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.Functions
 			int version = reader.ReadInt32();
 			// Streams with a version below 3000 carry an extra boolean, which is skipped before
 			// the data source is read.
-			if(version < 3000)
+			if(version < DfnFunction.Project_Infinity)
 				reader.ReadBoolean(); // IsCreate
 			this.PropRecipeDataSource.LoadFromStream(reader,args);
 		}

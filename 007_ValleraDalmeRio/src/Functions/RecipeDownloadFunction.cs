@@ -62,7 +62,7 @@ namespace Vallera.DalmeRio.Functions
 
 		public override void SaveToStream( PersistentWriter writer, PersistentArgs args )
 		{
-			const int VERSION = 3000;
+			const int VERSION = DfnFunction.Project_Infinity;
 			writer.Write( VERSION );  
 			this.PropRecipeDataSource.SaveToStream( writer, args );       
 		}
@@ -75,7 +75,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			int version = reader.ReadInt32();
 
-			if (version<3000) // 舊版共用一個 Guid
+			if (version<DfnFunction.Project_Infinity) // 舊版共用一個 Guid
 				reader.ReadBoolean();
 			this.PropRecipeDataSource.LoadFromStream( reader, args );
 		}

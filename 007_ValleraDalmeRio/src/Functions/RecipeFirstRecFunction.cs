@@ -81,7 +81,7 @@ namespace Vallera.DalmeRio.Functions
         public override void SaveToStream(PersistentWriter writer, PersistentArgs args)
         {
             // 寫入版本編號
-            writer.Write(3000);
+            writer.Write(DfnFunction.Project_Infinity);
 
             // 開始儲存屬性到 Stream 去
             PropRecipeDataSource.SaveToStream(writer, args);
@@ -97,7 +97,7 @@ namespace Vallera.DalmeRio.Functions
             // 準備讀取 Stream
             int version = reader.ReadInt32();
              
-            if (version < 3000)
+            if (version < DfnFunction.Project_Infinity)
             {
                 reader.ReadBoolean();
             }

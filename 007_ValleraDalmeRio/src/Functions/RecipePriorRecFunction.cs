@@ -90,7 +90,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// Version 3000 means no leading boolean, and LoadFromStream relies on that to decide
 			// whether to skip one.
-			writer.Write(3000); //版本
+			writer.Write(DfnFunction.Project_Infinity); //版本
 			
             PropRecipeDataSource.SaveToStream(writer, args);
 		}
@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio.Functions
 			int ver = reader.ReadInt32();
 			// Streams older than 3000 carry an extra boolean before the data source. It is read
 			// and thrown away so the following fields stay aligned.
-			if (ver<3000)
+			if (ver<DfnFunction.Project_Infinity)
 			{
 				reader.ReadBoolean();
 			}

@@ -64,7 +64,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// Format marker 3000. LoadFromStream reads this value to decide whether an older
 			// layout has an extra field.
-			writer.Write (3000);
+			writer.Write (DfnFunction.Project_Infinity);
 
 			PropRecipeDataSource.SaveToStream(writer,args);
 		}
@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio.Functions
 			int fileVersion = reader.ReadInt32();
 			// Streams written before 3000 contain one extra bool ahead of the data source. It must
 			// be consumed here or every later field is read out of step.
-			if (fileVersion < 3000)
+			if (fileVersion < DfnFunction.Project_Infinity)
 			{
 				//舊的檔案格式，跳過一個bool變數
 				reader.ReadBoolean();

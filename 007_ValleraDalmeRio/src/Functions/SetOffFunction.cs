@@ -78,7 +78,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			// The version 3000 marks the layout without the old boolean, so LoadFromStream knows
 			// whether to skip it.
-			writer.Write(3000);
+			writer.Write(DfnFunction.Project_Infinity);
 			writer.Write(PropWriteTag.ID);
 		}
 
@@ -93,7 +93,7 @@ namespace Vallera.DalmeRio.Functions
 			int version = reader.ReadInt32();
 			// Older files carry an extra boolean before the tag ID; it is read only to advance
 			// past it and is discarded.
-			if(version < 3000)
+			if(version < DfnFunction.Project_Infinity)
 			{
 				bool isLocal = reader.ReadBoolean();
 			}

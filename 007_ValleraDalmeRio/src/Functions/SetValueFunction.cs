@@ -73,7 +73,7 @@ namespace Vallera.DalmeRio.Functions
 		public override void SaveToStream(PersistentWriter writer, PersistentArgs args)
 		{
 			// Saved stream format: version 3000, then the tag Guid, then the decimal constant.
-			writer.Write(3000);
+			writer.Write(DfnFunction.Project_Infinity);
 			writer.Write(this.PropWriteTag.ID);
 			writer.Write(this.Constant);
 		}
@@ -83,7 +83,7 @@ namespace Vallera.DalmeRio.Functions
 			int version = reader.ReadInt32();
 			// Streams with a version below 3000 carry an extra boolean, which is read and
 			// discarded so the later fields line up.
-			if(version < 3000)
+			if(version < DfnFunction.Project_Infinity)
 				reader.ReadBoolean(); // IsCreate
 			this.PropWriteTag.ID = reader.ReadGuid();
 			this.Constant = reader.ReadDecimal();

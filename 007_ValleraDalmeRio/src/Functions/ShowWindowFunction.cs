@@ -68,7 +68,7 @@ namespace Vallera.DalmeRio.Functions
 		/// </summary>
 		public override void SaveToStream( PersistentWriter writer, PersistentArgs args )
 		{
-			const int VERSION = 3000;
+			const int VERSION = DfnFunction.Project_Infinity;
 			writer.Write( VERSION );
 			writer.Write( this.WindowID );
 			writer.Write( this.ShowMode );
@@ -80,7 +80,7 @@ namespace Vallera.DalmeRio.Functions
 			// read and dropped. Only data from version 2001 on has a ShowMode; older data keeps
 			// the current value.
 			int version = reader.ReadInt32();
-			if (version<3000) // 舊版共用一個 Guid
+			if (version<DfnFunction.Project_Infinity) // 舊版共用一個 Guid
 				reader.ReadBoolean();
 			this.WindowID = reader.ReadInt32();
 			//-----------------2001 後才有 ---------
