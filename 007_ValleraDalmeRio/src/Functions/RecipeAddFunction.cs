@@ -23,7 +23,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			this.PropRecipeDataSource = new Prop_RecipeDataSource();
 			// RecordType starts at 1 for this function.
-			this.PropRecipeDataSource.RecordType = 1;
+			this.PropRecipeDataSource.RecordType = (int)Prop_RecipeDataSource.DefinedTable.Variable;
 		}
 	
 		#region FunctionBase implement
@@ -88,7 +88,7 @@ namespace Vallera.DalmeRio.Functions
 			// TableType 0 writes the fixed TableID as an int; any other value writes the table
 			// variable. The record variable always comes last.
 			writer.Write(this.PropRecipeDataSource.TableType);
-			if (this.PropRecipeDataSource.TableType == 0)
+			if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				writer.Write(this.PropRecipeDataSource.TableID);
 			}
@@ -107,7 +107,7 @@ namespace Vallera.DalmeRio.Functions
 			// Reads in the same order as Compiler. The version read here is not used to branch.
 			version = reader.ReadInt32();
 			this.PropRecipeDataSource.TableType = reader.ReadInt32();
-			if (this.PropRecipeDataSource.TableType == 0)
+			if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				this.PropRecipeDataSource.TableID = reader.ReadInt32();
 			}
@@ -135,7 +135,7 @@ namespace Vallera.DalmeRio.Functions
 			Variable var;
 			// The table variable is checked only when TableType is 1; Msg0 reports a missing one
 			// and Msg1 its type.
-			if(this.PropRecipeDataSource.TableType == 1)
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				var = varMgr.GetVariable(this.PropRecipeDataSource.TableVarID);
 				if(var == null)
@@ -189,7 +189,7 @@ namespace Vallera.DalmeRio.Functions
 			base.EnumerateTag (type, output);
 			// The table variable is listed only when TableType is 1. The record variable is always
 			// listed.
-			if(this.PropRecipeDataSource.TableType == 1)
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				output.Add(this.PropRecipeDataSource.TableVarID);
 			}
@@ -212,7 +212,7 @@ namespace Vallera.DalmeRio.Functions
 
 			// A table match yields 12-1 and a record match yields 12-2; both can be added for one
 			// search.
-			if(this.PropRecipeDataSource.TableType == 1 &&
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable &&
 				e.Value == this.PropRecipeDataSource.TableVarID.ToString())
 			{
 				outputList.Add(new SearchResultItem(null, "","",rm.GetString("12-1")));

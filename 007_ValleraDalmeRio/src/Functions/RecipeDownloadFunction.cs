@@ -92,13 +92,13 @@ namespace Vallera.DalmeRio.Functions
 			writer.Write( VERSION );
 
 			writer.Write( this.PropRecipeDataSource.TableType );
-			if( this.PropRecipeDataSource.TableType == 0 )
+			if( this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant )
 				writer.Write( this.PropRecipeDataSource.TableID );
 			else
 				writer.WriteVarID( this.PropRecipeDataSource.TableVarID, resData );
 
 			writer.Write( this.PropRecipeDataSource.RecordType );
-			if( this.PropRecipeDataSource.RecordType == 0 )
+			if( this.PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Constant )
 				writer.Write( this.PropRecipeDataSource.RecordID );
 			else
 				writer.WriteVarID( this.PropRecipeDataSource.RecordVarID, resData);   
@@ -113,13 +113,13 @@ namespace Vallera.DalmeRio.Functions
 			version = reader.ReadInt32();
 
 			this.PropRecipeDataSource.TableType = reader.ReadInt32();
-			if( this.PropRecipeDataSource.TableType == 0 )
+			if( this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant )
 				this.PropRecipeDataSource.TableID = reader.ReadInt32();
 			else
 				this.PropRecipeDataSource.TableVarID = reader.ReadVarID( resData );
 
 			this.PropRecipeDataSource.RecordType = reader.ReadInt32();
-			if( this.PropRecipeDataSource.RecordType == 0 )
+			if( this.PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Constant )
 				this.PropRecipeDataSource.RecordID = reader.ReadInt32();
 			else
 				this.PropRecipeDataSource.RecordVarID = reader.ReadVarID( resData );			
@@ -142,7 +142,7 @@ namespace Vallera.DalmeRio.Functions
 			ResourceManager _rm = new ResourceManager( _uiPath + _language, this.GetType().Assembly );
 
 			Variable var;
-			if( this.PropRecipeDataSource.TableType == 1 )
+			if( this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable )
 			{
 				var = varMgr.GetVariable( this.PropRecipeDataSource.TableVarID );
 				if( var == null )
@@ -161,7 +161,7 @@ namespace Vallera.DalmeRio.Functions
 			}
 
 
-			if( this.PropRecipeDataSource.RecordType == 1 )
+			if( this.PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Variable )
 			{
 				var = varMgr.GetVariable( this.PropRecipeDataSource.RecordVarID );
 				if( var == null )
@@ -192,10 +192,10 @@ namespace Vallera.DalmeRio.Functions
 		{
 			base.EnumerateTag(type, output);
 			
-			if( this.PropRecipeDataSource.TableType == 1 )
+			if( this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable )
 				output.Add( this.PropRecipeDataSource.TableVarID );
 
-			if( this.PropRecipeDataSource.RecordType == 1 )
+			if( this.PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Variable )
 				output.Add( this.PropRecipeDataSource.RecordVarID );
 		}
 
@@ -207,12 +207,12 @@ namespace Vallera.DalmeRio.Functions
 			if( e.Type != SearchType.Variable)
 				return;
 	
-			if( this.PropRecipeDataSource.TableType == 1 && e.Value == this.PropRecipeDataSource.TableVarID.ToString() )
+			if( this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable && e.Value == this.PropRecipeDataSource.TableVarID.ToString() )
 			{
 				outputList.Add( new SearchResultItem( null, "", "", rm.GetString("12-1") ) );
 			}
 
-			if( this.PropRecipeDataSource.RecordType == 1 && e.Value == this.PropRecipeDataSource.RecordVarID.ToString() )
+			if( this.PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Variable && e.Value == this.PropRecipeDataSource.RecordVarID.ToString() )
 			{
 				outputList.Add( new SearchResultItem( null, "", "", rm.GetString("12-2") ) );
 			}

@@ -29,7 +29,7 @@ namespace Vallera.DalmeRio.Functions
             PropRecipeDataSource = new Prop_RecipeDataSource();
             // New instances start with record type 1; LoadFromStream may overwrite this through
             // the data source.
-            PropRecipeDataSource.RecordType = 1;
+            PropRecipeDataSource.RecordType = (int)Prop_RecipeDataSource.DefinedTable.Variable;
         }
 
         public override int ID

@@ -87,7 +87,7 @@ namespace Vallera.DalmeRio.Functions
 			// variable. The record variable always comes last.
 			writer.Write(this.PropRecipeDataSource.TableType);
 
-			if (this.PropRecipeDataSource.TableType == 0)
+			if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				writer.Write(this.PropRecipeDataSource.TableID);
 			}
@@ -106,7 +106,7 @@ namespace Vallera.DalmeRio.Functions
 			// Reads in the same order as Compiler. The version read here is not used to branch.
 			version = reader.ReadInt32();
 			this.PropRecipeDataSource.TableType = reader.ReadInt32();
-			if (this.PropRecipeDataSource.TableType == 0)
+			if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				this.PropRecipeDataSource.TableID = reader.ReadInt32();
 			}
@@ -133,7 +133,7 @@ namespace Vallera.DalmeRio.Functions
 
 			Variable var;
 			// The table variable is checked only when TableType is 1.
-			if(this.PropRecipeDataSource.TableType == 1)
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				var = varMgr.GetVariable(this.PropRecipeDataSource.TableVarID);
 				if(var == null)
@@ -187,7 +187,7 @@ namespace Vallera.DalmeRio.Functions
 			base.EnumerateTag (type, output);
 			// The table variable is listed only when TableType is 1. The record variable is always
 			// listed.
-			if(this.PropRecipeDataSource.TableType == 1)
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				output.Add(this.PropRecipeDataSource.TableVarID);
 			}
@@ -209,7 +209,7 @@ namespace Vallera.DalmeRio.Functions
 				return;
 
 			// The result keys 12-1 and 12-2 are the same ones RecipeAddFunction uses.
-			if(this.PropRecipeDataSource.TableType == 1 &&
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable &&
 				e.Value == this.PropRecipeDataSource.TableVarID.ToString())
 			{
 				outputList.Add(new SearchResultItem(null, "","",rm.GetString("12-1")));

@@ -23,7 +23,7 @@ namespace Vallera.DalmeRio.Functions
 		{
 			this.PropRecipeDataSource = new Prop_RecipeDataSource();
 			// RecordType starts at 1 here; RecipeLastRecFunction leaves its default value.
-			this.PropRecipeDataSource.RecordType = 1;
+			this.PropRecipeDataSource.RecordType = (int)Prop_RecipeDataSource.DefinedTable.Variable;
 		}
 	
 		#region FunctionBase implement
@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio.Functions
 			// TableType selects the table reference: 0 writes the fixed TableID as an int, any
 			// other value writes the table variable. The record variable always follows.
 			writer.Write(this.PropRecipeDataSource.TableType);
-			if (this.PropRecipeDataSource.TableType == 0)
+			if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				writer.Write(this.PropRecipeDataSource.TableID);
 			}
@@ -111,7 +111,7 @@ namespace Vallera.DalmeRio.Functions
 			// Reads in the same order as Compiler. The version read here is not used to branch.
 			version = reader.ReadInt32();
 			this.PropRecipeDataSource.TableType = reader.ReadInt32();
-			if (this.PropRecipeDataSource.TableType == 0)
+			if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				this.PropRecipeDataSource.TableID = reader.ReadInt32();
 			}
@@ -138,7 +138,7 @@ namespace Vallera.DalmeRio.Functions
 
 			Variable var;
 			// The table variable is checked only when TableType is 1.
-			if(this.PropRecipeDataSource.TableType == 1)
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				var = varMgr.GetVariable(this.PropRecipeDataSource.TableVarID);
 				if(var == null)
@@ -192,7 +192,7 @@ namespace Vallera.DalmeRio.Functions
 			base.EnumerateTag (type, output);
 			// The table variable is listed only when TableType is 1. The record variable is always
 			// listed.
-			if(this.PropRecipeDataSource.TableType == 1)
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				output.Add(this.PropRecipeDataSource.TableVarID);
 			}
@@ -215,7 +215,7 @@ namespace Vallera.DalmeRio.Functions
 
 			// Results are keyed 12-1 for a table match and 12-2 for a record match, and one search
 			// can give both.
-			if(this.PropRecipeDataSource.TableType == 1 &&
+			if(this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable &&
 				e.Value == this.PropRecipeDataSource.TableVarID.ToString())
 			{
 				outputList.Add(new SearchResultItem(null, "","",rm.GetString("12-1")));

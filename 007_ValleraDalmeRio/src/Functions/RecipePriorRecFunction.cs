@@ -31,7 +31,7 @@ namespace Vallera.DalmeRio.Functions
             this.PropRecipeDataSource = new Prop_RecipeDataSource();
             // Starts new instances with record type 1. Clone and AssignTo then carry over whatever
             // value the source holds.
-            PropRecipeDataSource.RecordType = 1;
+            PropRecipeDataSource.RecordType = (int)Prop_RecipeDataSource.DefinedTable.Variable;
         }
 
 		/// <summary>
@@ -128,7 +128,7 @@ namespace Vallera.DalmeRio.Functions
             cw.Write(this.PropRecipeDataSource.TableType);
             // TableType 0 writes a fixed table ID. Any other value writes a tag reference, so the
             // reader has to branch on the same test.
-            if (this.PropRecipeDataSource.TableType == 0)
+            if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
                 cw.Write(this.PropRecipeDataSource.TableID);
             else
                 cw.WriteVarID(PropRecipeDataSource.TableVarID, resData);
@@ -150,7 +150,7 @@ namespace Vallera.DalmeRio.Functions
 			version = cr.ReadInt32();
 			//Table
             this.PropRecipeDataSource.TableType = cr.ReadInt32();
-            if (this.PropRecipeDataSource.TableType == 0)
+            if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Constant)
                 this.PropRecipeDataSource.TableID = cr.ReadInt32();
             else
                 this.PropRecipeDataSource.TableVarID = cr.ReadVarID(resData);
@@ -177,7 +177,7 @@ namespace Vallera.DalmeRio.Functions
 			Variable var;
             // The table tag is only checked when TableType is 1, because a fixed table ID has no
             // tag to look up.
-            if (this.PropRecipeDataSource.TableType == 1)
+            if (this.PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
             {
                 var = vm.GetVariable(PropRecipeDataSource.TableVarID);
                 if (var == null)
@@ -231,7 +231,7 @@ namespace Vallera.DalmeRio.Functions
 			
             // The table tag is only listed when it is actually in use. This matches the TableType
             // test in DataChecked.
-            if (PropRecipeDataSource.TableType == 1)
+            if (PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
                output.Add(PropRecipeDataSource.TableVarID);
             output.Add(PropRecipeDataSource.RecordVarID);
 		}
@@ -252,7 +252,7 @@ namespace Vallera.DalmeRio.Functions
 			
 			// Tag IDs are compared as strings, so e.Value has to use the same text form that
 			// ToString produces.
-			if (PropRecipeDataSource.TableType == 1 && e.Value == PropRecipeDataSource.TableVarID.ToString())
+			if (PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable && e.Value == PropRecipeDataSource.TableVarID.ToString())
 			{
 				outputList.Add(new SearchResultItem(null,"","",rm.GetString("12-1")));
 			}

@@ -95,7 +95,7 @@ namespace Vallera.DalmeRio.Functions
 			// Only the branch picked by the type is written: a 0 type writes an int ID, and any
 			// other type writes a variable reference. Uncompiler must read back in exactly this
 			// order and with the same branching.
-			if(PropRecipeDataSource.TableType ==0)
+			if(PropRecipeDataSource.TableType ==(int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				writer.Write (PropRecipeDataSource.TableID);
 			}
@@ -105,7 +105,7 @@ namespace Vallera.DalmeRio.Functions
 			}
 
 			writer.Write (PropRecipeDataSource.RecordType);
-			if(PropRecipeDataSource.RecordType ==0)
+			if(PropRecipeDataSource.RecordType ==(int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				writer.Write (PropRecipeDataSource.RecordID);
 			}
@@ -127,7 +127,7 @@ namespace Vallera.DalmeRio.Functions
 			//Record 部份;
 
 			PropRecipeDataSource.TableType = reader.ReadInt32 ();
-			if(PropRecipeDataSource.TableType ==0)
+			if(PropRecipeDataSource.TableType ==(int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				PropRecipeDataSource.TableID = reader.ReadInt32 ();
 			}
@@ -137,7 +137,7 @@ namespace Vallera.DalmeRio.Functions
 			}
 
 			PropRecipeDataSource.RecordType = reader.ReadInt32 ();
-			if(PropRecipeDataSource.RecordType ==0)
+			if(PropRecipeDataSource.RecordType ==(int)Prop_RecipeDataSource.DefinedTable.Constant)
 			{
 				PropRecipeDataSource.RecordID = reader.ReadInt32 ();
 			}
@@ -163,7 +163,7 @@ namespace Vallera.DalmeRio.Functions
 			// Only type 1 is checked, so any other nonzero type is compiled as a variable but
 			// never validated here. A missing variable and a variable of type 133 are each
 			// reported, and the check keeps going so that all problems are collected.
-			if(PropRecipeDataSource.TableType ==1)
+			if(PropRecipeDataSource.TableType ==(int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				var =varManager.GetVariable (PropRecipeDataSource.TableVarID);
 				if(var==null)
@@ -180,7 +180,7 @@ namespace Vallera.DalmeRio.Functions
 				}
 			}
 
-			if(PropRecipeDataSource.RecordType ==1)
+			if(PropRecipeDataSource.RecordType ==(int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
 				var =varManager.GetVariable (PropRecipeDataSource.RecordVarID);
 				if(var==null)
@@ -207,13 +207,13 @@ namespace Vallera.DalmeRio.Functions
 
             // Only variable-type sources count as tag references, which matches the check made in
             // Search.
-            if (PropRecipeDataSource.TableType == 1)
+            if (PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
             {
                 //變數
                 output.Add(PropRecipeDataSource.TableVarID);
             }
 
-            if (PropRecipeDataSource.RecordType == 1)
+            if (PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Variable)
             {
                 //變數
                 output.Add(PropRecipeDataSource.RecordVarID);
@@ -230,13 +230,13 @@ namespace Vallera.DalmeRio.Functions
 
             // The match compares GUIDs by their string form, so e.Value must use the same
             // Guid.ToString format.
-            if (PropRecipeDataSource.TableType == 1 &&
+            if (PropRecipeDataSource.TableType == (int)Prop_RecipeDataSource.DefinedTable.Variable &&
                 e.Value == PropRecipeDataSource.TableVarID.ToString())
             {
                 outputList.Add(new SearchResultItem(null, "", "", rm.GetString("12-1")));
             }
 
-            if (PropRecipeDataSource.RecordType == 1 &&
+            if (PropRecipeDataSource.RecordType == (int)Prop_RecipeDataSource.DefinedTable.Variable &&
                 e.Value == PropRecipeDataSource.RecordVarID.ToString())
             {
                 outputList.Add(new SearchResultItem(null, "", "", rm.GetString("12-2")));
