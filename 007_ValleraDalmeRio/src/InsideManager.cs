@@ -152,23 +152,23 @@ namespace Vallera.DalmeRio
         {
             switch (TypeValue)
             {
-                case 1:
+                case (int)DataTypes.Bit:
                     return "BIT";
-                case 2:
+                case (int)DataTypes.Byte:
                     return "BYTE";
-                case 130:
+                case (int)DataTypes.Char:
                     return "CHAR";
-                case 3:
+                case (int)DataTypes.Word:
                     return "WORD";
-                case 131:
+                case (int)DataTypes.Int:
                     return "INT";
-                case 4:
+                case (int)DataTypes.DWord:
                     return "DWORD";
-                case 132:
+                case (int)DataTypes.Long:
                     return "LONG";
-                case 133:
+                case (int)DataTypes.Float:
                     return "FLOAT";
-                case 15:
+                case (int)DataTypes.String:
                     return "STRING";
                 default:
                     return "Unknown";

@@ -433,7 +433,7 @@ namespace Vallera.DalmeRio.Functions
 			else
 			{
 				//數值型態怎麼樣都不能是Bit
-				if( variable.Type == 1)
+				if( variable.Type == (int)DataTypes.Bit)
 				{
 					string msg = "["+ Caption + "]" + string.Format(rm2.GetString("Msg1"), ((DataTypes)variable.Type ).ToString() );
 
@@ -458,7 +458,7 @@ namespace Vallera.DalmeRio.Functions
 					else
 					{
 						//Type不能是BIT
-						if( varMax.Type == 1)
+						if( varMax.Type == (int)DataTypes.Bit)
 						{
 							string msg = "["+ Caption + "]" + string.Format(rm2.GetString("Msg3"), ((DataTypes)varMax.Type ).ToString() );
 							outputMessage.Add( msg);	
@@ -491,7 +491,7 @@ namespace Vallera.DalmeRio.Functions
 					else
 					{
 						//Type不能是BIT
-						if( varMin.Type == 1)
+						if( varMin.Type == (int)DataTypes.Bit)
 						{
 							string msg = "["+ Caption + "]" + string.Format(rm2.GetString("Msg6"), ((DataTypes)varMin.Type).ToString() );
 							outputMessage.Add( msg);	

@@ -172,7 +172,7 @@ namespace Vallera.DalmeRio.Functions
 					outputMessage.Add (message);
 					result = false;
 				}
-				else if( var.Type == 133)
+				else if( var.Type == (int)DataTypes.Float)
 				{
 					string message = "[" + this.Caption + "]" + string.Format (rm.GetString("Msg1"), ((DataTypes)var.Type).ToString ());
 					outputMessage.Add (message);
@@ -189,7 +189,7 @@ namespace Vallera.DalmeRio.Functions
 					outputMessage.Add (message);
 					result = false;
 				}
-				else if( var.Type == 133)
+				else if( var.Type == (int)DataTypes.Float)
 				{
 					string message = "[" + this.Caption + "]" + string.Format (rm.GetString("Msg3"), ((DataTypes)var.Type).ToString ());
 					outputMessage.Add (message);
