@@ -31,7 +31,7 @@ namespace Vallera.DalmeRio.Compiler
 		public bool Checked(Project.IProject project)
 		{
             // Every screen is checked even after an error, so all faults are reported in one pass.
-            bool flag = true;
+            bool passed = true;
 			_ws = (WorkbenchService)ServiceManager.GetService("WorkbenchService");
 			_outputPad = (IOutputPad)_ws.PadViewManager.FindViewByID("OutputPad");
 			Project.ScreenCollection sc = project.Screens;
@@ -40,10 +40,10 @@ namespace Vallera.DalmeRio.Compiler
 				_outputPad.Message("       Checking...'" + bc.Name +"'");
 				if(!CheckChildComponent(project,bc))
 				{
-					flag = false;
+					passed = false;
 				}
 			}
-			return flag;
+			return passed;
 		}
 		/// <summary>
 		/// 檢查元件內是否有子元件
@@ -53,7 +53,7 @@ namespace Vallera.DalmeRio.Compiler
 		/// <returns>true為無誤，false為有誤</returns>
 		private bool CheckChildComponent(Project.IProject project,Component.BaseComponent c)
 		{
-			bool flag = true;
+			bool passed = true;
 			// Group containers have no checker of their own; only their children are checked.
 			if(c.GetType() != typeof(Vallera.DalmeRio.GroupContainer))
 			{
@@ -83,10 +83,10 @@ namespace Vallera.DalmeRio.Compiler
 				// Children are all visited; one failure does not stop the siblings.
 				if(!CheckChildComponent(project,sub))
 				{
-					flag = false;
+					passed = false;
 				}
 			}
-			return flag;
+			return passed;
 		}
 		/// <summary>
 		/// 取得元件的檢查類別

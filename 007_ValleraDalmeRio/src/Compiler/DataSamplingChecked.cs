@@ -139,7 +139,7 @@ namespace Vallera.DalmeRio.Compiler
 			DataSamplingManager dataSamplingM = (DataSamplingManager)Project.GetManager("DataSamplingManager");
 			_vm = (VariableManager)Project.GetManager("VariableManager");
 			
-			bool flag = true;
+			bool passed = true;
 			// 計算SamplingData總大小
 			int totalSize = 0;
 			int oneSize = 0;			
@@ -156,7 +156,7 @@ namespace Vallera.DalmeRio.Compiler
 				{
 					// oneSize is not reset here, so a failed tag reuses the size left from an
 					// earlier sampling.
-					flag = false;	
+					passed = false;	
 				}
 				else
 				{
@@ -175,7 +175,7 @@ namespace Vallera.DalmeRio.Compiler
 					err2 = rm.GetString("Msg11");
 					if(!CheckTag(data.DetonateTag,data.Name,err0,err1,err2,true))
 					{
-						flag = false;	
+						passed = false;	
 					}
 				}
 				// 檢查 TAG
@@ -186,7 +186,7 @@ namespace Vallera.DalmeRio.Compiler
 					err2 = rm.GetString("Msg12");
 					if(!CheckTag(data.OverflowNotifyTag,data.Name,err0,err1,err2,true))
 					{
-						flag = false;	
+						passed = false;	
 					}
 				}
 				// 檢查 TAG
@@ -197,7 +197,7 @@ namespace Vallera.DalmeRio.Compiler
 					err2 = rm.GetString("Msg13");
 					if(!CheckTag(data.ClearControlTag,data.Name,err0,err1,err2,true))
 					{
-						flag = false;	
+						passed = false;	
 					}
 				}
 				// 檢查 TAG
@@ -208,7 +208,7 @@ namespace Vallera.DalmeRio.Compiler
 					err2 = rm.GetString("Msg14");
 					if(!CheckTag(data.StopControlTag,data.Name,err0,err1,err2,true))
 					{
-						flag = false;	
+						passed = false;	
 					}
 				}
 			}
@@ -223,10 +223,10 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				string mesg=string.Format("Sampling Data capacity:{0} bytes, (MAX:{1} bytes)",totalSize,SamplingDataSize);
 				_outputPad.Message(new ErrorMessage(mesg));
-				flag = false;
+				passed = false;
 			}
 			
-			return flag;
+			return passed;
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Vallera.DalmeRio.Compiler
 		/// <returns></returns>
 		public bool Checked(Project.IProject Project)
 		{
-			bool flag = true;
+			bool passed = true;
 			Service.WorkbenchService ws = (Service.WorkbenchService)Service.ServiceManager.GetService("WorkbenchService");
 			UI.IOutputPad outputPad = (UI.IOutputPad)ws.PadViewManager.FindViewByID("OutputPad");
 			Service.PropertyService propService = (Service.PropertyService)Service.ServiceManager.GetService("PropertyService");
@@ -40,12 +40,12 @@ namespace Vallera.DalmeRio.Compiler
 					if(screen == null)
 					{
 						outputPad.Message(new ErrorMessage(rm.GetString("Mesg0")));
-						flag = false;
+						passed = false;
 					}
 				}
 			}
 			// True when there is no jump, the page is 0, or the screen exists.
-			return flag;
+			return passed;
 		}
 	}
 }

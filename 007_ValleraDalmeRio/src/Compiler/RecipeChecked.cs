@@ -16,7 +16,7 @@ namespace Vallera.DalmeRio.Compiler
 
 		public bool Checked(Project.IProject project)
 		{
-			bool flag = true;
+			bool passed = true;
 			Service.WorkbenchService ws = (Service.WorkbenchService)Service.ServiceManager.GetService("WorkbenchService");
 			UI.IOutputPad outputPad = (UI.IOutputPad)ws.PadViewManager.FindViewByID("OutputPad");
 			string uiLanguage = Service.ServiceManager.WorkbenchService.UiLanguage;
@@ -32,17 +32,17 @@ namespace Vallera.DalmeRio.Compiler
 					if (varManager.GetVariable(col.Variable) == null)
 					{
 						outputPad.Message(new ErrorMessage(string.Format(rm.GetString("Msg0"), recipe.Name, col.Name)));
-						flag = false;
+						passed = false;
 					}
 					// Msg1: recipe {0}, column {1} has a minimum above its maximum.
 					if (col.UseRange && col.MinValue > col.MaxValue)
 					{
 						outputPad.Message(new ErrorMessage(string.Format(rm.GetString("Msg1"), recipe.Name, col.Name)));
-						flag = false;
+						passed = false;
 					}
 				}
 			}
-			return flag;
+			return passed;
 		}
 	}
 }

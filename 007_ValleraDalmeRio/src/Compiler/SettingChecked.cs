@@ -26,7 +26,7 @@ namespace Vallera.DalmeRio.Compiler
 		/// <returns></returns>
 		public bool Checked(Project.F7Project project)
 		{
-			bool flag = true;
+			bool passed = true;
 			Service.WorkbenchService ws = (Service.WorkbenchService)Service.ServiceManager.GetService("WorkbenchService");
 			UI.IOutputPad outputPad = (UI.IOutputPad)ws.PadViewManager.FindViewByID("OutputPad");;
 			Service.PropertyService PropSheet = (Service.PropertyService)Service.ServiceManager.GetService("PropertyService");
@@ -43,7 +43,7 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				string mesg1=string.Format(rm.GetString("Msg1"));
 				outputPad.Message(new ErrorMessage(mesg1));
-				flag = false;
+				passed = false;
 			}
 
 			else
@@ -53,7 +53,7 @@ namespace Vallera.DalmeRio.Compiler
 				{
 					string mesg4 = string.Format(rm.GetString("Msg4"));
 					outputPad.Message(new ErrorMessage(mesg4));
-					flag = false;
+					passed = false;
 				}
 			}
 			
@@ -64,13 +64,13 @@ namespace Vallera.DalmeRio.Compiler
 				// A missing default language and a disabled one both report Msg3.
 				string mesg2=string.Format(rm.GetString("Msg3"));
 				outputPad.Message(new ErrorMessage(mesg2));
-				flag = false;
+				passed = false;
 			}
 			else if(!Default.Enabled)
 			{
 				string mesg3=string.Format(rm.GetString("Msg3"));
 				outputPad.Message(new ErrorMessage(mesg3));
-				flag = false;
+				passed = false;
 			}
 			VariableManager VarM =(VariableManager) project.GetManager("VariableManager");
 			BackLightControlManager BLM = (BackLightControlManager)project.GetManager("BackLightControlManager");
@@ -83,7 +83,7 @@ namespace Vallera.DalmeRio.Compiler
 				{
 					string mesg = string.Format(rm.GetString("Msg5"));
 					outputPad.Message(new ErrorMessage(mesg));
-					flag = false;
+					passed = false;
 				}
 				else
 				{
@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio.Compiler
 					{
 						string mesg = string.Format(rm.GetString("Msg6"));
 						outputPad.Message(new ErrorMessage(mesg));
-						flag = false;
+						passed = false;
 					}
 					else
 					{
@@ -103,7 +103,7 @@ namespace Vallera.DalmeRio.Compiler
 						{	
 							string mesg = string.Format(rm.GetString("Msg7"),((Vallera.DalmeRio.Property.SupportDataTypes)dataType).ToString());
 							outputPad.Message(new ErrorMessage(mesg));
-							flag = false;
+							passed = false;
 						}
 					}
 				}
@@ -111,7 +111,7 @@ namespace Vallera.DalmeRio.Compiler
 					
 		#endregion
 			// All checks run even after a failure, so every error is listed before returning.
-			return flag;
+			return passed;
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Vallera.DalmeRio.Compiler
 
 		public bool Checked(Project.IProject project)
 		{
-			bool flag = true;
+			bool passed = true;
 			Service.WorkbenchService ws = (Service.WorkbenchService)Service.ServiceManager.GetService("WorkbenchService");
 			UI.IOutputPad outputPad = (UI.IOutputPad)ws.PadViewManager.FindViewByID("OutputPad");
 			string uiLanguage = Service.ServiceManager.WorkbenchService.UiLanguage;
@@ -41,13 +41,13 @@ namespace Vallera.DalmeRio.Compiler
 				if (!IPAddress.TryParse(ip, out address))
 				{
 					outputPad.Message(new ErrorMessage(string.Format(rm.GetString("Msg1"), phone, ip)));
-					flag = false;
+					passed = false;
 				}
 				// Msg2: phone number {0} uses the IP address {1} of phone number {2}.
 				else if (addresses.ContainsKey(ip))
 				{
 					outputPad.Message(new ErrorMessage(string.Format(rm.GetString("Msg2"), phone, ip, addresses[ip])));
-					flag = false;
+					passed = false;
 				}
 				else
 					addresses[ip] = phone;
@@ -60,10 +60,10 @@ namespace Vallera.DalmeRio.Compiler
 				if (screen == null || screen.ScreenType != ScreenTypes.Dialog)
 				{
 					outputPad.Message(new ErrorMessage(string.Format(rm.GetString("Msg0"), manager.GetShowPage())));
-					flag = false;
+					passed = false;
 				}
 			}
-			return flag;
+			return passed;
 		}
 	}
 }

@@ -131,28 +131,28 @@ namespace Vallera.DalmeRio.Project.F7000
 		/// <returns></returns>
 		public override bool DataChecked( IProject project, Vallera.DalmeRio.UI.IOutputPad outputPad)
 		{
-			bool flag = true;
+			bool passed = true;
 
 			// The tag checks below run even when the base check fails, so every error is reported
 			// in one pass.
-			flag = base.DataChecked( project, outputPad);
+			passed = base.DataChecked( project, outputPad);
 
 			//檢查TAG是否可用
 			if ( ScheduleUtility.AvailableTag( this.fTriggerTag, project) == false)
 			{
 				//傳送錯誤訊息
 				outputPad.Message( new Vallera.DalmeRio.ErrorMsg( "ERMSG_AVAILABLE_TAG", this.Name));
-				flag = false;
+				passed = false;
 			}
 			//檢查TAG型態和長度是否有效
 			if(TagTypeCheck(project)==false || TagLengthCheck(project)==false)
 			{
 				//傳送錯誤訊息
 				outputPad.Message( new Vallera.DalmeRio.ErrorMsg( "ERMSG_TOO_LONG_TAG", this.Name));
-				flag = false;
+				passed = false;
 			}
 
-			return flag;
+			return passed;
 		}
 
 		public bool TagLengthCheck(IProject project)
