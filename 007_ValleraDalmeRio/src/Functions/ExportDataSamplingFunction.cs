@@ -62,9 +62,9 @@ namespace Vallera.DalmeRio.Functions
         {
             // The cast throws if obj is a different FunctionBase type, so callers must pass an
             // ExportDataSamplingFunction.
-            ExportDataSamplingFunction tmp = (ExportDataSamplingFunction)obj;
-            tmp.FileName = this.FileName;
-            tmp.SamplingID = this.SamplingID;
+            ExportDataSamplingFunction target = (ExportDataSamplingFunction)obj;
+            target.FileName = this.FileName;
+            target.SamplingID = this.SamplingID;
             base.AssignTo(obj);
         }
 

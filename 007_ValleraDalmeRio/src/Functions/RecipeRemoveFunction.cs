@@ -33,8 +33,8 @@ namespace Vallera.DalmeRio.Functions
 
 		protected override void AssignTo(Vallera.DalmeRio.Functions.FunctionBase obj)
 		{
-			RecipeRemoveFunction obj2 = (RecipeRemoveFunction)obj;
-			PropRecipeDataSource.AssignTo (obj2.PropRecipeDataSource );
+			RecipeRemoveFunction target = (RecipeRemoveFunction)obj;
+			PropRecipeDataSource.AssignTo (target.PropRecipeDataSource );
 		    base.AssignTo (obj);
 		}
 

@@ -152,16 +152,16 @@ namespace Vallera.DalmeRio.Functions
 
 			ResourceManager resx=new ResourceManager(FullClassName+languagesetting ,this.GetType().Assembly);
 			
-			Vallera.DalmeRio.Project.F7000.Variable tmp=varManager.GetVariable(PropWriteTag.ID);
+			Vallera.DalmeRio.Project.F7000.Variable writeVariable=varManager.GetVariable(PropWriteTag.ID);
 			
 			// A tag that is unset or unknown to the variable manager fails the check, as does a
 			// String-typed tag; any other type passes.
-			if(tmp==null){
+			if(writeVariable==null){
 				string str="["+this.Caption+"]"+resx.GetString("Msg0");//is Empty
 				outputMessage.Add(str);
 				ret=false;
-			}else if(tmp.Type==(int)DataTypes.String){
-				string str="["+this.Caption+"]"+string.Format(resx.GetString("Msg1"),((DataTypes)tmp.Type).ToString());
+			}else if(writeVariable.Type==(int)DataTypes.String){
+				string str="["+this.Caption+"]"+string.Format(resx.GetString("Msg1"),((DataTypes)writeVariable.Type).ToString());
 				outputMessage.Add(str);
 				ret=false;
 			}
