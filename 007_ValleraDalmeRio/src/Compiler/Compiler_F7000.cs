@@ -543,10 +543,10 @@ namespace Vallera.DalmeRio.Compiler
 				{
 					// CreateNew throws if the file already exists. That relies on the folder
 					// having just been recreated empty.
-					FileStream stream1 = new FileStream(cur_dir_path + "\\Output\\Project\\" + item.FileName, FileMode.CreateNew, FileAccess.Write);
+					FileStream fileStream = new FileStream(cur_dir_path + "\\Output\\Project\\" + item.FileName, FileMode.CreateNew, FileAccess.Write);
 					item.stream.Position = 0;
-					item.stream.WriteTo(stream1);
-					stream1.Close();
+					item.stream.WriteTo(fileStream);
+					fileStream.Close();
 					item.stream.Close();
 				}
 			}
@@ -558,10 +558,10 @@ namespace Vallera.DalmeRio.Compiler
 			{
 				if (item.stream != null)
 				{
-					FileStream stream1 = new FileStream(cur_dir_path + "\\Output\\Font\\" + item.FileName, FileMode.CreateNew, FileAccess.Write);
+					FileStream fileStream = new FileStream(cur_dir_path + "\\Output\\Font\\" + item.FileName, FileMode.CreateNew, FileAccess.Write);
 					item.stream.Position = 0;
-					item.stream.WriteTo(stream1);
-					stream1.Close();
+					item.stream.WriteTo(fileStream);
+					fileStream.Close();
 					item.stream.Close();
 				}
 
@@ -605,10 +605,10 @@ namespace Vallera.DalmeRio.Compiler
 				if (item.stream != null)
 				{
 					// Create overwrites here, unlike the data files above.
-					FileStream stream1 = new FileStream(cur_dir_path + "\\Output\\Project\\" + item.FileName, FileMode.Create, FileAccess.Write);
+					FileStream fileStream = new FileStream(cur_dir_path + "\\Output\\Project\\" + item.FileName, FileMode.Create, FileAccess.Write);
 					item.stream.Position = 0;
-					item.stream.WriteTo(stream1);
-					stream1.Close( );
+					item.stream.WriteTo(fileStream);
+					fileStream.Close( );
 					item.stream.Close( );
 				}
 			}

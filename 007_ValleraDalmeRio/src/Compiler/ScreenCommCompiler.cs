@@ -136,9 +136,9 @@ namespace Vallera.DalmeRio.Compiler {
 					// TaskIndexList holds space-separated indices; empty pieces from repeated
 					// spaces are skipped, e.g. "3  5" gives 3 and 5.
 					string[] indexs = ((string)rows[0]["TaskIndexList"]).Split(' ');
-					foreach (string str2 in indexs) {
-						if (str2 != "") {
-							int index = Convert.ToInt32(str2);
+					foreach (string indexText in indexs) {
+						if (indexText != "") {
+							int index = Convert.ToInt32(indexText);
 							if (!commTasks.Contains(index)) {
 								commTasks.Add(index);
 							}
@@ -170,9 +170,9 @@ namespace Vallera.DalmeRio.Compiler {
 						DataRow[] rows = varTable.Select("Guid='" + guid.ToString() + "'");
 						if (rows.Length != 0) {
 							string[] indexs = ((string)rows[0]["TaskIndexList"]).Split(' ');
-							foreach (string str2 in indexs) {
-								if (str2 != "") {
-									int index = Convert.ToInt32(str2);
+							foreach (string indexText in indexs) {
+								if (indexText != "") {
+									int index = Convert.ToInt32(indexText);
 									// screenGuids holds task indices, not Guids, each listed once
 									// per screen.
 									if (!screenGuids.Contains(index)) {

@@ -163,11 +163,11 @@ namespace Vallera.DalmeRio.Compiler
 				// Old-format files carry the language list inside Setting.dat. Newer ones leave
 				// LangTable to LanguageUncompiler.
 				_ds.LangTable.Rows.Clear();
-				for (int index1 = 0; index1 < tms; index1++)
+				for (int langIndex = 0; langIndex < tms; langIndex++)
 				{
 					UncompilerDataset.LangTableRow m_LangTableRow = _ds.LangTable.NewLangTableRow();
 					int LangCode = 0;
-					m_LangTableRow.LangIndex = index1;
+					m_LangTableRow.LangIndex = langIndex;
 					LangCode = reader.ReadInt32();
 					// Old files use small language codes 1 to 3. These are translated to Windows
 					// locale IDs, and any other value is kept unchanged.
@@ -266,7 +266,7 @@ namespace Vallera.DalmeRio.Compiler
 			// Size word, read only to advance the stream.
 			int size = m_Reader.ReadInt32();
 			int itemCount = m_Reader.ReadInt32();
-			for (int index1 = 0; index1 < itemCount; index1++)
+			for (int i = 0; i < itemCount; i++)
 			{
 				item = new FileItem();
 				item.Name = StringProcess.ReadString(m_Reader);
@@ -277,7 +277,7 @@ namespace Vallera.DalmeRio.Compiler
 			}
 			// After the root files comes a count of top-level folders, each encoded recursively.
 			itemCount = m_Reader.ReadInt32();
-			for (int index1 = 0; index1 < itemCount; index1++)
+			for (int i = 0; i < itemCount; i++)
 			{
 				project.Folders.Root.Folders.Add(UncompilerFolderItem(project, m_Reader));
 			}
@@ -296,7 +296,7 @@ namespace Vallera.DalmeRio.Compiler
 			FolderItem folderItem = new FolderItem();
 			folderItem.Name = StringProcess.ReadString(reader);
 			itemCount = reader.ReadInt32();
-			for (int index1 = 0; index1 < itemCount; index1++)
+			for (int i = 0; i < itemCount; i++)
 			{
 				FileItem item = new FileItem();
 				item.Name = StringProcess.ReadString(reader);
@@ -304,7 +304,7 @@ namespace Vallera.DalmeRio.Compiler
 				folderItem.Files.Add(item);
 			}
 			itemCount = reader.ReadInt32();
-			for (int index1 = 0; index1 < itemCount; index1++)
+			for (int i = 0; i < itemCount; i++)
 			{
 				folderItem.Folders.Add(UncompilerFolderItem(project, reader));
 			}
@@ -553,7 +553,7 @@ namespace Vallera.DalmeRio.Compiler
 			BinaryReader reader = new BinaryReader(stream);
 			reader.ReadInt32(); //Size
 			int itemCount = reader.ReadInt32();
-			for (int index1 = 0; index1 < itemCount; index1++)
+			for (int i = 0; i < itemCount; i++)
 			{
 				DataRow row = pictureTable.NewRow();
 				row["ID"] = reader.ReadInt32();
