@@ -48,8 +48,8 @@ namespace Vallera.DalmeRio.Property
 			this.BackTransparent = reader.ReadBoolean();
 			// The stored count may differ from ten. Extra strings are still read to keep the
 			// stream in step but are dropped, and missing ones keep their previous values.
-			int num = reader.ReadInt32();
-			for (int i = 0; i < num; i++)
+			int count = reader.ReadInt32();
+			for (int i = 0; i < count; i++)
 			{
 				string s = reader.ReadString();
 				if (i < Text.Length)

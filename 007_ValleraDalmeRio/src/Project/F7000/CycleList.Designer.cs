@@ -300,7 +300,7 @@ namespace Vallera.DalmeRio.Project.F7000
         }
         public void LoadFromStream(System.IO.BinaryReader reader)
         {
-            Int32 num = reader.ReadInt32();
+            Int32 version = reader.ReadInt32();
             this.Time = reader.ReadInt32();
             this.IsJumpPage = reader.ReadBoolean();
             this.JumpPage = reader.ReadInt32();

@@ -67,7 +67,7 @@ namespace Vallera.DalmeRio.Project.F7000
                 // body with its trailing "_".
                 string[] sourceString = OriginString.Split('_');
                 string body = null; 
-                string num = sourceString[sourceString.Length - 1];
+                string tail = sourceString[sourceString.Length - 1];
                 int count = 0;
                 foreach (string s in sourceString)
                 {
@@ -78,9 +78,9 @@ namespace Vallera.DalmeRio.Project.F7000
                     body = body  + s + "_"; count++;
                 }
                 // A non-numeric tail is kept as part of the base, so "A_b" yields "A_b_0".
-                if (!IsNumber(num)) 
+                if (!IsNumber(tail)) 
                 { 
-                    newString = GetOriginText(body + num + "_"); 
+                    newString = GetOriginText(body + tail + "_"); 
 
                 }
                 else

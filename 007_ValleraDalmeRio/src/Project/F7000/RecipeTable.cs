@@ -191,10 +191,10 @@ namespace Vallera.DalmeRio.Project.F7000
 
 		public void Paste_Column()
 		{
-			System.Windows.Forms.IDataObject obj = System.Windows.Forms.Clipboard.GetDataObject();
-			if (obj == null) return;
-			if (!obj.GetDataPresent(typeof(RecipeStorage))) return;
-			RecipeStorage rs = (RecipeStorage)obj.GetData(typeof(RecipeStorage));
+			System.Windows.Forms.IDataObject dataObject = System.Windows.Forms.Clipboard.GetDataObject();
+			if (dataObject == null) return;
+			if (!dataObject.GetDataPresent(typeof(RecipeStorage))) return;
+			RecipeStorage rs = (RecipeStorage)dataObject.GetData(typeof(RecipeStorage));
 			// Type 0 marks copied columns and type 1 copied records; any other content is ignored.
 			if (rs.Type != 0) return;
 			DataColumn[] newcolumns = new DataColumn[rs.Count];
@@ -293,10 +293,10 @@ namespace Vallera.DalmeRio.Project.F7000
 
 		public void Paste_Record()
 		{
-			System.Windows.Forms.IDataObject obj = System.Windows.Forms.Clipboard.GetDataObject();
-			if (obj == null) return;
-			if (!obj.GetDataPresent(typeof(RecipeStorage))) return;
-			RecipeStorage rs = (RecipeStorage)obj.GetData(typeof(RecipeStorage));
+			System.Windows.Forms.IDataObject dataObject = System.Windows.Forms.Clipboard.GetDataObject();
+			if (dataObject == null) return;
+			if (!dataObject.GetDataPresent(typeof(RecipeStorage))) return;
+			RecipeStorage rs = (RecipeStorage)dataObject.GetData(typeof(RecipeStorage));
 			if (rs.Type != 1) return;
 			DataRow[] rows = new DataRow[rs.Count];
 			RecipeRow[] rws = null;

@@ -278,7 +278,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			bw.Write("ConnectionTable");
 			// Remembers where the length field sits so it can be patched once the body size is
 			// known.
-			long position_1 = bw.Seek(0,SeekOrigin.Current);
+			long startPosition = bw.Seek(0,SeekOrigin.Current);
 			// Placeholder for the block length; LoadFromStream uses it to jump past the block
 			// whatever version it reads.
 			bw.Write(0);//先寫入0 再寫入長度
@@ -306,7 +306,7 @@ namespace Vallera.DalmeRio.Project.F7000
 			}
 			// Length counts from after the 4-byte length field to the end; the seeks go back to
 			// patch it and return to the end of the block.
-			int datalength = (int)(bw.Seek(0,SeekOrigin.Current) - position_1 - 4);
+			int datalength = (int)(bw.Seek(0,SeekOrigin.Current) - startPosition - 4);
 			bw.Seek(-(datalength+4),SeekOrigin.Current);
 			bw.Write(datalength);
 			bw.Seek(datalength,SeekOrigin.Current);
