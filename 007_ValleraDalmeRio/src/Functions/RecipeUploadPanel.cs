@@ -306,7 +306,7 @@ namespace Vallera.DalmeRio.Functions
 			// Index 0 is a constant and index 1 is a variable. The stored type must be 0 or 1
 			// because the combo holds only two items.
 			cbRecipeType.SelectedIndex = data.PropRecipeDataSource.TableType;
-			cbRecordType.SelectedIndex = (int)data.PropRecipeDataSource.RecordType;
+			cbRecordType.SelectedIndex = data.PropRecipeDataSource.RecordType;
 
 			varRecipeVar.ChoiceVarId = data.PropRecipeDataSource.TableVarID;
 			varRecordVar.ChoiceVarId = data.PropRecipeDataSource.RecordVarID;

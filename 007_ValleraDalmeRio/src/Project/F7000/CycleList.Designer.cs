@@ -293,7 +293,7 @@ namespace Vallera.DalmeRio.Project.F7000
         }
         public void SaveToStream(System.IO.BinaryWriter writer)
         {
-            writer.Write((Int32)2000);
+            writer.Write(2000);
             writer.Write(this.Time);
             writer.Write(this.IsJumpPage);
             writer.Write(this.JumpPage);
