@@ -40,8 +40,7 @@ namespace Vallera.DalmeRio.Functions
 		public override FunctionBase Clone()
 		{
 			// No state is copied because this class holds none.
-			EmptyFunction o = new EmptyFunction();
-			return o;
+			return new EmptyFunction();
 		}
 		
 		#region 編譯

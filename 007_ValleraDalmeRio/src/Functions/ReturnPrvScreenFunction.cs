@@ -81,8 +81,7 @@ namespace Vallera.DalmeRio.Functions
         /// </summary>
         public override bool DataChecked(IProject project, ArrayList outputMessage)
         {
-            bool bRet = true;
-            return bRet;
+            return true;
         }
 
         

@@ -113,8 +113,7 @@ namespace Vallera.DalmeRio.Project.F7000
         /// </summary>
         public MQConnection Clone()
         {
-            MQConnection c = (MQConnection)this.MemberwiseClone();
-            return c;
+            return (MQConnection)this.MemberwiseClone();
         }
 
         public override string ToString()
