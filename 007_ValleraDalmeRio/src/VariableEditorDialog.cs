@@ -813,8 +813,7 @@ namespace Vallera.DalmeRio
 
 			if(!IsRightString(NameTE.Text))
 			{
-				string temp = string.Format(_rm.GetString("ErrorMsg4") ,'\"');
-				XtraMessageBox.Show(this.FindForm(), temp, _rm.GetString("ErrorMsg3") ,MessageBoxButtons.OK ,MessageBoxIcon.Warning);
+				XtraMessageBox.Show(this.FindForm(), string.Format(_rm.GetString("ErrorMsg4") ,'\"'), _rm.GetString("ErrorMsg3") ,MessageBoxButtons.OK ,MessageBoxIcon.Warning);
 				NameTE.Focus();
 				NameTE.SelectAll();
 				return;
@@ -823,8 +822,7 @@ namespace Vallera.DalmeRio
 			//判斷有效變數名稱
 			if( _vm.NameExist(NameTE.Text , exIndex) )
 			{
-				string temp = string.Format(_rm.GetString("ErrorMsg2"));
-				XtraMessageBox.Show(this.FindForm(), temp, _rm.GetString("ErrorMsg3") ,MessageBoxButtons.OK ,MessageBoxIcon.Warning);
+				XtraMessageBox.Show(this.FindForm(), string.Format(_rm.GetString("ErrorMsg2")), _rm.GetString("ErrorMsg3") ,MessageBoxButtons.OK ,MessageBoxIcon.Warning);
 				NameTE.Focus();
 				NameTE.SelectAll();
 				return;
