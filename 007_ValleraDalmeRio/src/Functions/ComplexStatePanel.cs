@@ -434,10 +434,10 @@ namespace Vallera.DalmeRio.Functions
 
 			// The order selection is kept across the item text replacement, so the chosen order
 			// stays shown.
-			int temp = comboBox2.SelectedIndex;
+			int oldIndex = comboBox2.SelectedIndex;
 			comboBox2.Properties.Items[0] = resourceManager.GetString("Before");
 			comboBox2.Properties.Items[1] = resourceManager.GetString("Next");
-			comboBox2.SelectedIndex = temp;
+			comboBox2.SelectedIndex = oldIndex;
 		}
 	}
 }

@@ -277,9 +277,9 @@ namespace Vallera.DalmeRio.Functions
 
 		public void RedrawAllContent()
 		{
-			string a = "Vallera.DalmeRio.Project.Functions.RecipeNextRec.";
-			string b = Vallera.DalmeRio.Service.ServiceManager.WorkbenchService.UiLanguage;
-			ResourceManager rm = new ResourceManager(a + b, GetType().Assembly);
+			string resBase = "Vallera.DalmeRio.Project.Functions.RecipeNextRec.";
+			string language = Vallera.DalmeRio.Service.ServiceManager.WorkbenchService.UiLanguage;
+			ResourceManager rm = new ResourceManager(resBase + language, GetType().Assembly);
 
 			lbRecipe.Text = rm.GetString("Recipe");
 			lbRecord.Text = rm.GetString("Record");
