@@ -428,22 +428,22 @@ namespace Vallera.DalmeRio.Project
             }
             else if (_version >= 1005)
             {
-                int v1 = br.ReadInt32();
-                int v2 = br.ReadInt32();
-                int v3 = br.ReadInt32();
+                int major = br.ReadInt32();
+                int minor = br.ReadInt32();
+                int build = br.ReadInt32();
                 // Only major and minor are compared, so a newer patch level still opens. For
                 // example, a file from 1.3.0 against a 1.2.9 application gives 10300 > 10200 and
                 // is rejected, while 1.2.9 against 1.2.0 is accepted.
-                long v_old = v1 * 10000 + v2 * 100;
+                long v_old = major * 10000 + minor * 100;
                 long v_new = version1 * 10000 + version2 * 100;
                 if (v_old > v_new)
                 {
-                    string msg = string.Format("the version of project is new one, please use {0}.{1}.{2} version or more advanced one to open.", v1, v2, v3);
+                    string msg = string.Format("the version of project is new one, please use {0}.{1}.{2} version or more advanced one to open.", major, minor, build);
                     throw new System.Exception(msg);
                 }
                 else
                 {
-                    base.SourceVersion = v_old + v3;
+                    base.SourceVersion = v_old + build;
                 }
             }
 

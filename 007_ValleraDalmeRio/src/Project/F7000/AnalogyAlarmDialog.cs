@@ -638,16 +638,16 @@ namespace Vallera.DalmeRio.Project.F7000
             this.checkedListBoxControl1.Items.Clear();
 
             // The string is written most significant bit first, so the last character is bit 0.
-            string temp = Convert.ToString(Value, 2);
+            string bits = Convert.ToString(Value, 2);
             string name = this._rm.GetString("Group");
             // The index starts one before the last character to skip bit 0. It then walks left one
             // bit per group until no bits remain.
-            int addvalue = temp.Length-2;
+            int addvalue = bits.Length-2;
             for (int i=1; i<=AnalogyAlarmDialog.FilterCount;i++)
             {
                 if (addvalue >= 0)
                 {
-                    if (temp[addvalue] == '0')
+                    if (bits[addvalue] == '0')
                     {
                         this.checkedListBoxControl1.Items.Add(name + i.ToString(), false);
                     }

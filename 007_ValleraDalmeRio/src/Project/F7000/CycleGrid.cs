@@ -101,29 +101,29 @@ namespace Vallera.DalmeRio.Project.F7000
         {
             DataTable FindTable = ((DataSet)gridControl1.DataSource).Tables["CycleTable"];
             int MaxCount = 0;
-            int temp = 1;
-            string std;
-            string sdf;
+            int suffixNumber = 1;
+            string rowName;
+            string namePart;
 
             for (int i = 0; i < FindTable.Rows.Count; i++)
             {
                 // Assumes every row has a non-null string name; a DBNull name would throw on this
                 // cast.
-                std = (string)FindTable.Rows[i][Name_gc.Name];
+                rowName = (string)FindTable.Rows[i][Name_gc.Name];
                 // Only names longer than the prefix count, so a bare "CycleTime_" is ignored
                 // rather than read as zero.
-                if (std.Length > def_name.Length)// 目前數量大於指定長度
+                if (rowName.Length > def_name.Length)// 目前數量大於指定長度
                 {
-                    sdf = std.Substring(0, def_name.Length);
-                    if (sdf == def_name)
+                    namePart = rowName.Substring(0, def_name.Length);
+                    if (namePart == def_name)
                     {
-                        sdf = std.Substring(def_name.Length, std.Length - def_name.Length);
+                        namePart = rowName.Substring(def_name.Length, rowName.Length - def_name.Length);
                         // A suffix that is not a number, such as "CycleTime_A", yields 0 and so
                         // never raises the maximum.
-                        temp = StringToInt(sdf);
-                        if (temp > MaxCount)
+                        suffixNumber = StringToInt(namePart);
+                        if (suffixNumber > MaxCount)
                         {
-                            MaxCount = temp;
+                            MaxCount = suffixNumber;
                         }
                     }
                 }

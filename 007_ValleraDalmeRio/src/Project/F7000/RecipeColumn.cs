@@ -128,13 +128,13 @@ namespace Vallera.DalmeRio.Project.F7000
         public void LoadFromStream(PersistentReader reader, PersistentArgs args)
         {
 
-            int temp;
+            int captionCount;
             int ver = reader.ReadInt32();
             this._id = reader.ReadGuid();
             
             this.Name = reader.ReadString();
-            temp = reader.ReadInt32();
-			for(int i=0;i<temp;i++)
+            captionCount = reader.ReadInt32();
+			for(int i=0;i<captionCount;i++)
 			{
 				this._caption[i] = reader.ReadString();
 			}

@@ -318,8 +318,8 @@ namespace Vallera.DalmeRio.Project.F7000
 		public override void LoadFromStream(Stream s)
 		{
 			BinaryReader br = new BinaryReader(s,Encoding.Unicode);
-			string temp = br.ReadString();
-			if(temp != "ConnectionTable")
+			string marker = br.ReadString();
+			if(marker != "ConnectionTable")
 				throw new System.Exception("連線表資料 字串識別碼不符!");
 			int dataLength = br.ReadInt32();//資料長度
 			// Taken right after the length field, matching how the length was measured when saved.
