@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio.Property{
 		/// Reads version int, font, then alignment as int, the order SaveToStream writes them.
 		/// </summary>
 		public void LoadFromStream(PersistentReader reader, PersistentArgs args) {
-			int v=reader.ReadInt32();
+			int version=reader.ReadInt32();
 			this.Font=reader.ReadFont();
 			this.Align=(ContentAlignment)reader.ReadInt32();
 		}

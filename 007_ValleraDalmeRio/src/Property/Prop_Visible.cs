@@ -17,7 +17,7 @@ namespace Vallera.DalmeRio.Property{
         }
         #region IPersistentObject 成員
         public void LoadFromStream(PersistentReader reader, PersistentArgs args) {
-            int v = reader.ReadInt32();
+            int version = reader.ReadInt32();
             this.IsUse = reader.ReadBoolean();
             this.MinValue = reader.ReadDecimal();
             this.MaxValue = reader.ReadDecimal();
