@@ -445,35 +445,35 @@ namespace Vallera.DalmeRio.Project.F7000
 		{
 			SamplingStructure s1 = (SamplingStructure)x;
 			SamplingStructure s2 = (SamplingStructure)y;
-			string tempCount = s1.Name;
-			string tempCount2 = s2.Name;
+			string xSuffix = s1.Name;
+			string ySuffix = s2.Name;
 
 			//尋找尾端最後的不是數字的結尾
-			for (int i = tempCount.Length - 1; i >= 0; i--)
+			for (int i = xSuffix.Length - 1; i >= 0; i--)
 			{
 				// Cuts the name down to its trailing digits. "Sample12" becomes "12".
-				if (!Char.IsNumber(tempCount[i]))
+				if (!Char.IsNumber(xSuffix[i]))
 				{
-					tempCount = tempCount.Remove(0, i + 1);
+					xSuffix = xSuffix.Remove(0, i + 1);
 					break;
 				}
 			}
 			//尋找尾端最後的不是數字的結尾
-			for (int i = tempCount2.Length - 1; i >= 0; i--)
+			for (int i = ySuffix.Length - 1; i >= 0; i--)
 			{
-				if (!Char.IsNumber(tempCount2[i]))
+				if (!Char.IsNumber(ySuffix[i]))
 				{
-					tempCount2 = tempCount2.Remove(0, i + 1);
+					ySuffix = ySuffix.Remove(0, i + 1);
 					break;
 				}
 			}
 			// Names without trailing digits count as equal to everything.
-			if (tempCount == "" || tempCount2 == "")
+			if (xSuffix == "" || ySuffix == "")
 			{
 				return 0;
 			}
 			// This is a string comparison, not a numeric one, so "9" sorts after "12".
-			return tempCount.CompareTo(tempCount2);
+			return xSuffix.CompareTo(ySuffix);
 
 		}
 
