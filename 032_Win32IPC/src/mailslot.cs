@@ -157,10 +157,10 @@ namespace Win32.IPC
 			int retVal;
 			int defaultCount = 0;
 
-			int defaultTimeOut = 65535;
-			int defaultNextSize = 256;
+			int maxMessageSize = 65535;
+			int readTimeout = 256;
 			// Only the next-message size is kept; the other out values are discarded.
-			retVal = Kernel.GetMailslotInfo(fhSlot,ref defaultTimeOut,ref msg_size,ref defaultCount,ref defaultNextSize); 
+			retVal = Kernel.GetMailslotInfo(fhSlot,ref maxMessageSize,ref msg_size,ref defaultCount,ref readTimeout); 
 			if(retVal == 0) {
 				return false;
 			}
@@ -179,9 +179,9 @@ namespace Win32.IPC
 			int retVal;
 			int msgsize = 0;
 
-			int defaultTimeOut = 65535;
-			int defaultNextSize = 256;
-			retVal = Kernel.GetMailslotInfo(fhSlot,ref defaultTimeOut,ref msgsize,ref msg_num,ref defaultNextSize); 
+			int maxMessageSize = 65535;
+			int readTimeout = 256;
+			retVal = Kernel.GetMailslotInfo(fhSlot,ref maxMessageSize,ref msgsize,ref msg_num,ref readTimeout); 
 			if(retVal == 0) {
 				return false;
 			}
@@ -205,11 +205,11 @@ namespace Win32.IPC
 			msgnum = iSize;
 			msgsize = iSize;
 
-			int defaultTimeOut = 65535;
-			int defaultNextSize = 256;
+			int maxMessageSize = 65535;
+			int readTimeout = 256;
 
 			// Asks for the size of the next message before reading, so the buffer fits it exactly.
-			retVal = Kernel.GetMailslotInfo(fhSlot,ref defaultTimeOut,ref msgsize,ref msgnum,ref defaultNextSize); 
+			retVal = Kernel.GetMailslotInfo(fhSlot,ref maxMessageSize,ref msgsize,ref msgnum,ref readTimeout); 
 			if(retVal == 0) {
 				return false;
 			}
