@@ -13,9 +13,9 @@ namespace Win32.IPC
 		/// Full mailslot path of the last slot made or opened; MakeSlot and Write both overwrite
 		/// it.
 		/// </summary>
-		private string fPatch;
-		private string fPatchHeadA = "\\\\";
-		private string fPatchHeadB = "\\mailslot\\";
+		private string fPath;
+		private string fPathHeadA = "\\\\";
+		private string fPathHeadB = "\\mailslot\\";
 		/// <summary>
 		/// Handle shared by the receiving slot and the sending client; -1 means no handle is open,
 		/// and every method tests against that value.
@@ -93,10 +93,10 @@ namespace Win32.IPC
 				return false;
 			}
 			// Slot names are always local, for example "foo" becomes "\\.\mailslot\foo".
-			fPatch = fPatchHeadA + "." + fPatchHeadB + slotname;
+			fPath = fPathHeadA + "." + fPathHeadB + slotname;
 			// Message size 0 means no size limit, and read timeout -1 means a read waits until a
 			// message arrives.
-			fhSlot = (System.IntPtr)CreateMailslot(fPatch,0,-1,System.IntPtr.Zero);
+			fhSlot = (System.IntPtr)CreateMailslot(fPath,0,-1,System.IntPtr.Zero);
 			
 			if(fhSlot == (System.IntPtr)(-1)) {
 				return false;
@@ -120,8 +120,8 @@ namespace Win32.IPC
 
 			bool retVal;
 			int iSize = 0;
-			fPatch = fPatchHeadA + "." + fPatchHeadB + slotname;
-			fhSlot = (System.IntPtr)CreateFile(fPatch,
+			fPath = fPathHeadA + "." + fPathHeadB + slotname;
+			fhSlot = (System.IntPtr)CreateFile(fPath,
 				1073741824,	// GENERIC_WRITE
 				1,	// FILE_SHARE_READ
 				System.IntPtr.Zero,	// security
@@ -193,9 +193,9 @@ namespace Win32.IPC
 		/// <summary>
 		/// read the next message from the mailslot
 		/// </summary>
-		/// <param name="b">message bytes, empty if no message is waiting</param>
+		/// <param name="msg">message bytes, empty if no message is waiting</param>
 		/// <returns>false failed</returns>
-		protected bool Read(ref byte[] b)
+		protected bool Read(ref byte[] msg)
 		{
 			int retVal;
 			bool readOk;
@@ -217,14 +217,14 @@ namespace Win32.IPC
 			if(msgsize == -1) {
 				// An empty array, not null, marks "no message", and the call still counts as
 				// success.
-				b = new byte[0];
+				msg = new byte[0];
 				return true;
 			}
 
-			b = new byte[msgsize];
+			msg = new byte[msgsize];
 			// The buffer is sized to the reported next message, so one ReadFile takes the whole
 			// message.
-			readOk = ReadFile(fhSlot,b,msgsize,ref realsize,(System.IntPtr)0);
+			readOk = ReadFile(fhSlot,msg,msgsize,ref realsize,(System.IntPtr)0);
 			if(!readOk) {
 				return false;
 			}
