@@ -39,7 +39,7 @@ namespace Vallera.FontLib
 		{
 			byte[] bytes = ReadBytes(4);
 
-			return (int) ((bytes[0] << 24) | (bytes[1] << 16) | (bytes[2] << 8) | (bytes[3]));
+			return (bytes[0] << 24) | (bytes[1] << 16) | (bytes[2] << 8) | (bytes[3]);
 		}
 	}
 }

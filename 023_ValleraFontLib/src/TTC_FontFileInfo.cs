@@ -57,7 +57,7 @@ namespace Vallera.FontLib
 			{
 				// Each offset in the collection header is absolute, pointing at that member font's
 				// offset table.
-				fs.Seek((long)Header.FontOffsetTable[i], System.IO.SeekOrigin.Begin);
+				fs.Seek(Header.FontOffsetTable[i], System.IO.SeekOrigin.Begin);
 
 				TTC_FontInfo info = new TTC_FontInfo();
 				// All member fonts share one stream, and each parse seeks to absolute table
