@@ -109,8 +109,7 @@ namespace Vallera.FontLib
 						// Ë®≠‰?ömHashtable
 						foreach( TTF_FontInfo tinfo in info.Fonts )
 						{
-							string[] names = tinfo.FontNames;
-							foreach( string fontName in names )
+							foreach( string fontName in tinfo.FontNames )
 							{
 								if( _fontNameTable.ContainsKey(fontName) == false)
 								{
