@@ -28,8 +28,8 @@ namespace ProjectConvert
 
         private F7Project fProject;
         private bool success = false;
-        private string bta;
-        private string btb;
+        private string startText;
+        private string finishText;
 
         public FormMain()
         {
@@ -73,7 +73,7 @@ namespace ProjectConvert
             // Subscribed after the initial paths are set, so those assignments do not echo back
             // into ProgramMain.
             welCome1.SrcPathChanged += new Screen.WelComeChangedEventHandler(this.SrcPathUpdate);
-            welCome1.DestPathChanged += new Screen.WelComeChangedEventHandler(this.DescPathUpdate);
+            welCome1.DestPathChanged += new Screen.WelComeChangedEventHandler(this.DestPathUpdate);
             
             fProject = new F7Project();
             // 設置語言
@@ -90,7 +90,7 @@ namespace ProjectConvert
                 // Removing with a new delegate instance works because delegate equality compares
                 // target and method.
                 this.welCome1.SrcPathChanged -= new Screen.WelComeChangedEventHandler(this.SrcPathUpdate);
-                this.welCome1.DestPathChanged -= new Screen.WelComeChangedEventHandler(this.DescPathUpdate);
+                this.welCome1.DestPathChanged -= new Screen.WelComeChangedEventHandler(this.DestPathUpdate);
                 if (components != null)
                 {
                     components.Dispose();
@@ -180,7 +180,7 @@ namespace ProjectConvert
             ProgramMain.cmd_src = text;
         }
 
-        private void DescPathUpdate(object sender, string text)
+        private void DestPathUpdate(object sender, string text)
         {
             ProgramMain.cmd_dest = text;
         }
@@ -205,8 +205,8 @@ namespace ProjectConvert
                 welCome1.Step++;
             }
 
-            if (welCome1.Step == 0) simpleButton1.Text = bta;
-            if (welCome1.Step == 1) simpleButton1.Text = btb;
+            if (welCome1.Step == 0) simpleButton1.Text = startText;
+            if (welCome1.Step == 1) simpleButton1.Text = finishText;
         }
 
         private void simpleButton2_Click(object sender, System.EventArgs e)
@@ -216,7 +216,7 @@ namespace ProjectConvert
                 welCome1.Step--;
             }
 
-            if (welCome1.Step == 0) simpleButton1.Text = bta;
+            if (welCome1.Step == 0) simpleButton1.Text = startText;
 
             if (welCome1.Step == 0) simpleButton2.Visible = false;
         }
@@ -247,9 +247,9 @@ namespace ProjectConvert
             ResourceManager rm = new ResourceManager(path, this.GetType().Assembly);
             
             Text = rm.GetString("Title");
-            bta = rm.GetString("Start");
-            btb = rm.GetString("Finish");
-            simpleButton1.Text = bta;
+            startText = rm.GetString("Start");
+            finishText = rm.GetString("Finish");
+            simpleButton1.Text = startText;
             simpleButton2.Text = rm.GetString("Back");
             simpleButton3.Text = rm.GetString("Cancel");
             
