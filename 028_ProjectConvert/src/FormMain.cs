@@ -260,20 +260,17 @@ namespace ProjectConvert
         {
             // Message formats: "1,<destination path>" for success, "0" for cancel, "2" for
             // failure.
-            string msg = string.Format("1,{0}", ProgramMain.cmd_dest);
-            ProgramMain.SendMailToSlot(msg);
+            ProgramMain.SendMailToSlot(string.Format("1,{0}", ProgramMain.cmd_dest));
         }
 
         private void SendCancel()
         {
-            string msg = "0";
-            ProgramMain.SendMailToSlot(msg);
+            ProgramMain.SendMailToSlot("0");
         }
 
         private void SendFail()
         {
-            string msg = "2";
-            ProgramMain.SendMailToSlot(msg);
+            ProgramMain.SendMailToSlot("2");
         }
     }
 }
