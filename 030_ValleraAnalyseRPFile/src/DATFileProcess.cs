@@ -160,8 +160,8 @@ namespace Vallera.AnalyseRPFile
 			int count = reader.ReadInt32();
 			for(int i=0;i<count;i++)
 			{
-				VariableStructure var = new VariableStructure();
-				var.ID = reader.ReadInt32();
+				VariableStructure variable = new VariableStructure();
+				variable.ID = reader.ReadInt32();
 				if(version < 1200)
 				{
 					reader.ReadBytes(16);	//connection
@@ -169,15 +169,15 @@ namespace Vallera.AnalyseRPFile
 				}
 				else
 				{
-					var.Index = new Guid(reader.ReadBytes(16));
+					variable.Index = new Guid(reader.ReadBytes(16));
 					reader.ReadBytes(8);
 				}
 				reader.ReadBytes(12);	//register, address, sub address
-				var.DataType = (DataTypes)reader.ReadInt32();
+				variable.DataType = (DataTypes)reader.ReadInt32();
 				reader.ReadBytes(8);	//length
 				if(version < 1200)
 				{
-					var.Index = new Guid(reader.ReadBytes(16));
+					variable.Index = new Guid(reader.ReadBytes(16));
 				}
 				if(version >= 1100)
 				{
@@ -202,7 +202,7 @@ namespace Vallera.AnalyseRPFile
 				{
 					reader.ReadInt32();
 				}
-				table[var.ID] = var;
+				table[variable.ID] = variable;
 			}
 			reader.Close();
 			stream.Close();
@@ -217,34 +217,34 @@ namespace Vallera.AnalyseRPFile
 		{
 		
 			BinaryReader reader = new BinaryReader(stream);
-			ListCollection list = new ListCollection();
+			ListCollection lists = new ListCollection();
 			reader.ReadInt32(); //file length
-			int i= reader.ReadInt32();
+			int listCount= reader.ReadInt32();
 		
-			for(int j=0;j<i;j++)
+			for(int j=0;j<listCount;j++)
 			{
-				ListStructure tmpList = new ListStructure();
+				ListStructure list = new ListStructure();
 				reader.ReadInt32();  //每一個Block讀取的大小
 				reader.ReadBytes(16); //Block ID 1
-				tmpList.Index = Guid.NewGuid();
-				tmpList.Name = StringProcess.ReaderString(reader);
+				list.Index = Guid.NewGuid();
+				list.Name = StringProcess.ReaderString(reader);
 				int k = reader.ReadInt32();
 				for(int l=0;l<k;l++)
 				{
 					StringProcess.ReaderString(reader);
 				}
 
-				tmpList.RecordFileName = StringProcess.ReaderString(reader);
+				list.RecordFileName = StringProcess.ReaderString(reader);
 				reader.ReadInt32();
 				reader.ReadInt32();
 
 				k = reader.ReadInt32();
 				for(int l=0;l<k;l++)
 				{
-					ElementStructure ee = new ElementStructure();
-					ee.Index = Guid.NewGuid();
+					ElementStructure element = new ElementStructure();
+					element.Index = Guid.NewGuid();
 
-					ee.ElementName = StringProcess.ReaderString(reader);
+					element.ElementName = StringProcess.ReaderString(reader);
 
 					int cnt,m;
 					for(cnt = reader.ReadInt32(),m = 0; m < cnt ; m++)
@@ -254,24 +254,24 @@ namespace Vallera.AnalyseRPFile
 
 					// Looks up the variable ID read from the file. An ID missing from VarTable
 					// gives null, and reading DataType then throws.
-					VariableStructure vv = (VariableStructure)VarTable[reader.ReadInt32()];
+					VariableStructure variable = (VariableStructure)VarTable[reader.ReadInt32()];
 					
-					ee.TagIndex = (int)vv.DataType;
-					ee.DotPosition = reader.ReadInt32();
+					element.TagIndex = (int)variable.DataType;
+					element.DotPosition = reader.ReadInt32();
 
-					VariableReader(reader,(DataTypes)ee.TagIndex);
+					VariableReader(reader,(DataTypes)element.TagIndex);
 					reader.ReadInt32();
 					reader.ReadInt32();
-					VariableReader(reader,(DataTypes)ee.TagIndex);
+					VariableReader(reader,(DataTypes)element.TagIndex);
 					reader.ReadInt32();
-					VariableReader(reader,(DataTypes)ee.TagIndex);
-					tmpList.Element.Add(ee);
+					VariableReader(reader,(DataTypes)element.TagIndex);
+					list.Element.Add(element);
 				}
-				list.Add(tmpList);
+				lists.Add(list);
 			}
 			reader.Close();
 			stream.Close();
-			return list;
+			return lists;
 		}
 
 		/// <summary>
@@ -281,28 +281,28 @@ namespace Vallera.AnalyseRPFile
 		public static RecordCollection LoadFromRecordFile(Stream stream,ElementCollection element,ref int Version)
 		{
 			BinaryReader reader = new BinaryReader(stream);
-			RecordCollection tmp = new RecordCollection();
+			RecordCollection records = new RecordCollection();
 			Version = reader.ReadInt32();
-			int i = reader.ReadInt32();
-			for(int j=0;j<i;j++)
+			int recordCount = reader.ReadInt32();
+			for(int j=0;j<recordCount;j++)
 			{
-				RecordStructure rs = new RecordStructure();
-				rs.Index = Guid.NewGuid();
-				rs.DataName = 
+				RecordStructure record = new RecordStructure();
+				record.Index = Guid.NewGuid();
+				record.DataName = 
 					StringProcess.ReaderString(reader);
 				
 				for(int k=0;k<element.Count;k++)
 				{
-					rs.Values.Add(
+					record.Values.Add(
 						VariableReader(
 						reader,
 						(DataTypes)element[k].TagIndex));
 				}
-				tmp.Add(rs);
+				records.Add(record);
 			}
 			reader.Close();
 			stream.Close();
-			return tmp;
+			return records;
 		}
 
 		public static void SaveToRecordFile(Stream stream,ListStructure list)
