@@ -46,13 +46,13 @@ namespace Vallera.AnalyseRPFile
 			// The header row always starts with the literal "Name", which LoadFromCSVFile requires
 			// in the first cell.
 			string s = "Name";
-			foreach(ElementStructure cee in Elements)
+			foreach(ElementStructure element in Elements)
 			{
 				if(s != "")
 				{
 					s += '\t';
 				}
-				s += GetEncodeText(cee.ElementName);
+				s += GetEncodeText(element.ElementName);
 			}
 			return s;
 		}
@@ -66,8 +66,7 @@ namespace Vallera.AnalyseRPFile
 				s += '\t';
 				// Exports values with the decimal point placed, so the file shows 12.34 rather
 				// than 1234.
-				object tttt = CheckDotPosition(o,element[i].DotPosition);
-				s += GetEncodeText(tttt.ToString());
+				s += GetEncodeText(CheckDotPosition(o,element[i].DotPosition).ToString());
 				i++;
 			}
 			return s;
@@ -82,7 +81,7 @@ namespace Vallera.AnalyseRPFile
 		/// </summary>
 		static private ArrayList GetLineList(StreamReader reader,ref char TitleChar,ref char CarveChar)
 		{
-			ArrayList als = new ArrayList();
+			ArrayList lines = new ArrayList();
 			string s = null;
 			char tmptitle = new char();
 			char tmpcarve = new char();
@@ -91,7 +90,7 @@ namespace Vallera.AnalyseRPFile
 				s = reader.ReadLine();
 				if(s != null)
 				{
-					als.Add(s);
+					lines.Add(s);
 					if(s != "")
 					{
 						if(TitleChar == (char)0 || CarveChar == (char)0)
@@ -110,7 +109,7 @@ namespace Vallera.AnalyseRPFile
 				}
 			}while(s != null);
 
-			return als;
+			return lines;
 		}
 
 		/// <summary>
@@ -203,7 +202,7 @@ namespace Vallera.AnalyseRPFile
 		{
 			bool IsContinue = true;
 			string unTestString = null;
-			ArrayList als = new ArrayList();
+			ArrayList fields = new ArrayList();
 			foreach(string Status in LineText.Split(CarveChar))
 			{
 				if(IsContinue)
@@ -213,7 +212,7 @@ namespace Vallera.AnalyseRPFile
 
 						if(IsLastTextChar(Status,TitleChar))
 						{
-							als.Add(GetRightText(Status,TitleChar));
+							fields.Add(GetRightText(Status,TitleChar));
 						}
 						else
 						{
@@ -223,7 +222,7 @@ namespace Vallera.AnalyseRPFile
 					}
 					else
 					{
-						als.Add(Status);
+						fields.Add(Status);
 					}
 				}
 				else
@@ -231,13 +230,13 @@ namespace Vallera.AnalyseRPFile
 					unTestString += CarveChar + Status;
 					if(IsLastTextChar(unTestString,TitleChar))
 					{
-						als.Add(GetRightText(unTestString,TitleChar));
+						fields.Add(GetRightText(unTestString,TitleChar));
 						unTestString = null;
 						IsContinue = true;
 					}
 				}
 			}
-			return als;
+			return fields;
 		}
 
 		/// <summary>
@@ -313,16 +312,16 @@ namespace Vallera.AnalyseRPFile
 
 
 			string RtnValue = null;
-			int dotPosition = Value.ToString().Length - DotPosition;
-			if(dotPosition>0)
+			int dotIndex = Value.ToString().Length - DotPosition;
+			if(dotIndex>0)
 			{
-				RtnValue = Value.ToString().Insert(dotPosition,".");
+				RtnValue = Value.ToString().Insert(dotIndex,".");
 			}
 			else
 			{
-				int tmp = -dotPosition + 1;
+				int zeroCount = -dotIndex + 1;
 				RtnValue = Value.ToString();
-				for(int i=0;i<tmp;i++)
+				for(int i=0;i<zeroCount;i++)
 				{
 					RtnValue = RtnValue.Insert(0,"0");
 				}
@@ -374,42 +373,42 @@ namespace Vallera.AnalyseRPFile
 			Encoding encoding = Encoding.GetEncoding("big5");
 			StreamReader reader = new StreamReader(stream,encoding);
 			ArrayList TextList = GetLineList(reader,ref Title,ref Carve);
-			ListStructure Tmp = new ListStructure();
+			ListStructure list = new ListStructure();
 			int indexNo = 0;
-			foreach(string temp in TextList)
+			foreach(string line in TextList)
 			{
-				ArrayList tmpList = DecodeLineText(temp,Title,Carve);
+				ArrayList fields = DecodeLineText(line,Title,Carve);
 				// Returns null when the first decoded line does not start with "Name".
-				if(indexNo == 0 && (string)tmpList[0] != "Name")
+				if(indexNo == 0 && (string)fields[0] != "Name")
 				{
 					return null;
 				}
-				if(tmpList.Count != 0)
+				if(fields.Count != 0)
 				{
-					if((string)tmpList[0] == "Name" && indexNo == 0)
+					if((string)fields[0] == "Name" && indexNo == 0)
 					{
-						for(int i = 1; i < tmpList.Count; i++)
+						for(int i = 1; i < fields.Count; i++)
 						{
-							ElementStructure ee = new ElementStructure();
-							ee.ElementName = (string)tmpList[i];
-							Tmp.Element.Add(ee);
+							ElementStructure element = new ElementStructure();
+							element.ElementName = (string)fields[i];
+							list.Element.Add(element);
 						}
 					}
 					else
 					{
 						RecordStructure record = new RecordStructure();
-						record.DataName = (string)tmpList[0];
-						for(int i = 1;i < tmpList.Count;i++)
+						record.DataName = (string)fields[0];
+						for(int i = 1;i < fields.Count;i++)
 						{
-							record.Values.Add(tmpList[i]);
+							record.Values.Add(fields[i]);
 						}
-						Tmp.Record.Add(record);
+						list.Record.Add(record);
 					}
 	                indexNo++;
 				}
 			}
 			reader.Close();
-			return Tmp;
+			return list;
 		}
 	}
 }
