@@ -53,8 +53,8 @@ namespace Vallera.AnalyseRPFile
 
 		private static void ContentWriter(BinaryWriter writer,int DataType,decimal value)
 		{
-			// 0x85 is written as a float before the signed/unsigned split on bit 0x80.
-			if(DataType == 0x85)
+			// Float (0x85) is written as a float before the signed/unsigned split on bit 0x80.
+			if(DataType == (int)DataTypes.Float)
 			{
 				writer.Write(Convert.ToSingle(value));
 				return;
@@ -329,7 +329,7 @@ namespace Vallera.AnalyseRPFile
 				{
 					// Non-float values are read from their text form, so the displayed "12.34" and the raw
 					// 1234 are both saved as 1234.
-					decimal value = element.TagIndex == 0x85 ? Convert.ToDecimal(record.Values[j]) : RemoveFractional(record.Values[j].ToString());
+					decimal value = element.TagIndex == (int)DataTypes.Float ? Convert.ToDecimal(record.Values[j]) : RemoveFractional(record.Values[j].ToString());
 					ContentWriter(writer,element.TagIndex,value);
 					j++;
 				}

@@ -473,21 +473,21 @@ namespace Vallera.AnalyseRPFile
 		{
 			switch(type)
 			{
-				case 0x01:	//Boolean	
+				case (int)DataTypes.Bit:	//Boolean	
 					return 1;
-				case 0x02:	//UInt8
+				case (int)DataTypes.Byte:	//UInt8
 					return 255;
-				case 0x82:	//Int8
+				case (int)DataTypes.Char:	//Int8
 					return 127;
-				case 0x03:	//UInt16
+				case (int)DataTypes.Word:	//UInt16
 					return 65535;
-				case 0x83:	//Int16
+				case (int)DataTypes.Int:	//Int16
 					return 32767;
-				case 0x04:	//UInt32
+				case (int)DataTypes.DWord:	//UInt32
 					return 4294967295;
-				case 0x84:	//Int32
+				case (int)DataTypes.Long:	//Int32
 					return 2147483647;
-				case 0x85:	//Float
+				case (int)DataTypes.Float:	//Float
 					return 0;
 				default:
 					return decimal.MaxValue;
@@ -498,21 +498,21 @@ namespace Vallera.AnalyseRPFile
 		{
 			switch(type)
 			{
-				case 0x01:	//Boolean	
+				case (int)DataTypes.Bit:	//Boolean	
 					return 0;
-				case 0x02:	//UInt8
+				case (int)DataTypes.Byte:	//UInt8
 					return 0;
-				case 0x82:	//Int8
+				case (int)DataTypes.Char:	//Int8
 					return -128;
-				case 0x03:	//UInt16
+				case (int)DataTypes.Word:	//UInt16
 					return 0;
-				case 0x83:	//Int16
+				case (int)DataTypes.Int:	//Int16
 					return -32768;
-				case 0x04:	//UInt32
+				case (int)DataTypes.DWord:	//UInt32
 					return 0;
-				case 0x84:	//Int32
+				case (int)DataTypes.Long:	//Int32
 					return -2147483648;
-				case 0x85:	//Float
+				case (int)DataTypes.Float:	//Float
 					return 0;
 				default:
 					return -1;
@@ -558,7 +558,7 @@ namespace Vallera.AnalyseRPFile
 			}
 
 			// Float (0x85) values skip clamping and only have their digits adjusted.
-			if(ElementDataType != 0x85)	//不為Float
+			if(ElementDataType != (int)DataTypes.Float)	//不為Float
 			{
 				decimal MaxValue = GetMaxRange(ElementDataType);
 				decimal MinValue = GetMinRange(ElementDataType);
