@@ -445,7 +445,7 @@ namespace Vallera.AnalyseRPFile
 			// The layout is fixed: an int marker, the language ID, the connection mode as an int,
 			// then the port as a length-prefixed string. It must stay in step with SaveToTMFFile,
 			// field for field.
-			int code = reader.ReadInt32();
+			int version = reader.ReadInt32();
 			_langID = reader.ReadInt32();
             _connect.ConnectMode = (ConnectMode)reader.ReadInt32();
             _connect.Port = reader.ReadString();
@@ -652,9 +652,9 @@ namespace Vallera.AnalyseRPFile
 			// The variable file is parsed first because its table is needed to read the recipe
 			// list.
 			FileStream fileVar = new FileStream(PCFilePath+VarFileName,FileMode.Open);
-			Hashtable hastable = DATFileProcess.LoadFromVariableFile(fileVar);
+			Hashtable variables = DATFileProcess.LoadFromVariableFile(fileVar);
 			FileStream fileList = new FileStream(PCFilePath+RecipeFileName,FileMode.Open);
-			ListCollection HMIRecipeListCollector = DATFileProcess.LoadFromRecipeListFile(fileList,hastable);
+			ListCollection HMIRecipeListCollector = DATFileProcess.LoadFromRecipeListFile(fileList,variables);
 			return HMIRecipeListCollector;
 		}
 
