@@ -654,8 +654,7 @@ namespace Vallera.AnalyseRPFile
 			FileStream fileVar = new FileStream(PCFilePath+VarFileName,FileMode.Open);
 			Hashtable variables = DATFileProcess.LoadFromVariableFile(fileVar);
 			FileStream fileList = new FileStream(PCFilePath+RecipeFileName,FileMode.Open);
-			ListCollection HMIRecipeListCollector = DATFileProcess.LoadFromRecipeListFile(fileList,variables);
-			return HMIRecipeListCollector;
+			return DATFileProcess.LoadFromRecipeListFile(fileList,variables);
 		}
 
 		//upload work
