@@ -454,15 +454,15 @@ namespace Vallera.AnalyseRPFile
 		/// </summary>
 		private RecordStructure NewRecord(int ElementCount)
 		{
-			RecordStructure temp = new RecordStructure();
-			temp.Index = Guid.NewGuid();
-			temp.DataName = "";
+			RecordStructure record = new RecordStructure();
+			record.Index = Guid.NewGuid();
+			record.DataName = "";
 
 			for(int i = 0;i < ElementCount;i++)
 			{
-				temp.Values.Add(0);
+				record.Values.Add(0);
 			}
-			return temp;
+			return record;
 		}
 
 		/// <summary>
@@ -666,18 +666,18 @@ namespace Vallera.AnalyseRPFile
 		/// </summary>
 		private void RemoveRecord()
 		{
-			ListStructure temp = (ListStructure)this.comboBoxEdit1.SelectedItem;
-			if(temp == null)
+			ListStructure list = (ListStructure)this.comboBoxEdit1.SelectedItem;
+			if(list == null)
 			{
 				return;
 			}
 			int[] RowIndex = this.gridView1.GetSelectedRows();
 
-			DataRow getrow;
+			DataRow row;
 			foreach(int index in RowIndex)
 			{
-				getrow = this.gridView1.GetDataRow(index);
-				temp.Record.Remove(new Guid((string)(getrow["Index"])));
+				row = this.gridView1.GetDataRow(index);
+				list.Record.Remove(new Guid((string)(row["Index"])));
 			}
 			this.gridView1.DeleteSelectedRows();
 
@@ -691,28 +691,28 @@ namespace Vallera.AnalyseRPFile
 				return;
 			}
 
-			ListStructure temp = (ListStructure)this.comboBoxEdit1.SelectedItem;
+			ListStructure list = (ListStructure)this.comboBoxEdit1.SelectedItem;
 			ListStructure copylist = new ListStructure();
 			
-			copylist.Element = temp.Element;
+			copylist.Element = list.Element;
 			copylist.IsActiveCut = IsCut;
 
 			int[] RowIndex = this.gridView1.GetSelectedRows();
 
-			DataRow getrow;
+			DataRow row;
 			RecordStructure record;
 
 			foreach(int index in RowIndex)
 			{
-				getrow = this.gridView1.GetDataRow(index);
-				record = _manager.GetRecord(getrow);
+				row = this.gridView1.GetDataRow(index);
+				record = _manager.GetRecord(row);
 
 				// The copy gets a new Guid, so pasting never clashes with the source record's key.
 				record.Index = Guid.NewGuid();
 
 				for(int i = 0; i < record.Values.Count;i++)
 				{
-					record.Values[i] = CheckElementRange(record.Values[i],temp.Element[i].TagIndex,temp.Element[i].DotPosition);
+					record.Values[i] = CheckElementRange(record.Values[i],list.Element[i].TagIndex,list.Element[i].DotPosition);
 				}
 
 				copylist.Record.Add(record);
@@ -764,14 +764,14 @@ namespace Vallera.AnalyseRPFile
 
 				// The record is read back from the table after NewRow, and that copy is the one
 				// stored in the list.
-				RecordStructure temp = _manager.GetRecord(orginrecord.Index);
+				RecordStructure rowRecord = _manager.GetRecord(orginrecord.Index);
 
-				for(int i = 0; i < temp.Values.Count;i++)
+				for(int i = 0; i < rowRecord.Values.Count;i++)
 				{
-					temp.Values[i] = CheckElementRange(temp.Values[i],orginlist.Element[i].TagIndex,orginlist.Element[i].DotPosition);
+					rowRecord.Values[i] = CheckElementRange(rowRecord.Values[i],orginlist.Element[i].TagIndex,orginlist.Element[i].DotPosition);
 				}
 				
-				orginlist.Record.Add(temp);
+				orginlist.Record.Add(rowRecord);
 			}
 
 			// After a cut, the clipboard is replaced with an empty string so the cut records can
@@ -872,18 +872,18 @@ namespace Vallera.AnalyseRPFile
 					if(OriginList.Record.Contains(CSVRecord.DataName))
 					{
 						//詢問者樣
-						ErrorMessageBox des = new ErrorMessageBox();
+						ErrorMessageBox replaceBox = new ErrorMessageBox();
 						// A record name already in the list opens a dialog. Cancel skips this CSV
 						// record. Yes replaces the records with this name. OK does the same for
 						// this and every later duplicate. No adds a new record. Abort adds this
 						// and every later record without asking again.
-						des.Text = _message.GetString("Warn");
-						des.SetErrorMessage = string.Format(_message.GetString("ErrorMessage2"),CSVRecord.DataName);
-						des.RedrawAllContent(_lang);
+						replaceBox.Text = _message.GetString("Warn");
+						replaceBox.SetErrorMessage = string.Format(_message.GetString("ErrorMessage2"),CSVRecord.DataName);
+						replaceBox.RedrawAllContent(_lang);
 
-						DialogResult OrderReplace = des.ShowDialog();
+						DialogResult OrderReplace = replaceBox.ShowDialog();
 
-						RecordStructure temp;
+						RecordStructure newRecord;
 						switch(OrderReplace)
 						{
 							case System.Windows.Forms.DialogResult.Cancel:
@@ -904,11 +904,11 @@ namespace Vallera.AnalyseRPFile
 								break;
 							case System.Windows.Forms.DialogResult.No://增加
 							case System.Windows.Forms.DialogResult.Abort://全部增加
-								temp = NewRecord(OriginList.Element.Count);
-								temp.DataName = CSVRecord.DataName;
-								ElementErrorName = CheckRecordInElement(OriginList.Element,CSVList.Element,temp,CSVRecord,ref DataErrorName);
-								_manager.NewRow(OriginList.Element,temp);
-								OriginList.Record.Add(temp);
+								newRecord = NewRecord(OriginList.Element.Count);
+								newRecord.DataName = CSVRecord.DataName;
+								ElementErrorName = CheckRecordInElement(OriginList.Element,CSVList.Element,newRecord,CSVRecord,ref DataErrorName);
+								_manager.NewRow(OriginList.Element,newRecord);
+								OriginList.Record.Add(newRecord);
 
 								if(OrderReplace == System.Windows.Forms.DialogResult.Abort)
 								{
@@ -920,11 +920,11 @@ namespace Vallera.AnalyseRPFile
 					}
 					else
 					{
-						RecordStructure temp = NewRecord(OriginList.Element.Count);
-						temp.DataName = CSVRecord.DataName;
-						ElementErrorName = CheckRecordInElement(OriginList.Element,CSVList.Element,temp,CSVRecord,ref DataErrorName);
-						_manager.NewRow(OriginList.Element,temp);
-						OriginList.Record.Add(temp);
+						RecordStructure newRecord = NewRecord(OriginList.Element.Count);
+						newRecord.DataName = CSVRecord.DataName;
+						ElementErrorName = CheckRecordInElement(OriginList.Element,CSVList.Element,newRecord,CSVRecord,ref DataErrorName);
+						_manager.NewRow(OriginList.Element,newRecord);
+						OriginList.Record.Add(newRecord);
 					}
 				}
 				else
@@ -939,11 +939,11 @@ namespace Vallera.AnalyseRPFile
 					}
 					else
 					{
-						RecordStructure temp = NewRecord(OriginList.Element.Count);
-						temp.DataName = CSVRecord.DataName;
-						ElementErrorName = CheckRecordInElement(OriginList.Element,CSVList.Element,temp,CSVRecord,ref DataErrorName);
-						_manager.NewRow(OriginList.Element,temp);
-						OriginList.Record.Add(temp);
+						RecordStructure newRecord = NewRecord(OriginList.Element.Count);
+						newRecord.DataName = CSVRecord.DataName;
+						ElementErrorName = CheckRecordInElement(OriginList.Element,CSVList.Element,newRecord,CSVRecord,ref DataErrorName);
+						_manager.NewRow(OriginList.Element,newRecord);
+						OriginList.Record.Add(newRecord);
 					}
 				}
 			}
@@ -951,13 +951,13 @@ namespace Vallera.AnalyseRPFile
 			// and only when something did not match.
 			if(ElementErrorName.Count != 0 || DataErrorName.Count != 0)
 			{
-				ErrorStructure e = new ErrorStructure();
-				e.FileName = FileName;
-				e.ListName = OriginList.Name;
-				e.ElementErrorList = ElementErrorName;
-				e.DataErrorList = DataErrorName;
+				ErrorStructure error = new ErrorStructure();
+				error.FileName = FileName;
+				error.ListName = OriginList.Name;
+				error.ElementErrorList = ElementErrorName;
+				error.DataErrorList = DataErrorName;
 
-				OnErrorMessageActive(e);
+				OnErrorMessageActive(error);
 			}
 
 			return OriginList;
@@ -991,8 +991,8 @@ namespace Vallera.AnalyseRPFile
 		{
 			ListStructure NowList = (ListStructure)comboBoxEdit1.SelectedItem;
 
-			DataRow temp = this.gridView1.GetDataRow(e.RowHandle);
-			RecordStructure ChangeRecord = NowList.Record[new Guid((string)temp["Index"])];
+			DataRow row = this.gridView1.GetDataRow(e.RowHandle);
+			RecordStructure ChangeRecord = NowList.Record[new Guid((string)row["Index"])];
 
 			// Grid column 0 is Name, because "Index" is added to the table but never shown. Value
 			// columns are shifted by one relative to list.Element.
@@ -1021,22 +1021,22 @@ namespace Vallera.AnalyseRPFile
 
 		private void comboBoxEdit1_SelectedValueChanged(object sender, System.EventArgs e)
 		{
-			ListStructure temp = (ListStructure)comboBoxEdit1.SelectedItem;
+			ListStructure list = (ListStructure)comboBoxEdit1.SelectedItem;
 
-			GridShowData(temp);
+			GridShowData(list);
 		}
 
 		private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			ListStructure temp = (ListStructure)comboBoxEdit1.SelectedItem;
-			if(temp == null)
+			ListStructure list = (ListStructure)comboBoxEdit1.SelectedItem;
+			if(list == null)
 			{
 				return;
 			}
 			
-			RecordStructure NewRe = NewRecord(temp.Element.Count);
-			_manager.NewRow(NewRe);
-			temp.Record.Add(NewRe);
+			RecordStructure record = NewRecord(list.Element.Count);
+			_manager.NewRow(record);
+			list.Record.Add(record);
 
 			_dataflage = true;
 		}
