@@ -41,10 +41,10 @@ namespace Vallera.DalmeRio
 			bw.Write(len);
 
 			// Goto Address
-			bw.Write((int)3); // write type of address
+			bw.Write(3); // write type of address
 			WriteAddress(bw, fEndAddress);
 			// Next Address
-			bw.Write((int)3); // write type of address
+			bw.Write(3); // write type of address
 			WriteAddress(bw, fNextAddress);
 
 

@@ -132,16 +132,16 @@ namespace Vallera.DalmeRio
                         
 
 			// The condition code is written as an integer constant operand, type 2.
-			bw.Write((int)2); // write type of address
+			bw.Write(2); // write type of address
 			WriteValue(bw, keycode3);
 
 			//*** Next Address for Stack
-			bw.Write((int)3); // write type of address
+			bw.Write(3); // write type of address
 			WriteAddress(bw, fEndAddress);
 
 
 			//*** Next Address for Stack
-			bw.Write((int)3); // write type of address
+			bw.Write(3); // write type of address
 			WriteAddress(bw, fNextAddress);
 			
 			return true;
