@@ -35,14 +35,14 @@ namespace Vallera.DalmeRio
 		/// </summary>
 		protected void WriteTag(BinaryWriter bw, DataRow row)
 		{
-			int keycode1;
+			int field;
 
-			keycode1 = Convert.ToInt32(row["ID"]);
-			bw.Write(keycode1);// write tag id
-			keycode1 = Convert.ToInt32(row["Type"]);
-			bw.Write(keycode1);// write tag type
-			keycode1 = Convert.ToInt32(row["ArrayLength"]);
-			bw.Write(keycode1);// write array length
+			field = Convert.ToInt32(row["ID"]);
+			bw.Write(field);// write tag id
+			field = Convert.ToInt32(row["Type"]);
+			bw.Write(field);// write tag type
+			field = Convert.ToInt32(row["ArrayLength"]);
+			bw.Write(field);// write array length
 		}
 
 		/// <summary>
@@ -74,9 +74,9 @@ namespace Vallera.DalmeRio
 		{
 			bw.Write(adr);// write function address
 		
-			int keycode1 = 0;
-			bw.Write(keycode1); // write deepth of expression
-			bw.Write(keycode1); // opration value
+			int zero = 0;
+			bw.Write(zero); // write deepth of expression
+			bw.Write(zero); // opration value
 		}
 	}
 }

@@ -48,9 +48,9 @@ namespace Vallera.DalmeRio
 			MacroManager smManager = MacroManager.GetMacroManager;
 			
 			
-			int keycode1;
-			long keycode3;
-			double keycodedata;
+			int operandType;
+			long longValue;
+			double floatValue;
 
 			if (line[2].Type == TokenType.isTag)
 			{ // TagName 
@@ -74,18 +74,18 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isValue) 
 			{ // const numeric
-				keycode1 = 2; //是一個常數
-				bw.Write(keycode1); // write type of address
-				keycode3 = Convert.ToInt64(line[2].TokenString);
-				WriteValue(bw, keycode3);
+				operandType = 2; //是一個常數
+				bw.Write(operandType); // write type of address
+				longValue = Convert.ToInt64(line[2].TokenString);
+				WriteValue(bw, longValue);
 			}
 			else 
 				if (line[2].Type == TokenType.isFloat) 
 			{ // const float numeric
-				keycode1 = 4;
-				bw.Write(keycode1); // write type of address
-				keycodedata = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
-				WriteValue(bw, keycodedata);
+				operandType = 4;
+				bw.Write(operandType); // write type of address
+				floatValue = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
+				WriteValue(bw, floatValue);
 			}
 			//*** source
 
@@ -110,30 +110,30 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isValue) 
 			{ // const numeric
-				keycode1 = 2;
-				bw.Write(keycode1); // write type of address
-				keycode3 = Convert.ToInt64(line[4].TokenString);
-				WriteValue(bw, keycode3);
+				operandType = 2;
+				bw.Write(operandType); // write type of address
+				longValue = Convert.ToInt64(line[4].TokenString);
+				WriteValue(bw, longValue);
 
 			}
 			else 
 				if (line[4].Type == TokenType.isFloat) 
 			{ // const float numeric
-				keycode1 = 4;
-				bw.Write(keycode1); // write type of address
-				keycodedata = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
-				WriteValue(bw, keycodedata);
+				operandType = 4;
+				bw.Write(operandType); // write type of address
+				floatValue = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
+				WriteValue(bw, floatValue);
 			}
         
 			// Zero means an unknown operator and fails the line; the operator token sits at
 			// line[3].
-			keycode3 = GetConditionCode(line[3].TokenString);
-			if (keycode3 == 0L) return false;
+			longValue = GetConditionCode(line[3].TokenString);
+			if (longValue == 0L) return false;
                         
 
 			// The condition code is written as an integer constant operand, type 2.
 			bw.Write(2); // write type of address
-			WriteValue(bw, keycode3);
+			WriteValue(bw, longValue);
 
 			//*** Next Address for Stack
 			bw.Write(3); // write type of address

@@ -23,7 +23,7 @@ namespace Vallera.DalmeRio
 			bw.Write(len); // length
 
 			MacroManager smManager = MacroManager.GetMacroManager;
-			int keycode1;
+			int operandType;
                         
 			//*** destination
 			DataRow [] foundrows;
@@ -73,16 +73,16 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isValue) 
 			{ // const numeric
-				keycode1 = 2;
-				bw.Write(keycode1); // write type of address
+				operandType = 2;
+				bw.Write(operandType); // write type of address
 				long Dint = Convert.ToInt64(line[4].TokenString);
 				WriteValue(bw, Dint);
 			}
 			else 
 				if (line[4].Type == TokenType.isFloat) 
 			{ // const float numeric
-				keycode1 = 4;
-				bw.Write(keycode1); // write type of address
+				operandType = 4;
+				bw.Write(operandType); // write type of address
 				double Dfloat = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, Dfloat);
 			}
