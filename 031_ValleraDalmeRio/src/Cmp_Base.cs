@@ -52,8 +52,7 @@ namespace Vallera.DalmeRio
 		protected void WriteValue(BinaryWriter bw, long Value)
 		{
 			bw.Write(Value);// write const value
-			int keycode1 = 0;
-			bw.Write(keycode1);
+			bw.Write(0);
 		}
 
 		/// <summary>
@@ -62,8 +61,7 @@ namespace Vallera.DalmeRio
 		protected void WriteValue(BinaryWriter bw, double Value)
 		{
 			bw.Write(Value);// write const value
-			int keycode1 = 0;
-			bw.Write(keycode1);
+			bw.Write(0);
 		}
 		
 		/// <summary>
