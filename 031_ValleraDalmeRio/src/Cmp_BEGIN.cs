@@ -32,7 +32,7 @@ namespace Vallera.DalmeRio
 
 			MacroManager smManager = MacroManager.GetMacroManager;
 
-			bw.Write(3); // write type of address
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS); // write type of address
 			WriteAddress(bw, fEndAddress);
 			
 			return true;

@@ -41,10 +41,10 @@ namespace Vallera.DalmeRio
 			bw.Write(len);
 
 			// Goto Address
-			bw.Write(3); // write type of address
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS); // write type of address
 			WriteAddress(bw, fEndAddress);
 			// Next Address
-			bw.Write(3); // write type of address
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS); // write type of address
 			WriteAddress(bw, fNextAddress);
 
 

@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isValue) 
 			{ // const numeric
-				operandType = 2; //是一個常數
+				operandType = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE; //是一個常數
 				bw.Write(operandType); // write type of address
 				longValue = Convert.ToInt64(line[2].TokenString);
 				WriteValue(bw, longValue);
@@ -82,7 +82,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isFloat) 
 			{ // const float numeric
-				operandType = 4;
+				operandType = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING;
 				bw.Write(operandType); // write type of address
 				floatValue = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, floatValue);
@@ -110,7 +110,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isValue) 
 			{ // const numeric
-				operandType = 2;
+				operandType = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE;
 				bw.Write(operandType); // write type of address
 				longValue = Convert.ToInt64(line[4].TokenString);
 				WriteValue(bw, longValue);
@@ -119,7 +119,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isFloat) 
 			{ // const float numeric
-				operandType = 4;
+				operandType = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING;
 				bw.Write(operandType); // write type of address
 				floatValue = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, floatValue);
@@ -132,16 +132,16 @@ namespace Vallera.DalmeRio
                         
 
 			// The condition code is written as an integer constant operand, type 2.
-			bw.Write(2); // write type of address
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE); // write type of address
 			WriteValue(bw, longValue);
 
 			//*** Next Address for Stack
-			bw.Write(3); // write type of address
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS); // write type of address
 			WriteAddress(bw, fEndAddress);
 
 
 			//*** Next Address for Stack
-			bw.Write(3); // write type of address
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS); // write type of address
 			WriteAddress(bw, fNextAddress);
 			
 			return true;

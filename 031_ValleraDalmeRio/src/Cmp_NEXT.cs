@@ -32,7 +32,7 @@ namespace Vallera.DalmeRio
             uint para_count = 1;
             bw.Write(para_count);
             // Parameter kind 3 precedes the jump target address.
-            bw.Write(3);
+            bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS);
             WriteAddress(bw, fForAddress);
             return true;
         }

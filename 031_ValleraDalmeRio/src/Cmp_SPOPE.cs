@@ -66,14 +66,14 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isValue) 
 			{ // const numeric
-				bw.Write(2); // write type of address
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE); // write type of address
 				long Dint = Convert.ToInt64(line[4].TokenString);
 				WriteValue(bw, Dint);
 			}
 			else 
 				if (line[4].Type == TokenType.isFloat) 
 			{ // const float numeric
-				bw.Write(4); 
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING); 
 				double Dfloat = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, Dfloat);
 			}

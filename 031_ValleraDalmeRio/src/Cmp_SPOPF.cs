@@ -73,7 +73,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isValue) 
 			{ // const numeric
-				operandType = 2;
+				operandType = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE;
 				bw.Write(operandType); // write type of address
 				long Dint = Convert.ToInt64(line[4].TokenString);
 				WriteValue(bw, Dint);
@@ -81,7 +81,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[4].Type == TokenType.isFloat) 
 			{ // const float numeric
-				operandType = 4;
+				operandType = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING;
 				bw.Write(operandType); // write type of address
 				double Dfloat = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, Dfloat);

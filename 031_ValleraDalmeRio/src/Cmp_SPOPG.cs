@@ -50,7 +50,7 @@ namespace Vallera.DalmeRio
 					return false;
 				}
 
-				vtype = 0;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG;
 				bw.Write(vtype); // write type of address
 
 				WriteTag(bw, foundrows[0]);
@@ -58,7 +58,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isValue) 
 			{ // const numeric
-				vtype = 2;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE;
 				bw.Write(vtype); // write type of address
 				vint = Convert.ToInt64(line[2].TokenString);
 				WriteValue(bw, vint);
@@ -66,7 +66,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isFloat) 
 			{ // const float numeric
-				vtype = 4;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING;
 				bw.Write(vtype); // write type of address
 				vfloat = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, vfloat);
@@ -76,7 +76,7 @@ namespace Vallera.DalmeRio
 
 			if (line[4].Type == TokenType.isValue) 
 			{ // const numeric
-				vtype = 2;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE;
 				bw.Write(vtype); // write type of address
 				vint = Convert.ToInt64(line[4].TokenString);
 				// The isFloat test can never be true inside the isValue branch; only the 0–1 range

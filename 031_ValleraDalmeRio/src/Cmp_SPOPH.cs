@@ -54,7 +54,7 @@ namespace Vallera.DalmeRio
 					return false;
 				}
 
-				vtype = 0;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG;
 				bw.Write(vtype); // write type of address
 
 				WriteTag(bw, foundrows[0]);
@@ -62,7 +62,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isValue) 
 			{ // const numeric
-				vtype = 2;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE;
 				bw.Write(vtype); // write type of address
 				vint = Convert.ToInt64(line[2].TokenString);
 				WriteValue(bw, vint);
@@ -70,7 +70,7 @@ namespace Vallera.DalmeRio
 			else 
 				if (line[2].Type == TokenType.isFloat) 
 			{ // const float numeric
-				vtype = 4;
+				vtype = (int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING;
 				bw.Write(vtype); // write type of address
 				vfloat = Convert.ToDouble(line[2].TokenString, System.Globalization.CultureInfo.InvariantCulture);
 				WriteValue(bw, vfloat);
