@@ -54,8 +54,8 @@ namespace Vallera.DalmeRio
 			cmp.CompileLine(ref addr, null,bw,errlist);
 			
 		    // 結果輸出
-			MemoryStream BinaryMemoryStream = new MemoryStream(65536);
-			bw = new BinaryWriter(BinaryMemoryStream);
+			MemoryStream LabelTableStream = new MemoryStream(65536);
+			bw = new BinaryWriter(LabelTableStream);
 			
 			// Label table is written after code generation, because the line compilers fill in the
 			// label addresses.
@@ -76,13 +76,13 @@ namespace Vallera.DalmeRio
 				bw.Write(keycode);
 				bw.Write(CodeNo);
 			
-				linecontent = (uint)(BinaryMemoryStream.Length+ BinaryCodeStream.Length);
+				linecontent = (uint)(LabelTableStream.Length+ BinaryCodeStream.Length);
 				bw.Write(linecontent); // write size of uint
 
-				BinaryMemoryStream.WriteTo(ms);
+				LabelTableStream.WriteTo(ms);
 				BinaryCodeStream.WriteTo(ms);
 				
-				BinaryMemoryStream.Close();
+				LabelTableStream.Close();
 				BinaryCodeStream.Close();	
 
 				// The size is checked only after writing, so ms already holds the oversized block
@@ -137,16 +137,16 @@ namespace Vallera.DalmeRio
 		{
 			MacroCompiler.GetMacroCompiler.fLabelTable.Clear();
 
-			LabelAddressItem tmp;
+			LabelAddressItem label;
 			foreach (TokenLine line in fMacroLines)
 			{
 				if(line.Command !=null 
 					&& line.Command.TokenString == "LABEL")
 				{
-					tmp = new LabelAddressItem();
-					tmp.LabelName = line[0].TokenString;
+					label = new LabelAddressItem();
+					label.LabelName = line[0].TokenString;
 					//***** LabelNo
-					tmp.LabelNo = MacroCompiler.GetMacroCompiler.fLabelTable.Add(tmp);
+					label.LabelNo = MacroCompiler.GetMacroCompiler.fLabelTable.Add(label);
 				}
 			}
 		}
