@@ -9,8 +9,8 @@ namespace Vallera.DalmeRio
 
 		public override bool LineCompile(ref uint address_count , ref int pos , MacroLines ml , BinaryWriter bw , System.Collections.ArrayList errlist)
 		{
-			MacroCompiler mc_c = MacroCompiler.GetMacroCompiler;
-			BinaryCompiler bc_c=null ;
+			MacroCompiler mc = MacroCompiler.GetMacroCompiler;
+			BinaryCompiler bc=null ;
 
 			// The BEGIN instruction keeps this reserved address, and the body lines take the
 			// addresses after it.
@@ -30,11 +30,11 @@ namespace Vallera.DalmeRio
 			{
 				if(ml[pos].Command.TokenString.Equals("END"))
 				{
-					bc_c = mc_c.GetCompileFunction(Command.TokenString);
-					if(bc_c != null)
+					bc = mc.GetCompileFunction(Command.TokenString);
+					if(bc != null)
 					{
-						((Cmp_BEGIN)bc_c).EndAddress = address_count;
-						result = bc_c.CompileLine(ref tmp_address_count , fMacroLine , bw , errlist);
+						((Cmp_BEGIN)bc).EndAddress = address_count;
+						result = bc.CompileLine(ref tmp_address_count , fMacroLine , bw , errlist);
 						if(!result){ break; }
 						// CompileLine advanced the copy, so stepping back gives END the BEGIN's
 						// own address.

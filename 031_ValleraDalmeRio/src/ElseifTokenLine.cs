@@ -18,7 +18,7 @@ namespace Vallera.DalmeRio
 		public override bool LineCompile(ref uint address_count,ref int pos, MacroLines ml, System.IO.BinaryWriter bw, ArrayList errlist)
 		{
 			MacroCompiler mc = MacroCompiler.GetMacroCompiler;	
-			BinaryCompiler c = null;
+			BinaryCompiler cmp = null;
 			
 			uint start_address = address_count;
 			
@@ -31,8 +31,8 @@ namespace Vallera.DalmeRio
 			address_count++;
 			pos++;
 	
-			c = mc.GetCompileFunction(Command.TokenString);
-			if(c!=null)//Compiler中存在第一個Token的編譯函式
+			cmp = mc.GetCompileFunction(Command.TokenString);
+			if(cmp!=null)//Compiler中存在第一個Token的編譯函式
 			{
 				uint next_address = 0;
 				for(;;)
@@ -60,10 +60,10 @@ namespace Vallera.DalmeRio
 						return(false);
 				}
 
-				((Cmp_ELSEIF)c).EndAddress = address_count-1;
-				((Cmp_ELSEIF)c).NextAddress = next_address;
+				((Cmp_ELSEIF)cmp).EndAddress = address_count-1;
+				((Cmp_ELSEIF)cmp).NextAddress = next_address;
 			
-				if(c.CompileLine(ref start_address,fMacroLine,bw,errlist)==false)
+				if(cmp.CompileLine(ref start_address,fMacroLine,bw,errlist)==false)
 				{
 					return(false);
 				}
