@@ -25,7 +25,7 @@ namespace Vallera.DalmeRio
 			MacroManager mm = MacroManager.GetMacroManager;
 			System.Data.DataRow[] dr;
 			
-			long ltmp=0;
+			long longValue=0;
 
 			//第一個變數
 			dr = mm.SMDataSet.Tables["TagInfo"].Select("Name='" + line[0].TokenString.Replace("'", "''") + "'");
@@ -44,7 +44,7 @@ namespace Vallera.DalmeRio
 			WriteTag(bw , dr[0]);
 
 
-			double fltmp;
+			double floatValue;
 			//第二個變數
 			if(line[4].Type == TokenType.isTag) //判斷是否為 Tag
 			{
@@ -68,14 +68,14 @@ namespace Vallera.DalmeRio
 				bw.Write((Int32) 2);
 				// Convert.ToInt64 throws rather than returning false when the text is malformed or
 				// exceeds the Int64 range.
-				ltmp = Convert.ToInt64(line[4].TokenString);
-				WriteValue(bw,ltmp);
+				longValue = Convert.ToInt64(line[4].TokenString);
+				WriteValue(bw,longValue);
 			}
 			else if(line[4].Type == TokenType.isFloat) //判斷是否為 Float
 			{
 				bw.Write((Int32) 4);
-				fltmp = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
-				WriteValue(bw,fltmp);
+				floatValue = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
+				WriteValue(bw,floatValue);
 			}
 
 			//第三個變數
@@ -97,14 +97,14 @@ namespace Vallera.DalmeRio
 			else if(line[6].Type == TokenType.isValue) //判斷是否為 Value
 			{
 				bw.Write((Int32) 2);
-				ltmp = Convert.ToInt64(line[6].TokenString);
-				WriteValue(bw,ltmp);
+				longValue = Convert.ToInt64(line[6].TokenString);
+				WriteValue(bw,longValue);
 			}
 			else if(line[6].Type == TokenType.isFloat) //判斷是否為 Float
 			{
 				bw.Write((Int32) 4);
-				fltmp = Convert.ToDouble(line[6].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
-				WriteValue(bw,fltmp);
+				floatValue = Convert.ToDouble(line[6].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
+				WriteValue(bw,floatValue);
 			}
 
 			return true;

@@ -40,7 +40,7 @@ namespace Vallera.DalmeRio
 			
 			DataRow[] dr;
 
-			long temp = 0;
+			long longValue = 0;
 
 			//取 TagInfo 的 Read Only 資訊
 			dr = mm.SMDataSet.Tables["TagInfo"].Select("Name='" + EscapeFilterValue( line[0].TokenString ) + "'");
@@ -85,14 +85,14 @@ namespace Vallera.DalmeRio
 				bw.Write( 2 );
 				// Convert.ToInt64 throws on text outside the long range rather than reporting a
 				// compile error.
-				temp = Convert.ToInt64( line[4].TokenString );
-				this.WriteValue( bw, temp );
+				longValue = Convert.ToInt64( line[4].TokenString );
+				this.WriteValue( bw, longValue );
 			}
 			else if ( line[4].Type == TokenType.isFloat )
 			{
 				bw.Write( 4 );
-				double tmp = Convert.ToDouble( line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture );
-				this.WriteValue( bw, tmp );
+				double floatValue = Convert.ToDouble( line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture );
+				this.WriteValue( bw, floatValue );
 			}
 
 			return true;
