@@ -40,7 +40,7 @@ namespace Vallera.DalmeRio
 				return false;
 			}
 			
-			bw.Write((Int32) 0);
+			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG);
 			WriteTag(bw , dr[0]);
 
 
@@ -60,12 +60,12 @@ namespace Vallera.DalmeRio
 					return false;
 				}
 				
-				bw.Write((Int32) 0);
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG);
 				WriteTag(bw , dr[0]);
 			}
 			else if(line[4].Type == TokenType.isValue) //判斷是否為 Value
 			{
-				bw.Write((Int32) 2);
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE);
 				// Convert.ToInt64 throws rather than returning false when the text is malformed or
 				// exceeds the Int64 range.
 				longValue = Convert.ToInt64(line[4].TokenString);
@@ -73,7 +73,7 @@ namespace Vallera.DalmeRio
 			}
 			else if(line[4].Type == TokenType.isFloat) //判斷是否為 Float
 			{
-				bw.Write((Int32) 4);
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);
 				floatValue = Convert.ToDouble(line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
 				WriteValue(bw,floatValue);
 			}
@@ -91,18 +91,18 @@ namespace Vallera.DalmeRio
 					return false;
 				}
 				
-				bw.Write((Int32) 0);
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG);
 				WriteTag(bw , dr[0]);
 			}
 			else if(line[6].Type == TokenType.isValue) //判斷是否為 Value
 			{
-				bw.Write((Int32) 2);
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE);
 				longValue = Convert.ToInt64(line[6].TokenString);
 				WriteValue(bw,longValue);
 			}
 			else if(line[6].Type == TokenType.isFloat) //判斷是否為 Float
 			{
-				bw.Write((Int32) 4);
+				bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING);
 				floatValue = Convert.ToDouble(line[6].TokenString, System.Globalization.CultureInfo.InvariantCulture);				
 				WriteValue(bw,floatValue);
 			}

@@ -58,7 +58,7 @@ namespace Vallera.DalmeRio
 			}
 
 			// Operand type word: 0 for a tag, 2 for an integer, 4 for a floating-point value.
-			bw.Write( 0 );
+			bw.Write( (int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG );
 			this.WriteTag( bw, dr[0] );
 			
 			// Token 4 is the right-hand operand of the compare.
@@ -77,12 +77,12 @@ namespace Vallera.DalmeRio
 					return false;
 				}
 
-				bw.Write( 0 );
+				bw.Write( (int)SMLanguage.OPERTYPE.TOKEN_TYPE_TAG );
 				this.WriteTag( bw, dr[0] );
 			}
 			else if ( line[4].Type == TokenType.isValue )
 			{
-				bw.Write( 2 );
+				bw.Write( (int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE );
 				// Convert.ToInt64 throws on text outside the long range rather than reporting a
 				// compile error.
 				longValue = Convert.ToInt64( line[4].TokenString );
@@ -90,7 +90,7 @@ namespace Vallera.DalmeRio
 			}
 			else if ( line[4].Type == TokenType.isFloat )
 			{
-				bw.Write( 4 );
+				bw.Write( (int)SMLanguage.OPERTYPE.TOKEN_TYPE_FLOATING );
 				double floatValue = Convert.ToDouble( line[4].TokenString, System.Globalization.CultureInfo.InvariantCulture );
 				this.WriteValue( bw, floatValue );
 			}
