@@ -58,19 +58,19 @@ namespace Vallera.DalmeRio.Property
 				if(src.Image[i] != null)
 				{
 					ImageProcess.CalculateMD5(src.Image[i]);
-					bool flag = false;
+					bool found = false;
 
 					foreach(ImageItem item in imageSource)
 					{
 						if(ImageProcess.ImageCompare((Bitmap)(item.Image), (Bitmap)(src.Image[i]) ))
 						{
 							ImageID[i] = item.Name;
-							flag = true;
+							found = true;
 							break;
 						}
 					}
 
-					if(!flag)
+					if(!found)
 					{
 						int cnt = 0;
 						string name = "pic";
