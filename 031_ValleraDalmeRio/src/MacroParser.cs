@@ -22,45 +22,45 @@ namespace Vallera.DalmeRio
 				return false;
 			}
 
-			string[] strArray1 = null;
-			Token tmptk;
+			string[] lines = null;
+			Token splitToken;
 			string [] commentArray = null;
 			bool existtoken;
 			
 			int j;
 
-			strArray1 = data.Split('\n');
+			lines = data.Split('\n');
 			
 			int slen;
 			// 去註解
 			
 			existtoken = false;
-			for (int i=0;i<strArray1.Length;i++)
+			for (int i=0;i<lines.Length;i++)
 			{
 
 				// A line starting with ';' is a whole-line comment; it adds no tokens and no split
 				// token.
-				if (!(strArray1[i].StartsWith(";")))
+				if (!(lines[i].StartsWith(";")))
 				{
 					
 					// Text after the first ';' is a comment and is cut off before tokenizing.
-					commentArray = strArray1[i].Split(';');
+					commentArray = lines[i].Split(';');
 					slen = commentArray.Length;
-					if (slen>1) strArray1[i]=commentArray[0];
+					if (slen>1) lines[i]=commentArray[0];
 					
 					//***** LineParse
-					if (!LineParse(mc,i,strArray1[i],errlist))
+					if (!LineParse(mc,i,lines[i],errlist))
 					{
 						return false;
 					}
 									
 
 					// add split code /n
-					if (strArray1[i].Length!=0)
+					if (lines[i].Length!=0)
 					{
-						for(j=0;j<strArray1[i].Length;j++)
+						for(j=0;j<lines[i].Length;j++)
 						{
-							if (!Char.IsWhiteSpace(strArray1[i][j]) && strArray1[i][j]!=0xd)
+							if (!Char.IsWhiteSpace(lines[i][j]) && lines[i][j]!=0xd)
 							{
 								existtoken = true;
 								break; 
@@ -69,10 +69,10 @@ namespace Vallera.DalmeRio
 
 						if (existtoken)
 						{
-							tmptk = new Token("\n",i,strArray1.Length);
-							tmptk.Type = TokenType.isSplit;
-							mc.Add(tmptk);
-							tmptk.ID = mc.Count-1;
+							splitToken = new Token("\n",i,lines.Length);
+							splitToken.Type = TokenType.isSplit;
+							mc.Add(splitToken);
+							splitToken.ID = mc.Count-1;
 							existtoken = false;
 						}
 												
@@ -92,7 +92,7 @@ namespace Vallera.DalmeRio
 		private bool LineParse(MacroCollection mc,int lineno ,string str, ArrayList errlist)
 		{
 			bool nummark = false;
-			Token tmptk;
+			Token token;
 			char[] cArray = str.ToCharArray();
 			int cArrayLen = cArray.Length;
 			int pos = 0;
@@ -113,11 +113,11 @@ namespace Vallera.DalmeRio
 					if (scpos!=-1 && (scpos-pos)>1)
 					{
 						len = scpos-(pos+1);
-						tmptk=new Token(new string(cArray,pos+1,len),lineno,pos);
-						tmptk.Type=TokenType.isTag;
+						token=new Token(new string(cArray,pos+1,len),lineno,pos);
+						token.Type=TokenType.isTag;
 						pos = scpos+1;
-						mc.Add(tmptk);
-						tmptk.ID = mc.Count-1;
+						mc.Add(token);
+						token.ID = mc.Count-1;
 					}
 					else
 						if ((scpos-pos)<=1)
@@ -131,11 +131,11 @@ namespace Vallera.DalmeRio
 					if(char.IsLetter(cArray[pos]))
 				{
 					len = FindStringOutInCherArray(pos,cArray);
-					tmptk=new Token(new string(cArray,pos,len),lineno,pos);
-					tmptk.Type=TokenType.isString;
+					token=new Token(new string(cArray,pos,len),lineno,pos);
+					token.Type=TokenType.isString;
 					pos+=len;
-					mc.Add(tmptk);
-					tmptk.ID = mc.Count-1;
+					mc.Add(token);
+					token.ID = mc.Count-1;
 				}
 				else 
 					if(char.IsDigit(cArray[pos]))
@@ -144,18 +144,18 @@ namespace Vallera.DalmeRio
 					// "1.2".
 					nummark = FloatCheck(pos,cArray);
 					len = FindNumberOutInCherArray(pos,cArray);
-					tmptk=new Token(new string(cArray,pos,len),lineno,pos);
+					token=new Token(new string(cArray,pos,len),lineno,pos);
 					if (nummark)
 					{
-						tmptk.Type=TokenType.isFloat;
+						token.Type=TokenType.isFloat;
 					}
 					else
 					{
-						tmptk.Type=TokenType.isValue;
+						token.Type=TokenType.isValue;
 					}
 					pos+=len;
-					mc.Add(tmptk);
-					tmptk.ID = mc.Count-1;
+					mc.Add(token);
+					token.ID = mc.Count-1;
 				}
                 else 
 					if (fkm.isMultiSymbolMB(cArray[pos]))
@@ -177,11 +177,11 @@ namespace Vallera.DalmeRio
 						len = 1;
 					}
 
-					tmptk=new Token(new string(cArray,pos,len),lineno,pos);
-					tmptk.Type=TokenType.isSymbol;
+					token=new Token(new string(cArray,pos,len),lineno,pos);
+					token.Type=TokenType.isSymbol;
 					pos+=len;
-					mc.Add(tmptk);
-					tmptk.ID = mc.Count-1;
+					mc.Add(token);
+					token.ID = mc.Count-1;
 				}
 				else 
 					if (fkm.isSymbol(cArray[pos]))
@@ -216,18 +216,18 @@ namespace Vallera.DalmeRio
 												
 							if (cArray[scpos]==')')
 							{
-								tmptk=new Token(new string(cArray,pos+1,len+1),lineno,pos+1);
+								token=new Token(new string(cArray,pos+1,len+1),lineno,pos+1);
 								if (nummark)
 								{
-									tmptk.Type=TokenType.isFloat;
+									token.Type=TokenType.isFloat;
 								}
 								else
 								{
-									tmptk.Type=TokenType.isValue;
+									token.Type=TokenType.isValue;
 								}
 								pos=pos+2+len+1;
-								mc.Add(tmptk);
-								tmptk.ID = mc.Count-1;
+								mc.Add(token);
+								token.ID = mc.Count-1;
 
 								if (pos<cArrayLen) continue;
 								else break;
@@ -237,11 +237,11 @@ namespace Vallera.DalmeRio
 					}
 
 					len = 1;
-					tmptk=new Token(new string(cArray,pos,len),lineno,pos);
-					tmptk.Type=TokenType.isSymbol;
+					token=new Token(new string(cArray,pos,len),lineno,pos);
+					token.Type=TokenType.isSymbol;
 					pos+=len;
-					mc.Add(tmptk);
-					tmptk.ID = mc.Count-1;
+					mc.Add(token);
+					token.ID = mc.Count-1;
 				}
 				else 
 				{
