@@ -133,8 +133,7 @@ namespace Vallera.DalmeRio
                 {
                     // The symbol token is rewritten in place to its word form and retyped, so
                     // later compilers see the translated string, not the original symbol.
-                    string tstr = st.SymbolTransToString(fMacroLine[1].TokenString);
-                    fMacroLine[1].TokenString = tstr;
+                    fMacroLine[1].TokenString = st.SymbolTransToString(fMacroLine[1].TokenString);
                     fMacroLine[1].Type = KeywordManager.GetKeywordManager.PickWordOutInCode(fMacroLine[1].TokenString);
                     fCommand = fMacroLine[1];
                     return;
@@ -144,8 +143,7 @@ namespace Vallera.DalmeRio
             {
                  // Three-token lines are taken as operand, operator, operand, so the middle token
                  // is the command.
-                 string tstr = st.SymbolTransToString(fMacroLine[1].TokenString);
-                 fMacroLine[1].TokenString = tstr;
+                 fMacroLine[1].TokenString = st.SymbolTransToString(fMacroLine[1].TokenString);
                  fMacroLine[1].Type = KeywordManager.GetKeywordManager.PickWordOutInCode(fMacroLine[1].TokenString);
                  fCommand = fMacroLine[1];
                  return;               
@@ -162,8 +160,7 @@ namespace Vallera.DalmeRio
             {
                 // Five-token lines take the fourth token as command, translated the same way as
                 // the operator in shorter lines.
-                string tstr = st.SymbolTransToString(fMacroLine[3].TokenString);
-                fMacroLine[3].TokenString = tstr;
+                fMacroLine[3].TokenString = st.SymbolTransToString(fMacroLine[3].TokenString);
                 fMacroLine[3].Type = KeywordManager.GetKeywordManager.PickWordOutInCode(fMacroLine[3].TokenString);
                 fCommand = fMacroLine[3];
                 return;
