@@ -638,13 +638,13 @@ namespace Vallera.AnalyseRPFile
 		/// </summary>
 		private ListCollection GetHMIRecipeList(int CommHandle)
 		{
-			if(!CheckUpLoadConnect(CommHandle,PCFilePath+VarFileName,@"NandFlash\Project\"+VarFileName))
+			if(!CheckUpLoadConnect(CommHandle,PCFilePath+VarFileName,HMIFilePath+VarFileName))
 			{
 				DeleteTMPFile(null);
 				return null;
 			}
 
-			if(!CheckUpLoadConnect(CommHandle,PCFilePath+RecipeFileName,@"NandFlash\Project\"+RecipeFileName))
+			if(!CheckUpLoadConnect(CommHandle,PCFilePath+RecipeFileName,HMIFilePath+RecipeFileName))
 			{
 				DeleteTMPFile(null);
 				return null;
