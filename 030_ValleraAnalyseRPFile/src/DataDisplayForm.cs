@@ -326,7 +326,7 @@ namespace Vallera.AnalyseRPFile
 		private ListCollection _lists = null;
 		private RecordCollection[] _SaveRecords = null;
 		private int _count = 0;
-		private bool _dataflage = false;
+		private bool _dataChanged = false;
 		private bool _outsideflage = true;
 		private string _lang = "CHT";
 
@@ -360,15 +360,15 @@ namespace Vallera.AnalyseRPFile
 		}
 
 		/// <summary>
-		/// Setting this from outside makes the next CellValueChanged leave _dataflage alone. That
+		/// Setting this from outside makes the next CellValueChanged leave _dataChanged alone. That
 		/// one change is taken as caused by the caller, not by the user.
 		/// </summary>
 		public bool IsDataChangeFlage
 		{
-			get{ return _dataflage; }
+			get{ return _dataChanged; }
 			set
 			{
-				_dataflage = value;
+				_dataChanged = value;
 				_outsideflage = false;
 			}
 		}
@@ -681,7 +681,7 @@ namespace Vallera.AnalyseRPFile
 			}
 			this.gridView1.DeleteSelectedRows();
 
-			_dataflage = true;
+			_dataChanged = true;
 		}
 
 		private void CopyRecord(bool IsCut)
@@ -782,7 +782,7 @@ namespace Vallera.AnalyseRPFile
 				copylist.IsActiveCut = false;
 			}
 
-			_dataflage = true;
+			_dataChanged = true;
 		}
 
 		private void SelectAllRecord()
@@ -1011,7 +1011,7 @@ namespace Vallera.AnalyseRPFile
 			// set.
 			if(_outsideflage)
 			{
-				_dataflage = true;
+				_dataChanged = true;
 			}
 			else
 			{
@@ -1038,7 +1038,7 @@ namespace Vallera.AnalyseRPFile
 			_manager.NewRow(record);
 			list.Record.Add(record);
 
-			_dataflage = true;
+			_dataChanged = true;
 		}
 
 		private void barButtonItem2_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -1109,7 +1109,7 @@ namespace Vallera.AnalyseRPFile
 			// file name without its folder.
 			string[] FileName = ofd.FileName.Split('\\');
 			OriginList = LoadFromCSV(OriginList,CSVList,FileName[FileName.Length - 1]);
-			_dataflage = true;
+			_dataChanged = true;
 		}
 
 		#endregion
