@@ -82,31 +82,31 @@ namespace Vallera.DalmeRio.Component
         {
             Panel[] panelArray = this.GetPanelArray(this.AreaCB.SelectedIndex);
             int width = this.AreaGB.Size.Width;
-            int num2 = 0;
+            int height = 0;
             // With no bands the header row is hidden too, so a fixed height of 65 is used.
             // Otherwise the height is 70 plus the header plus each visible row; three 32-pixel
             // rows under a 32-pixel header give 70 + 32 + 96 = 198.
             if (this.AreaCB.SelectedIndex == 0)
             {
-                num2 = 0x41;
+                height = 0x41;
             }
             else
             {
-                num2 = 70 + this.AreaNamePanel.Height;
+                height = 70 + this.AreaNamePanel.Height;
             }
             foreach (Panel panel in panelArray)
             {
-                num2 += panel.Height;
+                height += panel.Height;
             }
-            this.AreaGB.Size = new Size(width, num2);
+            this.AreaGB.Size = new Size(width, height);
             // UpdateData clears _Component while it sets SelectedIndex, so loading a dial only
             // lays out the rows and writes nothing back to it.
             if (this._Component != null)
             {
                 SF_CircleDial component = this._Component as SF_CircleDial;
                 component.PropArea.AreaCount = this.AreaCB.SelectedIndex;
-                decimal[] dial = this.ShowofEndValue(component);
-                this.CompareAndSet(component, dial);
+                decimal[] endValues = this.ShowofEndValue(component);
+                this.CompareAndSet(component, endValues);
                 this.PanelEnable(component);
                 this._ds.RedrawContent(true);
                 if (this._Component.DesignerHost.Project != null)
@@ -128,13 +128,13 @@ namespace Vallera.DalmeRio.Component
             // because its value is not greater than itself.
             for (int index = 0; index < Value.Length; index = index + 1)
             {
-                for (int num2 = index; num2 < Value.Length; num2 = num2 + 1)
+                for (int later = index; later < Value.Length; later = later + 1)
                 {
-                    if (!dial.PropArea.IsEnableFlage[num2])
+                    if (!dial.PropArea.IsEnableFlage[later])
                     {
                         continue;
                     }
-                    if (Value[index] <= Value[num2])
+                    if (Value[index] <= Value[later])
                     {
                         continue;
                     }
@@ -169,9 +169,9 @@ namespace Vallera.DalmeRio.Component
             Panel[] panelArray = this.GetPanelArray(Value.Length);
             for (int index = 0; index < Value.Length; index = index + 1)
             {
-                for (int num2 = index; num2 < Value.Length; num2 = num2 + 1)
+                for (int later = index; later < Value.Length; later = later + 1)
                 {
-                    if (dial.PropArea.IsEnableFlage[num2] && (Value[index] > Value[num2]))
+                    if (dial.PropArea.IsEnableFlage[later] && (Value[index] > Value[later]))
                     {
                         return false;
                     }
@@ -639,16 +639,16 @@ namespace Vallera.DalmeRio.Component
             {
                 if ((control is Panel) && ((Panel) control != this.AreaNamePanel))
                 {
-                    bool flag = false;
+                    bool isListed = false;
                     foreach (Panel panel2 in panel)
                     {
                         if (control == panel2)
                         {
                             control.Visible = true;
-                            flag = true;
+                            isListed = true;
                         }
                     }
-                    if (!flag)
+                    if (!isListed)
                     {
                         control.Visible = false;
                     }
@@ -692,12 +692,12 @@ namespace Vallera.DalmeRio.Component
             // Header labels get ALabel5 down to ALabel1 in the order they sit in
             // AreaNamePanel.Controls. Changing the order in which they are added changes which
             // caption each one gets.
-            int num = 5;
+            int labelNumber = 5;
             foreach (Control control in this.AreaNamePanel.Controls)
             {
-                string name = "ALabel" + Convert.ToString(num);
+                string name = "ALabel" + Convert.ToString(labelNumber);
                 control.Text = manager.GetString(name);
-                num--;
+                labelNumber--;
             }
         }
 
@@ -727,19 +727,19 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         private decimal[] ShowofEndValue(SF_CircleDial dial)
         {
-            decimal[] numArray = new decimal[dial.PropArea.AreaCount];
-            int num = 0;
-            foreach (decimal num2 in dial.PropArea.EndValue)
+            decimal[] endValues = new decimal[dial.PropArea.AreaCount];
+            int count = 0;
+            foreach (decimal endValue in dial.PropArea.EndValue)
             {
-                if (num >= dial.PropArea.AreaCount)
+                if (count >= dial.PropArea.AreaCount)
                 {
-                    return numArray;
+                    return endValues;
                 }
 
-                numArray[num] = num2;
-                num++;
+                endValues[count] = endValue;
+                count++;
             }
-            return numArray;
+            return endValues;
         }
 
         /// <summary>
