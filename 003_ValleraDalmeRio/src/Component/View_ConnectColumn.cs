@@ -518,24 +518,24 @@ namespace Vallera.DalmeRio.Component
             // linking a grid row to its ConnectColumnStructure, because row handles and serial
             // numbers change on every reorder and delete.
             Guid _Index = new Guid((string)(_row["Index"]));
-            ConnectColumnStructure temp = null;
+            ConnectColumnStructure column = null;
             foreach (ConnectColumnStructure item in source)
             {
                 if (item.Index.ToString() != _Index.ToString()) continue;                
-                temp = item;
+                column = item;
                 break;
             }
-            if (temp == null)
+            if (column == null)
             {
                 groupControl2.Tag = null;
                 return;
             }         
-            groupControl2.Tag = temp;
+            groupControl2.Tag = column;
             SetElementValue();
             // _rm is set only in RedrawAllContent, so that method must have run before a row can
             // be activated. The "ColumnData" resource is a format string whose {0} receives the
             // serial number.
-            groupControl2.Text=string.Format(_rm.GetString("ColumnData"),temp.SerialNo);
+            groupControl2.Text=string.Format(_rm.GetString("ColumnData"),column.SerialNo);
         }       
         #endregion
         #region SetElementValue()
@@ -544,17 +544,17 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         private void SetElementValue()
         {
-            ConnectColumnStructure temp = (ConnectColumnStructure)groupControl2.Tag;
-            if (temp == null) return;
-            NameTB.Text=temp.ColumnName.Text[_LangIndex];
+            ConnectColumnStructure column = (ConnectColumnStructure)groupControl2.Tag;
+            if (column == null) return;
+            NameTB.Text=column.ColumnName.Text[_LangIndex];
             // The combo item order must match the DataIndex enum values, because the enum is cast
             // straight to an item position. For example, DataIndex 2 selects the third item.
             // Adding or reordering items in FormatCB changes which field a saved column shows.
-            FormatCB.SelectedIndex = (int)temp.DataIndex;
+            FormatCB.SelectedIndex = (int)column.DataIndex;
             // Setting these three editors raises their change handlers. Those handlers write the
             // same values back into the structure just loaded, which is harmless but also marks
             // the project unsaved.
-            WidthNUD.Value = (decimal)temp.ColumnWidth;
+            WidthNUD.Value = (decimal)column.ColumnWidth;
         }
         #endregion
         #region UpDataArrayData(ArrayList source, ConnectColumnStructure UpDataData)
@@ -618,19 +618,19 @@ namespace Vallera.DalmeRio.Component
 
             int[] RowH = gridView1.GetSelectedRows();
             SF_ConnectView _view = _Component as SF_ConnectView;
-            foreach (int item in RowH)
+            foreach (int rowHandle in RowH)
             {
-                DataRow _Datarow = gridView1.GetDataRow(item);
+                DataRow _Datarow = gridView1.GetDataRow(rowHandle);
                 // Each selected handle is resolved to its Guid before any grid row is removed.
                 // DeleteSelectedRows runs only after this loop, so the handles stay valid while
                 // the loop runs.
                 Guid _Index = new Guid((string)_Datarow["Index"]); ;
-                foreach (ConnectColumnStructure item1 in _view.PropConnectView.ColumnStructures)
+                foreach (ConnectColumnStructure column in _view.PropConnectView.ColumnStructures)
                 {
-                    if (item1.Index.ToString() != _Index.ToString()) continue;
+                    if (column.Index.ToString() != _Index.ToString()) continue;
                     // The inner foreach breaks right after Remove. Continuing to enumerate the
                     // ArrayList after modifying it would throw.
-                    _view.PropConnectView.ColumnStructures.Remove(item1);
+                    _view.PropConnectView.ColumnStructures.Remove(column);
                     break;
                 }
             }
@@ -672,20 +672,20 @@ namespace Vallera.DalmeRio.Component
             Guid _Index = new Guid((string)_Datarow["Index"]); ;
             for (int i = 0; i < _view.PropConnectView.ColumnStructures.Count; i++)
             {
-                ConnectColumnStructure item1 = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i];
-                if (item1.Index.ToString() != _Index.ToString()) continue;
-                // Swaps position and serial number with the previous column. Removing item1 and
-                // inserting it at i-1 pushes item2 down one place. Both grid rows are then updated
+                ConnectColumnStructure column = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i];
+                if (column.Index.ToString() != _Index.ToString()) continue;
+                // Swaps position and serial number with the previous column. Removing column and
+                // inserting it at i-1 pushes the previous column down one place. Both grid rows are then updated
                 // so that the grid, which is sorted ascending by serial, shows the new order.
-                ConnectColumnStructure item2 = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i-1];
-                _view.PropConnectView.ColumnStructures.Remove(item1);
-                int serial = item1.SerialNo;
-                item1.SerialNo = item2.SerialNo;
-                item2.SerialNo = serial;                
-                _view.PropConnectView.ColumnStructures.Insert(i-1, item1);
-                _manager.UpdataData(item1);
-                _manager.UpdataData(item2);
-                groupControl2.Text = string.Format(_rm.GetString("ColumnData"), item1.SerialNo);
+                ConnectColumnStructure previous = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i-1];
+                _view.PropConnectView.ColumnStructures.Remove(column);
+                int serial = column.SerialNo;
+                column.SerialNo = previous.SerialNo;
+                previous.SerialNo = serial;                
+                _view.PropConnectView.ColumnStructures.Insert(i-1, column);
+                _manager.UpdataData(column);
+                _manager.UpdataData(previous);
+                groupControl2.Text = string.Format(_rm.GetString("ColumnData"), column.SerialNo);
                 break;
             }            
             // Moves focus to the still-selected row. Otherwise the focused handle would keep
@@ -715,19 +715,19 @@ namespace Vallera.DalmeRio.Component
             Guid _Index = new Guid((string)_Datarow["Index"]); ;
             for (int i = 0; i < _view.PropConnectView.ColumnStructures.Count; i++)
             {
-                ConnectColumnStructure item1 = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i];
-                if (item1.Index.ToString() != _Index.ToString()) continue;
-                // This mirrors the Up handler. After Remove(item1), the former item2 sits at index
-                // i, so inserting at i+1 places item1 just after it.
-                ConnectColumnStructure item2 = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i + 1];
-                _view.PropConnectView.ColumnStructures.Remove(item1);
-                int serial = item1.SerialNo;
-                item1.SerialNo = item2.SerialNo;
-                item2.SerialNo = serial;
-                _view.PropConnectView.ColumnStructures.Insert(i + 1, item1);
-                _manager.UpdataData(item1);
-                _manager.UpdataData(item2);
-                groupControl2.Text = string.Format(_rm.GetString("ColumnData"), item1.SerialNo);
+                ConnectColumnStructure column = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i];
+                if (column.Index.ToString() != _Index.ToString()) continue;
+                // This mirrors the Up handler. After Remove(column), the former next column sits at index
+                // i, so inserting at i+1 places column just after it.
+                ConnectColumnStructure next = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i + 1];
+                _view.PropConnectView.ColumnStructures.Remove(column);
+                int serial = column.SerialNo;
+                column.SerialNo = next.SerialNo;
+                next.SerialNo = serial;
+                _view.PropConnectView.ColumnStructures.Insert(i + 1, column);
+                _manager.UpdataData(column);
+                _manager.UpdataData(next);
+                groupControl2.Text = string.Format(_rm.GetString("ColumnData"), column.SerialNo);
                 break;
             }
             gridView1.FocusedRowHandle = gridView1.GetSelectedRows()[0];
