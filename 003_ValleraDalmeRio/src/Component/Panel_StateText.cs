@@ -764,9 +764,9 @@ namespace Vallera.DalmeRio.Component
             if(_propState == null)
                 return;
 
-            foreach(Object obj in _propState.States)
+            foreach(Object state in _propState.States)
             {
-                Vallera.DalmeRio.Property.Prop_StateItem_2 data = obj as Vallera.DalmeRio.Property.Prop_StateItem_2;                
+                Vallera.DalmeRio.Property.Prop_StateItem_2 data = state as Vallera.DalmeRio.Property.Prop_StateItem_2;                
                 listViewEx1.Items.Add(New_ListViewItem(data));
             }
             Insert_LastRecord();

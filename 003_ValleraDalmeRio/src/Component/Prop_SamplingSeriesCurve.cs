@@ -51,10 +51,10 @@ namespace Vallera.DalmeRio.Component
         {
 			reader.ReadInt32();
 			RandomRange = reader.ReadPoint();
-			int num1 = reader.ReadInt32();
+			int curveCount = reader.ReadInt32();
 			// Existing curves are replaced, not merged, when loading.
 			Curves = new ArrayList();
-			for(int i=0;i<num1;i++)
+			for(int i=0;i<curveCount;i++)
 			{
 				CurveStructure curve = new CurveStructure();
 				curve.LoadFromStream(reader,args);

@@ -432,9 +432,9 @@ namespace Vallera.DalmeRio.Component
                 switch (current)
                 {
                     case "Off_Text":
-                        for (int num = 0; num < PropOffText.Text.Length; num++)
+                        for (int langIndex = 0; langIndex < PropOffText.Text.Length; langIndex++)
                         {
-                            PropOffText.Text[num] = (string)table[current];
+                            PropOffText.Text[langIndex] = (string)table[current];
                         }
                         break;
                     case "Off_ForeColor":
@@ -444,9 +444,9 @@ namespace Vallera.DalmeRio.Component
                         PropOffText.BackColor = Color.FromArgb(Convert.ToInt32((string)table[current], 0x10));
                         break;
                     case "On_Text":
-                        for (int num2 = 0; num2 < PropOnText.Text.Length; num2++)
+                        for (int langIndex = 0; langIndex < PropOnText.Text.Length; langIndex++)
                         {
-                            PropOnText.Text[num2] = (string)table[current];
+                            PropOnText.Text[langIndex] = (string)table[current];
                         }
                         break;
                     case "On_ForeColor":

@@ -23,10 +23,10 @@ namespace Vallera.DalmeRio.Component
 			{
 				LanguageManager langManger = (LanguageManager)ProjectService.Projects.CurrentProject.GetManager("LanguageManager");
 
-				foreach(LngItem obj in langManger.GetAllLngItem())
+				foreach(LngItem lngItem in langManger.GetAllLngItem())
 				{
-					if(obj.LngID != 0)
-						sf_obj.PropFonts.Fonts[obj.ID] = obj.LngFont;
+					if(lngItem.LngID != 0)
+						sf_obj.PropFonts.Fonts[lngItem.ID] = lngItem.LngFont;
 				}
 			}
 

@@ -96,16 +96,16 @@ namespace Vallera.DalmeRio.Component
 
 			// The tag id and state list come before any version-dependent data, so they are read
 			// for every format.
-			int flag = reader.ReadInt32();		//读取版本号
+			int version = reader.ReadInt32();		//读取版本号
 			_propReadTag.ID = reader.ReadGuid();
 			_propState.LoadFromStream(reader, args);
 			// Files below 2001 stored no font or shadow data, so only the state list is read for
 			// them; values above 2000 carry a font block and a shadow block.
-			if (flag > 2000)
+			if (version > 2000)
 			{
 				// Version 2001 stored a single font; it is widened to the multi-font property and
 				// its alignment is pushed into every state's text alignment.
-				if (flag <= 2001)
+				if (version <= 2001)
 				{
 					//兼容老的格式
 

@@ -326,8 +326,8 @@ namespace Vallera.DalmeRio.Component
 
 		private void UpdateData(BaseComponent source)
 		{
-			bool flag = source == null;
-			if (!flag)
+			bool noSource = source == null;
+			if (!noSource)
 			{
                 SF_BarGraph SF_BarGraphSource = source as SF_BarGraph;
 				this.overmaxfillPB.ValueUpdate();
@@ -389,8 +389,8 @@ namespace Vallera.DalmeRio.Component
 		public void DataSource(IProject project, BaseComponent source, IDesignSurface ds)
 		{
 			this._ds = ds;
-			bool flag = this._Component == source;
-			if (!flag)
+			bool sameComponent = this._Component == source;
+			if (!sameComponent)
 			{
 				this._Component = source;
 				this.overmaxfillPB.Component = source;

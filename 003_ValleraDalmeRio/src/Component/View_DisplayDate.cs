@@ -244,16 +244,16 @@ namespace Vallera.DalmeRio.Component
             }
             // The cast assumes the panel is only bound to SF_DisplayDate; any other type gives
             // null and the next line throws.
-            SF_DisplayDate obj = source as SF_DisplayDate;
+            SF_DisplayDate displayDate = source as SF_DisplayDate;
 
-            this.colorButton1.SelectColor = obj.PropStaticText.ForeColor;
-            this.colorButton2.SelectColor = obj.PropStaticText.BackColor;
-            this.checkBox1.Checked = obj.PropStaticText.BackTransparent;
-            this.sF_AlignComboBox1.Value = obj.PropFont.Align;
+            this.colorButton1.SelectColor = displayDate.PropStaticText.ForeColor;
+            this.colorButton2.SelectColor = displayDate.PropStaticText.BackColor;
+            this.checkBox1.Checked = displayDate.PropStaticText.BackTransparent;
+            this.sF_AlignComboBox1.Value = displayDate.PropFont.Align;
             // PropDataFormat is the index into the three format strings of comboBox2, so it must
             // stay within 0 to 2 or -1.
-            this.comboBox2.SelectedIndex = obj.PropDataFormat;
-            this.fontControl1.SelectFont = obj.PropFont.Font;
+            this.comboBox2.SelectedIndex = displayDate.PropDataFormat;
+            this.fontControl1.SelectFont = displayDate.PropFont.Font;
         }
 
         /// <summary>
