@@ -496,14 +496,14 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private ArrayList MoveListItem(SF_AlarmView alarm, int SelectIndex, int NextIndex)
 		{
-			Prop_Field temp = (Prop_Field)alarm.PropFields[SelectIndex];
+			Prop_Field field = (Prop_Field)alarm.PropFields[SelectIndex];
 			alarm.PropFields.RemoveAt(SelectIndex);
-			alarm.PropFields.Insert(NextIndex,temp);
+			alarm.PropFields.Insert(NextIndex,field);
 			listViewEx1.Items[SelectIndex].Remove();
 			ListViewItem items = new ListViewItem();
 			items.BackColor = Color.Transparent;
-			items.SubItems.Add(temp.Text.Text[LangIndex]);
-            items.SubItems.Add( Convert.ToString( this.comboBox1.Properties.Items[ (int)temp.FieldType -1 ]));
+			items.SubItems.Add(field.Text.Text[LangIndex]);
+            items.SubItems.Add( Convert.ToString( this.comboBox1.Properties.Items[ (int)field.FieldType -1 ]));
 			// The new row has no order text of its own, so ReSetSerialNo below renumbers every
 			// row.
 			listViewEx1.Items.Insert(NextIndex,items);
@@ -584,11 +584,11 @@ namespace Vallera.DalmeRio.Component
             item.SubItems.Add("");
             item.SubItems.Add(Convert.ToString(this.comboBox1.Properties.Items[0]));
 			listViewEx1.Items.Add(item);
-            Prop_Field temp = new Prop_Field();
-            temp.FieldType = FieldType.ActionDate;
-            temp.Text.Text[LangIndex] = "";
-            temp.Width = 16;
-            alarm.PropFields.Add(temp);
+            Prop_Field field = new Prop_Field();
+            field.FieldType = FieldType.ActionDate;
+            field.Text.Text[LangIndex] = "";
+            field.Width = 16;
+            alarm.PropFields.Add(field);
 			
             _ds.RedrawContent(true);
 
@@ -715,9 +715,9 @@ namespace Vallera.DalmeRio.Component
 			 // Only the current language's caption is edited; captions for other languages are
 			 // left unchanged.
 			 this.listViewEx1.SelectedItems[0].SubItems[1].Text=this.textBox1.Text;
-            Prop_Field temp = (Prop_Field)alarm.PropFields[this.listViewEx1.SelectedItems[0].Index];
-            temp.Text.Text[LangIndex] = this.textBox1.Text;
-            alarm.PropFields[this.listViewEx1.SelectedItems[0].Index] = temp;
+            Prop_Field field = (Prop_Field)alarm.PropFields[this.listViewEx1.SelectedItems[0].Index];
+            field.Text.Text[LangIndex] = this.textBox1.Text;
+            alarm.PropFields[this.listViewEx1.SelectedItems[0].Index] = field;
 
             _ds.RedrawContent(true);
 

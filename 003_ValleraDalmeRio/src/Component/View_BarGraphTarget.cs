@@ -93,16 +93,16 @@ namespace Vallera.DalmeRio.Component
 
             // The cast gives null for a component that is not an SF_BarGraph, and the next lines
             // then fail. Callers must pass a bar graph.
-            SF_BarGraph temp = source as SF_BarGraph;
+            SF_BarGraph barGraph = source as SF_BarGraph;
 
 
             targetline.ValueUpdate();
-            this.targetGB.Enabled = temp.PropBarGraph.TargetIsUse;
-            this.targetline.Enabled = temp.PropBarGraph.TargetIsUse;
-            this.CBtarget.Checked = temp.PropBarGraph.TargetIsUse;
+            this.targetGB.Enabled = barGraph.PropBarGraph.TargetIsUse;
+            this.targetline.Enabled = barGraph.PropBarGraph.TargetIsUse;
+            this.CBtarget.Checked = barGraph.PropBarGraph.TargetIsUse;
             // TargetType is used as the combo index: 0 selects the constant spin editor and any
             // other index selects the variable picker.
-            this.MainRangeCB.SelectedIndex = temp.PropBarGraph.TargetType;
+            this.MainRangeCB.SelectedIndex = barGraph.PropBarGraph.TargetType;
             if (this.MainRangeCB.SelectedIndex == 0)
             {
                 this.MainRangeNUD.Visible = true;
@@ -114,16 +114,16 @@ namespace Vallera.DalmeRio.Component
                 this.MainRangeVarCB.Visible = true;
             }
             this.MainRangeVarCB.Project = ProjectService.Projects.CurrentProject;
-            this.MainRangeVarCB.ChoiceVarId = temp.PropBarGraph.Target_ReadVarID.ID;
+            this.MainRangeVarCB.ChoiceVarId = barGraph.PropBarGraph.Target_ReadVarID.ID;
             // Widens the editor's range to the full long range so that any stored constant can be
             // shown.
             this.MainRangeNUD.Properties.MaxValue = long.MaxValue;
             this.MainRangeNUD.Properties.MinValue = long.MinValue;
-            this.str = temp.PropBarGraph.Target_Constant.ToString();
+            this.str = barGraph.PropBarGraph.Target_Constant.ToString();
             // The step follows the constant's decimal places. For example, "12.50" gives 2 places
             // and a step of 0.01.
             this.MainRangeNUD.Properties.Increment = point(count(str));
-            this.MainRangeNUD.Value = temp.PropBarGraph.Target_Constant;
+            this.MainRangeNUD.Value = barGraph.PropBarGraph.Target_Constant;
         }
 
         public void DataSource(IProject project, BaseComponent source, IDesignSurface ds)
@@ -185,8 +185,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null) return;
             this.targetGB.Enabled = this.CBtarget.Checked;
             this.targetline.Enabled = this.CBtarget.Checked;
-            SF_BarGraph temp = _Component as SF_BarGraph;
-            temp.PropBarGraph.TargetIsUse = this.CBtarget.Checked;
+            SF_BarGraph barGraph = _Component as SF_BarGraph;
+            barGraph.PropBarGraph.TargetIsUse = this.CBtarget.Checked;
             _ds.RedrawContent(true);
             if ( _Component.DesignerHost.Project != null )  
 				_Component.DesignerHost.Project.ProjectSaved = false;
@@ -208,8 +208,8 @@ namespace Vallera.DalmeRio.Component
             }
             
             if (_Component == null) return;
-            SF_BarGraph temp = _Component as SF_BarGraph;
-            temp.PropBarGraph.TargetType = this.MainRangeCB.SelectedIndex;
+            SF_BarGraph barGraph = _Component as SF_BarGraph;
+            barGraph.PropBarGraph.TargetType = this.MainRangeCB.SelectedIndex;
             _ds.RedrawContent(true);
             if ( _Component.DesignerHost.Project != null )  
 				_Component.DesignerHost.Project.ProjectSaved = false;
@@ -218,9 +218,9 @@ namespace Vallera.DalmeRio.Component
         void MainRangeVarCB_ChoiceChanged(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_BarGraph temp = _Component as SF_BarGraph;
-            temp.PropBarGraph.Target_ReadVarID.ID = this.MainRangeVarCB.ChoiceVarId;
-            temp.PropBarGraph.Target_ReadVarID.Name = this.MainRangeVarCB.ChoiceVarName;
+            SF_BarGraph barGraph = _Component as SF_BarGraph;
+            barGraph.PropBarGraph.Target_ReadVarID.ID = this.MainRangeVarCB.ChoiceVarId;
+            barGraph.PropBarGraph.Target_ReadVarID.Name = this.MainRangeVarCB.ChoiceVarName;
             _ds.RedrawContent(true);
             if ( _Component.DesignerHost.Project != null )  
 				_Component.DesignerHost.Project.ProjectSaved = false;
@@ -229,12 +229,12 @@ namespace Vallera.DalmeRio.Component
         void MainRangeNUD_ValueChanged(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_BarGraph temp = _Component as SF_BarGraph;
+            SF_BarGraph barGraph = _Component as SF_BarGraph;
             // Recomputes the step from the value just entered, so the step follows the number of
             // decimal places typed.
             this.str = this.MainRangeNUD.Value.ToString();
             this.MainRangeNUD.Properties.Increment = point(count(str));
-            temp.PropBarGraph.Target_Constant = this.MainRangeNUD.Value;
+            barGraph.PropBarGraph.Target_Constant = this.MainRangeNUD.Value;
             _ds.RedrawContent(true);
             if ( _Component.DesignerHost.Project != null )  
 				_Component.DesignerHost.Project.ProjectSaved = false;

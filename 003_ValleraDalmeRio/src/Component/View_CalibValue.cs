@@ -415,19 +415,19 @@ namespace Vallera.DalmeRio.Component
             // Every handler casts with "as" and then uses the result directly, so a component that
             // is not an SF_Calibration fails with a NullReferenceException, not an
             // InvalidCastException.
-            SF_Calibration temp = source as SF_Calibration;
+            SF_Calibration calibration = source as SF_Calibration;
 
 
             // Max and Min both allow -1000 to 1000. Max is written before Min, and its handler is
             // off during loading, so the Max < Min check does not undo either value.
-            MaxNUD.Value = temp.PropValue.MaxValue;
-            MinNUD.Value = temp.PropValue.MinValue;
-            LengthNUD.Value = temp.PropValue.FigureLength;
-            DotNUD.Value = temp.PropValue.DotPosition;
-            TextColorBT.SelectColor = temp.PropValue.ValueText.ForeColor;
-            IsReverseCK.Checked = temp.PropValue.IsReverse;
-            IsShowCK.Checked = temp.PropValue.IsShow;
-            fontControl1.SelectFont = temp.PropValue.ValueFont.Font;
+            MaxNUD.Value = calibration.PropValue.MaxValue;
+            MinNUD.Value = calibration.PropValue.MinValue;
+            LengthNUD.Value = calibration.PropValue.FigureLength;
+            DotNUD.Value = calibration.PropValue.DotPosition;
+            TextColorBT.SelectColor = calibration.PropValue.ValueText.ForeColor;
+            IsReverseCK.Checked = calibration.PropValue.IsReverse;
+            IsShowCK.Checked = calibration.PropValue.IsShow;
+            fontControl1.SelectFont = calibration.PropValue.ValueFont.Font;
         }
         private string GetTBText(System.Drawing.Font font)
         {
@@ -463,8 +463,8 @@ namespace Vallera.DalmeRio.Component
         {
             if (_Component == null)
                 return;
-            SF_Calibration temp = _Component as SF_Calibration;
-            decimal olddata = temp.PropValue.MaxValue;
+            SF_Calibration calibration = _Component as SF_Calibration;
+            decimal olddata = calibration.PropValue.MaxValue;
             // Runs after the spin edit already holds the new value; a maximum below the minimum is
             // put back to the stored one. Setting Value raises this handler again with the old
             // value, which passes the check and is stored again.
@@ -474,7 +474,7 @@ namespace Vallera.DalmeRio.Component
             }
             // The control allows only whole numbers through the "d" mask, so Convert.ToInt32 does
             // no real rounding.
-            temp.PropValue.MaxValue = Convert.ToInt32(MaxNUD.Value);
+            calibration.PropValue.MaxValue = Convert.ToInt32(MaxNUD.Value);
             _ds.RedrawContent(true);
             // The project can be null, for example when nothing is open; the redraw still happens
             // but nothing is marked unsaved.
@@ -488,15 +488,15 @@ namespace Vallera.DalmeRio.Component
         {
             if (_Component == null)
                 return;
-            SF_Calibration temp = _Component as SF_Calibration;
-            decimal olddata = temp.PropValue.MinValue;
+            SF_Calibration calibration = _Component as SF_Calibration;
+            decimal olddata = calibration.PropValue.MinValue;
             // Same rule as the maximum handler: the minimum may not rise above the maximum, and
             // the old stored value is restored by re-entering this handler.
             if (MaxNUD.Value < MinNUD.Value)
             {
                 MinNUD.Value = olddata;
             }
-            temp.PropValue.MinValue = Convert.ToInt32(MinNUD.Value);
+            calibration.PropValue.MinValue = Convert.ToInt32(MinNUD.Value);
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {
@@ -509,16 +509,16 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null)
                 return;
 
-            SF_Calibration temp = _Component as SF_Calibration;
+            SF_Calibration calibration = _Component as SF_Calibration;
             // Keeps the decimal places below the figure length. With length 3 and 3 places,
             // lowering length to 3 drops places to 2; the nested DotNUD event sees 3 > 2 and does
             // not touch length.
             if (LengthNUD.Value <= DotNUD.Value)
             {
                 DotNUD.Value--;
-                temp.PropValue.DotPosition = Convert.ToInt32(DotNUD.Value);
+                calibration.PropValue.DotPosition = Convert.ToInt32(DotNUD.Value);
             }
-            temp.PropValue.FigureLength = Convert.ToInt32(LengthNUD.Value);
+            calibration.PropValue.FigureLength = Convert.ToInt32(LengthNUD.Value);
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {
@@ -531,16 +531,16 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null)
                 return;
 
-            SF_Calibration temp = _Component as SF_Calibration;
+            SF_Calibration calibration = _Component as SF_Calibration;
             // Mirror of the length rule: raising places to equal or exceed the length grows the
             // length by one, e.g. 4 places with length 4 makes length 5. The length is capped at 8
             // and the places at 7, so one step is enough.
             if (LengthNUD.Value <= DotNUD.Value)
             {
                 LengthNUD.Value++;
-                temp.PropValue.FigureLength = Convert.ToInt32(LengthNUD.Value);
+                calibration.PropValue.FigureLength = Convert.ToInt32(LengthNUD.Value);
             }
-            temp.PropValue.DotPosition = Convert.ToInt32(DotNUD.Value);
+            calibration.PropValue.DotPosition = Convert.ToInt32(DotNUD.Value);
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {
@@ -553,14 +553,14 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null)
                 return;
 
-            SF_Calibration temp = _Component as SF_Calibration;
+            SF_Calibration calibration = _Component as SF_Calibration;
 
             // The picked colour is converted for the component's ColorType and written back to the
             // button, so the button shows the stored colour. Setting SelectColor may raise
             // OnColorChanged again; converting an already converted colour then stores it a second
             // time.
-            temp.PropValue.ValueText.ForeColor = ImageProcess.ColorConvert(TextColorBT.SelectColor, temp.ColorType);
-            TextColorBT.SelectColor = temp.PropValue.ValueText.ForeColor;
+            calibration.PropValue.ValueText.ForeColor = ImageProcess.ColorConvert(TextColorBT.SelectColor, calibration.ColorType);
+            TextColorBT.SelectColor = calibration.PropValue.ValueText.ForeColor;
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {
@@ -573,8 +573,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null)
                 return;
 
-            SF_Calibration temp = _Component as SF_Calibration;
-            temp.PropValue.IsReverse = IsReverseCK.Checked;
+            SF_Calibration calibration = _Component as SF_Calibration;
+            calibration.PropValue.IsReverse = IsReverseCK.Checked;
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {
@@ -587,8 +587,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null)
                 return;
             
-            SF_Calibration temp = _Component as SF_Calibration;
-            temp.PropValue.IsShow = IsShowCK.Checked;
+            SF_Calibration calibration = _Component as SF_Calibration;
+            calibration.PropValue.IsShow = IsShowCK.Checked;
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {
@@ -623,8 +623,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null)
                 return;
 
-            SF_Calibration temp = _Component as SF_Calibration;
-            temp.PropValue.ValueFont.Font = fontControl1.SelectFont;
+            SF_Calibration calibration = _Component as SF_Calibration;
+            calibration.PropValue.ValueFont.Font = fontControl1.SelectFont;
             _ds.RedrawContent(true);
             if(_Component.DesignerHost.Project != null)
             {

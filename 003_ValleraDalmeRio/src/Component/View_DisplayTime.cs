@@ -284,21 +284,21 @@ namespace Vallera.DalmeRio.Component
         }
 
         /// <summary>
-        /// The source is expected to be an SF_DisplayTime. Any other type makes temp null and the
+        /// The source is expected to be an SF_DisplayTime. Any other type makes displayTime null and the
         /// first property read throws.
         /// </summary>
         private void UpdateData(BaseComponent source)
         {
             if (source == null) return;
-            SF_DisplayTime temp = source as SF_DisplayTime;
-            colorButton1.SelectColor = temp.PropStaticText.ForeColor;
-            colorButton2.SelectColor = temp.PropStaticText.BackColor;
-            checkBox1.Checked = temp.PropStaticText.BackTransparent;
-            sF_AlignComboBox1.Value = temp.PropFont.Align;
+            SF_DisplayTime displayTime = source as SF_DisplayTime;
+            colorButton1.SelectColor = displayTime.PropStaticText.ForeColor;
+            colorButton2.SelectColor = displayTime.PropStaticText.BackColor;
+            checkBox1.Checked = displayTime.PropStaticText.BackTransparent;
+            sF_AlignComboBox1.Value = displayTime.PropFont.Align;
             // The format is stored as the combo index, so a stored value outside 0..1 cannot be
             // shown by this combo.
-            comboBox2.SelectedIndex = temp.PropTimeFormat;
-            fontControl1.SelectFont = temp.PropFont.Font;
+            comboBox2.SelectedIndex = displayTime.PropTimeFormat;
+            fontControl1.SelectFont = displayTime.PropFont.Font;
         }
 
         /// <summary>
@@ -320,10 +320,10 @@ namespace Vallera.DalmeRio.Component
         private void colorButton1_OnColorChange(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_DisplayTime temp = _Component as SF_DisplayTime;
+            SF_DisplayTime displayTime = _Component as SF_DisplayTime;
             // The chosen colour is converted for the component's colour type before it is stored,
             // so the stored value can differ from the button's colour.
-            temp.PropStaticText.ForeColor = ImageProcess.ColorConvert(colorButton1.SelectColor, Component.ColorType);
+            displayTime.PropStaticText.ForeColor = ImageProcess.ColorConvert(colorButton1.SelectColor, Component.ColorType);
             _ds.RedrawContent(true);
             // A component whose designer host has no project can still be edited, with nothing
             // marked unsaved.
@@ -334,8 +334,8 @@ namespace Vallera.DalmeRio.Component
         private void colorButton2_OnColorChange(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_DisplayTime temp = _Component as SF_DisplayTime;
-            temp.PropStaticText.BackColor = ImageProcess.ColorConvert(colorButton2.SelectColor, Component.ColorType);
+            SF_DisplayTime displayTime = _Component as SF_DisplayTime;
+            displayTime.PropStaticText.BackColor = ImageProcess.ColorConvert(colorButton2.SelectColor, Component.ColorType);
             _ds.RedrawContent(true);
             if (_Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
@@ -343,8 +343,8 @@ namespace Vallera.DalmeRio.Component
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_DisplayTime temp = _Component as SF_DisplayTime;
-            temp.PropStaticText.BackTransparent = checkBox1.Checked;
+            SF_DisplayTime displayTime = _Component as SF_DisplayTime;
+            displayTime.PropStaticText.BackTransparent = checkBox1.Checked;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
@@ -357,8 +357,8 @@ namespace Vallera.DalmeRio.Component
         private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_DisplayTime temp = _Component as SF_DisplayTime;
-            temp.PropTimeFormat = comboBox2.SelectedIndex;
+            SF_DisplayTime displayTime = _Component as SF_DisplayTime;
+            displayTime.PropTimeFormat = comboBox2.SelectedIndex;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
@@ -367,8 +367,8 @@ namespace Vallera.DalmeRio.Component
         private void sF_AlignComboBox1_ValueChanged(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_DisplayTime temp = _Component as SF_DisplayTime;
-            temp.PropFont.Align = sF_AlignComboBox1.Value;
+            SF_DisplayTime displayTime = _Component as SF_DisplayTime;
+            displayTime.PropFont.Align = sF_AlignComboBox1.Value;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
@@ -377,8 +377,8 @@ namespace Vallera.DalmeRio.Component
         private void fontControl1_SelectFontChanged(object sender, EventArgs e)
         {
             if (_Component == null) return;
-            SF_DisplayTime temp = _Component as SF_DisplayTime;
-            temp.PropFont.Font = fontControl1.SelectFont;
+            SF_DisplayTime displayTime = _Component as SF_DisplayTime;
+            displayTime.PropFont.Font = fontControl1.SelectFont;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
