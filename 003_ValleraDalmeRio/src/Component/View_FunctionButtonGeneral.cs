@@ -566,15 +566,15 @@ namespace Vallera.DalmeRio.Component
 			Prop_ButtonFunction  propbf = (Prop_ButtonFunction)_Button.PropFunctions[index];
 			_Button.PropFunctions.RemoveAt(index);
 			_Button.PropFunctions.Insert(index-1, propbf);
-			ListViewItem tmp = listView1.Items[index];
+			ListViewItem selected = listView1.Items[index];
 			ListViewItem top = listView1.Items[index-1];
-			string msg = tmp.SubItems[1].Text;
-			tmp.SubItems[1].Text = top.SubItems[1].Text;
-			top.SubItems[1].Text = msg;
-			Object prop = tmp.Tag;
-			tmp.Tag = top.Tag;
+			string text = selected.SubItems[1].Text;
+			selected.SubItems[1].Text = top.SubItems[1].Text;
+			top.SubItems[1].Text = text;
+			Object prop = selected.Tag;
+			selected.Tag = top.Tag;
 			top.Tag = prop;
-			tmp.Selected = false;
+			selected.Selected = false;
 			top.Selected = true;
 
 			// The swap leaves the "No." column correct, so this renumbering changes nothing.
@@ -597,15 +597,15 @@ namespace Vallera.DalmeRio.Component
 			Prop_ButtonFunction propbf = (Prop_ButtonFunction)_Button.PropFunctions[index];
 			this._Button.PropFunctions.RemoveAt(index);
 			this._Button.PropFunctions.Insert(index+1, propbf);
-			ListViewItem tmp = listView1.Items[index];
+			ListViewItem selected = listView1.Items[index];
 			ListViewItem bottom = listView1.Items[index+1];
-			string msg = tmp.SubItems[1].Text;
-			tmp.SubItems[1].Text = bottom.SubItems[1].Text;
-			bottom.SubItems[1].Text = msg;
-			Object prop = tmp.Tag;
-			tmp.Tag = bottom.Tag;
+			string text = selected.SubItems[1].Text;
+			selected.SubItems[1].Text = bottom.SubItems[1].Text;
+			bottom.SubItems[1].Text = text;
+			Object prop = selected.Tag;
+			selected.Tag = bottom.Tag;
 			bottom.Tag = prop;
-			tmp.Selected = false;
+			selected.Selected = false;
 			bottom.Selected = true;
 			this.UpdateButtonState();
 			if(_Button.DesignerHost.Project != null)

@@ -474,10 +474,10 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private void button1_Click_1(object sender, System.EventArgs e)
 		{
-            DevExpress.XtraEditors.SimpleButton tmp = sender as DevExpress.XtraEditors.SimpleButton;
+            DevExpress.XtraEditors.SimpleButton button = sender as DevExpress.XtraEditors.SimpleButton;
 			Vallera.DalmeRio.Project.SelectImageForm selectImageForm = Vallera.DalmeRio.Project.SelectImageForm.Default;
 			selectImageForm.Project = _project;
-            if ((string)tmp.Parent.Tag == "OFF")
+            if ((string)button.Parent.Tag == "OFF")
             {
                 selectImageForm.SelectedItem = _OffPicture.ImageID;
             }
@@ -495,7 +495,7 @@ namespace Vallera.DalmeRio.Component
 			if(item == null)
 				return;
 
-            if ((string)tmp.Parent.Tag == "OFF")
+            if ((string)button.Parent.Tag == "OFF")
             {
                 _OffPicture.ImageID = item.Name;
                 off_pictureBox.Image = item.Image;
@@ -521,9 +521,9 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(_component == null)
 				return;
-             DevExpress.XtraEditors.SimpleButton tmp = sender as DevExpress.XtraEditors.SimpleButton;
+             DevExpress.XtraEditors.SimpleButton button = sender as DevExpress.XtraEditors.SimpleButton;
 
-            if ((string)tmp.Parent.Tag == "OFF")
+            if ((string)button.Parent.Tag == "OFF")
             {
                 _OffPicture.ImageID = null;
                 off_pictureBox.Image = null; 
@@ -545,26 +545,26 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private void checkBox2_CheckedChanged(object sender, System.EventArgs e)
 		{
-            DevExpress.XtraEditors.CheckEdit tmp = sender as DevExpress.XtraEditors.CheckEdit;
+            DevExpress.XtraEditors.CheckEdit checkBox = sender as DevExpress.XtraEditors.CheckEdit;
             // Sender's group box Tag is "OFF" or "ON"; the check box's own Tag is not used. Every
             // shared handler decides the state this way.
-            if ((string)tmp.Parent.Tag == "OFF")
+            if ((string)checkBox.Parent.Tag == "OFF")
             {
-                colorButton1.Enabled = tmp.Checked;
+                colorButton1.Enabled = checkBox.Checked;
             }
             else
             {
-                colorButton2.Enabled = tmp.Checked;
+                colorButton2.Enabled = checkBox.Checked;
             }
 			if(_component == null)
 				return;
-            if ((string)tmp.Parent.Tag == "OFF")
+            if ((string)checkBox.Parent.Tag == "OFF")
             {
-                _OffPicture.UseTransparent = tmp.Checked;
+                _OffPicture.UseTransparent = checkBox.Checked;
             }
             else
             {
-                _OnPicture.UseTransparent = tmp.Checked;
+                _OnPicture.UseTransparent = checkBox.Checked;
             }
 
             _component.Refresh();
@@ -623,8 +623,8 @@ namespace Vallera.DalmeRio.Component
         {
             if (_component == null)
                 return;
-            Vallera.DalmeRio.UI.ColorButtonEx tmp = sender as Vallera.DalmeRio.UI.ColorButtonEx;
-            if ((string)tmp.Parent.Tag == "OFF")
+            Vallera.DalmeRio.UI.ColorButtonEx colorButton = sender as Vallera.DalmeRio.UI.ColorButtonEx;
+            if ((string)colorButton.Parent.Tag == "OFF")
             {
                 _OffPicture.TransparentColor = colorButton1.SelectColor;
             }
@@ -763,10 +763,10 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(_component == null)
 				return;
-            DevExpress.XtraEditors.CheckEdit tmp = sender as DevExpress.XtraEditors.CheckEdit;
-            if ((string)tmp.Parent.Tag == "OFF")
+            DevExpress.XtraEditors.CheckEdit checkBox = sender as DevExpress.XtraEditors.CheckEdit;
+            if ((string)checkBox.Parent.Tag == "OFF")
             {
-                if (tmp.Checked == true)
+                if (checkBox.Checked == true)
                 {
                     _OffPicture.SizeMode = Property.SizeModes.Stretch;
                 }
@@ -777,7 +777,7 @@ namespace Vallera.DalmeRio.Component
             }
             else
             {
-                if (tmp.Checked == true)
+                if (checkBox.Checked == true)
                 {
                     _OnPicture.SizeMode = Property.SizeModes.Stretch;
                 }
