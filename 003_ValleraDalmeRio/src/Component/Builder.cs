@@ -365,12 +365,12 @@ namespace Vallera.DalmeRio.Component
             this.label5.Text = rm.GetString("Color2");
             // The item texts are replaced below, so the selected index is kept and set back to
             // leave the chosen style selected after relabelling.
-            int temp = this.comboBox1.SelectedIndex;
+            int selectedIndex = this.comboBox1.SelectedIndex;
             // The keys run from Border_0 upward, one per combo item, so the resources need a key
             // for each of the seven items.
             for (int x = 0; x < this.comboBox1.Properties.Items.Count; x++)
                 this.comboBox1.Properties.Items[x] = rm.GetString("Border_" + x);
-            this.comboBox1.SelectedIndex = temp;
+            this.comboBox1.SelectedIndex = selectedIndex;
         }
 
         #endregion
@@ -391,10 +391,10 @@ namespace Vallera.DalmeRio.Component
             // The field is cleared while the panel reloads so the combo box handler, which returns
             // on a null surface, does not write the index back, redraw the design surface or mark
             // the project unsaved. The field is restored afterwards.
-            Prop_ButtonSurface temp = _propSurface;
+            Prop_ButtonSurface surface = _propSurface;
             _propSurface = null;
-            this.InternalUpdate(temp);
-            _propSurface = temp;
+            this.InternalUpdate(surface);
+            _propSurface = surface;
         }
 
         public void DataSource(Project.IProject project, BaseComponent source,IDesignSurface ds)

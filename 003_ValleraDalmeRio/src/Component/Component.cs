@@ -173,10 +173,10 @@ namespace Vallera.DalmeRio.Component
 			// The field is cleared while the boxes are filled, so txtExplain_TextChanged sees no
 			// component and does not write the loaded note back. It is restored afterwards, also
 			// when it was null.
-			BaseComponent tmp = _Component;
+			BaseComponent source = _Component;
 			_Component = null;
-			ValueUpdate(tmp);
-			_Component = tmp;
+			ValueUpdate(source);
+			_Component = source;
 		}
 
 		private void txtComName_TextChanged(object sender, System.EventArgs e)
@@ -603,16 +603,16 @@ namespace Vallera.DalmeRio.Component
 
 			string[] keys = _table.GetAllEventID();
 
-			EventListItem tmp;
+			EventListItem item;
 			foreach (string k in keys)
 			{
-				tmp = new EventListItem();
-				tmp.Key = k;
-				tmp.Event = _table.GetEvent(k);
+				item = new EventListItem();
+				item.Key = k;
+				item.Event = _table.GetEvent(k);
 				// Captions are looked up in the Component.Event resources, keyed by the event's
 				// Name.
-				tmp.Caption = ComponmentString.GetString(tmp.Event.Name);
-				comboBoxEdit1.Properties.Items.Add(tmp);
+				item.Caption = ComponmentString.GetString(item.Event.Name);
+				comboBoxEdit1.Properties.Items.Add(item);
 			}
 
 			// With no events the combo is disabled and nothing is selected, which leaves the

@@ -275,13 +275,13 @@ namespace Vallera.DalmeRio.Component
 			
 			for (int i = 0; i < fpg.Points.Count; i++)
 			{
-				Point temp = (Point)fpg.Points[i];
-				temp.X -= rectOld.X;
-				temp.Y -= rectOld.Y;
-				fpg.Points[i] = temp;
+				Point point = (Point)fpg.Points[i];
+				point.X -= rectOld.X;
+				point.Y -= rectOld.Y;
+				fpg.Points[i] = point;
 
 				// vector
-				fpg.VectorPoints[i] = new PointF((float)temp.X/(float)rectOld.Width, (float)temp.Y/(float)rectOld.Height);
+				fpg.VectorPoints[i] = new PointF((float)point.X/(float)rectOld.Width, (float)point.Y/(float)rectOld.Height);
 			}
 			fpg.Width  = rectOld.Width;
 			fpg.Height = rectOld.Height;

@@ -128,10 +128,10 @@ namespace Vallera.DalmeRio.Component
 
 			if(_resManager != null)
 			{
-				FunctionItem temp = (FunctionItem) _table[code];
+				FunctionItem item = (FunctionItem) _table[code];
 				// ResourceManager.GetString returns null when the key is missing for this
 				// language.
-				return _resManager.GetString(temp.ResID);
+				return _resManager.GetString(item.ResID);
 			}
 			else
 				return "";

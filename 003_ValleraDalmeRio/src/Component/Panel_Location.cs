@@ -233,18 +233,18 @@ namespace Vallera.DalmeRio.Component
             // _Component.Parent must be non-null past this point.
             if (this._Component == null)
                 return;
-            int temp = _Component.Left;
+            int left = _Component.Left;
             // Rejected when X + Width >= Parent.Width. With parent Width 200 and Width 50, X = 149 is
             // accepted and X = 150 is rejected.
             if ((_Component.Parent.Width - (num_X.Value + _Component.Width)-1).CompareTo(0) < 0)
             {
                 // Writing the old Left back raises EditValueChanged again, so this handler runs a
                 // second time with the previous value.
-                num_X.Value = temp;               
+                num_X.Value = left;               
 			}
             else if (num_X.Value < 0)
             {
-                num_X.Value = temp;
+                num_X.Value = left;
             }
             else
             {
@@ -258,15 +258,15 @@ namespace Vallera.DalmeRio.Component
         {
             if (this._Component == null)
                 return;
-            int temp = _Component.Top;
+            int top = _Component.Top;
             // The same rule applies vertically: Y + Height must stay below Parent.Height.
             if ((_Component.Parent.Height - (num_Y.Value + _Component.Height) - 1).CompareTo(0) < 0)
             {
-                num_Y.Value = temp;
+                num_Y.Value = top;
             }
             else if (num_Y.Value < 0)
             {
-                num_Y.Value = temp;
+                num_Y.Value = top;
             }
             else
             {

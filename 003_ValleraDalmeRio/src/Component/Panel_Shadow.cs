@@ -235,13 +235,13 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         public void ValueUpdate()
         {
-            Prop_Shadow tmp = _propShadow;
+            Prop_Shadow shadow = _propShadow;
             // Detach the shadow while the controls are loaded so their change handlers return
             // early, neither writing back into it nor raising DataChanged; it is reattached
             // afterwards.
             _propShadow = null;
-            ValueUpdate(tmp);
-            _propShadow = tmp;
+            ValueUpdate(shadow);
+            _propShadow = shadow;
         }
         /// <summary>
         /// 根據實際陰影狀態更新數值

@@ -313,14 +313,14 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         public void ValueUpdate()
         {
-            BaseComponent temp = null;
+            BaseComponent source = null;
             // The field is cleared while the editors are filled. The ValueChanged handlers then
             // return early, so loading values neither transforms the component nor raises
             // DataChanged. The field is restored afterwards.
-            temp = _Component;
+            source = _Component;
             _Component = null;
-            this.ValueUpdate(temp);            
-            _Component = temp;
+            this.ValueUpdate(source);            
+            _Component = source;
         }
 
         /// <summary>

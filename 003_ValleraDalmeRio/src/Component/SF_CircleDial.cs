@@ -439,8 +439,8 @@ namespace Vallera.DalmeRio.Component
 						if(_propscale.IsRevrerse)
 						{
 							dv.StartAngle = SlantAngle+StartAngle-GetDegree(SlantAngle,PreviousValue);
-							double temp = StartAngle + GetDegree(SlantAngle,PreviousValue);
-							dv.SlantAngle = -(StartAngle + GetDegree(SlantAngle,tempcurvalue-_propscale.Min_Constant) - temp);
+							double previousAngle = StartAngle + GetDegree(SlantAngle,PreviousValue);
+							dv.SlantAngle = -(StartAngle + GetDegree(SlantAngle,tempcurvalue-_propscale.Min_Constant) - previousAngle);
 						}
 						else
 						{
@@ -459,8 +459,8 @@ namespace Vallera.DalmeRio.Component
 						else
 						{
 							dv.StartAngle = SlantAngle+StartAngle-GetDegree(SlantAngle,PreviousValue);
-							double temp = StartAngle + GetDegree(SlantAngle,PreviousValue);
-							dv.SlantAngle = -(StartAngle + GetDegree(SlantAngle,tempcurvalue-_propscale.Min_Constant) - temp);
+							double previousAngle = StartAngle + GetDegree(SlantAngle,PreviousValue);
+							dv.SlantAngle = -(StartAngle + GetDegree(SlantAngle,tempcurvalue-_propscale.Min_Constant) - previousAngle);
 						}
 					}
 					// Uses the raw end value, not the clamped one, so a band ending below the
@@ -544,10 +544,10 @@ namespace Vallera.DalmeRio.Component
 			double Caliber = dv.Caliber/2;			
 			double maxcurradius = Caliber + 0.15*Caliber;
 			double mincurradius = Caliber + 0.7*(maxcurradius - Caliber);
-			double temp = dv.SlantAngle / AllScaleCount;
+			double stepAngle = dv.SlantAngle / AllScaleCount;
 			for(int i = 0; i <= AllScaleCount; i ++)
 			{
-				double product = (dv.StartAngle + temp * i) * Math.PI / 180;
+				double product = (dv.StartAngle + stepAngle * i) * Math.PI / 180;
 				DialPoint CircleMinPoint = new DialPoint();
 				CircleMinPoint.X = dv.point.X + Caliber * Math.Cos(product);
 				CircleMinPoint.Y = dv.point.Y + Caliber * Math.Sin(product);

@@ -66,16 +66,16 @@ namespace Vallera.DalmeRio.Component
 
             SF_DisplayTime Component = component as SF_DisplayTime;
 
-            WorkbenchService temp = ServiceManager.GetService("WorkbenchService") as WorkbenchService;
+            WorkbenchService workbench = ServiceManager.GetService("WorkbenchService") as WorkbenchService;
 
             // Without the workbench service, or with no active design window, the component keeps
             // only what the base initialisation set.
-            if (temp == null)
+            if (workbench == null)
             {
                 return;
             }
 
-            IDesignWindow DocWindow = temp.ActiveDocument as IDesignWindow;
+            IDesignWindow DocWindow = workbench.ActiveDocument as IDesignWindow;
 
             if (DocWindow == null)
             {

@@ -241,18 +241,18 @@ namespace Vallera.DalmeRio.Component
 
 		private void DrawText(Graphics g, Point Orign)
 		{
-			Prop_StateItem_2 temp = null;
+			Prop_StateItem_2 state = null;
 			int curLanaguageIndex = this.GetLanguageIndex();
 			
 			//寻找状态
-			temp = FindState(_stateIndex);
+			state = FindState(_stateIndex);
 			// With no matching state an empty item is used so text and colours still have
 			// defaults.
-			if (temp == null)
-				temp = new Prop_StateItem_2();
+			if (state == null)
+				state = new Prop_StateItem_2();
 
 			//绘制文字
-			string Text = temp.Text.Text[curLanaguageIndex];
+			string Text = state.Text.Text[curLanaguageIndex];
 			Rectangle rect = new Rectangle(Orign.X, Orign.Y, Width, Height);
 			
 			//如果存在边框
@@ -271,11 +271,11 @@ namespace Vallera.DalmeRio.Component
 				// The shadow is drawn first so the real text is painted over it.
 				Rectangle shaow = new System.Drawing.Rectangle(rect.Left + this._propShadow.Offset_X, rect.Top + this._propShadow.Offset_Y,
 					rect.Width, rect.Height);  //text shadow
-				PartPainter.DrawText(g, Text, _propFonts.Fonts[curLanaguageIndex], shaow, temp.TextAlign,
+				PartPainter.DrawText(g, Text, _propFonts.Fonts[curLanaguageIndex], shaow, state.TextAlign,
 					this._propShadow.ShadowColor, this.ColorType);
 			} 
-			PartPainter.DrawText(g, Text, _propFonts.Fonts[curLanaguageIndex], rect, temp.TextAlign,
-				temp.Text.ForeColor, this.ColorType);
+			PartPainter.DrawText(g, Text, _propFonts.Fonts[curLanaguageIndex], rect, state.TextAlign,
+				state.Text.ForeColor, this.ColorType);
 		}
 
 		/// <summary>
@@ -429,10 +429,10 @@ namespace Vallera.DalmeRio.Component
 
 			// The pixel offset mode is restored so later drawing on the shared Graphics is
 			// unaffected.
-			PixelOffsetMode temp = g.PixelOffsetMode;
+			PixelOffsetMode oldMode = g.PixelOffsetMode;
 			g.PixelOffsetMode = PixelOffsetMode.HighQuality;
 			g.DrawImage(_designImage, desRect, imgRect, GraphicsUnit.Pixel);
-			g.PixelOffsetMode = temp;
+			g.PixelOffsetMode = oldMode;
 
 			//绘制文字
 			DrawText(g, Orign);

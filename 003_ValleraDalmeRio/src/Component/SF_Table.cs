@@ -145,9 +145,9 @@ namespace Vallera.DalmeRio.Component
 		public System.Collections.ArrayList GetSizeList(System.Collections.ArrayList CompareList, int ObjectLength)
 		{
 			int TotalLength = 0;
-			foreach(int tmp in CompareList)
+			foreach(int size in CompareList)
 			{
-				TotalLength += tmp;
+				TotalLength += size;
 			}
 			if(TotalLength == ObjectLength)
 			{
@@ -160,9 +160,9 @@ namespace Vallera.DalmeRio.Component
 			
 				int prtLength = 0;//Statistic partial length
 
-				foreach(int tmp in CompareList)
+				foreach(int size in CompareList)
 				{
-					float x = (float)(tmp * ObjectLength) / TotalLength;
+					float x = (float)(size * ObjectLength) / TotalLength;
 					prtLength += Convert.ToInt32(x);					
 					list.Add(Convert.ToInt32(x));				
 				}

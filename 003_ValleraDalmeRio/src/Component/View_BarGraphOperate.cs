@@ -71,10 +71,10 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         public void UpdateData()
         {
-            BaseComponent temp = _Component;
+            BaseComponent source = _Component;
             _Component = null;
-            this.UpdateData(temp);
-            _Component = temp;
+            this.UpdateData(source);
+            _Component = source;
         }
 
         /// <summary>

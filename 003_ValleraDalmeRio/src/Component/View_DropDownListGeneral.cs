@@ -431,10 +431,10 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		public void UpdateData()
 		{
-			BaseComponent tmp = _Component;
+			BaseComponent source = _Component;
 			_Component = null;
-			this.UpdateData(tmp);
-			_Component = tmp;
+			this.UpdateData(source);
+			_Component = source;
 		}
 
 		/// <summary>

@@ -443,14 +443,14 @@ namespace Vallera.DalmeRio.Component
 			// 強制讓他進入 UpdateDate(component) 之中
 			//--------------------------------------
 
-			BaseComponent temp = _Component;
+			BaseComponent source = _Component;
 			// Clearing _Component first lets the control setters below run without their change
 			// handlers writing back to the component or marking the project unsaved, since every
 			// handler returns early while _Component is null. It is restored afterwards so later
 			// user edits are written through.
 			_Component = null;     
-			UpdateData(temp);
-			_Component = temp;
+			UpdateData(source);
+			_Component = source;
 		}
  
 		/// <summary>

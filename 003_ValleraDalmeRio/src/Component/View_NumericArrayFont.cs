@@ -219,10 +219,10 @@ namespace Vallera.DalmeRio.Component
             // Clearing _Component while the controls are filled makes every change handler return
             // early, so loading values does not write them back, redraw or mark the project
             // unsaved; it is restored afterwards.
-            BaseComponent temp = _Component;
+            BaseComponent source = _Component;
             _Component = null;
-            UpdateData(temp);
-            _Component = temp;
+            UpdateData(source);
+            _Component = source;
         }
 
         IDesignSurface _ds = null;

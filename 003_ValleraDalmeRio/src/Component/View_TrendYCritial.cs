@@ -62,10 +62,10 @@ namespace Vallera.DalmeRio.Component{
 			// null check, so loading the saved values into the controls neither writes them back
 			// to the chart, redraws the surface nor marks the project unsaved. The field is
 			// restored afterwards so user edits are stored again.
-			BaseComponent tmp = this._Component;
+			BaseComponent source = this._Component;
 			this._Component = null;
-			this.UpdateData(tmp);
-			this._Component = tmp;
+			this.UpdateData(source);
+			this._Component = source;
 		}		
 	
 		public void DataSource(Vallera.DalmeRio.Project.IProject project,BaseComponent source,Vallera.DalmeRio.Design.IDesignSurface ds)
