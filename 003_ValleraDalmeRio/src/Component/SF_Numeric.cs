@@ -262,9 +262,9 @@ namespace Vallera.DalmeRio.Component
 			}
 
 			#region for fl3.21 叠加绘制数字解决锯齿问题
-			// str starts null; with NumericLength 0 the loop never runs and str stays null when it
+			// mask starts null; with NumericLength 0 the loop never runs and mask stays null when it
 			// is measured and drawn.
-			string str=null;
+			string mask=null;
 			int i=0;
 
 			// The mask has NumericLength '#' characters with a '.' inserted before the last
@@ -274,9 +274,9 @@ namespace Vallera.DalmeRio.Component
 			{
 				if(i == (_propnumeric.NumericLength-_propnumeric.DotSite))
 				{
-					str += ".";
+					mask += ".";
 				}
-				str+="#";
+				mask+="#";
 			}
 			// A fresh clone of GenericTypographic is taken on every paint, so NoWrap and the
 			// alignment never pile up on a shared format, and measuring matches drawing without
@@ -288,7 +288,7 @@ namespace Vallera.DalmeRio.Component
 			Rectangle r=new Rectangle(origin.X,origin.Y,this.Width,this.Height);
 			// The text box is placed by hand from the measured size, so the shadow can reuse the
 			// same rectangle moved by its offset and both layers line up exactly.
-			SizeF size=g.MeasureString(str,_propfont.Font);
+			SizeF size=g.MeasureString(mask,_propfont.Font);
 			if(_sf.Alignment == StringAlignment.Center)
 			{
 				// Centred: with width 100 and text 40 wide, X becomes 0 + 50 - 20 = 30.
@@ -316,12 +316,12 @@ namespace Vallera.DalmeRio.Component
 			{
 				Rectangle sr=new Rectangle(r.Left+this._propShadow.Offset_X,r.Top+this._propShadow.Offset_Y,r.Width,r.Height);
 				SolidBrush shadowBrush=new SolidBrush(this._propShadow.ShadowColor);
-				g.DrawString(str,this._propfont.Font,shadowBrush,(RectangleF)sr,this._sf);
+				g.DrawString(mask,this._propfont.Font,shadowBrush,(RectangleF)sr,this._sf);
 				shadowBrush.Dispose();
 			}
 
 			SolidBrush textBrush=new SolidBrush(_proptext.ForeColor);
-			g.DrawString(str,this._propfont.Font,textBrush,(RectangleF)r,this._sf);
+			g.DrawString(mask,this._propfont.Font,textBrush,(RectangleF)r,this._sf);
 			textBrush.Dispose();
 
 			#endregion

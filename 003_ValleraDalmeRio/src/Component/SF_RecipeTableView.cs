@@ -278,7 +278,7 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         private void listView_CustomCellDraw(object sender, CustomCellDrawEventArgs e)
         {
-            string str="";
+            string cellText="";
             Brush FontBrush;
             int LanguageIndex=  GetLanguageIndex();
             // A clone of the shared GenericTypographic format, so changing flags and alignment
@@ -290,27 +290,27 @@ namespace Vallera.DalmeRio.Component
 
             if(e.RowIndex==0 && e.ColIndex==0)
             {
-                str=list_str[2];
+                cellText=list_str[2];
                 cellFormat.Alignment=StringAlignment.Center;
             }
             else if(e.RowIndex==0 && e.ColIndex==1)
             {
-                str=list_str[3];
+                cellText=list_str[3];
                 cellFormat.Alignment=StringAlignment.Center;
             }
             else if(e.RowIndex>0 && e.ColIndex==0)
             {
-                str=e.RowIndex.ToString();
+                cellText=e.RowIndex.ToString();
                 cellFormat.Alignment=StringAlignment.Center;
             }
             else if(e.RowIndex==0 && e.ColIndex>1)
             {
-                str=list_str[1];
+                cellText=list_str[1];
                 cellFormat.Alignment=StringAlignment.Center;
             }
             else if(e.RowIndex>0 && e.ColIndex==1)
             {
-                str=list_str[0]+" "+e.RowIndex.ToString();
+                cellText=list_str[0]+" "+e.RowIndex.ToString();
                 cellFormat.Alignment=StringAlignment.Near;
                 // Moving the rectangle 5 pixels toward the text keeps left-aligned titles off the
                 // left grid line; the -5 below does the same for right-aligned values.
@@ -318,7 +318,7 @@ namespace Vallera.DalmeRio.Component
             }
             else
             {
-                str="####";
+                cellText="####";
                 cellFormat.Alignment=StringAlignment.Far;
                 rect.X-=5;
             }
@@ -338,7 +338,7 @@ namespace Vallera.DalmeRio.Component
             {
                 FontBrush = new SolidBrush(fProp_RecipeTableView.TextColors.ForeColor);
             }
-            e.Graphics.DrawString(str, fProp_RecipeTableView.Fonts.Fonts[LanguageIndex], FontBrush, rect, cellFormat);
+            e.Graphics.DrawString(cellText, fProp_RecipeTableView.Fonts.Fonts[LanguageIndex], FontBrush, rect, cellFormat);
             // Each brush is created per cell and disposed here so GDI handles do not pile up over
             // a repaint.
             FontBrush.Dispose();

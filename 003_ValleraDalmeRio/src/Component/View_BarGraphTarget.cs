@@ -148,10 +148,10 @@ namespace Vallera.DalmeRio.Component
         public int count(string s)
         {
             int count = 0;
-            char[] str = s.ToCharArray();
-            for (int i = 0; i < str.Length; i++)
+            char[] chars = s.ToCharArray();
+            for (int i = 0; i < chars.Length; i++)
             {
-                if (str[str.Length - i - 1] == '.')
+                if (chars[chars.Length - i - 1] == '.')
                 {
                     count = i;
                 }
@@ -165,14 +165,14 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         public decimal point(int i)
         {
-            string str = "1";
+            string incrementText = "1";
             for (int k = 0; k < i; k++)
             {
-                str =str.Insert(0 ,"0");
+                incrementText =incrementText.Insert(0 ,"0");
                 if (k == i - 1)
-                    str = str.Insert(1, ".");
+                    incrementText = incrementText.Insert(1, ".");
             }
-            BarIncrement = Convert.ToDecimal(str);
+            BarIncrement = Convert.ToDecimal(incrementText);
             return BarIncrement;
         } 
   

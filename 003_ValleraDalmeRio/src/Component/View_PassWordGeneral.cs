@@ -487,32 +487,32 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         private string GetTBText(Font font)
         {
-            string str;
-            str = RM.GetString("Font") + " : " + font.Name;
-            str += "，";
-            str += RM.GetString("Size") + " : " + font.Size.ToString();
-            str += "，";
-            str += RM.GetString("FontStyle") + " : ";
+            string description;
+            description = RM.GetString("Font") + " : " + font.Name;
+            description += "，";
+            description += RM.GetString("Size") + " : " + font.Size.ToString();
+            description += "，";
+            description += RM.GetString("FontStyle") + " : ";
             // Bold and italic together is checked first so that it is not reported as bold alone.
             if (font.Bold && font.Italic)
             {
-                str += RM.GetString("Boldface/Italic");
+                description += RM.GetString("Boldface/Italic");
             }
             else if (font.Bold)
             {
-                str += RM.GetString("Boldface");
+                description += RM.GetString("Boldface");
             }
             else if (font.Italic)
             {
-                str += RM.GetString("Italic");
+                description += RM.GetString("Italic");
             }
             else
             {
-                str += RM.GetString("Criterion");
+                description += RM.GetString("Criterion");
             }
-            str += "。";
+            description += "。";
 
-            return str;
+            return description;
 
         }
         /// <summary>

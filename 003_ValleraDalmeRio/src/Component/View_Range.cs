@@ -493,13 +493,13 @@ namespace Vallera.DalmeRio.Component
         /// <returns></returns>
         decimal GetAddNumber(int DotPlace)
         {
-            string str = "1";
+            string incrementText = "1";
             for (int i = 0; i < DotPlace; i++)
             {
-                str = str.Insert(0, "0");
+                incrementText = incrementText.Insert(0, "0");
             }
-            str = str.Insert(1, ".");
-            return Convert.ToDecimal(str);
+            incrementText = incrementText.Insert(1, ".");
+            return Convert.ToDecimal(incrementText);
         }
 
         /// <summary>

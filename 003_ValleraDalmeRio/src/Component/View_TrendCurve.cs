@@ -897,13 +897,13 @@ namespace Vallera.DalmeRio.Component
 		private void SetControlLableName(ResourceManager manager, Control control, string SelectName)
 		{
 			int Count = 0;
-			string str;
+			string key;
 			foreach(Control item in control.Controls)
 			{ 
 				if(item is DevExpress.XtraEditors.LabelControl)
 				{
-					str = SelectName + Convert.ToString(Count);
-					item.Text = manager.GetString(str);
+					key = SelectName + Convert.ToString(Count);
+					item.Text = manager.GetString(key);
 					Count++;
 				}
 			} 
@@ -913,8 +913,8 @@ namespace Vallera.DalmeRio.Component
 		{
 			for(int i = 0; i < combobox.Items.Count; i++)
 			{
-				string str = SelectName + Convert.ToString(i);
-				combobox.Items[i] = manager.GetString(str);
+				string key = SelectName + Convert.ToString(i);
+				combobox.Items[i] = manager.GetString(key);
 			}
 		}
 
@@ -928,8 +928,8 @@ namespace Vallera.DalmeRio.Component
 			for(int i = 0; i < combobox.Properties.Items.Count; i++)
 			{
 				ImageComboBoxItem item = combobox.Properties.Items[i];
-				string str = SelectName + Convert.ToString(i);
-				item.Description = manager.GetString(str);
+				string key = SelectName + Convert.ToString(i);
+				item.Description = manager.GetString(key);
 			} 
 			combobox.SelectedIndex = Index;
 		} 
@@ -1432,11 +1432,11 @@ namespace Vallera.DalmeRio.Component
 			// Point style keys follow the item order, so PointStyle0 is None and PointStyle13 is
 			// the last hollow entry.
 			int Count = 0;
-			string str;
+			string key;
 			foreach(ImageComboBoxItem item in PointStyleCB.Properties.Items)
 			{
-				str = "PointStyle" + Count.ToString();
-				item.Description = manager.GetString(str);
+				key = "PointStyle" + Count.ToString();
+				item.Description = manager.GetString(key);
 				Count++;
 			} 
 		} 
