@@ -289,13 +289,13 @@ namespace Vallera.DalmeRio.Component
 
 			for(int i=0; i < Component.Points.Count; i++)
 			{
-				Point v1 = (Point)(Component.Points[i]);
-				v1.X -= rect.X;
-				v1.Y -= rect.Y;
-				Component.Points[i] = v1;
+				Point point = (Point)(Component.Points[i]);
+				point.X -= rect.X;
+				point.Y -= rect.Y;
+				Component.Points[i] = point;
 				// Vector points are normalised to 0..1 of the new size. For example, a point at 20
 				// in width 40 gives 0.5. Width is at least 1, so there is no division by zero.
-				Component.VectorPoints[i] = new PointF ((float)v1.X/rect.Width, (float)v1.Y/rect.Height);
+				Component.VectorPoints[i] = new PointF ((float)point.X/rect.Width, (float)point.Y/rect.Height);
 			}
 			
 			Component.Width = rect.Width;

@@ -405,10 +405,10 @@ namespace Vallera.DalmeRio.Component
                     break;
             }
             e.DrawBackground();
-            Rectangle b=e.Bounds;
+            Rectangle bounds=e.Bounds;
             // Only the width of r is used below, as the text offset that keeps the label clear of
             // the icon.
-            Rectangle r=new Rectangle(b.Left+3,e.Bounds.Top+2,e.Bounds.Size.Height-1,e.Bounds.Size.Height-3);
+            Rectangle r=new Rectangle(bounds.Left+3,e.Bounds.Top+2,e.Bounds.Size.Height-1,e.Bounds.Size.Height-3);
 
             e.Graphics.DrawLine(pl,p[0],p[1]);
             e.Graphics.DrawLine(pl,p[2],p[3]);

@@ -293,12 +293,12 @@ namespace Vallera.DalmeRio.Component
                     break;               
             }
             e.DrawBackground();
-            System.Drawing.Rectangle b = new System.Drawing.Rectangle(2, (e.Bounds.Top + 1), (e.Bounds.Height ), (e.Bounds.Height - 3));
+            System.Drawing.Rectangle swatch = new System.Drawing.Rectangle(2, (e.Bounds.Top + 1), (e.Bounds.Height ), (e.Bounds.Height - 3));
             System.Drawing.SolidBrush color = new System.Drawing.SolidBrush(c);
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(Color.Black), b);
-            e.Graphics.FillRectangle(color, b);
+            e.Graphics.DrawRectangle(new System.Drawing.Pen(Color.Black), swatch);
+            e.Graphics.FillRectangle(color, swatch);
             System.Drawing.Font newfont = new System.Drawing.Font(FontFamily.GenericSerif, 9, FontStyle.Regular);
-            e.Graphics.DrawString(_HatchText, newfont, Brushes.Black, new RectangleF(e.Bounds.X + b.Width,e.Bounds.Y, e.Bounds.Width, e.Bounds.Height));
+            e.Graphics.DrawString(_HatchText, newfont, Brushes.Black, new RectangleF(e.Bounds.X + swatch.Width,e.Bounds.Y, e.Bounds.Width, e.Bounds.Height));
         }
 
         private void cb_PenStyle_SelectionChangeCommitted(object sender, System.EventArgs e)

@@ -323,9 +323,9 @@ namespace Vallera.DalmeRio.Component
             {
                 VariableManager mgr = (VariableManager)DesignerHost.Project.GetManager("VariableManager");
 
-                Variable v1 = mgr.GetVariable(this._propReadTag.ID);
-                if (v1 != null)
-                    hint = "Read: " + v1.Name;
+                Variable variable = mgr.GetVariable(this._propReadTag.ID);
+                if (variable != null)
+                    hint = "Read: " + variable.Name;
                 else
                     hint = "Read: ";
             }

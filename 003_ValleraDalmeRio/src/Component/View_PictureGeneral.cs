@@ -382,7 +382,7 @@ namespace Vallera.DalmeRio.Component
 			SF_Picture pbox = _Component as SF_Picture;
 
 			Point p = new Point(0,0);
-			Bitmap b = (Bitmap) pictureBox1.Image;
+			Bitmap bitmap = (Bitmap) pictureBox1.Image;
 
 			float hr;
 			float wr;
@@ -390,18 +390,18 @@ namespace Vallera.DalmeRio.Component
 			// Maps a click in the stretched preview to an image pixel by scaling each axis. For
 			// example, a 352x272 image in the 176x136 box turns a click at (10, 20) into pixel
 			// (20, 40).
-			hr = (float)b.Height / this.pictureBox1.Height;
-			wr = (float)b.Width / this.pictureBox1.Width; 
+			hr = (float)bitmap.Height / this.pictureBox1.Height;
+			wr = (float)bitmap.Width / this.pictureBox1.Width; 
 
 			p.X = (int)(e.X * wr);
 			p.Y = (int)(e.Y * hr);
 
 			// A click that falls outside the image changes no colour, but the project is still
 			// marked unsaved.
-			if(p.X >= 0 && p.X < b.Width && p.Y >= 0 && p.Y < b.Height)
+			if(p.X >= 0 && p.X < bitmap.Width && p.Y >= 0 && p.Y < bitmap.Height)
 			{
-				this.colorButton1.SelectColor = b.GetPixel(p.X, p.Y);
-				pbox.PropImage2.TransparentColor = b.GetPixel(p.X, p.Y);
+				this.colorButton1.SelectColor = bitmap.GetPixel(p.X, p.Y);
+				pbox.PropImage2.TransparentColor = bitmap.GetPixel(p.X, p.Y);
 				pbox.Refresh();
 				this.ds.RedrawContent(true);						
 			}

@@ -110,11 +110,11 @@ namespace Vallera.DalmeRio.Component
 		private float DrawInputText(Graphics g , WordFormatDrawStructure source)
 		{
 			Pen p = new Pen(source.TextForeColor);
-			SizeF s1 = g.MeasureString(source.HiBitText , source.TextFont);
-			SizeF s2 = g.MeasureString(source.LowBitText , source.TextFont);
-			SizeF MaxSize = s1;
-			if(s1.Width < s2.Width)
-				MaxSize = s2;
+			SizeF hiSize = g.MeasureString(source.HiBitText , source.TextFont);
+			SizeF lowSize = g.MeasureString(source.LowBitText , source.TextFont);
+			SizeF MaxSize = hiSize;
+			if(hiSize.Width < lowSize.Width)
+				MaxSize = lowSize;
 			// Draws the byte cells for the given memory layout and returns the total width drawn.
 			// Every cell is as wide as the wider of the two byte texts; a layout not listed draws
 			// nothing and returns 0.
@@ -123,18 +123,18 @@ namespace Vallera.DalmeRio.Component
 				case MemenoryType.HiLow:
 				case MemenoryType.LowHi:
 					this.DrawGrid(g , source , MaxSize.Width , 2);
-					PointF p1Point = new PointF(source.Rectangle.X + (MaxSize.Width-s1.Width)/2 , source.Rectangle.Y);
+					PointF p1Point = new PointF(source.Rectangle.X + (MaxSize.Width-hiSize.Width)/2 , source.Rectangle.Y);
 					
-					RectangleF p1Rec = new RectangleF(p1Point , s1);
+					RectangleF p1Rec = new RectangleF(p1Point , hiSize);
 					if(source.MemenoryType == MemenoryType.HiLow)
 						g.DrawString(source.HiBitText , source.TextFont , new SolidBrush(source.TextForeColor) , p1Rec);
 					else
 						g.DrawString(source.LowBitText , source.TextFont , new SolidBrush(source.TextForeColor) , p1Rec);
 					// The second cell begins one cell width to the right, and its text is centred
 					// by half the difference between the cell width and the text width.
-					p1Point = new PointF(source.Rectangle.X+MaxSize.Width+(MaxSize.Width-s2.Width)/2 , source.Rectangle.Y);
+					p1Point = new PointF(source.Rectangle.X+MaxSize.Width+(MaxSize.Width-lowSize.Width)/2 , source.Rectangle.Y);
 					
-					p1Rec = new RectangleF(p1Point , s2);
+					p1Rec = new RectangleF(p1Point , lowSize);
 					if(source.MemenoryType == MemenoryType.HiLow)
 						g.DrawString(source.LowBitText , source.TextFont , new SolidBrush(source.TextForeColor) , p1Rec);
 					else
