@@ -78,7 +78,7 @@ namespace Vallera.DalmeRio.Component
 
         public void SaveToStream(PersistentWriter writer, PersistentArgs args)
         {
-            writer.Write((int)2000);
+            writer.Write(2000);
 
             writer.Write(this.IsRevrerse);
             writer.Write(this.IsShowFigure);

@@ -39,7 +39,7 @@ namespace Vallera.DalmeRio.Component
 
         public void SaveToStream(PersistentWriter writer, PersistentArgs args)
         {
-            writer.Write((int)2000);
+            writer.Write(2000);
             writer.Write(ListCount);
             writer.Write(ListBackColor);
             writer.Write(SelectBackColor);

@@ -62,7 +62,7 @@ namespace Vallera.DalmeRio.Component
         {
             // Version marker; LoadFromStream skips it, so any new field appended later needs a
             // version check there.
-            writer.Write((int)2000);
+            writer.Write(2000);
 
             writer.Write((int)this.RowHeigth);
 

@@ -204,7 +204,7 @@ namespace Vallera.DalmeRio.Component
             // (FillStyle - 2); for example, 7 gives HatchStyle 5. Negative values draw nothing.
             switch (nbrst)
             {
-                case (int)0:
+                case 0:
                     this._NotSb = new System.Drawing.SolidBrush(Color.Transparent);
                     switch (this.PropBarGraph.BarGraphDirec)
                     {
@@ -226,7 +226,7 @@ namespace Vallera.DalmeRio.Component
                     this._NotSb.Dispose();
                     break;
 
-                case (int)1:
+                case 1:
                     this._NotSb = new System.Drawing.SolidBrush(notforecolor);
                     switch (this.PropBarGraph.BarGraphDirec)
                     {
@@ -275,7 +275,7 @@ namespace Vallera.DalmeRio.Component
             //繪畫顯示區域
             switch (this.PropFillBrush.FillStyle)
             {
-                case (int)0:
+                case 0:
                     this._Sb = new System.Drawing.SolidBrush(Color.Transparent);
                     switch (this.PropBarGraph.BarGraphDirec)
                     {
@@ -318,7 +318,7 @@ namespace Vallera.DalmeRio.Component
                     }
                     this._Sb.Dispose();
                     break;
-                case (int)1:
+                case 1:
                     this._Sb = new System.Drawing.SolidBrush(forecolor);
                     switch (this.PropBarGraph.BarGraphDirec)
                     {

@@ -124,7 +124,7 @@ namespace Vallera.DalmeRio.Component
 			
 			// Layout version 2001. It gates the size-offset block in OnLoadFromStream, which is
 			// written last.
-			w.Write((int)2001);
+			w.Write(2001);
 
 			_propBorder.SaveToStream(writer, args);
 			_propVisible.SaveToStream (writer, args);

@@ -32,7 +32,7 @@ namespace Vallera.DalmeRio.Component
 			
 			// The int written here is read back and discarded on load, so this write and the read
 			// below must stay in the same place in the stream.
-			writer.Write((int)1000);			
+			writer.Write(1000);			
 			writer.Write(_properties);
 		}
 

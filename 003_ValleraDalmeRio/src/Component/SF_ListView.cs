@@ -49,7 +49,7 @@ namespace Vallera.DalmeRio.Component
 			base.OnSaveToStream (writer, args);
 			// Format tag written after the base data and before the view and font blocks; the
 			// loader reads it at the same point, so moving it breaks every saved project.
-			writer.Write((int)2001);
+			writer.Write(2001);
 			m_propview.SaveToStream((PersistentWriter)writer,args);
 			m_propfonts.SaveToStream((PersistentWriter)writer,(PersistentArgs)args);
 		}

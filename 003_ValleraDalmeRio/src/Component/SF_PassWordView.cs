@@ -41,7 +41,7 @@ namespace Vallera.DalmeRio.Component
 		{
 			base.OnSaveToStream(writer, args);
 			// 2100 marks that the keyboard settings follow the view settings.
-			writer.Write((int)2100);
+			writer.Write(2100);
 			this._propPassWordView.SaveToStream(writer, args);
 			this._propKeyboard.SaveToStream(writer, args);
 		}

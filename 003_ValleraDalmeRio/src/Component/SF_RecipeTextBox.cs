@@ -102,7 +102,7 @@ namespace Vallera.DalmeRio.Component
 			base.OnSaveToStream (writer, args);
 			// Format version marker. OnLoadFromStream reads it back to decide between the font and
 			// keyboard layouts, so raise it whenever the field order changes.
-			writer.Write((int)2100);
+			writer.Write(2100);
             writer.Write((int)_propStyle);
 
 			writer.Write(_propReadOnly);

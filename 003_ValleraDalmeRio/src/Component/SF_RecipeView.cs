@@ -78,7 +78,7 @@ namespace Vallera.DalmeRio.Component
 
 			// The version number written here lets the loader tell whether the keyboard settings
 			// follow; raise it whenever a new field is appended after the existing ones.
-			writer.Write((int)2100);
+			writer.Write(2100);
 			writer.Write(_readonly);
 
             // The order of these three writes must match the reads in OnLoadFromStream exactly,
