@@ -254,7 +254,7 @@ namespace Vallera.DalmeRio.Component
                 if (MaxRangeNUD.Value < MinRangeNUD.Value)
                 {
                     MinRangeNUD.Value = 0;
-                    pb.NormalnNmberRange.Min_Constant = (decimal)MinRangeNUD.Value;
+                    pb.NormalnNmberRange.Min_Constant = MinRangeNUD.Value;
                 }
             }
 
@@ -294,7 +294,7 @@ namespace Vallera.DalmeRio.Component
                 if (MaxRangeNUD.Value < MinRangeNUD.Value)
                 {
                     MinRangeNUD.Value = 0;
-                    pb.NormalnNmberRange.Min_Constant = (decimal)MinRangeNUD.Value;
+                    pb.NormalnNmberRange.Min_Constant = MinRangeNUD.Value;
                 }
             }
 
@@ -365,7 +365,7 @@ namespace Vallera.DalmeRio.Component
                     MaxRangeNUD.Value = MinRangeNUD.Value;
             }
 
-            pb.NormalnNmberRange.Max_Constant = (decimal)MaxRangeNUD.Value;
+            pb.NormalnNmberRange.Max_Constant = MaxRangeNUD.Value;
 
             _ds.RedrawContent(true);//重畫圖
 
@@ -393,7 +393,7 @@ namespace Vallera.DalmeRio.Component
                 }
 
             }
-            pb.NormalnNmberRange.Min_Constant = (decimal)MinRangeNUD.Value;
+            pb.NormalnNmberRange.Min_Constant = MinRangeNUD.Value;
 
             _ds.RedrawContent(true);//重畫圖
             if (_Component.DesignerHost.Project != null)
