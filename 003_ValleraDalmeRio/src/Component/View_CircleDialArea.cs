@@ -686,7 +686,7 @@ namespace Vallera.DalmeRio.Component
         public void RedrawAllContent()
         {
             IPropertyService service = (IPropertyService) ServiceManager.GetService("PropertyService");
-            ResourceManager manager = new ResourceManager("Vallera.DalmeRio.Component.SF_CircleDial.Resource." + ServiceManager.WorkbenchService.UiLanguage, base.GetType().Assembly);
+            ResourceManager manager = new ResourceManager(ResourceSpace + ServiceManager.WorkbenchService.UiLanguage, base.GetType().Assembly);
             this.AreaGB.Text = manager.GetString("Area");
             this.AreaLB.Text = manager.GetString("Count");
             // Header labels get ALabel5 down to ALabel1 in the order they sit in
