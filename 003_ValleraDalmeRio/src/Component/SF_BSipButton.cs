@@ -397,8 +397,7 @@ namespace Vallera.DalmeRio.Component
 
 		public override string GetHint()
 		{
-			string o_value = "PhoneButton";
-			return o_value;
+			return "PhoneButton";
 		}
 	}
 }

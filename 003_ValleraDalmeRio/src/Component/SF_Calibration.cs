@@ -535,8 +535,7 @@ namespace Vallera.DalmeRio.Component
 		private SizeF GetTextSize(string text)
 		{
 			StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone();				
-			SizeF size = _g.MeasureString(text,_propvalue.ValueFont.Font,int.MaxValue,format);
-			return size;
+			return _g.MeasureString(text,_propvalue.ValueFont.Font,int.MaxValue,format);
 		}
 
 		/// <summary>
@@ -681,8 +680,7 @@ namespace Vallera.DalmeRio.Component
         public System.IO.Stream GetXml()
         {
             Type type = this.GetType();
-            Stream stream = type.Assembly.GetManifestResourceStream("Vallera.DalmeRio.Component.SF_Calibration.CalibrationXml.xml");
-            return stream; 
+            return type.Assembly.GetManifestResourceStream("Vallera.DalmeRio.Component.SF_Calibration.CalibrationXml.xml");
         }
 
 		#endregion

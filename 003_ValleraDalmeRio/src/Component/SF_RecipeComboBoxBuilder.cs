@@ -64,8 +64,7 @@ namespace Vallera.DalmeRio.Component
 
 		public override BaseComponentUncompiler CreateUncompiler(string classID)
 		{
-			SF_RecipeComboBoxUncompiler p = new SF_RecipeComboBoxUncompiler();
-			return p;
+			return new SF_RecipeComboBoxUncompiler();
 		}
 	}
 }

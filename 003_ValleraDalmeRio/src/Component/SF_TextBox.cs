@@ -204,8 +204,7 @@ namespace Vallera.DalmeRio.Component
         }
         public System.IO.Stream GetXml()
         {
-            System.IO.Stream s = this.GetType().Assembly.GetManifestResourceStream("Vallera.DalmeRio.Component.SF_TextBox.TextBoxXml.xml");
-            return s;
+            return this.GetType().Assembly.GetManifestResourceStream("Vallera.DalmeRio.Component.SF_TextBox.TextBoxXml.xml");
         }
 
         #region Implementation of IComponent
