@@ -356,8 +356,7 @@ namespace Vallera.DalmeRio.Component
             this.panel4.Name = "panel4";
             this.panel4.Size = new Size(480, 0x20);
             this.panel4.TabIndex = 6;
-            int[] numArray2 = new int[4];
-            this.EndValue4NUD.EditValue = new decimal(numArray2);
+            this.EndValue4NUD.EditValue = new decimal(new int[4]);
             this.EndValue4NUD.Location = new Point(0x30, 4);
             this.EndValue4NUD.Name = "EndValue4NUD";
             this.EndValue4NUD.Properties.Appearance.Options.UseTextOptions = true;
@@ -392,8 +391,7 @@ namespace Vallera.DalmeRio.Component
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(480, 0x20);
             this.panel3.TabIndex = 5;
-            int[] numArray3 = new int[4];
-            this.EndValue3NUD.EditValue = new decimal(numArray3);
+            this.EndValue3NUD.EditValue = new decimal(new int[4]);
             this.EndValue3NUD.Location = new Point(0x30, 3);
             this.EndValue3NUD.Name = "EndValue3NUD";
             this.EndValue3NUD.Properties.Appearance.Options.UseTextOptions = true;
@@ -428,8 +426,7 @@ namespace Vallera.DalmeRio.Component
             this.panel2.Name = "panel2";
             this.panel2.Size = new Size(480, 0x20);
             this.panel2.TabIndex = 4;
-            int[] numArray4 = new int[4];
-            this.EndValue2NUD.EditValue = new decimal(numArray4);
+            this.EndValue2NUD.EditValue = new decimal(new int[4]);
             this.EndValue2NUD.Location = new Point(0x30, 3);
             this.EndValue2NUD.Name = "EndValue2NUD";
             this.EndValue2NUD.Properties.Appearance.Options.UseTextOptions = true;
@@ -464,8 +461,7 @@ namespace Vallera.DalmeRio.Component
             this.panel1.Name = "panel1";
             this.panel1.Size = new Size(480, 0x20);
             this.panel1.TabIndex = 3;
-            int[] numArray5 = new int[4];
-            this.EndValue1NUD.EditValue = new decimal(numArray5);
+            this.EndValue1NUD.EditValue = new decimal(new int[4]);
             this.EndValue1NUD.Location = new Point(0x30, 3);
             this.EndValue1NUD.Name = "EndValue1NUD";
             this.EndValue1NUD.Properties.Appearance.Options.UseTextOptions = true;
