@@ -915,14 +915,14 @@ namespace Vallera.DalmeRio.Component
             // The labels are named VLabel6 down to VLabel1 in the order they sit in
             // ValueGB.Controls, so adding, removing or reordering labels in InitializeComponent
             // changes which text each label gets.
-            int n = 6;
+            int labelNumber = 6;
             foreach (Control ctl in this.ValueGB.Controls)
             {
                 if (ctl is DevExpress.XtraEditors.LabelControl)
                 {
-                    string LBstr = "VLabel" + Convert.ToString(n);
+                    string LBstr = "VLabel" + Convert.ToString(labelNumber);
                     ctl.Text = RM.GetString(LBstr);
-                    n--;
+                    labelNumber--;
 
                 }
                 if (ctl is DevExpress.XtraEditors.ComboBoxEdit)
