@@ -101,8 +101,8 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private static void DrawStyle2(Graphics g, Rectangle rect, bool state, Color[]color) 
 		{
-			Point []p1=new Point[3];
-			Point []p2=new Point[3];
+			Point []topLeft=new Point[3];
+			Point []bottomRight=new Point[3];
 			Pen penLight;
 			Pen penShadow;
 
@@ -110,23 +110,23 @@ namespace Vallera.DalmeRio.Component
 			penShadow = new Pen(color[2]);
 			
 			Rectangle r=new Rectangle( rect.X, rect.Y, rect.Width-1, rect.Height-1);
-			p1[0] = new Point(r.X,r.Bottom);
-			p1[1] = new Point(r.X,r.Y);
-			p1[2] = new Point(r.Right,r.Y);
+			topLeft[0] = new Point(r.X,r.Bottom);
+			topLeft[1] = new Point(r.X,r.Y);
+			topLeft[2] = new Point(r.Right,r.Y);
 
-			p2[0] = new Point(r.Right,r.Y);
-			p2[1] = new Point(r.Right,r.Bottom);
-			p2[2] = new Point(r.X,r.Bottom);
+			bottomRight[0] = new Point(r.Right,r.Y);
+			bottomRight[1] = new Point(r.Right,r.Bottom);
+			bottomRight[2] = new Point(r.X,r.Bottom);
 
 			if (state == false)
 			{
-				g.DrawLines(penLight,p1);
-				g.DrawLines(penShadow,p2);
+				g.DrawLines(penLight,topLeft);
+				g.DrawLines(penShadow,bottomRight);
 			}
 			else
 			{
-				g.DrawLines(penLight,p2);
-				g.DrawLines(penShadow,p1);
+				g.DrawLines(penLight,bottomRight);
+				g.DrawLines(penShadow,topLeft);
 			}
 
 			penLight.Dispose();
@@ -142,30 +142,30 @@ namespace Vallera.DalmeRio.Component
 		{
 			Pen penLight;
 			Pen penShadow;
-			Point []p1= new Point[3];
-			Point []p2= new Point[3];
+			Point []topLeft= new Point[3];
+			Point []bottomRight= new Point[3];
 
 			penLight = new Pen(color[1]);
 			penShadow = new Pen(color[2]);
 			
 			Rectangle r=new Rectangle(rect.X, rect.Y, rect.Width-1, rect.Height-1);
-			p1[0] = new Point(r.X+1,r.Bottom-1);
-			p1[1] = new Point(r.X+1,r.Y+1);
-			p1[2] = new Point(r.Right-1,r.Y+1);
+			topLeft[0] = new Point(r.X+1,r.Bottom-1);
+			topLeft[1] = new Point(r.X+1,r.Y+1);
+			topLeft[2] = new Point(r.Right-1,r.Y+1);
 
-			p2[0] = new Point(r.Right-1,r.Y+1);
-			p2[1] = new Point(r.Right-1,r.Bottom-1);
-			p2[2] = new Point(r.X+1,r.Bottom-1);
+			bottomRight[0] = new Point(r.Right-1,r.Y+1);
+			bottomRight[1] = new Point(r.Right-1,r.Bottom-1);
+			bottomRight[2] = new Point(r.X+1,r.Bottom-1);
 
 			if (state == false)
 			{
-				g.DrawLines(penLight,p1);
-				g.DrawLines(penShadow,p2);
+				g.DrawLines(penLight,topLeft);
+				g.DrawLines(penShadow,bottomRight);
 			}
 			else
 			{
-				g.DrawLines(penLight,p2);
-				g.DrawLines(penShadow,p1);
+				g.DrawLines(penLight,bottomRight);
+				g.DrawLines(penShadow,topLeft);
 			}
 			
 			g.DrawRectangle(Pens.Black,r);
@@ -182,8 +182,8 @@ namespace Vallera.DalmeRio.Component
 		{
 			Brush brushLight;
 			Brush brushShadow;
-			Point[]p1=new Point[7];
-			Point[]p2=new Point[7];
+			Point[]topLeft=new Point[7];
+			Point[]bottomRight=new Point[7];
 
 
 			brushLight = new SolidBrush(color[1]);
@@ -191,32 +191,32 @@ namespace Vallera.DalmeRio.Component
 			
 			Rectangle r=new Rectangle( rect.X, rect.Y, rect.Width, rect.Height);
 
-			p1[0] = new Point(r.X, r.Bottom);
-			p1[1] = new Point(r.X, r.Y);
-			p1[2] = new Point(r.Right, r.Y);
-			p1[3] = new Point(r.Right-3, r.Y+3);
-			p1[4] = new Point(r.X+3, r.Y+3);
-			p1[5] = new Point(r.X+3, r.Bottom-3);
-			p1[6] = new Point(r.X, r.Bottom);
+			topLeft[0] = new Point(r.X, r.Bottom);
+			topLeft[1] = new Point(r.X, r.Y);
+			topLeft[2] = new Point(r.Right, r.Y);
+			topLeft[3] = new Point(r.Right-3, r.Y+3);
+			topLeft[4] = new Point(r.X+3, r.Y+3);
+			topLeft[5] = new Point(r.X+3, r.Bottom-3);
+			topLeft[6] = new Point(r.X, r.Bottom);
 
-			p2[0] = new Point(r.Right, r.Y);
-			p2[1] = new Point(r.Right, r.Bottom);
-			p2[2] = new Point(r.X, r.Bottom);
-			p2[3] = new Point(r.X+3, r.Bottom-3);
-			p2[4] = new Point(r.Right-3, r.Bottom-3);
-			p2[5] = new Point(r.Right-3, r.Y+3);
-			p2[6] = new Point(r.Right, r.Y);
+			bottomRight[0] = new Point(r.Right, r.Y);
+			bottomRight[1] = new Point(r.Right, r.Bottom);
+			bottomRight[2] = new Point(r.X, r.Bottom);
+			bottomRight[3] = new Point(r.X+3, r.Bottom-3);
+			bottomRight[4] = new Point(r.Right-3, r.Bottom-3);
+			bottomRight[5] = new Point(r.Right-3, r.Y+3);
+			bottomRight[6] = new Point(r.Right, r.Y);
 
 
 			if (state == false)
 			{
-				g.FillPolygon(brushLight, p1);
-				g.FillPolygon(brushShadow, p2);
+				g.FillPolygon(brushLight, topLeft);
+				g.FillPolygon(brushShadow, bottomRight);
 			}
 			else
 			{
-				g.FillPolygon(brushLight, p2);
-				g.FillPolygon(brushShadow, p1);
+				g.FillPolygon(brushLight, bottomRight);
+				g.FillPolygon(brushShadow, topLeft);
 			}
 
 			brushLight.Dispose();
@@ -232,38 +232,38 @@ namespace Vallera.DalmeRio.Component
 		{
 			Brush brushLight;
 			Brush brushShadow;
-			Point[]p1=new Point[7];
-			Point[]p2=new Point[7];
+			Point[]topLeft=new Point[7];
+			Point[]bottomRight=new Point[7];
 			
 			brushLight = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent50, color[1],color[2]); 
 			brushShadow = new SolidBrush(color[1]);
 			
 			Rectangle r=new Rectangle(rect.X, rect.Y, rect.Width, rect.Height);
 
-			p1[0] = new Point(r.X, r.Bottom);
-			p1[1] = new Point(r.X, r.Y);
-			p1[2] = new Point(r.Right, r.Y);
-			p1[3] = new Point(r.Right-3, r.Y+3);
-			p1[4] = new Point(r.X+3, r.Y+3);
-			p1[5] = new Point(r.X+3, r.Bottom-3);
-			p1[6] = new Point(r.X, r.Bottom);
+			topLeft[0] = new Point(r.X, r.Bottom);
+			topLeft[1] = new Point(r.X, r.Y);
+			topLeft[2] = new Point(r.Right, r.Y);
+			topLeft[3] = new Point(r.Right-3, r.Y+3);
+			topLeft[4] = new Point(r.X+3, r.Y+3);
+			topLeft[5] = new Point(r.X+3, r.Bottom-3);
+			topLeft[6] = new Point(r.X, r.Bottom);
 
-			p2[0] = new Point(r.Right, r.Y);
-			p2[1] = new Point(r.Right, r.Bottom);
-			p2[2] = new Point(r.X, r.Bottom);
-			p2[3] = new Point(r.X+3, r.Bottom-3);
-			p2[4] = new Point(r.Right-3, r.Bottom-3);
-			p2[5] = new Point(r.Right-3, r.Y+3);
-			p2[6] = new Point(r.Right, r.Y);
+			bottomRight[0] = new Point(r.Right, r.Y);
+			bottomRight[1] = new Point(r.Right, r.Bottom);
+			bottomRight[2] = new Point(r.X, r.Bottom);
+			bottomRight[3] = new Point(r.X+3, r.Bottom-3);
+			bottomRight[4] = new Point(r.Right-3, r.Bottom-3);
+			bottomRight[5] = new Point(r.Right-3, r.Y+3);
+			bottomRight[6] = new Point(r.Right, r.Y);
 			if (state == false)
 			{
-				g.FillPolygon(brushShadow,p1);
-				g.FillPolygon(brushLight,p2);
+				g.FillPolygon(brushShadow,topLeft);
+				g.FillPolygon(brushLight,bottomRight);
 			}
 			else
 			{
-				g.FillPolygon(brushShadow,p2);
-				g.FillPolygon(brushLight,p1);
+				g.FillPolygon(brushShadow,bottomRight);
+				g.FillPolygon(brushLight,topLeft);
 			}
 
 			brushLight.Dispose();
@@ -281,8 +281,8 @@ namespace Vallera.DalmeRio.Component
 
 			Brush brushLight;
 			Brush brushShadow;
-			Point[]p1=new Point[7];
-			Point[]p2=new Point[7];
+			Point[]topLeft=new Point[7];
+			Point[]bottomRight=new Point[7];
 
 
 			brushLight = new SolidBrush(color[1]);
@@ -290,36 +290,36 @@ namespace Vallera.DalmeRio.Component
 			
 			Rectangle r=new Rectangle( rect.X, rect.Y, rect.Width-1, rect.Height-1);
 
-			p1[0] = new Point(r.X, r.Bottom);
-			p1[1] = new Point(r.X, r.Y);
-			p1[2] = new Point(r.Right, r.Y);
-			p1[3] = new Point(r.Right-3, r.Y+3);
-			p1[4] = new Point(r.X+3, r.Y+3);
-			p1[5] = new Point(r.X+3, r.Bottom-3);
-			p1[6] = new Point(r.X, r.Bottom);
+			topLeft[0] = new Point(r.X, r.Bottom);
+			topLeft[1] = new Point(r.X, r.Y);
+			topLeft[2] = new Point(r.Right, r.Y);
+			topLeft[3] = new Point(r.Right-3, r.Y+3);
+			topLeft[4] = new Point(r.X+3, r.Y+3);
+			topLeft[5] = new Point(r.X+3, r.Bottom-3);
+			topLeft[6] = new Point(r.X, r.Bottom);
 
-			p2[0] = new Point(r.Right, r.Y);
-			p2[1] = new Point(r.Right, r.Bottom);
-			p2[2] = new Point(r.X, r.Bottom);
-			p2[3] = new Point(r.X+3, r.Bottom-3);
-			p2[4] = new Point(r.Right-3, r.Bottom-3);
-			p2[5] = new Point(r.Right-3, r.Y+3);
-			p2[6] = new Point(r.Right, r.Y);
+			bottomRight[0] = new Point(r.Right, r.Y);
+			bottomRight[1] = new Point(r.Right, r.Bottom);
+			bottomRight[2] = new Point(r.X, r.Bottom);
+			bottomRight[3] = new Point(r.X+3, r.Bottom-3);
+			bottomRight[4] = new Point(r.Right-3, r.Bottom-3);
+			bottomRight[5] = new Point(r.Right-3, r.Y+3);
+			bottomRight[6] = new Point(r.Right, r.Y);
 
 
 			if (state == false)
 			{
-				g.FillPolygon(brushLight, p1);
-				g.FillPolygon(brushShadow, p2);
+				g.FillPolygon(brushLight, topLeft);
+				g.FillPolygon(brushShadow, bottomRight);
 			}
 			else
 			{
-				g.FillPolygon(brushLight, p2);
-				g.FillPolygon(brushShadow, p1);
+				g.FillPolygon(brushLight, bottomRight);
+				g.FillPolygon(brushShadow, topLeft);
 			}
 
-			g.DrawPolygon(Pens.Black,p1);
-			g.DrawPolygon(Pens.Black,p2);
+			g.DrawPolygon(Pens.Black,topLeft);
+			g.DrawPolygon(Pens.Black,bottomRight);
 			
 			brushLight.Dispose();
 			brushShadow.Dispose();
