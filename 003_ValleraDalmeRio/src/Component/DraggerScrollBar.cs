@@ -138,20 +138,20 @@ namespace Vallera.DalmeRio.Component
         {
             if (!doc.HideSelection && ScrollBar.Visible)
             {
-                Brush b1 = new SolidBrush(Color.FromArgb(64, 0, 0, 255));
-                Pen p1 = new Pen(Color.FromArgb(255, 255, 255));
+                Brush overlayBrush = new SolidBrush(Color.FromArgb(64, 0, 0, 255));
+                Pen pen = new Pen(Color.FromArgb(255, 255, 255));
                 Graphics g = e.Graphics;
                 if (ScrollBar.ScrollStyle == 0)
                 {
                     // The overlay is inset by one pixel on each side across the drag axis.
-                    g.FillRectangle(b1, Location.X + 1, Location.Y, Size.Width - 2, Size.Height);
+                    g.FillRectangle(overlayBrush, Location.X + 1, Location.Y, Size.Width - 2, Size.Height);
                 }
                 else
                 {
-                    g.FillRectangle(b1, Location.X, Location.Y + 1, Size.Width, Size.Height - 2);
+                    g.FillRectangle(overlayBrush, Location.X, Location.Y + 1, Size.Width, Size.Height - 2);
                 }
-                b1.Dispose();
-                p1.Dispose();
+                overlayBrush.Dispose();
+                pen.Dispose();
             }
         }
         public void KeyUp(IDesignSurface doc, KeyEventArgs e)

@@ -318,12 +318,12 @@ namespace Vallera.DalmeRio.Component
 		{
 			float butwidth = size.Height - 1;
 			Pen pen = new Pen(Color.Black);
-			Brush b1 = new SolidBrush(Color.FromArgb(204,204,204));
-			Brush b2 = new SolidBrush(Color.FromArgb(255,255,255));
+			Brush grayBrush = new SolidBrush(Color.FromArgb(204,204,204));
+			Brush whiteBrush = new SolidBrush(Color.FromArgb(255,255,255));
 			Color L2 = Color.FromArgb(255,255,255);
 			Color L3 = Color.FromArgb(64,64,64);
 			//scroll bar
-			g.FillRectangle(b1,p.X,p.Y,size.Width,size.Height);
+			g.FillRectangle(grayBrush,p.X,p.Y,size.Width,size.Height);
 
 			PointF butpoint = new PointF(p.X + 1,p.Y+ 1);
 			DrawLevelUpPart(g,butpoint,2,butwidth,butwidth,L2);
@@ -333,11 +333,11 @@ namespace Vallera.DalmeRio.Component
 			DrawArrow(g,p,RoundOff(size.Height + 1),ArrowDirection.Right);
 
 			//Thumb
-			g.FillRectangle(b2,p.X + size.Height + 1,p.Y,size.Width - size.Height * 2,size.Height);
+			g.FillRectangle(whiteBrush,p.X + size.Height + 1,p.Y,size.Width - size.Height * 2,size.Height);
 			butpoint = new PointF(p.X + size.Height + 1,p.Y);
 			SizeF Butsize = new SizeF((size.Width - size.Height * 2) / 2,size.Height);
 			RectangleF butrect = new RectangleF(butpoint,Butsize);
-			g.FillRectangle(b1,butrect);
+			g.FillRectangle(grayBrush,butrect);
 			g.DrawRectangle(pen,p.X + size.Height + 1,p.Y,(size.Width - size.Height * 2) / 2,size.Height);
 
 			butpoint = new PointF(butpoint.X + 1,butpoint.Y + 1);
