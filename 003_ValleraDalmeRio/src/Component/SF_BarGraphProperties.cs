@@ -199,10 +199,10 @@ namespace Vallera.DalmeRio.Component
 
             //繪畫非顯示區域
 
-            int nbrst = this.PropNotFillBrush.FillStyle;
+            int notFillStyle = this.PropNotFillBrush.FillStyle;
             // FillStyle 0 is transparent, 1 is solid foreground, and 2 or more selects HatchStyle
             // (FillStyle - 2); for example, 7 gives HatchStyle 5. Negative values draw nothing.
-            switch (nbrst)
+            switch (notFillStyle)
             {
                 case 0:
                     this._NotSb = new System.Drawing.SolidBrush(Color.Transparent);

@@ -238,10 +238,10 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         public void UpdateData()
         {
-            BaseComponent cmpnt = _Component;
+            BaseComponent source = _Component;
             _Component = null;
-            UpdateData(cmpnt);
-            _Component = cmpnt;
+            UpdateData(source);
+            _Component = source;
         }
         /// <summary>
         /// Nothing happens unless a different component is given. In that case the panel takes the
@@ -288,15 +288,15 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(source == null) return;
 
-            SF_RecipeComboBox cmpnt = source as SF_RecipeComboBox;
+            SF_RecipeComboBox comboBox = source as SF_RecipeComboBox;
             int langIndex = GetLanguageIndex(source);
-            TFColorBT.SelectColor = cmpnt.PropComboBox.Text.ForeColor;
-            TBColorBT.SelectColor = cmpnt.PropComboBox.Text.BackColor;
+            TFColorBT.SelectColor = comboBox.PropComboBox.Text.ForeColor;
+            TBColorBT.SelectColor = comboBox.PropComboBox.Text.BackColor;
 
-            SFColorBT.SelectColor = cmpnt.PropComboBox.ChoiceText.ForeColor;
-            SBColorBT.SelectColor = cmpnt.PropComboBox.ChoiceText.BackColor;
+            SFColorBT.SelectColor = comboBox.PropComboBox.ChoiceText.ForeColor;
+            SBColorBT.SelectColor = comboBox.PropComboBox.ChoiceText.BackColor;
 
-            fontControl1.SelectFont = cmpnt.PropFonts.Fonts[langIndex];
+            fontControl1.SelectFont = comboBox.PropFonts.Fonts[langIndex];
         }
 
         /// <summary>
@@ -308,10 +308,10 @@ namespace Vallera.DalmeRio.Component
         private void TFColorBT_OnColorChange(object sender, System.EventArgs e)
         {
             if (_Component == null) return;
-            SF_RecipeComboBox cmpnt = _Component as SF_RecipeComboBox;
-            cmpnt.PropComboBox.Text.ForeColor = ImageProcess.ColorConvert(TFColorBT.SelectColor,
+            SF_RecipeComboBox comboBox = _Component as SF_RecipeComboBox;
+            comboBox.PropComboBox.Text.ForeColor = ImageProcess.ColorConvert(TFColorBT.SelectColor,
                 _Component.ColorType);
-            TFColorBT.SelectColor = cmpnt.PropComboBox.Text.ForeColor;
+            TFColorBT.SelectColor = comboBox.PropComboBox.Text.ForeColor;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
@@ -321,11 +321,11 @@ namespace Vallera.DalmeRio.Component
         private void TBColorBT_OnColorChange(object sender, System.EventArgs e)
         {
             if (_Component == null) return;
-            SF_RecipeComboBox cmpnt = _Component as SF_RecipeComboBox;
+            SF_RecipeComboBox comboBox = _Component as SF_RecipeComboBox;
 
-            cmpnt.PropComboBox.Text.BackColor = ImageProcess.ColorConvert(TBColorBT.SelectColor,
+            comboBox.PropComboBox.Text.BackColor = ImageProcess.ColorConvert(TBColorBT.SelectColor,
                 _Component.ColorType);
-            TBColorBT.SelectColor = cmpnt.PropComboBox.Text.BackColor;
+            TBColorBT.SelectColor = comboBox.PropComboBox.Text.BackColor;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
@@ -336,10 +336,10 @@ namespace Vallera.DalmeRio.Component
         private void SFColorBT_OnColorChange(object sender, System.EventArgs e)
         {
             if (_Component == null) return;
-            SF_RecipeComboBox cmpnt = _Component as SF_RecipeComboBox;
-            cmpnt.PropComboBox.ChoiceText.ForeColor = ImageProcess.ColorConvert(SFColorBT.SelectColor,
+            SF_RecipeComboBox comboBox = _Component as SF_RecipeComboBox;
+            comboBox.PropComboBox.ChoiceText.ForeColor = ImageProcess.ColorConvert(SFColorBT.SelectColor,
                 _Component.ColorType);
-            SFColorBT.SelectColor = cmpnt.PropComboBox.ChoiceText.ForeColor;
+            SFColorBT.SelectColor = comboBox.PropComboBox.ChoiceText.ForeColor;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
@@ -349,10 +349,10 @@ namespace Vallera.DalmeRio.Component
         private void SBColorBT_OnColorChange(object sender, System.EventArgs e)
         {
             if (_Component == null) return;
-            SF_RecipeComboBox cmpnt = _Component as SF_RecipeComboBox;
-            cmpnt.PropComboBox.ChoiceText.BackColor = ImageProcess.ColorConvert(SBColorBT.SelectColor,
+            SF_RecipeComboBox comboBox = _Component as SF_RecipeComboBox;
+            comboBox.PropComboBox.ChoiceText.BackColor = ImageProcess.ColorConvert(SBColorBT.SelectColor,
                 _Component.ColorType);
-            SBColorBT.SelectColor = cmpnt.PropComboBox.ChoiceText.BackColor;
+            SBColorBT.SelectColor = comboBox.PropComboBox.ChoiceText.BackColor;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
             {
@@ -370,8 +370,8 @@ namespace Vallera.DalmeRio.Component
                 return;
 
             int langIndex = GetLanguageIndex(_Component);
-            SF_RecipeComboBox cmpnt = _Component as SF_RecipeComboBox;
-            cmpnt.PropFonts.Fonts[langIndex] = fontControl1.SelectFont;
+            SF_RecipeComboBox comboBox = _Component as SF_RecipeComboBox;
+            comboBox.PropFonts.Fonts[langIndex] = fontControl1.SelectFont;
             _ds.RedrawContent(true);
             if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
                 _Component.DesignerHost.Project.ProjectSaved = false;
