@@ -346,33 +346,33 @@ namespace Vallera.DalmeRio.Component
                 brush.Dispose();
             }
             DrawImageSurface(graphics, origin);
-            Color[] color2;
+            Color[] borderColors;
             if (_stateIndex == 0)
             {
                 this.DrawText(graphics, _propOffText, origin);
                 // The colours are copied before conversion so drawing never changes the stored
                 // property colours.
-                color2 = new Color[this.PropSurface.OffColor.Length];
-                this.PropSurface.OffColor.CopyTo(color2, 0);
-                for (int i = 0; i < color2.Length; i++)
+                borderColors = new Color[this.PropSurface.OffColor.Length];
+                this.PropSurface.OffColor.CopyTo(borderColors, 0);
+                for (int i = 0; i < borderColors.Length; i++)
                 {
-                    color2[i] = ImageProcess.ColorConvert(color2[i], base.ColorType);
+                    borderColors[i] = ImageProcess.ColorConvert(borderColors[i], base.ColorType);
                 }
             }
             else
             {
                 this.DrawText(graphics, _propOnText, origin);
-                color2 = new Color[this.PropSurface.OnColor.Length];
-                this.PropSurface.OnColor.CopyTo(color2, 0);
-                for (int j = 0; j < color2.Length; j++)
+                borderColors = new Color[this.PropSurface.OnColor.Length];
+                this.PropSurface.OnColor.CopyTo(borderColors, 0);
+                for (int j = 0; j < borderColors.Length; j++)
                 {
-                    color2[j] = ImageProcess.ColorConvert(color2[j], base.ColorType);
+                    borderColors[j] = ImageProcess.ColorConvert(borderColors[j], base.ColorType);
                 }
             }
             // The border is skipped only when the surface type is 0 and a picture is present.
             if (_propSurface.SurfaceType != 0 || _surfaceImage == null)
             {
-                DrawButtonBorder.DrawBorder(graphics, _propSurface.SurfaceType, new Rectangle(origin, _Size), Convert.ToBoolean(_stateIndex), color2);
+                DrawButtonBorder.DrawBorder(graphics, _propSurface.SurfaceType, new Rectangle(origin, _Size), Convert.ToBoolean(_stateIndex), borderColors);
             }
         }
 

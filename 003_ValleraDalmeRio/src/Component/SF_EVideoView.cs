@@ -61,24 +61,24 @@ namespace Vallera.DalmeRio.Component
 			font = new Font("Tohoma",12F) ;
 
 			Brush brush = new SolidBrush(System.Drawing.Color.Aqua);
-			Brush brush2 = new SolidBrush(System.Drawing.Color.Lime);
-			Brush brush3 = new SolidBrush(System.Drawing.Color.Fuchsia);
-			Brush brush4 = new SolidBrush(System.Drawing.Color.Red);
-			Brush brush5 = new SolidBrush(System.Drawing.Color.Blue);
+			Brush limeBrush = new SolidBrush(System.Drawing.Color.Lime);
+			Brush fuchsiaBrush = new SolidBrush(System.Drawing.Color.Fuchsia);
+			Brush redBrush = new SolidBrush(System.Drawing.Color.Red);
+			Brush blueBrush = new SolidBrush(System.Drawing.Color.Blue);
 			// Bars are drawn left to right over the previous one, each starting a fifth further in
 			// and running to the right edge. For width 100 they start at 0, 20, 40, 60 and 80,
 			// giving five equal bands.
 			g.FillRectangle(brush, 0, 0, this.Width,this.Height);	
-			g.FillRectangle(brush2,(int)(rectangle.Width*0.2),0,this.Width,this.Height);
-			g.FillRectangle(brush3,(int)(rectangle.Width*0.2)*2,0,this.Width,this.Height);
-			g.FillRectangle(brush4,(int)(rectangle.Width*0.2)*3,0,this.Width,this.Height);
-			g.FillRectangle(brush5,(int)(rectangle.Width*0.2)*4,0,this.Width,this.Height);
+			g.FillRectangle(limeBrush,(int)(rectangle.Width*0.2),0,this.Width,this.Height);
+			g.FillRectangle(fuchsiaBrush,(int)(rectangle.Width*0.2)*2,0,this.Width,this.Height);
+			g.FillRectangle(redBrush,(int)(rectangle.Width*0.2)*3,0,this.Width,this.Height);
+			g.FillRectangle(blueBrush,(int)(rectangle.Width*0.2)*4,0,this.Width,this.Height);
 
 			brush.Dispose();
-			brush2.Dispose();
-			brush3.Dispose();
-			brush4.Dispose();
-			brush5.Dispose();
+			limeBrush.Dispose();
+			fuchsiaBrush.Dispose();
+			redBrush.Dispose();
+			blueBrush.Dispose();
 			if(this.PropBorder.BorderStyle > 0)
 			{
 				// Shrinks the text area by 2 pixels on each side so the label does not overlap a

@@ -223,12 +223,12 @@ namespace Vallera.DalmeRio.Component
 				// DesignerHost is checked for null, as in the language lookup
 				// above.
 				ImageManager im=(ImageManager)DesignerHost.Project.GetManager("ImageManager");
-				ImageItem im1=im.GetImageItem(propPicture.ImageID);
-				if(im1==null) return;
-				if(im1.Image.RawFormat.Guid!=ImageFormat.Wmf.Guid){
+				ImageItem imageItem=im.GetImageItem(propPicture.ImageID);
+				if(imageItem==null) return;
+				if(imageItem.Image.RawFormat.Guid!=ImageFormat.Wmf.Guid){
 					// A clone is cached so that disposing _surfaceImage later does not dispose the
 					// image held by the image manager.
-					_surfaceImage=(Image)im1.ConvertImage(ColorType).Clone();
+					_surfaceImage=(Image)imageItem.ConvertImage(ColorType).Clone();
 					//如果使用透明色
 					if(propPicture.UseTransparent){
 						((Bitmap)_surfaceImage).MakeTransparent(ImageProcess.ColorConvert(propPicture.TransparentColor,ColorType));
@@ -273,7 +273,7 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		public void DrawImageSurface(Graphics g,Point origin)
 		{
-			Rectangle r1=new Rectangle(origin.X,origin.Y,Width,Height);
+			Rectangle destRect=new Rectangle(origin.X,origin.Y,Width,Height);
 			
 			if(_surfaceImage==null)return;
 			Prop_StaticPicture_2 propPicture;
@@ -286,16 +286,16 @@ namespace Vallera.DalmeRio.Component
 			//计算位置
 			Rectangle r = new Rectangle(0,0,_surfaceImage.Width,_surfaceImage.Height);
 			if(propPicture.SizeMode==SizeModes.Normal){
-				r1.X=origin.X+Width/2 - _surfaceImage.Width/2;
-				r1.Y=origin.Y+Height/2 - _surfaceImage.Height/2;
-				r1.Width=_surfaceImage.Width;
-				r1.Height=_surfaceImage.Height;
+				destRect.X=origin.X+Width/2 - _surfaceImage.Width/2;
+				destRect.Y=origin.Y+Height/2 - _surfaceImage.Height/2;
+				destRect.Width=_surfaceImage.Width;
+				destRect.Height=_surfaceImage.Height;
 			}
 			PixelOffsetMode pix=g.PixelOffsetMode;
 			// The previous PixelOffsetMode is restored after drawing, so callers that share the
 			// Graphics are unaffected.
 			g.PixelOffsetMode=PixelOffsetMode.HighQuality;
-			g.DrawImage(_surfaceImage,r1,r,GraphicsUnit.Pixel);
+			g.DrawImage(_surfaceImage,destRect,r,GraphicsUnit.Pixel);
 			g.PixelOffsetMode=pix;
 		}
 		/// <summary>

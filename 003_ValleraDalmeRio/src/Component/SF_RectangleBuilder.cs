@@ -54,17 +54,17 @@ namespace Vallera.DalmeRio.Component
 			if(win==null)
 				return ;
 			BaseScreen screen=win.DesignSurface.Frame;
-			Color tempColor1=Color.White;
-			Color tempColor2=Color.Black;
+			Color penColor=Color.White;
+			Color fillColor=Color.Black;
 			if(screen.BackColor.GetBrightness()>0.5f)
 			{
-				tempColor1=Color.Black;
-				tempColor2=Color.White;
+				penColor=Color.Black;
+				fillColor=Color.White;
 			}
 
-			rectangle.PropPen.ForeColor=tempColor1;
-			rectangle.PropBrush.BackColor=tempColor2;
-			rectangle.PropBrush.ForeColor=tempColor2;
+			rectangle.PropPen.ForeColor=penColor;
+			rectangle.PropBrush.BackColor=fillColor;
+			rectangle.PropBrush.ForeColor=fillColor;
 		}
 	}
 }
