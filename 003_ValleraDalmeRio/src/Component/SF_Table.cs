@@ -102,7 +102,7 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		public System.Collections.ArrayList GetEqualSize(int TotalLength, int Count)
 		{
-			System.Collections.ArrayList list = new System.Collections.ArrayList();
+			System.Collections.ArrayList sizes = new System.Collections.ArrayList();
 			//Remove the part of the length that cannot be split
 			int residue = TotalLength % Count;
 			//Length of each small block
@@ -115,25 +115,25 @@ namespace Vallera.DalmeRio.Component
 
 			for(int j=0;j<Count-1;j++)
 			{
-				int itmpLength = 0;
+				int partLength = 0;
 				if(residue == 0)
 				{
-					itmpLength = Length;
+					partLength = Length;
 				}
 				else if( j < residue)
 				{
-					itmpLength = Length + 1;
+					partLength = Length + 1;
 				}
 				else
 				{
-					itmpLength = Length;
+					partLength = Length;
 				}
-				prtLength +=itmpLength;
-				list.Add(itmpLength);				
+				prtLength +=partLength;
+				sizes.Add(partLength);				
 			}
-			list.Add(TotalLength-prtLength);
+			sizes.Add(TotalLength-prtLength);
 			
-			return list;
+			return sizes;
 		}
 
 		/// <summary>
@@ -155,8 +155,8 @@ namespace Vallera.DalmeRio.Component
 			}
 			else
 			{
-				System.Collections.ArrayList list = null;
-				list = new System.Collections.ArrayList();
+				System.Collections.ArrayList sizes = null;
+				sizes = new System.Collections.ArrayList();
 			
 				int prtLength = 0;//Statistic partial length
 
@@ -164,17 +164,17 @@ namespace Vallera.DalmeRio.Component
 				{
 					float x = (float)(size * ObjectLength) / TotalLength;
 					prtLength += Convert.ToInt32(x);					
-					list.Add(Convert.ToInt32(x));				
+					sizes.Add(Convert.ToInt32(x));				
 				}
 
-				if(prtLength == ObjectLength || list.Count == 0)
+				if(prtLength == ObjectLength || sizes.Count == 0)
 				{
-					return list;
+					return sizes;
 				}
 				else
 				{
-					list[list.Count -1] = (int)(list[list.Count -1]) + (ObjectLength-prtLength);
-					return list;
+					sizes[sizes.Count -1] = (int)(sizes[sizes.Count -1]) + (ObjectLength-prtLength);
+					return sizes;
 				}
 			}
 
