@@ -23,23 +23,17 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		public override BaseComponent CreateComponent(string classID)
 		{
-            SF_EVideoView ret = new SF_EVideoView();
-
-            return ret;
+            return new SF_EVideoView();
 		}
 
         public override BaseComponentChecked CreateCheck(string classID)
         {
-            SF_EVideoViewChecked ret = new SF_EVideoViewChecked();
-
-            return ret;
+            return new SF_EVideoViewChecked();
         }
 
 		public override BaseComponentCompiler CreateCompiler(string classID)
 		{
-            SF_EVideoViewCompiler ret = new SF_EVideoViewCompiler();
-			
-			return ret;
+            return new SF_EVideoViewCompiler();
 		}
 
         public override Image CreateImage(string classID)
@@ -52,9 +46,7 @@ namespace Vallera.DalmeRio.Component
 
         public override BaseComponentUncompiler CreateUncompiler(string classID)
         {
-            SF_EVideoViewUncompiler ret = new SF_EVideoViewUncompiler();
-
-            return ret;
+            return new SF_EVideoViewUncompiler();
         }
 
         public override void InitialComponent(BaseComponent component, IProject project)
