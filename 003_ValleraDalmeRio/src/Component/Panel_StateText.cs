@@ -793,11 +793,11 @@ namespace Vallera.DalmeRio.Component
             // the value is repeated rather than increased, so it stays within that limit.
             if(_propState.States.Count > 0)
             {
-                Vallera.DalmeRio.Property.Prop_StateItem_2 tmp = _propState.States[_propState.States.Count - 1] as Vallera.DalmeRio.Property.Prop_StateItem_2;
-                if(tmp.MaxValue < (uint)int.MaxValue)
-                    data.MinValue = tmp.MaxValue + 1;
+                Vallera.DalmeRio.Property.Prop_StateItem_2 lastState = _propState.States[_propState.States.Count - 1] as Vallera.DalmeRio.Property.Prop_StateItem_2;
+                if(lastState.MaxValue < (uint)int.MaxValue)
+                    data.MinValue = lastState.MaxValue + 1;
                 else
-                    data.MinValue = tmp.MaxValue;
+                    data.MinValue = lastState.MaxValue;
                 data.MaxValue = data.MinValue;
             }
 

@@ -639,7 +639,7 @@ namespace Vallera.DalmeRio.Component
 			xpoint -= (size.Width/2);
 			ypoint -= (size.Height/2);
 			PointF p = new PointF(xpoint,ypoint);
-			Brush tempbr = new SolidBrush(_propscale.TextColor);
+			Brush textBrush = new SolidBrush(_propscale.TextColor);
 			// On a full 360 degree dial the first and last labels land on the same spot, so the
 			// label for the maximum, or for the constant bound, is skipped so that it is not drawn
 			// twice.
@@ -648,25 +648,25 @@ namespace Vallera.DalmeRio.Component
 				if(_propscale.MaxType == 0 && _propscale.MinType == 0)
 				{
 					if(NoString != GetDotText(Convert.ToString(_propscale.Max_Constant)))
-						_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
+						_g.DrawString(NoString,_propscale.PropFont.Font,textBrush,p,fmt);
 				}
 				else if(_propscale.MaxType == (int)DataSourceType.Variable && _propscale.MinType == 0)
 				{
 					if(System.Convert.ToDecimal(int32_CurrentValue) != _propscale.Max_Constant)
-						_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
+						_g.DrawString(NoString,_propscale.PropFont.Font,textBrush,p,fmt);
 				}
 				else if(_propscale.MaxType == 0 && _propscale.MinType == (int)DataSourceType.Variable)
 				{
 					if(System.Convert.ToDecimal(int32_CurrentValue) != _propscale.Min_Constant)
-						_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
+						_g.DrawString(NoString,_propscale.PropFont.Font,textBrush,p,fmt);
 				}
 				else
 				{
-					_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
+					_g.DrawString(NoString,_propscale.PropFont.Font,textBrush,p,fmt);
 				}
 			}
 			else
-				_g.DrawString(NoString,_propscale.PropFont.Font,tempbr,p,fmt);
+				_g.DrawString(NoString,_propscale.PropFont.Font,textBrush,p,fmt);
 		}
 		/// <summary>
 		/// Pairs each band end value with its brush, brushes 1 to 5 in order. An AreaCount outside

@@ -22,12 +22,12 @@ namespace Vallera.DalmeRio.Component
         public override BaseComponent CreateComponent(string classID)
         {
             // Without a current project the list keeps the fonts its constructor gave it.
-            SF_DropDownList tempComponent = new SF_DropDownList();
+            SF_DropDownList dropDownList = new SF_DropDownList();
 
             IProject project = Service.ProjectService.Projects.CurrentProject;
             if (project == null)
             {
-                return tempComponent;
+                return dropDownList;
             }
 
             // The cast assumes the project always registers a LanguageManager; a different type
@@ -43,9 +43,9 @@ namespace Vallera.DalmeRio.Component
                 }
                 // Fonts are indexed by the item's ID, not by its LngID, so the ID must lie inside
                 // the Fonts array.
-                tempComponent.PropFonts.Fonts[item.ID] = item.LngFont;
+                dropDownList.PropFonts.Fonts[item.ID] = item.LngFont;
             }
-            return tempComponent;
+            return dropDownList;
         }
         /// <summary>
         /// 檢查元件設定是否正確

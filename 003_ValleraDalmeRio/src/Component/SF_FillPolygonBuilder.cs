@@ -74,7 +74,7 @@ namespace Vallera.DalmeRio.Component
             // The base initialisation runs first so the colours set below are not overwritten by
             // it.
             base.InitialComponent(component, project);
-            SF_FillPolygon tempObj = component as SF_FillPolygon;
+            SF_FillPolygon fillPolygon = component as SF_FillPolygon;
 
             // When there is no workbench or no open design window the component keeps the defaults
             // its constructor gave it.
@@ -102,11 +102,11 @@ namespace Vallera.DalmeRio.Component
                 defBBColor = System.Drawing.Color.White;
             }
 
-            tempObj.PropPen.ForeColor = defFColor;
+            fillPolygon.PropPen.ForeColor = defFColor;
             // Brush fore and back colours are set alike, so a patterned brush draws as one solid
             // colour.
-            tempObj.PropBrush.BackColor = defBBColor;
-            tempObj.PropBrush.ForeColor = defBBColor;
+            fillPolygon.PropBrush.BackColor = defBBColor;
+            fillPolygon.PropBrush.ForeColor = defBBColor;
         }
 	}
 }

@@ -251,30 +251,30 @@ namespace Vallera.DalmeRio.Component
         /// </summary>
         public override string GetHint()
         {
-            string rtn = "";
+            string hint = "";
             if (base.DesignerHost != null)
             {
                 VariableManager varMgr = (VariableManager)base.DesignerHost.Project.GetManager("VariableManager");
                 Variable var = varMgr.GetVariable(PropTextBox.Tag.ID);
                 if (var != null)
                 {
-                    rtn = "Read: " + var.Name;
+                    hint = "Read: " + var.Name;
                 }
                 else
                 {
-                    rtn = "Read: ";
+                    hint = "Read: ";
                 }
 
                 if (var != null)
                 {
-                    rtn += "\r\nWrite: " + var.Name;
+                    hint += "\r\nWrite: " + var.Name;
                 }
                 else
                 {
-                    rtn += "\r\nWrite: ";
+                    hint += "\r\nWrite: ";
                 }
             }
-            return rtn;
+            return hint;
         }
         
         #endregion

@@ -707,17 +707,17 @@ namespace Vallera.DalmeRio.Component
                 {
                     break;
                 }
-                Property.Prop_StaticPicture_2 tmpProperty;
+                Property.Prop_StaticPicture_2 picture;
                 if (i == 0)
                 {
-                    tmpProperty = this._OffPicture;
+                    picture = this._OffPicture;
                 }
                 else
                 {
-                    tmpProperty = this._OnPicture;
+                    picture = this._OnPicture;
                 }
-                tmpProperty.TransparentColor = stateTemplate.Items[i].TransparentColor;
-                tmpProperty.UseTransparent = stateTemplate.Items[i].UseTransparent;
+                picture.TransparentColor = stateTemplate.Items[i].TransparentColor;
+                picture.UseTransparent = stateTemplate.Items[i].UseTransparent;
                 if (stateTemplate.Items[i].Image != null)
                 {
                     // Reuses a library image whose MD5 matches, so applying the same template
@@ -738,12 +738,12 @@ namespace Vallera.DalmeRio.Component
                         imageItem = new Vallera.DalmeRio.Project.ImageItem(imageName, stateTemplate.Items[i].Image, stateTemplate.Items[i].Stream, stateTemplate.Items[i].ImageMD5);
                         imageManager.Add(imageItem);
                     }
-                    tmpProperty.ImageID = imageItem.Name;
+                    picture.ImageID = imageItem.Name;
                 }
                 else
                 {
                     // A template state without an image clears the picture for that state.
-                    tmpProperty.ImageID = null;
+                    picture.ImageID = null;
                 }
 
             }

@@ -381,7 +381,7 @@ namespace Vallera.DalmeRio.Component
         #region Update Data
 
         /// <summary>
-        /// Assumes source is an SF_TrendGraph; any other component makes tmpSource null and the
+        /// Assumes source is an SF_TrendGraph; any other component makes trendGraph null and the
         /// next line throws.
         /// </summary>
         private void UpdateData(BaseComponent source)
@@ -389,19 +389,19 @@ namespace Vallera.DalmeRio.Component
             if (source == null)
                 return;
 
-            SF_TrendGraph tmpSource = source as SF_TrendGraph;
+            SF_TrendGraph trendGraph = source as SF_TrendGraph;
             //標題
-            this.Title.SamplingAxis	= tmpSource.PropSamplingXAxis;
+            this.Title.SamplingAxis	= trendGraph.PropSamplingXAxis;
             //標籤
-            this.Label.SamplingAxis	= tmpSource.PropSamplingXAxis;
+            this.Label.SamplingAxis	= trendGraph.PropSamplingXAxis;
             //大刻度標尺
             this.MajorScale.IsMajorScale = true;
             // IsMajorScale is set before ScaleStructure so the panel knows which scale it shows
             // when it fills its controls.
-            this.MajorScale.ScaleStructure = tmpSource.PropSamplingXAxis.MajorScale;
+            this.MajorScale.ScaleStructure = trendGraph.PropSamplingXAxis.MajorScale;
             //小刻度標尺
             this.MinorScale.IsMajorScale = false;
-            this.MinorScale.ScaleStructure = tmpSource.PropSamplingXAxis.MinorScale;
+            this.MinorScale.ScaleStructure = trendGraph.PropSamplingXAxis.MinorScale;
         }
 
         /// <summary>
@@ -413,9 +413,9 @@ namespace Vallera.DalmeRio.Component
             // edit.
             if (this._Component == null)
                 return;
-            SF_TrendGraph tmpSource = this._Component as SF_TrendGraph;
+            SF_TrendGraph trendGraph = this._Component as SF_TrendGraph;
             //標題
-            tmpSource.PropSamplingXAxis = Title.SamplingAxis;
+            trendGraph.PropSamplingXAxis = Title.SamplingAxis;
             //重畫畫面
             this._ds.RedrawContent(true);
             //專案內異動
@@ -435,9 +435,9 @@ namespace Vallera.DalmeRio.Component
             if (this._Component == null)
                 return;
 
-            SF_TrendGraph tmpSource = this._Component as SF_TrendGraph;
+            SF_TrendGraph trendGraph = this._Component as SF_TrendGraph;
             //標籤
-            tmpSource.PropSamplingXAxis = this.Label.SamplingAxis;
+            trendGraph.PropSamplingXAxis = this.Label.SamplingAxis;
             //重畫畫面
             this._ds.RedrawContent(true);
             //專案內異動
@@ -455,9 +455,9 @@ namespace Vallera.DalmeRio.Component
             if (this._Component == null)
                 return;
 
-            SF_TrendGraph tmpSource = this._Component as SF_TrendGraph;
+            SF_TrendGraph trendGraph = this._Component as SF_TrendGraph;
             //大刻度標尺
-            tmpSource.PropSamplingXAxis.MajorScale = MajorScale.ScaleStructure;
+            trendGraph.PropSamplingXAxis.MajorScale = MajorScale.ScaleStructure;
             //重畫畫面
             this._ds.RedrawContent(true);
             //專案內異動
@@ -475,9 +475,9 @@ namespace Vallera.DalmeRio.Component
             if (this._Component == null)
                 return;
 
-            SF_TrendGraph tmpSource = this._Component as SF_TrendGraph;
+            SF_TrendGraph trendGraph = this._Component as SF_TrendGraph;
             //小刻度標尺
-            tmpSource.PropSamplingXAxis.MinorScale = MinorScale.ScaleStructure;
+            trendGraph.PropSamplingXAxis.MinorScale = MinorScale.ScaleStructure;
             //重畫畫面
             this._ds.RedrawContent(true);
             //專案內異動
