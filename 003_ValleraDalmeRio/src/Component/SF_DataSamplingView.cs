@@ -117,20 +117,20 @@ namespace Vallera.DalmeRio.Component
 		/// </summary>
 		private string GetDotText(string CompareText, int DotSite)
 		{
-			string tmpString = CompareText;
+			string text = CompareText;
 
 			if(DotSite == 0)
-				return tmpString;
+				return text;
 
-			if(DotSite < tmpString.Length)
-				return tmpString.Insert(tmpString.Length - DotSite, ".");
+			if(DotSite < text.Length)
+				return text.Insert(text.Length - DotSite, ".");
 			else
 			{
-				int fill = tmpString.Length;
+				int fill = text.Length;
 				for(int i = 0 ; i < DotSite - fill + 1 ; i++)
-					tmpString = tmpString + "#";
+					text = text + "#";
 
-				return tmpString.Insert(1, ".");
+				return text.Insert(1, ".");
 			}
 			
 		}
