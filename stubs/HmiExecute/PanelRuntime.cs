@@ -1,5 +1,5 @@
 // Stand-in for the panel runtime that the designer starts to simulate a project (F7Project.Simulate
-// in 007, from ActSimulate_Offline / ActSimulate_Online in 025). It is not the real runtime: it runs
+// in the core, from ActSimulate_Offline / ActSimulate_Online). It is not the real runtime: it runs
 // no screens and reaches no PLC. It opens a window of the panel's screen size and lists the files it
 // was handed, with their sizes. This one source is built twice:
 // - HMI\Simulate\HmiExecute.exe (WinCE panels), by HmiExecute.csproj. One argument

@@ -6,9 +6,9 @@
  * CreateCommHandle fails. Upload/Download copy files between the PC and that folder; the panel
  * program that CloseFromClassName stops and ExeFile starts is the class name kept in the file
  * ".running" of that folder (no file: the runtime "HMI Executer" runs).
- * The calls of the recipe editor (030) come first. Strings come as UTF-16 (CharSet.Unicode).
+ * The calls of the recipe editor come first. Strings come as UTF-16 (CharSet.Unicode).
  *
- * The designer's USB download/upload (025: ActDownload, ActUpload, ActOpenProject through the
+ * The designer's USB download/upload (ActDownload, ActUpload, ActOpenProject through the
  * RemoteDeviceAccess class) uses the WinCE RAPI calls of rapi.dll, which follow at the end
  * (CeRapiInitEx ... CeGetLastError, with the documented rapi.h signatures); the same library is
  * also built as librapi.so so that DllImport("rapi.dll") finds them. A device path such as

@@ -1,5 +1,5 @@
 // Stand-in for the panel firmware updater Management\UpdateFirmware.exe, which the designer starts from
-// the update management command (ActUpdateManagement in 025) with no arguments and its own folder as
+// the update management command (ActUpdateManagement) with no arguments and its own folder as
 // working folder. It is not the real updater: it reaches no panel and updates nothing. Its window says
 // what it stands for and shows the arguments and the working folder it got.
 using System;
