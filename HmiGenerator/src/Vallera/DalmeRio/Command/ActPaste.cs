@@ -29,7 +29,7 @@ namespace Vallera.DalmeRio.Command
 		}
 
 		/// <summary>
-		/// Enabled only when the active document supports editing and reports that something can editor
+		/// Enabled only when the active document supports editing and reports that something can be
 		/// pasted.
 		/// </summary>
 		public override void UpdateState()
