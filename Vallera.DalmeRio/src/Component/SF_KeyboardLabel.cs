@@ -5,10 +5,8 @@ using Vallera.DalmeRio;
 using Vallera.DalmeRio.Property;
 namespace Vallera.DalmeRio.Component
 {
-	// Token: 0x0200009E RID: 158
 	public class SF_KeyboardLabel : SF_Component, IAttributeXml
 	{
-		// Token: 0x0600058D RID: 1421 RVA: 0x00022EE8 File Offset: 0x000210E8
 		public SF_KeyboardLabel()
 		{
 			// The label is created right-aligned with a two-tone outset border. These are the
@@ -20,9 +18,6 @@ namespace Vallera.DalmeRio.Component
 			base.PropBorder.BorderStyle = 3; // raised
 		}
 
-		// Token: 0x1700032F RID: 815
-		// (get) Token: 0x0600058E RID: 1422 RVA: 0x00022F3C File Offset: 0x0002113C
-		// (set) Token: 0x0600058F RID: 1423 RVA: 0x00022F54 File Offset: 0x00021154
 		public Prop_Font PropFont
 		{
 			get
@@ -35,9 +30,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x17000330 RID: 816
-		// (get) Token: 0x06000590 RID: 1424 RVA: 0x00022F60 File Offset: 0x00021160
-		// (set) Token: 0x06000591 RID: 1425 RVA: 0x00022F78 File Offset: 0x00021178
 		public Prop_Shadow PropShadow
 		{
 			get
@@ -50,9 +42,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x17000331 RID: 817
-		// (get) Token: 0x06000592 RID: 1426 RVA: 0x00022F84 File Offset: 0x00021184
-		// (set) Token: 0x06000593 RID: 1427 RVA: 0x00022F9C File Offset: 0x0002119C
 		public Prop_KeyboardLabel PropKeyboardLabel
 		{
 			get
@@ -65,13 +54,11 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x06000594 RID: 1428 RVA: 0x00022FA8 File Offset: 0x000211A8
 		private void DrawBorder(Graphics g, Point origin)
 		{
 			base.PropBorder.Paint(g, this, origin);
 		}
 
-		// Token: 0x06000595 RID: 1429 RVA: 0x00023014 File Offset: 0x00021214
 		protected override void OnSaveToStream(PersistentWriter writer, ComponentPersistentArgs args)
 		{
 			base.OnSaveToStream(writer, args);
@@ -83,7 +70,6 @@ namespace Vallera.DalmeRio.Component
 			this._propKeyboardLabel.SaveToStream(writer, args);
 		}
 
-		// Token: 0x06000596 RID: 1430 RVA: 0x00023064 File Offset: 0x00021264
 		protected override void OnLoadFromStream(PersistentReader reader, ComponentPersistentArgs args)
 		{
 			base.OnLoadFromStream(reader, args);
@@ -93,13 +79,11 @@ namespace Vallera.DalmeRio.Component
 			this._propKeyboardLabel.LoadFromStream(reader, args);
 		}
 
-		// Token: 0x06000597 RID: 1431 RVA: 0x000230B0 File Offset: 0x000212B0
 		public override string GetDefaultName()
 		{
 			return "KeyboardLabel";
 		}
 
-		// Token: 0x06000598 RID: 1432 RVA: 0x000230C8 File Offset: 0x000212C8
 		public override void Paint(DrawingEventArgs e)
 		{
 			Graphics graphics = e.Graphics;
@@ -175,7 +159,6 @@ namespace Vallera.DalmeRio.Component
 			this.DrawBorder(graphics, new Point(0, 0));
 		}
 
-		// Token: 0x06000599 RID: 1433 RVA: 0x00023380 File Offset: 0x00021580
 		protected override void OnDisplayColorDepthChanged()
 		{
 			base.OnDisplayColorDepthChanged();
@@ -183,7 +166,6 @@ namespace Vallera.DalmeRio.Component
 			this.PropKeyboardLabel.BackColor = ImageProcess.ColorConvert(this.PropKeyboardLabel.BackColor, base.ColorType);
 		}
 
-		// Token: 0x0600059A RID: 1434 RVA: 0x000233E4 File Offset: 0x000215E4
 		public Stream GetXml()
 		{
 			return base.GetType().Assembly.GetManifestResourceStream("Vallera.DalmeRio.Component.SF_KeyboardLabel.KeyboardLabelXml.xml");

@@ -14,10 +14,8 @@ using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
 namespace Vallera.DalmeRio.Component
 {
-	// Token: 0x02000120 RID: 288
 	public class SF_NumericArray : SF_Component, IAttributeXml
 	{
-		// Token: 0x060008D4 RID: 2260 RVA: 0x00038F84 File Offset: 0x00037184
 		public SF_NumericArray()
 		{
 			// Every property object is created here, so a load only fills them in and never needs
@@ -38,9 +36,6 @@ namespace Vallera.DalmeRio.Component
 			base.PropEventTable.AddEvent("Setting", new Prop_Event("Setting"));
 		}
 
-		// Token: 0x1700054A RID: 1354
-		// (get) Token: 0x060008D5 RID: 2261 RVA: 0x00039048 File Offset: 0x00037248
-		// (set) Token: 0x060008D6 RID: 2262 RVA: 0x00039060 File Offset: 0x00037260
 		public Prop_NumericArray PropNumericArray
 		{
 			get
@@ -53,9 +48,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x1700054B RID: 1355
-		// (get) Token: 0x060008D7 RID: 2263 RVA: 0x0003906C File Offset: 0x0003726C
-		// (set) Token: 0x060008D8 RID: 2264 RVA: 0x00039084 File Offset: 0x00037284
 		public Prop_Font PropFont
 		{
 			get
@@ -68,9 +60,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x1700054C RID: 1356
-		// (get) Token: 0x060008D9 RID: 2265 RVA: 0x00039090 File Offset: 0x00037290
-		// (set) Token: 0x060008DA RID: 2266 RVA: 0x000390A8 File Offset: 0x000372A8
 		public Prop_Text PropText
 		{
 			get
@@ -83,9 +72,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x1700054D RID: 1357
-		// (get) Token: 0x060008DB RID: 2267 RVA: 0x000390B4 File Offset: 0x000372B4
-		// (set) Token: 0x060008DC RID: 2268 RVA: 0x000390CC File Offset: 0x000372CC
 		public System.Collections.ArrayList PropWidth
 		{
 			get
@@ -98,9 +84,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x1700054E RID: 1358
-		// (get) Token: 0x060008DD RID: 2269 RVA: 0x000390D8 File Offset: 0x000372D8
-		// (set) Token: 0x060008DE RID: 2270 RVA: 0x000390F0 File Offset: 0x000372F0
 		public System.Collections.ArrayList PropHeight
 		{
 			get
@@ -113,9 +96,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x1700054F RID: 1359
-		// (get) Token: 0x060008DF RID: 2271 RVA: 0x000390FC File Offset: 0x000372FC
-		// (set) Token: 0x060008E0 RID: 2272 RVA: 0x00039114 File Offset: 0x00037314
 		public Prop_NumericRange PropNumericRange
 		{
 			get
@@ -128,9 +108,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x17000550 RID: 1360
-		// (get) Token: 0x060008E1 RID: 2273 RVA: 0x00039120 File Offset: 0x00037320
-		// (set) Token: 0x060008E2 RID: 2274 RVA: 0x00039138 File Offset: 0x00037338
 		public Prop_Shadow PropShadow
 		{
 			get
@@ -143,9 +120,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x17000551 RID: 1361
-		// (get) Token: 0x060008E3 RID: 2275 RVA: 0x00039144 File Offset: 0x00037344
-		// (set) Token: 0x060008E4 RID: 2276 RVA: 0x0003915C File Offset: 0x0003735C
 		public Prop_Keyboard PropKeyboard
 		{
 			get
@@ -158,8 +132,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x17000552 RID: 1362
-		// (get) Token: 0x060008E5 RID: 2277 RVA: 0x00039168 File Offset: 0x00037368
 		public SF_ArrayViewPart ListView
 		{
 			get
@@ -168,8 +140,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x17000553 RID: 1363
-		// (get) Token: 0x060008E6 RID: 2278 RVA: 0x00039180 File Offset: 0x00037380
 		public override IDesignEditHandler DesignEditHandler
 		{
 			get
@@ -187,7 +157,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008E7 RID: 2279 RVA: 0x000391B8 File Offset: 0x000373B8
 		public System.Collections.ArrayList GetEqualSize(int TotalLength, int Count)
 		{
 			// Splits TotalLength into Count sizes that add up exactly to TotalLength, with the
@@ -228,7 +197,6 @@ namespace Vallera.DalmeRio.Component
 			return sizes;
 		}
 
-		// Token: 0x060008E8 RID: 2280 RVA: 0x00039238 File Offset: 0x00037438
 		public System.Collections.ArrayList GetSizeList(System.Collections.ArrayList CompareList, int ObjectLength)
 		{
 			// Rescales CompareList so the entries add up to ObjectLength while keeping their
@@ -276,7 +244,6 @@ namespace Vallera.DalmeRio.Component
 			return result;
 		}
 
-		// Token: 0x060008E9 RID: 2281 RVA: 0x00039370 File Offset: 0x00037570
 		private void AlignToStringFormat(ContentAlignment align, StringFormat format)
 		{
 			switch (align)
@@ -320,7 +287,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008EA RID: 2282 RVA: 0x00039430 File Offset: 0x00037630
 		private string GetShowText()
 		{
 			// Builds one '#' per digit, with a '.' placed before the digit at NumericLength -
@@ -340,13 +306,11 @@ namespace Vallera.DalmeRio.Component
 			return text;
 		}
 
-		// Token: 0x060008EB RID: 2283 RVA: 0x000394A0 File Offset: 0x000376A0
 		public override string GetDefaultName()
 		{
 			return "NumericArray";
 		}
 
-		// Token: 0x060008EC RID: 2284 RVA: 0x000394B8 File Offset: 0x000376B8
 		protected override void OnSaveToStream(PersistentWriter writer, ComponentPersistentArgs args)
 		{
 			base.OnSaveToStream(writer, args);
@@ -373,7 +337,6 @@ namespace Vallera.DalmeRio.Component
 			this._propKeyboard.SaveToStream(writer, args);
 		}
 
-		// Token: 0x060008ED RID: 2285 RVA: 0x00039628 File Offset: 0x00037828
 		protected override void OnLoadFromStream(PersistentReader reader, ComponentPersistentArgs args)
 		{
 			base.OnLoadFromStream(reader, args);
@@ -406,7 +369,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008EE RID: 2286 RVA: 0x00039728 File Offset: 0x00037928
 		public override void Paint(DrawingEventArgs e)
 		{
 			Graphics graphics = e.Graphics;
@@ -479,7 +441,6 @@ namespace Vallera.DalmeRio.Component
 			base.PropBorder.Paint(graphics, this, new Point(0, 0));
 		}
 
-		// Token: 0x060008EF RID: 2287 RVA: 0x00039A00 File Offset: 0x00037C00
 		protected override void OnDisplayColorDepthChanged()
 		{
 			base.OnDisplayColorDepthChanged();
@@ -492,7 +453,6 @@ namespace Vallera.DalmeRio.Component
 			this.PropNumericRange.MinColoSet.BackColor = ImageProcess.ColorConvert(this.PropNumericRange.MinColoSet.BackColor, base.ColorType);
 		}
 
-		// Token: 0x060008F0 RID: 2288 RVA: 0x00039B00 File Offset: 0x00037D00
 		public override void EnumerateTag(EnumerateTagType type, System.Collections.ArrayList output)
 		{
 			base.EnumerateTag(type, output);
@@ -521,7 +481,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008F1 RID: 2289 RVA: 0x00039BB8 File Offset: 0x00037DB8
 		public override void Search(SearchArgument e, System.Collections.ArrayList outputList)
 		{
 			base.Search(e, outputList);
@@ -551,7 +510,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008F2 RID: 2290 RVA: 0x00039D14 File Offset: 0x00037F14
 		private void _listView_CustomCellDraw(object sender, CustomCellDrawEventArgs e)
 		{
 			StringFormat stringFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
@@ -573,7 +531,6 @@ namespace Vallera.DalmeRio.Component
 			e.Graphics.DrawString(showText, this._propfont.Font, brush2, e.DrawRectangle, stringFormat);
 		}
 
-		// Token: 0x060008F3 RID: 2291 RVA: 0x00039E48 File Offset: 0x00038048
 		private void _listView_ColumnsWidthChange(object sender, int colIndex)
 		{
 			// Dragging any divider switches both axes to manual sizing. Otherwise the next Paint
@@ -597,7 +554,6 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008F4 RID: 2292 RVA: 0x00039F28 File Offset: 0x00038128
 		private void _listView_ColumnsHeightChange(object sender, int rowIndex)
 		{
 			this._propnumericarray.IsEqualColumnSize = false;
@@ -616,13 +572,11 @@ namespace Vallera.DalmeRio.Component
 			}
 		}
 
-		// Token: 0x060008F5 RID: 2293 RVA: 0x0003A008 File Offset: 0x00038208
 		public Stream GetXml()
 		{
 			return base.GetType().Assembly.GetManifestResourceStream("Vallera.DalmeRio.Component.SF_NumericArray.NumericArrayXml.xml");
 		}
 
-		// Token: 0x060008F6 RID: 2294 RVA: 0x0003A02C File Offset: 0x0003822C
 		public override string GetHint()
 		{
 			string result = "";
