@@ -130,7 +130,7 @@ namespace Vallera.DalmeRio.Compiler
                         string MinText = null;
                         string MaxText = null;
 
-                        //bug 201269: SF_Numeric 在OperateMode是 ReadWrite，但是將其中一個Tag設為 Empty 時 檢查不出這個Numeric Button 有缺少
+                        //SF_Numeric 在OperateMode是 ReadWrite，但是將其中一個Tag設為 Empty 時 檢查不出這個Numeric Button 有缺少
                         if ((_component.PropReadTag.ID == Guid.Empty) && (_component.PropWriteTag.ID != Guid.Empty))
                         {
                             sEmptyText = _RM.GetString("CheckText2");

@@ -82,7 +82,7 @@ namespace Vallera.DalmeRio.Component
 			get {return m_propview;}
 			set {m_propview = value;}
 		}
-		//HS-XU106-001: Multiple Language This Property Must Add To Avoid Having No SetMethod
+		//Multiple Language This Property Must Add To Avoid Having No SetMethod
 		public Prop_MultiFont PropFonts
 		{
 			get {return m_propfonts;}
