@@ -202,31 +202,31 @@ namespace Vallera.DalmeRio.Component
 
 			_g.FillRectangle( CBbrush, p.X, p.Y, size.Width, size.Height);
 			
-			Point tempp = new Point( p.X+1, p.Y+1 );
-			DrawLevelUpPart(tempp, 2, butwidth, butwidth, CBcolor_Open );
-			DrawLevelDownPart(tempp, 2, butwidth, butwidth, CBcolor_Down );
+			Point partOrigin = new Point( p.X+1, p.Y+1 );
+			DrawLevelUpPart(partOrigin, 2, butwidth, butwidth, CBcolor_Open );
+			DrawLevelDownPart(partOrigin, 2, butwidth, butwidth, CBcolor_Down );
 			_g.DrawRectangle(pen, p.X, p.Y, size.Width, size.Width);
 			DrawArrow(p,size.Width,ArrowDirection.Up);
 			// Track height is size.Height - 2*size.Width; a bar shorter than two buttons gives a
 			// negative height and no visible track.
 			_g.FillRectangle( CBbrush_2,  p.X, p.Y+size.Width+1,  size.Width, size.Height-size.Width*2  );
 			// 按比例将该区域进行缩放
-			tempp = new Point( p.X, p.Y+size.Width+1 );
-			Size ctemp = new Size(size.Width,(size.Height-size.Width*2)/2);
-			Rectangle rtemp = new Rectangle(tempp, ctemp);
-			_g.FillRectangle( CBbrush,rtemp);
-			_g.DrawRectangle(pen,rtemp);
-			tempp = new Point( tempp.X+1, tempp.Y+1 );
-			DrawLevelUpPart(tempp,2,ctemp.Height-1,ctemp.Width-1,CBcolor_Open );
-			DrawLevelDownPart(tempp,2,ctemp.Height-1,ctemp.Width-1,CBcolor_Down );
+			partOrigin = new Point( p.X, p.Y+size.Width+1 );
+			Size thumbSize = new Size(size.Width,(size.Height-size.Width*2)/2);
+			Rectangle thumbRect = new Rectangle(partOrigin, thumbSize);
+			_g.FillRectangle( CBbrush,thumbRect);
+			_g.DrawRectangle(pen,thumbRect);
+			partOrigin = new Point( partOrigin.X+1, partOrigin.Y+1 );
+			DrawLevelUpPart(partOrigin,2,thumbSize.Height-1,thumbSize.Width-1,CBcolor_Open );
+			DrawLevelDownPart(partOrigin,2,thumbSize.Height-1,thumbSize.Width-1,CBcolor_Down );
 
 			//绘制滚动条向下按钮部分(view)
-			tempp = new Point( p.X+1, p.Y+size.Height-size.Width+1 );
-			DrawLevelUpPart(tempp,2,butwidth,butwidth,CBcolor_Open );
-			DrawLevelDownPart(tempp,2,butwidth,butwidth,CBcolor_Down );
+			partOrigin = new Point( p.X+1, p.Y+size.Height-size.Width+1 );
+			DrawLevelUpPart(partOrigin,2,butwidth,butwidth,CBcolor_Open );
+			DrawLevelDownPart(partOrigin,2,butwidth,butwidth,CBcolor_Down );
 			_g.DrawRectangle( pen, p.X, p.Y+size.Height-size.Width, size.Width, size.Width);
-			tempp = new Point(p.X, p.Y+size.Height-size.Width);
-			DrawArrow(tempp,size.Width,ArrowDirection.Down);
+			partOrigin = new Point(p.X, p.Y+size.Height-size.Width);
+			DrawArrow(partOrigin,size.Width,ArrowDirection.Down);
 			_g.DrawRectangle(pen, p.X, p.Y, size.Width, size.Height);
 		}
 
@@ -248,9 +248,9 @@ namespace Vallera.DalmeRio.Component
 
 			_g.FillRectangle( CBbrush, p.X, p.Y, size.Width, size.Height);
 
-			Point tempp = new Point( p.X+1, p.Y+1 );
-			DrawLevelUpPart(tempp, 2, butheight, butheight, CBcolor_Open );
-			DrawLevelDownPart(tempp, 2, butheight, butheight, CBcolor_Down );
+			Point partOrigin = new Point( p.X+1, p.Y+1 );
+			DrawLevelUpPart(partOrigin, 2, butheight, butheight, CBcolor_Open );
+			DrawLevelDownPart(partOrigin, 2, butheight, butheight, CBcolor_Down );
 
 			_g.DrawRectangle(pen, p.X, p.Y, size.Height, size.Height);
 			// The arrow box is one pixel larger than the button here, but not in the vertical bar,
@@ -259,23 +259,23 @@ namespace Vallera.DalmeRio.Component
 
 			_g.FillRectangle( CBbrush_2,  p.X+size.Height+1, p.Y,  size.Width-size.Height*2, size.Height );
 			// 按比例将该区域进行缩放
-			tempp = new Point( p.X+size.Height+1, p.Y );
-			Size ctemp = new Size((size.Width-size.Height*2)/2,size.Height);
-			Rectangle rtemp = new Rectangle(tempp, ctemp);
-			_g.FillRectangle( CBbrush,rtemp);
-			_g.DrawRectangle(pen,rtemp);
-			tempp = new Point( tempp.X+1,tempp.Y+1);
-			DrawLevelUpPart(tempp,2,ctemp.Height-1,ctemp.Width-1,CBcolor_Open );
-			DrawLevelDownPart(tempp,2,ctemp.Height-1,ctemp.Width-1,CBcolor_Down );
+			partOrigin = new Point( p.X+size.Height+1, p.Y );
+			Size thumbSize = new Size((size.Width-size.Height*2)/2,size.Height);
+			Rectangle thumbRect = new Rectangle(partOrigin, thumbSize);
+			_g.FillRectangle( CBbrush,thumbRect);
+			_g.DrawRectangle(pen,thumbRect);
+			partOrigin = new Point( partOrigin.X+1,partOrigin.Y+1);
+			DrawLevelUpPart(partOrigin,2,thumbSize.Height-1,thumbSize.Width-1,CBcolor_Open );
+			DrawLevelDownPart(partOrigin,2,thumbSize.Height-1,thumbSize.Width-1,CBcolor_Down );
 
 			//绘制滚动条向下按钮部分(view)
-			tempp = new Point( p.X+size.Width-butheight, p.Y+1 );
-			DrawLevelUpPart(tempp,2,butheight,butheight,CBcolor_Open );
-			DrawLevelDownPart(tempp,2,butheight,butheight,CBcolor_Down );
+			partOrigin = new Point( p.X+size.Width-butheight, p.Y+1 );
+			DrawLevelUpPart(partOrigin,2,butheight,butheight,CBcolor_Open );
+			DrawLevelDownPart(partOrigin,2,butheight,butheight,CBcolor_Down );
 
 			_g.DrawRectangle(pen,p.X+size.Width-butheight-1,p.Y,size.Height,size.Height);
-			tempp = new Point(p.X+size.Width-butheight-1, p.Y);
-			DrawArrow(tempp,size.Height+1,ArrowDirection.Left);
+			partOrigin = new Point(p.X+size.Width-butheight-1, p.Y);
+			DrawArrow(partOrigin,size.Height+1,ArrowDirection.Left);
 			_g.DrawRectangle(pen,p.X,p.Y,size.Width,size.Height);
 		}
 
@@ -363,8 +363,8 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(m_propview.ColumnInformation == null)
 				return;
-			Point tempp = new Point(OriginP.X+1, OriginP.Y+1);
-			PointF tempp2 = new PointF(tempp.X, tempp.Y);
+			Point gridOrigin = new Point(OriginP.X+1, OriginP.Y+1);
+			PointF cellOrigin = new PointF(gridOrigin.X, gridOrigin.Y);
 			// Row pitch is the text height plus 4; DrawSolid, DrawGrid, DrawSagGrid and
 			// GetViewSize all use the same pitch, so changing it in one place moves cells away
 			// from their lines.
@@ -377,10 +377,10 @@ namespace Vallera.DalmeRio.Component
 				if(myCD != null)
 				{
 					oldSunWidth -= myCD.Width;
-					tempp2.X = tempp.X+oldSunWidth+1;
+					cellOrigin.X = gridOrigin.X+oldSunWidth+1;
 					for(int trow = 0; trow < ActiveRow ; trow++)
 					{
-						tempp2.Y = tempp.Y+LevelHight*trow+1;
+						cellOrigin.Y = gridOrigin.Y+LevelHight*trow+1;
 						// Per-row colors come from TextColor; rows with no entry use black text on
 						// a white background, or on grey for fixed cells.
 						Color textc = GetSingleGridColor(myCD.TextColor, trow, Color.Black, false);
@@ -396,7 +396,7 @@ namespace Vallera.DalmeRio.Component
 						{
 							bkc = GetSingleGridColor(myCD.TextColor, trow, Color.White, true);
 						}						
-						_g.FillRectangle(new SolidBrush(bkc), tempp.X+oldSunWidth, tempp.Y+LevelHight*trow, myCD.Width, LevelHight);
+						_g.FillRectangle(new SolidBrush(bkc), gridOrigin.X+oldSunWidth, gridOrigin.Y+LevelHight*trow, myCD.Width, LevelHight);
 
 						//如果是文本
 						if(myCD.DrawType == DrawType.Text)
@@ -434,11 +434,11 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(Text == null ||Text == "")
 				return;
-			Point tempp=new Point(OriginP.X, OriginP.Y+4);
-			PointF tempp2=new PointF(tempp.X, tempp.Y);
+			Point textOrigin=new Point(OriginP.X, OriginP.Y+4);
+			PointF textLocation=new PointF(textOrigin.X, textOrigin.Y);
 			int CurrentLang = GetLanguageIndex();
 			//获得文本的大小
-			SizeF tempsize=new SizeF(SizeF.Empty);
+			SizeF textAreaSize=new SizeF(SizeF.Empty);
 			SizeF stringmaxsize = GetStringSize(Text);
 			SizeF blanksize = GetStringSize("0");
 			StringFormat sfStringFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
@@ -450,57 +450,57 @@ namespace Vallera.DalmeRio.Component
 			switch(TextAlign)
 			{
 				case ContentAlignment.MiddleLeft:
-					tempp2.X = tempp.X+ColumnSun;
+					textLocation.X = textOrigin.X+ColumnSun;
 					// A column exactly 3 pixels wide would give a zero-width rectangle, so it gets
 					// width 1 instead. Columns under 3 pixels still give a negative width.
 					if(ColumnWidth-3==0)
-						tempsize=new SizeF((float)(1),TextSize.Height-1);
+						textAreaSize=new SizeF((float)(1),TextSize.Height-1);
 					else
-						tempsize=new SizeF((float)(ColumnWidth-3),TextSize.Height-1);
+						textAreaSize=new SizeF((float)(ColumnWidth-3),TextSize.Height-1);
 					break;
 				case ContentAlignment.MiddleCenter:
 					if(ColumnWidth >= stringmaxsize.Width)
 					{
 						//保证文本区域置于列框的正中
-						tempp2.X = tempp.X+ColumnSun+(ColumnWidth-stringmaxsize.Width)/2-1;
-						tempsize=new SizeF((float)(ColumnWidth),TextSize.Height-1);
+						textLocation.X = textOrigin.X+ColumnSun+(ColumnWidth-stringmaxsize.Width)/2-1;
+						textAreaSize=new SizeF((float)(ColumnWidth),TextSize.Height-1);
 					}
 					else
 					{
 						//保证文本区域置于列框的正中
-						tempp2.X = tempp.X+ColumnSun-(stringmaxsize.Width-ColumnWidth)/2-1;
-						//此时TempSize.Width==(ColumnWidth-2)+(TextSize.Width-ColumnWidth)/2
-						tempsize=new SizeF((float)(ColumnWidth+(stringmaxsize.Width-ColumnWidth)/2),TextSize.Height-1);
+						textLocation.X = textOrigin.X+ColumnSun-(stringmaxsize.Width-ColumnWidth)/2-1;
+						//此时textAreaSize.Width==(ColumnWidth-2)+(TextSize.Width-ColumnWidth)/2
+						textAreaSize=new SizeF((float)(ColumnWidth+(stringmaxsize.Width-ColumnWidth)/2),TextSize.Height-1);
 					}
 					break;
 				case ContentAlignment.MiddleRight:
 					if( ColumnWidth >= stringmaxsize.Width)
 					{
 						//保证文本区域为整行靠右对齐
-						tempp2.X = tempp.X+ColumnSun+(ColumnWidth-stringmaxsize.Width)-(blanksize.Width )/2-2;
-						//TempSize.Width==ColumnWidth
-						tempsize=new SizeF((float)(ColumnWidth+blanksize.Width),TextSize.Height-1);
+						textLocation.X = textOrigin.X+ColumnSun+(ColumnWidth-stringmaxsize.Width)-(blanksize.Width )/2-2;
+						//textAreaSize.Width==ColumnWidth
+						textAreaSize=new SizeF((float)(ColumnWidth+blanksize.Width),TextSize.Height-1);
 					}
 					else
 					{
 						//保证文本区域刚好能显示，且临近后边框
-						tempp2.X = tempp.X+ColumnSun-(stringmaxsize.Width-ColumnWidth)-(blanksize.Width )/2-2 ;
-						//此时TempSize.Width==TextSize.Width
-						tempsize=new SizeF((float)(stringmaxsize.Width + blanksize.Width),TextSize.Height-1);
+						textLocation.X = textOrigin.X+ColumnSun-(stringmaxsize.Width-ColumnWidth)-(blanksize.Width )/2-2 ;
+						//此时textAreaSize.Width==TextSize.Width
+						textAreaSize=new SizeF((float)(stringmaxsize.Width + blanksize.Width),TextSize.Height-1);
 					}
 					break;
 			}
 			//设定任意字体
 			if(stringmaxsize.Height >= TextSize.Height)
 			{
-				tempp2.Y = tempp.Y+Convert.ToInt32(TextSize.Height)*ActiveRow+ActiveRow*4;
+				textLocation.Y = textOrigin.Y+Convert.ToInt32(TextSize.Height)*ActiveRow+ActiveRow*4;
 			}
 			else
 			{
-				tempp2.Y = tempp.Y+Convert.ToInt32(TextSize.Height)*ActiveRow+ActiveRow*4+ Math.Abs(TextSize.Height - (stringmaxsize.Height + 2))/2;
+				textLocation.Y = textOrigin.Y+Convert.ToInt32(TextSize.Height)*ActiveRow+ActiveRow*4+ Math.Abs(TextSize.Height - (stringmaxsize.Height + 2))/2;
 			}
 
-			RectangleF rect=new RectangleF(tempp2,tempsize);
+			RectangleF rect=new RectangleF(textLocation,textAreaSize);
 			// The font set must hold an entry for the current language index, or this lookup
 			// fails.
 			_g.DrawString(Text,m_propfonts.Fonts[CurrentLang],new SolidBrush(TextColor),rect,sfStringFormat);
@@ -529,44 +529,44 @@ namespace Vallera.DalmeRio.Component
 			int stringheight = Convert.ToInt32(GetTextSize().Height);
 			if(stringheight < image.Height)
 				stringheight = image.Height;
-			Point tempp=new Point(OriginP.X+1, OriginP.Y+4);
-			PointF tp=new PointF(tempp.X, tempp.Y);
+			Point imageOrigin=new Point(OriginP.X+1, OriginP.Y+4);
+			PointF imageLocation=new PointF(imageOrigin.X, imageOrigin.Y);
 			//获得文本的大小
 			SizeF tempsize=new SizeF(0,0);
 			switch(TextAlign)
 			{
 				case ContentAlignment.MiddleLeft:
-					tp.X = tempp.X+ColumnSun;
+					imageLocation.X = imageOrigin.X+ColumnSun;
 					break;
 				case ContentAlignment.MiddleCenter:
 					if(ColumnWidth >= image.Width)
 					{
 						//保证文本区域置于列框的正中
-						tp.X = tempp.X+ColumnSun+(ColumnWidth-image.Width)/2;
+						imageLocation.X = imageOrigin.X+ColumnSun+(ColumnWidth-image.Width)/2;
 					}
 					else
 					{
 						//保证文本区域置于列框的正中
-						tp.X = tempp.X+ColumnSun-(image.Width-ColumnWidth)/2;
+						imageLocation.X = imageOrigin.X+ColumnSun-(image.Width-ColumnWidth)/2;
 					}
 					break;
 				case ContentAlignment.MiddleRight:
 					if( ColumnWidth >= image.Width)
 					{
 					//保证文本区域为整行靠右对齐
-						tp.X = tempp.X+ColumnSun+(ColumnWidth-image.Width);
+						imageLocation.X = imageOrigin.X+ColumnSun+(ColumnWidth-image.Width);
 					}
 					else
 					{
 						//保证文本区域刚好能显示，且临近后边框
-						tp.X = tempp.X+ColumnSun-(image.Width-ColumnWidth);
+						imageLocation.X = imageOrigin.X+ColumnSun-(image.Width-ColumnWidth);
 					}
 					break;
 			}
 
 			// This is the same pitch as GetTextSize, so image rows and text rows stay in line.
-			tp.Y = tempp.Y+stringheight*ActiveRow+ActiveRow*4 + Math.Abs(stringheight - image.Height)/2;
-			_g.DrawImage(image,tp);
+			imageLocation.Y = imageOrigin.Y+stringheight*ActiveRow+ActiveRow*4 + Math.Abs(stringheight - image.Height)/2;
+			_g.DrawImage(image,imageLocation);
 
 		}
 		
@@ -577,8 +577,8 @@ namespace Vallera.DalmeRio.Component
 		/// <param name="TextSize">文本的大小</param>
 		private void DrawSolid(Point OriginP, SizeF TextSize, Size ViewSize, int SunWidth)
 		{
-			Point tempp = new Point(OriginP.X+1, OriginP.Y+1);
-			PointF tempp2 = new PointF(tempp.X, tempp.Y);
+			Point gridOrigin = new Point(OriginP.X+1, OriginP.Y+1);
+			PointF cellOrigin = new PointF(gridOrigin.X, gridOrigin.Y);
 			int LevelHight = Convert.ToInt32(TextSize.Height)+4;
 			int oldSunWidth = SunWidth;
 			int ActiveRow = PropView.RowCount;
@@ -588,16 +588,16 @@ namespace Vallera.DalmeRio.Component
 				if(myCD != null)
 				{
 					oldSunWidth -= myCD.Width;
-					tempp2.X = tempp.X+oldSunWidth+1;
+					cellOrigin.X = gridOrigin.X+oldSunWidth+1;
 					for(int trow = 0; trow < ActiveRow ; trow++)
 					{
-						tempp2.Y = tempp.Y+LevelHight*trow+1;
+						cellOrigin.Y = gridOrigin.Y+LevelHight*trow+1;
 						//是否反色
 						if(IsRight(tcolumn, trow))
 						{
-							DrawLevelUpPart(tempp2, 2, LevelHight-1, myCD.Width-1, Color.FromArgb( 255, 255, 255 ) );
-							DrawLevelDownPart(tempp2, 2, LevelHight-1, myCD.Width-1, Color.FromArgb( 64, 64, 64 ) );
-							_g.DrawRectangle(new Pen(Color.Black), tempp.X+oldSunWidth, tempp.Y+LevelHight*trow, myCD.Width, LevelHight);
+							DrawLevelUpPart(cellOrigin, 2, LevelHight-1, myCD.Width-1, Color.FromArgb( 255, 255, 255 ) );
+							DrawLevelDownPart(cellOrigin, 2, LevelHight-1, myCD.Width-1, Color.FromArgb( 64, 64, 64 ) );
+							_g.DrawRectangle(new Pen(Color.Black), gridOrigin.X+oldSunWidth, gridOrigin.Y+LevelHight*trow, myCD.Width, LevelHight);
 						}
 					}
 				}
@@ -614,23 +614,23 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(m_propview.ColumnInformation == null)
 				return;
-			Point tempp = new Point(OriginP.X+1, OriginP.Y+1);
+			Point gridOrigin = new Point(OriginP.X+1, OriginP.Y+1);
 			//绘制垂直于x轴的线条
-			PointF tempp2 = new PointF(tempp.X, tempp.Y), tempp3 = new PointF(tempp.X, tempp.Y);
+			PointF lineStart = new PointF(gridOrigin.X, gridOrigin.Y), lineEnd = new PointF(gridOrigin.X, gridOrigin.Y);
 			if(m_propview.IsDrawVerticalLine == true)
 			{
-				int tempsun = 0;
+				int columnRight = 0;
 				foreach(Prop_ColumnData tcolumn in m_propview.ColumnInformation)
 				{
 					if(tcolumn != null)
 					{
-						tempsun += tcolumn.Width;
+						columnRight += tcolumn.Width;
 						//如果尺寸超过可视范围，就跳出绘制
-						if(tempsun >= ViewSize.Width)
+						if(columnRight >= ViewSize.Width)
 							break;
-						tempp2 = new Point(tempp.X+tempsun, tempp.Y);
-						tempp3 = new Point(tempp.X+tempsun, tempp.Y+ViewSize.Height);
-						_g.DrawLine(new Pen(m_propview.GridLineColor),tempp2,tempp3);
+						lineStart = new Point(gridOrigin.X+columnRight, gridOrigin.Y);
+						lineEnd = new Point(gridOrigin.X+columnRight, gridOrigin.Y+ViewSize.Height);
+						_g.DrawLine(new Pen(m_propview.GridLineColor),lineStart,lineEnd);
 					}
 				}
 			}
@@ -640,11 +640,11 @@ namespace Vallera.DalmeRio.Component
 				int LevelHight = Convert.ToInt32(TextSize.Height)+4;
 				// Draws one line under each row, RowCount lines in all, whether or not they fit in
 				// ViewSize.Height.
-				for(int tcolumn = 1; tcolumn <= PropView.RowCount; tcolumn++)
+				for(int row = 1; row <= PropView.RowCount; row++)
 				{
-					tempp2 = new PointF(tempp.X, tempp.Y+LevelHight*tcolumn);
-					tempp3 = new PointF(tempp.X+ViewSize.Width, tempp.Y+LevelHight*tcolumn);
-					_g.DrawLine(new Pen(m_propview.GridLineColor),tempp2,tempp3);
+					lineStart = new PointF(gridOrigin.X, gridOrigin.Y+LevelHight*row);
+					lineEnd = new PointF(gridOrigin.X+ViewSize.Width, gridOrigin.Y+LevelHight*row);
+					_g.DrawLine(new Pen(m_propview.GridLineColor),lineStart,lineEnd);
 				}
 			}
 		}
@@ -656,23 +656,23 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(m_propview.ColumnInformation == null)
 				return;
-			Point tempp = new Point(OriginP.X+1, OriginP.Y+1);
+			Point gridOrigin = new Point(OriginP.X+1, OriginP.Y+1);
 			//绘制垂直于x轴的线条
-			PointF tempp2 = new PointF(tempp.X, tempp.Y), tempp3 = new PointF(tempp.X, tempp.Y);
+			PointF lineStart = new PointF(gridOrigin.X, gridOrigin.Y), lineEnd = new PointF(gridOrigin.X, gridOrigin.Y);
 			if(m_propview.IsDrawVerticalLine == true)
 			{
-				int tempsun = 0;
+				int columnRight = 0;
 				foreach(Prop_ColumnData tcolumn in m_propview.ColumnInformation)
 				{
 					if(tcolumn != null)
 					{
-						tempsun += tcolumn.Width;
+						columnRight += tcolumn.Width;
 						//如果尺寸超过可视范围，就跳出绘制
-						if(tempsun >= ViewSize.Width)
+						if(columnRight >= ViewSize.Width)
 							break;
-						tempp2 = new Point(tempp.X+tempsun-1, tempp.Y);
-						tempp3 = new Point(tempp.X+tempsun-1, tempp.Y+ViewSize.Height);
-						_g.DrawLine(new Pen(m_propview.ObjectBottomColor),tempp2,tempp3);
+						lineStart = new Point(gridOrigin.X+columnRight-1, gridOrigin.Y);
+						lineEnd = new Point(gridOrigin.X+columnRight-1, gridOrigin.Y+ViewSize.Height);
+						_g.DrawLine(new Pen(m_propview.ObjectBottomColor),lineStart,lineEnd);
 					}
 				}
 			}
@@ -680,11 +680,11 @@ namespace Vallera.DalmeRio.Component
 			if(m_propview.IsDrawLevelLine == true)
 			{
 				int LevelHight = Convert.ToInt32(TextSize.Height)+4;
-				for(int tcolumn = 1; tcolumn <= PropView.RowCount; tcolumn++)
+				for(int row = 1; row <= PropView.RowCount; row++)
 				{
-					tempp2 = new PointF(tempp.X, tempp.Y+LevelHight*tcolumn-1);
-					tempp3 = new PointF(tempp.X+ViewSize.Width, tempp.Y+LevelHight*tcolumn-1);
-					_g.DrawLine(new Pen(m_propview.ObjectBottomColor),tempp2,tempp3);
+					lineStart = new PointF(gridOrigin.X, gridOrigin.Y+LevelHight*row-1);
+					lineEnd = new PointF(gridOrigin.X+ViewSize.Width, gridOrigin.Y+LevelHight*row-1);
+					_g.DrawLine(new Pen(m_propview.ObjectBottomColor),lineStart,lineEnd);
 				}
 			}
 		}
@@ -722,36 +722,36 @@ namespace Vallera.DalmeRio.Component
 			DrawSolid(OriginP, TextSize, ViewSize, SunWidth);
 			DrawGrid(OriginP, TextSize, ViewSize);
 			DrawFullDownFeel(OriginP);
-			Point tempp2;
+			Point barOrigin;
 			if(m_propview.IsShowHScrollBar && m_propview.IsShowVScrollBar)
 			{
 				//绘制水平滚动条
-				tempp2 = new Point(OriginP.X+1, OriginP.Y+Height-BarWidth-2);
+				barOrigin = new Point(OriginP.X+1, OriginP.Y+Height-BarWidth-2);
 				// With both bars shown, each bar is shortened by BarWidth so they meet at the
 				// corner square filled below. For Width 200 the horizontal bar is 200-18-3 = 179
 				// wide.
 				ViewSize = new Size(Width-BarWidth-3, BarWidth);
-				DrawHScrollBar(tempp2, ViewSize);
+				DrawHScrollBar(barOrigin, ViewSize);
 
 				//绘制垂直滚动条
-				tempp2 = new Point(OriginP.X+Width-BarWidth-2, OriginP.Y+1);
+				barOrigin = new Point(OriginP.X+Width-BarWidth-2, OriginP.Y+1);
 				ViewSize = new Size(BarWidth, Height-BarWidth-3);
-				DrawVScrollBar(tempp2, ViewSize);
+				DrawVScrollBar(barOrigin, ViewSize);
 
 				//绘制边角矩形
 				_g.FillRectangle(new SolidBrush(m_propview.ObjectBottomColor),OriginP.X+Width-BarWidth-1, OriginP.Y+Height-BarWidth-1, BarWidth-1, BarWidth-1);
 			}
 			else if(m_propview.IsShowHScrollBar)
 			{
-				tempp2 = new Point(OriginP.X+1, OriginP.Y+Height-BarWidth-2);
+				barOrigin = new Point(OriginP.X+1, OriginP.Y+Height-BarWidth-2);
 				ViewSize = new Size(Width-3, BarWidth);
-				DrawHScrollBar(tempp2, ViewSize);
+				DrawHScrollBar(barOrigin, ViewSize);
 			}
 			else if(m_propview.IsShowVScrollBar)
 			{
-				tempp2 = new Point(OriginP.X+Width-BarWidth-2, OriginP.Y+1);
+				barOrigin = new Point(OriginP.X+Width-BarWidth-2, OriginP.Y+1);
 				ViewSize = new Size(BarWidth, Height-3);
-				DrawVScrollBar(tempp2, ViewSize);
+				DrawVScrollBar(barOrigin, ViewSize);
 			}
 		}
 
@@ -776,10 +776,10 @@ namespace Vallera.DalmeRio.Component
 							if(tcolumnname != null && tcolumnname != "")
 							{
 								//获得文本单元的大小
-								SizeF tempsize = GetStringSize(tcolumnname);
+								SizeF nameSize = GetStringSize(tcolumnname);
 								//根据获得的文本单元的大小更新最大行高
-								if(tempsize.Height > MaxTextSize.Height)
-									MaxTextSize.Height = tempsize.Height;
+								if(nameSize.Height > MaxTextSize.Height)
+									MaxTextSize.Height = nameSize.Height;
 							}
 						}
 					}
@@ -861,7 +861,7 @@ namespace Vallera.DalmeRio.Component
 		private Size GetViewSize(Point OriginP, SizeF TextSize, int SunWidth)
 		{
 			//垂直方向和水平方向在超过可视区域时调整
-			Point tempp = new Point(OriginP.X+1,OriginP.Y+1);
+			Point gridOrigin = new Point(OriginP.X+1,OriginP.Y+1);
 
 			int LevelHight = Convert.ToInt32(TextSize.Height)+4;
 			int ViewSunWidth = SunWidth;
@@ -888,10 +888,10 @@ namespace Vallera.DalmeRio.Component
 					ViewHight = Height - 3;
 				else
 				{
-					Point tempp2 = new Point(tempp.X, tempp.Y+ViewHight);
-					Point tempp3 =new Point(tempp.X+ViewSunWidth, tempp.Y+ViewHight);
+					Point lineStart = new Point(gridOrigin.X, gridOrigin.Y+ViewHight);
+					Point lineEnd =new Point(gridOrigin.X+ViewSunWidth, gridOrigin.Y+ViewHight);
 					if (ViewHight !=0 )
-						_g.DrawLine(new Pen(m_propview.GridLineColor),tempp2,tempp3);
+						_g.DrawLine(new Pen(m_propview.GridLineColor),lineStart,lineEnd);
 				}
 			}
 			// The right edge line is drawn only when all columns fit within Width - 3.
@@ -899,10 +899,10 @@ namespace Vallera.DalmeRio.Component
 				ViewSunWidth = Width - 3;
 			else
 			{
-				Point tempp2 = new Point(tempp.X+ViewSunWidth, tempp.Y);
-				Point tempp3 = new Point(tempp.X+ViewSunWidth, tempp.Y+ViewHight);
+				Point lineStart = new Point(gridOrigin.X+ViewSunWidth, gridOrigin.Y);
+				Point lineEnd = new Point(gridOrigin.X+ViewSunWidth, gridOrigin.Y+ViewHight);
 				if (ViewSunWidth != 0 )
-					_g.DrawLine(new Pen(m_propview.GridLineColor),tempp2,tempp3);
+					_g.DrawLine(new Pen(m_propview.GridLineColor),lineStart,lineEnd);
 			}
 
 			return (new Size(ViewSunWidth, ViewHight));
