@@ -531,8 +531,6 @@ namespace Vallera.DalmeRio.Component
 				stringheight = image.Height;
 			Point imageOrigin=new Point(OriginP.X+1, OriginP.Y+4);
 			PointF imageLocation=new PointF(imageOrigin.X, imageOrigin.Y);
-			//获得文本的大小
-			SizeF tempsize=new SizeF(0,0);
 			switch(TextAlign)
 			{
 				case ContentAlignment.MiddleLeft:
