@@ -44,9 +44,9 @@ namespace Vallera.AnalyseRPFile
 		{
 			string[] strValue = Value.Split('.');
 			Value = null;
-			foreach(string temp in strValue)
+			foreach(string part in strValue)
 			{
-				Value += temp;
+				Value += part;
 			}
 			return Convert.ToDecimal(Value);
 		}

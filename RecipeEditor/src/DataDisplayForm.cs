@@ -585,40 +585,40 @@ namespace Vallera.AnalyseRPFile
 
 				decimal v = System.Convert.ToDecimal(Value) + System.Convert.ToDecimal(0.5);
 
-				string[] temp = (v.ToString()).Split('.');
+				string[] parts = (v.ToString()).Split('.');
 
-				return temp[0];
+				return parts[0];
 			}
 			else
 			{
 				if(Value.ToString().IndexOf(".") == -1)
 				{
-					string temp = Value.ToString();
+					string padded = Value.ToString();
 					for(int i = 0;i < DotSit;i++)
 					{
-						temp += "0";
+						padded += "0";
 					}
-					return temp;
+					return padded;
 				}
 				else
 				{
 					int DotLocation = Value.ToString().Length - Value.ToString().IndexOf(".") - 1;
 					if(DotLocation == DotSit)
 					{
-						string[] temp = Value.ToString().Split('.');
-						return temp[0] + temp[1];
+						string[] parts = Value.ToString().Split('.');
+						return parts[0] + parts[1];
 					}
 					else if(DotLocation < DotSit)
 					{
 						int Count = DotSit - DotLocation;
-						string z = Value.ToString();
+						string padded = Value.ToString();
 						for(int i = 0;i < Count;i++)
 						{
-							z += "0";
+							padded += "0";
 						}
 
-						string[] temp = z.Split('.');
-						return temp[0] + temp[1];
+						string[] parts = padded.Split('.');
+						return parts[0] + parts[1];
 					}
 					else
 					{
@@ -639,10 +639,10 @@ namespace Vallera.AnalyseRPFile
 
 						// Cutting characters off the end truncates, so adding the 0.5 step first
 						// rounds half up.
-						string temp = v.ToString().Remove(v.ToString().Length - RemoveDotCount,RemoveDotCount);
+						string truncated = v.ToString().Remove(v.ToString().Length - RemoveDotCount,RemoveDotCount);
 
-						string[] t = temp.Split('.');
-						return t[0] + t[1];
+						string[] parts = truncated.Split('.');
+						return parts[0] + parts[1];
 					}
 				}
 			}

@@ -54,9 +54,9 @@ namespace Vallera.AnalyseRPFile
 			newRow[1] = Value.DataName;
 
 			int j = 2;
-			foreach(object temp in Value.Values)
+			foreach(object cellValue in Value.Values)
 			{
-				newRow[j] = temp;
+				newRow[j] = cellValue;
 				j++;
 			}
 
