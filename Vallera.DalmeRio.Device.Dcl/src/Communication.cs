@@ -321,11 +321,11 @@ namespace Vallera.DalmeRio.Device.Dcl
 			int addr;
 			for(int i=table.Rows.Count - 1;i>=0;i--)
 			{
-				DataRow temp = table.Rows[i];
-				if((int)row["ConnectID"] == (int)temp["ConnectID"] && (int)row["UpdateTimeValue"] == (int)temp["UpdateTimeValue"] &&(int)row["RegNo"] == (int)temp["RegNo"] && (int)row["Address"] >= (int)temp["Address"])
+				DataRow candidate = table.Rows[i];
+				if((int)row["ConnectID"] == (int)candidate["ConnectID"] && (int)row["UpdateTimeValue"] == (int)candidate["UpdateTimeValue"] &&(int)row["RegNo"] == (int)candidate["RegNo"] && (int)row["Address"] >= (int)candidate["Address"])
 				{
-					addr = (int)row["Address"] - (int)temp["Address"];
-					return (int)temp["MemOffset"] + addr * GetBitNumber((int)row["RegNo"]) / Constant.BIT_OF_BYTE;
+					addr = (int)row["Address"] - (int)candidate["Address"];
+					return (int)candidate["MemOffset"] + addr * GetBitNumber((int)row["RegNo"]) / Constant.BIT_OF_BYTE;
 				}
 			}
 

@@ -73,15 +73,15 @@ namespace Vallera.DalmeRio.Device.Dcl
 
 		public override bool ConvertToPlcAddress(string symbol,int type,int length,ref PlcAddress output)
 		{
-			string temp = symbol.Trim().ToUpper();
+			string symbolText = symbol.Trim().ToUpper();
 			int address = 0; 
 			PlcAddress addr = new PlcAddress(DeviceID,0,0,0,length);
 			if (addr.Length <= 0) return false;
 			if (addr.Length > 1 && !SupportArray) return false;
 			
-			if (NumericConvert.IsNumeric(temp , NumericConvert.NumericType.Hexadecimal))
+			if (NumericConvert.IsNumeric(symbolText , NumericConvert.NumericType.Hexadecimal))
 			{
-				address = Convert.ToInt32(temp, 16);
+				address = Convert.ToInt32(symbolText, 16);
 			}
 			else
 			{
