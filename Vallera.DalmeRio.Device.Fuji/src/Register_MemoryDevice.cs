@@ -109,9 +109,9 @@ namespace Vallera.DalmeRio.Device.Fuji
 				if (Symbol.Length<3) {return false;}
 				// The bit number is read from the last two characters, matching the two-digit form
 				// of ConvertToString.
-				string temp=Symbol.Substring(Symbol.Length-2,2);
-				if (NumericConvert.IsNumeric(temp,NumericConvert.NumericType.Decimal))	// 看是不是符號啊
-					Subaddr=Convert.ToInt32(temp);
+				string bitDigits=Symbol.Substring(Symbol.Length-2,2);
+				if (NumericConvert.IsNumeric(bitDigits,NumericConvert.NumericType.Decimal))	// 看是不是符號啊
+					Subaddr=Convert.ToInt32(bitDigits);
 				else
 					return false;
 				Symbol=Symbol.Substring(0,Symbol.Length-2);
