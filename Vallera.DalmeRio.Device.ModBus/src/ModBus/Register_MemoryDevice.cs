@@ -68,28 +68,28 @@ namespace Vallera.DalmeRio.Device.ModBus
         /// </summary>
         public override bool ConvertToPlcAddress(string symbol, int type, int length, ref Vallera.DalmeRio.Device.PlcAddress output)
         {
-            string temp=symbol.Trim().ToUpper();
+            string symbolText=symbol.Trim().ToUpper();
             int Address = 0;
             int SubAddress = 0;
             // Starts with this device's ID so that CheckMemoryDevice's device test passes. Length
             // is validated here before any text is read.
             PlcAddress result = new PlcAddress(this.DeviceID, 0, 0, 0, length);
 
-            if (temp.StartsWith(base.DeviceSymbol) == false)
+            if (symbolText.StartsWith(base.DeviceSymbol) == false)
                 return false;
             if (result.Length <= 0)
                 return false;
             if (result.Length > 1 && base.SupportArray == false)
                 return false;
 
-            temp = temp.Substring(base.DeviceSymbol.Length);
+            symbolText = symbolText.Substring(base.DeviceSymbol.Length);
             if (type == 1)
             {
-                int idx = temp.IndexOf(".");
+                int idx = symbolText.IndexOf(".");
                 // The dot needs text on both sides, so "R.3" and "R10." are rejected.
-                if (idx <= 0 || idx >= temp.Length-1)
+                if (idx <= 0 || idx >= symbolText.Length-1)
                     return false;
-                string SubAddress_temp = temp.Substring(idx+1, temp.Length-idx-1);
+                string SubAddress_temp = symbolText.Substring(idx+1, symbolText.Length-idx-1);
                 switch(base.SubAddressFormat)
                 {
                     case AddressFormats.Decimal:
@@ -113,26 +113,26 @@ namespace Vallera.DalmeRio.Device.ModBus
                     default:
                         return false;
                 }
-                temp = temp.Substring(0, idx);
+                symbolText = symbolText.Substring(0, idx);
             }
 
             switch(base.AddressFormat)
             {
                 case AddressFormats.Decimal:
-                    if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                        Address = Convert.ToInt32(temp);
+                    if (NumericConvert.IsNumeric(symbolText, NumericConvert.NumericType.Decimal))
+                        Address = Convert.ToInt32(symbolText);
                     else
 						return false;
                     break;
                 case AddressFormats.Octal:
-                    if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Octal))
-                        Address = Convert.ToInt32(temp, 8);
+                    if (NumericConvert.IsNumeric(symbolText, NumericConvert.NumericType.Octal))
+                        Address = Convert.ToInt32(symbolText, 8);
                     else
                         return false;
                     break;
                 case AddressFormats.Hexadecimal:
-                    if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Hexadecimal))
-                        Address = Convert.ToInt32(temp, 16);
+                    if (NumericConvert.IsNumeric(symbolText, NumericConvert.NumericType.Hexadecimal))
+                        Address = Convert.ToInt32(symbolText, 16);
                     else
                         return false;
                     break;
