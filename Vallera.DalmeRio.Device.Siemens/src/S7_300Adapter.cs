@@ -281,15 +281,15 @@ namespace Vallera.DalmeRio.Device.Siemens {
                 if (iPos <= 0 || iPos == symb.Length - 1)
                     return false;
 
-                string temp = symb.Substring(0, iPos);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                    addr = System.Convert.ToInt32(temp);
+                string digits = symb.Substring(0, iPos);
+                if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                    addr = System.Convert.ToInt32(digits);
                 else
                     return false;
 
-                temp = symb.Substring(iPos + 1, symb.Length - iPos - 1);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                    sub = System.Convert.ToInt32(temp);
+                digits = symb.Substring(iPos + 1, symb.Length - iPos - 1);
+                if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                    sub = System.Convert.ToInt32(digits);
                 else
                     return false;
             }
@@ -316,9 +316,9 @@ namespace Vallera.DalmeRio.Device.Siemens {
                         break;
                 }
 
-                string temp = symb.Substring(1, symb.Length - 1);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                    addr = System.Convert.ToInt32(temp);
+                string digits = symb.Substring(1, symb.Length - 1);
+                if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                    addr = System.Convert.ToInt32(digits);
                 else
                     return false;
             }
@@ -377,9 +377,9 @@ namespace Vallera.DalmeRio.Device.Siemens {
             if (iPos <= 0)
                 return false;
 
-            string temp = symb.Substring(0, iPos).Trim();
-            if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                block = System.Convert.ToInt32(temp);
+            string digits = symb.Substring(0, iPos).Trim();
+            if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                block = System.Convert.ToInt32(digits);
             else
                 return false;
 
@@ -425,22 +425,22 @@ namespace Vallera.DalmeRio.Device.Siemens {
                 if (iPos <= 0 || iPos == symb.Length - 1)
                     return false;
 
-                temp = symb.Substring(0, iPos);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                    addr = System.Convert.ToInt32(temp);
+                digits = symb.Substring(0, iPos);
+                if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                    addr = System.Convert.ToInt32(digits);
                 else
                     return false;
 
-                temp = symb.Substring(iPos + 1, symb.Length - iPos - 1);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                    sub = System.Convert.ToInt32(temp);
+                digits = symb.Substring(iPos + 1, symb.Length - iPos - 1);
+                if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                    sub = System.Convert.ToInt32(digits);
                 else
                     return false;
             }
             else {
-                temp = symb.Substring(0, symb.Length);
-                if (NumericConvert.IsNumeric(temp, NumericConvert.NumericType.Decimal))
-                    addr = System.Convert.ToInt32(temp);
+                digits = symb.Substring(0, symb.Length);
+                if (NumericConvert.IsNumeric(digits, NumericConvert.NumericType.Decimal))
+                    addr = System.Convert.ToInt32(digits);
                 else
                     return false;
             }
