@@ -192,15 +192,15 @@ namespace Vallera.DalmeRio
 			{
 				// Sums button widths plus an 8-pixel gap each, then drops the trailing gap; three
 				// 80-wide buttons give 3*88-8 = 256.
-				int temp = 0;
+				int totalWidth = 0;
 				foreach(System.Windows.Forms.Control c in this.Controls)
 				{
 					if(c is DevExpress.XtraEditors.SimpleButton)
 					{
-						temp += c.Width+8;
+						totalWidth += c.Width+8;
 					}
 				}
-				return temp-8;
+				return totalWidth-8;
 			}
 		}
 

@@ -98,11 +98,11 @@ namespace Vallera.DalmeRio.Compiler
 			//群組
 			if( _component != null && _component.PropViewContent.GroupFilter == (int)DataSourceType.Variable)
 			{
-				string temp1, temp2, temp3;
-				temp1 = mgrResource.GetString("CheckText1");
-				temp2 = mgrResource.GetString("CheckText2");
-				temp3 = mgrResource.GetString("CheckText3");
-				if(!CheckVar(project,source,_component.PropViewContent.GroupTag,temp1,temp2,temp3))
+				string notSetText, notExistText, notSupportText;
+				notSetText = mgrResource.GetString("CheckText1");
+				notExistText = mgrResource.GetString("CheckText2");
+				notSupportText = mgrResource.GetString("CheckText3");
+				if(!CheckVar(project,source,_component.PropViewContent.GroupTag,notSetText,notExistText,notSupportText))
 				{
 					bSuccess = false;
 				}

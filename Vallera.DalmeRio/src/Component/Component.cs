@@ -658,9 +658,9 @@ namespace Vallera.DalmeRio.Component
 			// also passes through SelectedIndexChanged, which refills the preview.
 			if (comboBoxEdit1.SelectedItem != null)
 			{
-				object tmp = comboBoxEdit1.SelectedItem;
+				object selected = comboBoxEdit1.SelectedItem;
 				comboBoxEdit1.SelectedItem = null;
-				comboBoxEdit1.SelectedItem = tmp;
+				comboBoxEdit1.SelectedItem = selected;
 			}
 
 			ComponmentString.ReleaseAllResources();

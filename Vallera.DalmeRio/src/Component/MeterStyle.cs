@@ -283,15 +283,15 @@ namespace Vallera.DalmeRio.Component
 			toolTip1.SetToolTip( Yes_button, rm.GetString("Yes"));
 			toolTip1.SetToolTip( No_button, rm.GetString("No"));
 
-			string s;
-			s = "360" + rm.GetString("degree");
-			string s1 = "270" + rm.GetString("degree") + "(1)";
-			string s2 = "270" + rm.GetString("degree") + "(2)";
-			Circle = new string[] {s, s1, s2};
+			string firstLabel;
+			firstLabel = "360" + rm.GetString("degree");
+			string secondLabel = "270" + rm.GetString("degree") + "(1)";
+			string thirdLabel = "270" + rm.GetString("degree") + "(2)";
+			Circle = new string[] {firstLabel, secondLabel, thirdLabel};
 
-			s = "180" + rm.GetString("degree");
-			s1 = "120" + rm.GetString("degree");
-			Semicircle = new string[] {s, s1};
+			firstLabel = "180" + rm.GetString("degree");
+			secondLabel = "120" + rm.GetString("degree");
+			Semicircle = new string[] {firstLabel, secondLabel};
 		}
     }
 }

@@ -376,8 +376,8 @@ namespace Vallera.DalmeRio.Component
             IPropertyService propService = (IPropertyService)ServiceManager.GetService("PropertyService");
             // The strings come from the SF_BitSwitch resource set for the current UI language. The
             // base name changes with UiLanguage, so each language needs its own resource.
-            string temp = @"Vallera.DalmeRio.Component.SF_BitSwitch.Resource." + ServiceManager.WorkbenchService.UiLanguage;
-            ResourceManager resource = new ResourceManager(temp, this.GetType().Assembly);
+            string baseName = @"Vallera.DalmeRio.Component.SF_BitSwitch.Resource." + ServiceManager.WorkbenchService.UiLanguage;
+            ResourceManager resource = new ResourceManager(baseName, this.GetType().Assembly);
 
             checkBox1.Text = resource.GetString("AutoStretch");
             checkBox2.Text = resource.GetString("UseTransparent");

@@ -57,16 +57,16 @@ namespace Vallera.DalmeRio.Design
         /// </param>
         public virtual void Rotation(int type)
         {
-            int tmp;
+            int saved;
             switch (type)
             {
                 case 1:
-                    tmp = _designViewBound.X;
+                    saved = _designViewBound.X;
                     // A clockwise quarter turn maps the old bottom edge to the new left edge. With
                     // Size 100x50 and bound (10,5,20,10), X becomes 50-5-10=35, Y becomes 10 and
                     // the bound becomes 10x20.
                     _designViewBound.X = Size.Height - _designViewBound.Y - _designViewBound.Height;
-                    _designViewBound.Y = tmp;
+                    _designViewBound.Y = saved;
 
                     // The width and height swap only after X and Y are set, because the new X above
                     // needs the old height.
@@ -77,7 +77,7 @@ namespace Vallera.DalmeRio.Design
                         this.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                     break;
                 case 2:
-                    tmp = _designViewBound.X;
+                    saved = _designViewBound.X;
                     // A half turn mirrors the bound on both axes. Width and height stay the same,
                     // so Size is left as it is.
                     _designViewBound.X = Size.Width - _designViewBound.X - _designViewBound.Width;
@@ -87,9 +87,9 @@ namespace Vallera.DalmeRio.Design
                         this.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                     break;
                 case 3:
-                    tmp = _designViewBound.Y;
+                    saved = _designViewBound.Y;
                     _designViewBound.Y = Size.Width - _designViewBound.X - _designViewBound.Width;
-                    _designViewBound.X = tmp;
+                    _designViewBound.X = saved;
 
                     // The swap order matches the clockwise case: new position first, then the
                     // swapped dimensions and Size.

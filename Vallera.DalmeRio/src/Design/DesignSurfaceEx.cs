@@ -180,10 +180,10 @@ namespace Vallera.DalmeRio.Design
 		{
 			foreach (BaseComponent item in list)
 			{
-				System.Collections.ArrayList temp = new System.Collections.ArrayList();
+				System.Collections.ArrayList imageFiles = new System.Collections.ArrayList();
 				guidList.Add(item.Guid);
-				item.GetRefImageID(temp);
-				foreach (string file in temp)
+				item.GetRefImageID(imageFiles);
+				foreach (string file in imageFiles)
 				{
 					if (!imageList.Contains(file))
 					{

@@ -272,7 +272,7 @@ namespace Vallera.DalmeRio.UI
 
 		private TreeNode[] GetSubNode(string path)
 		{
-			ArrayList temp = new ArrayList();
+			ArrayList nodes = new ArrayList();
 
 			// Recurses through the whole folder tree at once, so a deep root costs time when the
 			// tree is built; an unreadable folder is listed with no subfolders.
@@ -295,10 +295,10 @@ namespace Vallera.DalmeRio.UI
 
 				node.Nodes.AddRange(GetSubNode(dir));
 
-				temp.Add(node);
+				nodes.Add(node);
 			}
 
-			return (TreeNode[])temp.ToArray(typeof(TreeNode));
+			return (TreeNode[])nodes.ToArray(typeof(TreeNode));
 		}
 		
 		private void treeView1_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)

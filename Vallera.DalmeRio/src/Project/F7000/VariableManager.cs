@@ -749,33 +749,33 @@ namespace Vallera.DalmeRio.Project.F7000
 				// record is misread.
 				if (version == 1000)
 				{
-					string tempstr;
-					float templow;
-					float temphigh;
+					string skippedText;
+					float skippedLow;
+					float skippedHigh;
 
-					tempstr = br.ReadString();
-					tempstr = br.ReadString();
-					tempstr = br.ReadString();
-					tempstr = br.ReadString();
-					int temp1 = br.ReadInt32();
-					templow = br.ReadSingle();
-					temphigh = br.ReadSingle();
-					temp1 = br.ReadInt32();
-					temp1 = br.ReadInt32();
-					templow = br.ReadSingle();
-					temphigh = br.ReadSingle();
-					temp1 = br.ReadInt32();
-					temp1 = br.ReadInt32();
-					templow = br.ReadSingle();
-					temphigh = br.ReadSingle();
-					temp1 = br.ReadInt32();
-					tempstr = br.ReadString();
-					tempstr = br.ReadString();
-					Boolean tempbool = br.ReadBoolean();
-					temp1 = br.ReadInt32();
-					temp1 = br.ReadInt32();
-					temp1 = br.ReadInt32();
-					temp1 = br.ReadInt32();
+					skippedText = br.ReadString();
+					skippedText = br.ReadString();
+					skippedText = br.ReadString();
+					skippedText = br.ReadString();
+					int skippedInt = br.ReadInt32();
+					skippedLow = br.ReadSingle();
+					skippedHigh = br.ReadSingle();
+					skippedInt = br.ReadInt32();
+					skippedInt = br.ReadInt32();
+					skippedLow = br.ReadSingle();
+					skippedHigh = br.ReadSingle();
+					skippedInt = br.ReadInt32();
+					skippedInt = br.ReadInt32();
+					skippedLow = br.ReadSingle();
+					skippedHigh = br.ReadSingle();
+					skippedInt = br.ReadInt32();
+					skippedText = br.ReadString();
+					skippedText = br.ReadString();
+					Boolean skippedFlag = br.ReadBoolean();
+					skippedInt = br.ReadInt32();
+					skippedInt = br.ReadInt32();
+					skippedInt = br.ReadInt32();
+					skippedInt = br.ReadInt32();
 				}
 
 				// A duplicate name in the file (case-insensitive) is renamed with a numbered
