@@ -454,23 +454,23 @@ namespace Vallera.DalmeRio.Component
 					// A column exactly 3 pixels wide would give a zero-width rectangle, so it gets
 					// width 1 instead. Columns under 3 pixels still give a negative width.
 					if(ColumnWidth-3==0)
-						textAreaSize=new SizeF((float)(1),TextSize.Height-1);
+						textAreaSize=new SizeF(1,TextSize.Height-1);
 					else
-						textAreaSize=new SizeF((float)(ColumnWidth-3),TextSize.Height-1);
+						textAreaSize=new SizeF(ColumnWidth-3,TextSize.Height-1);
 					break;
 				case ContentAlignment.MiddleCenter:
 					if(ColumnWidth >= stringmaxsize.Width)
 					{
 						//保证文本区域置于列框的正中
 						textLocation.X = textOrigin.X+ColumnSun+(ColumnWidth-stringmaxsize.Width)/2-1;
-						textAreaSize=new SizeF((float)(ColumnWidth),TextSize.Height-1);
+						textAreaSize=new SizeF(ColumnWidth,TextSize.Height-1);
 					}
 					else
 					{
 						//保证文本区域置于列框的正中
 						textLocation.X = textOrigin.X+ColumnSun-(stringmaxsize.Width-ColumnWidth)/2-1;
 						//此时textAreaSize.Width==(ColumnWidth-2)+(TextSize.Width-ColumnWidth)/2
-						textAreaSize=new SizeF((float)(ColumnWidth+(stringmaxsize.Width-ColumnWidth)/2),TextSize.Height-1);
+						textAreaSize=new SizeF(ColumnWidth+(stringmaxsize.Width-ColumnWidth)/2,TextSize.Height-1);
 					}
 					break;
 				case ContentAlignment.MiddleRight:
@@ -479,14 +479,14 @@ namespace Vallera.DalmeRio.Component
 						//保证文本区域为整行靠右对齐
 						textLocation.X = textOrigin.X+ColumnSun+(ColumnWidth-stringmaxsize.Width)-(blanksize.Width )/2-2;
 						//textAreaSize.Width==ColumnWidth
-						textAreaSize=new SizeF((float)(ColumnWidth+blanksize.Width),TextSize.Height-1);
+						textAreaSize=new SizeF(ColumnWidth+blanksize.Width,TextSize.Height-1);
 					}
 					else
 					{
 						//保证文本区域刚好能显示，且临近后边框
 						textLocation.X = textOrigin.X+ColumnSun-(stringmaxsize.Width-ColumnWidth)-(blanksize.Width )/2-2 ;
 						//此时textAreaSize.Width==TextSize.Width
-						textAreaSize=new SizeF((float)(stringmaxsize.Width + blanksize.Width),TextSize.Height-1);
+						textAreaSize=new SizeF(stringmaxsize.Width + blanksize.Width,TextSize.Height-1);
 					}
 					break;
 			}
