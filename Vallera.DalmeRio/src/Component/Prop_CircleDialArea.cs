@@ -19,8 +19,8 @@ namespace Vallera.DalmeRio.Component
 		{
 			// Reads the leading int that SaveToStream writes first, so the fields after it stay in
 			// step with the write order.
-			int version = (int)reader.ReadInt32();
-			AreaCount = (int)reader.ReadInt32();
+			int version = reader.ReadInt32();
+			AreaCount = reader.ReadInt32();
 			
 			// Array lengths come from the stream, so a loaded object can hold more or fewer than
 			// the five default slots.
