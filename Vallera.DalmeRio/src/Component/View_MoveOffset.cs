@@ -54,6 +54,7 @@ namespace Vallera.DalmeRio.Component
             this.vertical1.PropMoveOffset = null;
             this.vertical1.Size = new System.Drawing.Size(224, 88);
             this.vertical1.TabIndex = 0;
+            this.vertical1.DataChanged += new System.EventHandler(this.vertical1_DataChanged);
             // 
             // horizontal1
             // 
@@ -62,6 +63,7 @@ namespace Vallera.DalmeRio.Component
             this.horizontal1.PropMoveOffset = null;
             this.horizontal1.Size = new System.Drawing.Size(224, 88);
             this.horizontal1.TabIndex = 1;
+            this.horizontal1.DataChanged += new System.EventHandler(this.horizontal1_DataChanged);
             // 
             // View_MoveOffset
             // 
@@ -134,6 +136,20 @@ namespace Vallera.DalmeRio.Component
 
             this.horizontal1.RedrawAllContent();
             this.vertical1.RedrawAllContent();
+        }
+
+        private void horizontal1_DataChanged(object sender, EventArgs e)
+        {
+            _ds.RedrawContent(true);
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
+        }
+
+        private void vertical1_DataChanged(object sender, EventArgs e)
+        {
+            _ds.RedrawContent(true);
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         }
     }
 }
