@@ -425,8 +425,8 @@ namespace Vallera.DalmeRio.Component
 			sti.PropReadTag.ID=varComboBox1.ChoiceVarId;
 			sti.PropReadTag.Name=varComboBox1.ChoiceVarName;
 
-			if(_Component.DesignerHost!=null && _Component.DesignerHost.Project!=null)
-				_Component.DesignerHost.Project.ProjectSaved=false;
+			if(_Component.DesignerHost!=null)
+				_Component.DesignerHost.OnProjectChange();
 		}
 
 		private void cbFormat_SelectionChangeCommitted(object sender, System.EventArgs e)
@@ -437,8 +437,8 @@ namespace Vallera.DalmeRio.Component
 
 			sti.PropState.StateFormat=(StateFormats)(cbFormat.SelectedIndex+1);
 
-			if(_Component.DesignerHost!=null && _Component.DesignerHost.Project!=null)
-				_Component.DesignerHost.Project.ProjectSaved=false;
+			if(_Component.DesignerHost!=null)
+				_Component.DesignerHost.OnProjectChange();
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)
@@ -460,8 +460,8 @@ namespace Vallera.DalmeRio.Component
 
 			_ds.RedrawContent(true);
 
-			if(_Component.DesignerHost!=null && _Component.DesignerHost.Project!=null)
-				_Component.DesignerHost.Project.ProjectSaved=false;
+			if(_Component.DesignerHost!=null)
+				_Component.DesignerHost.OnProjectChange();
 		}
 
 		/// <summary>

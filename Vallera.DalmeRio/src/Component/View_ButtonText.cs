@@ -158,9 +158,9 @@ namespace Vallera.DalmeRio.Component
             _OffText.ForeColor = ImageProcess.ColorConvert(colorButton1.SelectColor, this.Component.ColorType); //設定文字色彩
             colorButton1.SelectColor = _OffText.ForeColor;
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -172,9 +172,9 @@ namespace Vallera.DalmeRio.Component
             _OnText.ForeColor = ImageProcess.ColorConvert(colorButton4.SelectColor, this.Component.ColorType); //設定文字色彩
             colorButton4.SelectColor = _OnText.ForeColor;
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -188,9 +188,9 @@ namespace Vallera.DalmeRio.Component
             _OffText.Text[li] = textBox1.Text;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -203,9 +203,9 @@ namespace Vallera.DalmeRio.Component
             _OnText.Text[li] = textBox2.Text;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -219,9 +219,9 @@ namespace Vallera.DalmeRio.Component
             _Fonts.Align = sF_AlignComboBox1.Value;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
 
         }
@@ -245,9 +245,9 @@ namespace Vallera.DalmeRio.Component
             _Fonts.Fonts[li] = fontControl1.SelectFont;
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -283,9 +283,9 @@ namespace Vallera.DalmeRio.Component
             _OnText.Text[li] = _OffText.Text[li];
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
 
             // Refreshes the controls to show the copied values. The on-state handlers stay silent
@@ -307,9 +307,9 @@ namespace Vallera.DalmeRio.Component
             _OffText.Text[li] = _OnText.Text[li];
 
             _ds.RedrawContent(true);
-            if (_component.DesignerHost != null && _component.DesignerHost.Project != null)
+            if (_component.DesignerHost != null)
             {
-                _component.DesignerHost.Project.ProjectSaved = false;
+                _component.DesignerHost.OnProjectChange();
             }
 
             UpdateData();

@@ -313,9 +313,9 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             TFColorBT.SelectColor = comboBox.PropComboBox.Text.ForeColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void TBColorBT_OnColorChange(object sender, System.EventArgs e)
@@ -327,9 +327,9 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             TBColorBT.SelectColor = comboBox.PropComboBox.Text.BackColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -341,9 +341,9 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             SFColorBT.SelectColor = comboBox.PropComboBox.ChoiceText.ForeColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void SBColorBT_OnColorChange(object sender, System.EventArgs e)
@@ -354,9 +354,9 @@ namespace Vallera.DalmeRio.Component
                 _Component.ColorType);
             SBColorBT.SelectColor = comboBox.PropComboBox.ChoiceText.BackColor;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -373,8 +373,8 @@ namespace Vallera.DalmeRio.Component
             SF_RecipeComboBox comboBox = _Component as SF_RecipeComboBox;
             comboBox.PropFonts.Fonts[langIndex] = fontControl1.SelectFont;
             _ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         }
 
         #region Implement RedrawAllContent interface

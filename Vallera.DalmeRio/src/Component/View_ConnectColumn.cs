@@ -601,8 +601,8 @@ namespace Vallera.DalmeRio.Component
             _view.PropConnectView.ColumnStructures.Add(_newtemp);
             _ds.RedrawContent(true);
             
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
             
         }
         #endregion
@@ -648,8 +648,8 @@ namespace Vallera.DalmeRio.Component
             gridView1.SelectRow(gridView1.FocusedRowHandle);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
 
         }
         #endregion
@@ -693,8 +693,8 @@ namespace Vallera.DalmeRio.Component
             gridView1.FocusedRowHandle = gridView1.GetSelectedRows()[0];
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         }
         #endregion
         #region  Down_button_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -733,8 +733,8 @@ namespace Vallera.DalmeRio.Component
             gridView1.FocusedRowHandle = gridView1.GetSelectedRows()[0];
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         }
         #endregion
         #region gridView1_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
@@ -748,8 +748,8 @@ namespace Vallera.DalmeRio.Component
             if (_Component == null) return;
             SF_ConnectView _view = _Component as SF_ConnectView;
             ColumnActive(_view.PropConnectView.ColumnStructures, gridView1.FocusedRowHandle);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         }
         #endregion
         #region gridView1_ShowGridMenu(object sender, DevExpress.XtraGrid.Views.Grid.GridMenuEventArgs e)
@@ -788,8 +788,8 @@ namespace Vallera.DalmeRio.Component
             SF_ConnectView _view = _Component as SF_ConnectView;
             ColumnActive(_view.PropConnectView.ColumnStructures, gridView1.FocusedRowHandle);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
 
         }
         #endregion
@@ -827,8 +827,8 @@ namespace Vallera.DalmeRio.Component
             _manager.UpdataData(_temp);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
 
         }
         #endregion
@@ -849,8 +849,8 @@ namespace Vallera.DalmeRio.Component
             _manager.UpdataData(_temp);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         } 
         #endregion
         #region  WidthNUD_ValueChanged(object sender, EventArgs e)
@@ -872,8 +872,8 @@ namespace Vallera.DalmeRio.Component
             _manager.UpdataData(_temp);
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
-                _Component.DesignerHost.Project.ProjectSaved = false;
+            if (_Component.DesignerHost != null)
+                _Component.DesignerHost.OnProjectChange();
         } 
         #endregion
 

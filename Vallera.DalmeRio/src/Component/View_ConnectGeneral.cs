@@ -186,9 +186,9 @@ namespace Vallera.DalmeRio.Component
             this._ds.RedrawContent(true);
 
             // The unsaved flag is set only when a designer host and a project exist.
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -207,9 +207,9 @@ namespace Vallera.DalmeRio.Component
             SF_ConnectView conView = _Component as SF_ConnectView;
             conView.PropFonts.Fonts[SelectIndex] = fontControl1.SelectFont;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -225,9 +225,9 @@ namespace Vallera.DalmeRio.Component
             MainForeColorBT.SelectColor = ImageProcess.ColorConvert(MainForeColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.MainColor.ForeColor = MainForeColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -241,9 +241,9 @@ namespace Vallera.DalmeRio.Component
             MainBackColorBT.SelectColor = ImageProcess.ColorConvert(MainBackColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.MainColor.BackColor = MainBackColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -257,9 +257,9 @@ namespace Vallera.DalmeRio.Component
             TitleForeColorBT.SelectColor = ImageProcess.ColorConvert(TitleForeColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.TitleColor.ForeColor = TitleForeColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
 
         }
@@ -273,9 +273,9 @@ namespace Vallera.DalmeRio.Component
             TitleBackColorBT.SelectColor = ImageProcess.ColorConvert(TitleBackColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.TitleColor.BackColor = TitleBackColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -289,9 +289,9 @@ namespace Vallera.DalmeRio.Component
             SelectForeColorBT.SelectColor = ImageProcess.ColorConvert(SelectForeColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.SelectColor.ForeColor = SelectForeColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
 
         }
@@ -305,9 +305,9 @@ namespace Vallera.DalmeRio.Component
             SelectBackColorBT.SelectColor = ImageProcess.ColorConvert(SelectBackColorBT.SelectColor, _Component.ColorType);
             conView.PropConnectView.SelectColor.BackColor = SelectBackColorBT.SelectColor;
             this._ds.RedrawContent(true);
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 

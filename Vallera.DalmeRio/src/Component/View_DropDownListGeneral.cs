@@ -516,9 +516,9 @@ namespace Vallera.DalmeRio.Component
             bt.PropReadTag.ID = ReadVarCB.ChoiceVarId;
 			bt.PropReadTag.Name = ReadVarCB.ChoiceVarName;
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -531,9 +531,9 @@ namespace Vallera.DalmeRio.Component
 			bt.PropWriteTag.ID = WriteVarCB.ChoiceVarId;
 			bt.PropWriteTag.Name = WriteVarCB.ChoiceVarName;
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}			
 		}
 
@@ -546,9 +546,9 @@ namespace Vallera.DalmeRio.Component
 			bt.PropNoticeTag.ID = NoticeVarCB.ChoiceVarId;
 			bt.PropNoticeTag.Name = NoticeVarCB.ChoiceVarName;
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -562,9 +562,9 @@ namespace Vallera.DalmeRio.Component
 			// no selection would store 0.
 			bt.PropState.StateFormat = (StateFormats)(FormatCB.SelectedIndex + 1);
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -577,9 +577,9 @@ namespace Vallera.DalmeRio.Component
 			// Value is bounded 1 to 16 by the editor, so the conversion stays within int.
 			bt.PropDropDownList.ListCount = Convert.ToInt32(ItemCountNUD.Value);
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -597,9 +597,9 @@ namespace Vallera.DalmeRio.Component
 			// 여기서 그림갱신...
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -618,9 +618,9 @@ namespace Vallera.DalmeRio.Component
 			// 여기서 그림갱신...
 			_ds.RedrawContent(true);
 
-			if (this._Component.DesignerHost != null && this._Component.DesignerHost.Project != null)
+			if (this._Component.DesignerHost != null)
 			{
-				this._Component.DesignerHost.Project.ProjectSaved = false;
+				this._Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -633,9 +633,9 @@ namespace Vallera.DalmeRio.Component
 			bt.PropDropDownList.SelectForeColor = ImageProcess.ColorConvert(this.SelectForeColorCB.SelectColor, _Component.ColorType);
 			this.SelectForeColorCB.SelectColor = bt.PropDropDownList.SelectForeColor;
 
-			if (this._Component.DesignerHost != null && this._Component.DesignerHost.Project != null)
+			if (this._Component.DesignerHost != null)
 			{
-				this._Component.DesignerHost.Project.ProjectSaved = false;
+				this._Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -648,9 +648,9 @@ namespace Vallera.DalmeRio.Component
 			bt.PropDropDownList.SelectBackColor = ImageProcess.ColorConvert(this.SelectBackColorCB.SelectColor, _Component.ColorType);
 			this.SelectBackColorCB.SelectColor = bt.PropDropDownList.SelectBackColor;
 
-			if (this._Component.DesignerHost != null && this._Component.DesignerHost.Project != null)
+			if (this._Component.DesignerHost != null)
 			{
-				this._Component.DesignerHost.Project.ProjectSaved = false;
+				this._Component.DesignerHost.OnProjectChange();
 			}
 		}
 

@@ -192,9 +192,9 @@ namespace Vallera.DalmeRio.Component
                 return;
             _Button.PropWriteTag.ID = varComboBox1.ChoiceVarId;
 
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 
@@ -203,9 +203,9 @@ namespace Vallera.DalmeRio.Component
             if (_Button == null)
                 return;
             _Button.PropReadTag.ID = varComboBox2.ChoiceVarId;
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 
@@ -228,9 +228,9 @@ namespace Vallera.DalmeRio.Component
                     numericUpDown1.Properties.MaxValue = Int32.MaxValue;
                     break;
             }
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 
@@ -247,9 +247,9 @@ namespace Vallera.DalmeRio.Component
             {
                 _Button.PropMultistage.StateOrder = StateOrder.Next;
             }
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 
@@ -258,9 +258,9 @@ namespace Vallera.DalmeRio.Component
             if (_Button == null)
                 return;
             _Button.PropMultistage.UseCyclle = checkBox1.Checked;
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 
@@ -271,9 +271,9 @@ namespace Vallera.DalmeRio.Component
             // The spin editor's minimum of 2 and its current maximum (32 or Int32.MaxValue) keep
             // the value inside the int range.
             _Button.PropMultistage.StateCount = Convert.ToInt32(numericUpDown1.Value);
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 
@@ -290,9 +290,9 @@ namespace Vallera.DalmeRio.Component
             // Unlike the other handlers, this one redraws the design surface, because a font
             // change alters what is drawn.
             _ds.RedrawContent(true);
-            if (_Button.DesignerHost != null && _Button.DesignerHost.Project != null)
+            if (_Button.DesignerHost != null)
             {
-                _Button.DesignerHost.Project.ProjectSaved = false;
+                _Button.DesignerHost.OnProjectChange();
             }
         }
 

@@ -551,9 +551,9 @@ namespace Vallera.DalmeRio.Component
             _ds.RedrawContent(true);
 
             // DesignerHost is checked here, as in GetLanguageIndex.
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void DataNUD_ValueChanged(object sender, EventArgs e)
@@ -567,9 +567,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void PowerWidthNUD_ValueChanged(object sender, EventArgs e)
@@ -583,9 +583,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void FontBT_Click(object sender, EventArgs e)
@@ -606,9 +606,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void TBColorBT_OnColorChange(object sender, EventArgs e)
@@ -623,9 +623,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void SFColorBT_OnColorChange(object sender, EventArgs e)
@@ -640,9 +640,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         private void SBColorBT_OnColorChange(object sender, EventArgs e)
@@ -657,9 +657,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         public void RedrawAllContent()
@@ -699,9 +699,9 @@ namespace Vallera.DalmeRio.Component
 
             _ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
         /// <summary>

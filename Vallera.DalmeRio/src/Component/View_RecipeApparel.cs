@@ -439,9 +439,9 @@ namespace Vallera.DalmeRio.Component
 			// this order.
 			_ds.RedrawContent(true);
 			// A component attached without a host has no project to mark.
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -455,9 +455,9 @@ namespace Vallera.DalmeRio.Component
 			View.PropRecipeView.ColumnValueWidth = Convert.ToInt32(DataNUD.Value);
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -472,9 +472,9 @@ namespace Vallera.DalmeRio.Component
 			int index = GetLanguageIndex(_Component);
 			View.PropFonts.Fonts[index] = fontControl1.SelectFont;
 			_ds.RedrawContent(true);
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -491,9 +491,9 @@ namespace Vallera.DalmeRio.Component
 			this.TFColorBT.SelectColor = View.PropRecipeView.TextColor.ForeColor;
 
 			_ds.RedrawContent(true);
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -507,9 +507,9 @@ namespace Vallera.DalmeRio.Component
 			this.TBColorBT.SelectColor = View.PropRecipeView.TextColor.BackColor;
 
 			_ds.RedrawContent(true);
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -525,9 +525,9 @@ namespace Vallera.DalmeRio.Component
 
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 
@@ -542,9 +542,9 @@ namespace Vallera.DalmeRio.Component
 
 			_ds.RedrawContent(true);
 
-			if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+			if (_Component.DesignerHost != null)
 			{
-				_Component.DesignerHost.Project.ProjectSaved = false;
+				_Component.DesignerHost.OnProjectChange();
 			}
 		}
 		/// <summary>

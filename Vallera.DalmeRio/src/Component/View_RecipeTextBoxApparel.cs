@@ -302,9 +302,9 @@ namespace Vallera.DalmeRio.Component
             _ds.RedrawContent(true);
             // Both the designer host and the project are checked for null, so each handler also
             // accepts a component that has no designer host.
-            if (source.DesignerHost != null && source.DesignerHost.Project != null)
+            if (source.DesignerHost != null)
             {
-                source.DesignerHost.Project.ProjectSaved = false;
+                source.DesignerHost.OnProjectChange();
             }
         }
 
@@ -318,9 +318,9 @@ namespace Vallera.DalmeRio.Component
             // colour.
             BackCLB.SelectColor = source.PropTextColor.BackColor;
             _ds.RedrawContent(true);
-            if (source.DesignerHost != null && source.DesignerHost.Project != null)
+            if (source.DesignerHost != null)
             {
-                source.DesignerHost.Project.ProjectSaved = false;
+                source.DesignerHost.OnProjectChange();
             }
         }
 
@@ -331,9 +331,9 @@ namespace Vallera.DalmeRio.Component
 
             source.PropFonts.Align = AlignComboBox1.Value;
             _ds.RedrawContent(true);
-            if (source.DesignerHost != null && source.DesignerHost.Project != null)
+            if (source.DesignerHost != null)
             {
-                source.DesignerHost.Project.ProjectSaved = false;
+                source.DesignerHost.OnProjectChange();
             }
         }
 
@@ -346,9 +346,9 @@ namespace Vallera.DalmeRio.Component
             // own fonts.
             source.PropFonts.Fonts[langIndex] = fontControl1.SelectFont;
             _ds.RedrawContent(true);
-            if (source.DesignerHost != null && source.DesignerHost.Project != null)
+            if (source.DesignerHost != null)
             {
-                source.DesignerHost.Project.ProjectSaved = false;
+                source.DesignerHost.OnProjectChange();
             }
         }
 
@@ -359,9 +359,9 @@ namespace Vallera.DalmeRio.Component
 
             source.PropTextColor.BackTransparent = checkEdit1.Checked;
             _ds.RedrawContent(true);
-            if (source.DesignerHost != null && source.DesignerHost.Project != null)
+            if (source.DesignerHost != null)
             {
-                source.DesignerHost.Project.ProjectSaved = false;
+                source.DesignerHost.OnProjectChange();
             }
         }
 

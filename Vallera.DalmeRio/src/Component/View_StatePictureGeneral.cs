@@ -354,9 +354,9 @@ namespace Vallera.DalmeRio.Component
             m.PropReadTag.ID = varComboBox1.ChoiceVarId;
             m.PropReadTag.Name = varComboBox1.ChoiceVarName;
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
 
         }
@@ -372,9 +372,9 @@ namespace Vallera.DalmeRio.Component
             m.PropState.StateFormat = (StateFormats)(cbFormat.SelectedIndex + 1);
 
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
@@ -391,9 +391,9 @@ namespace Vallera.DalmeRio.Component
 
             ds.RedrawContent(true);
 
-            if (_Component.DesignerHost != null && _Component.DesignerHost.Project != null)
+            if (_Component.DesignerHost != null)
             {
-                _Component.DesignerHost.Project.ProjectSaved = false;
+                _Component.DesignerHost.OnProjectChange();
             }
         }
 
