@@ -362,14 +362,13 @@ namespace Vallera.DalmeRio.Component.Buttons
             if (Project != null) Project.ProjectSaved = false;
         }
 
-        /// <summary>
-        /// Unlike the other handlers, this one writes the flag even while UpdateState is set, but
-        /// only marks the project unsaved when it is not.
-        /// </summary>
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
+            if (UpdateState)
+                return;
+
             Value.ShowFlag = checkBox1.Checked;
-            if (!UpdateState && Project != null) Project.ProjectSaved = false;
+            if (Project != null) Project.ProjectSaved = false;
         }
     }
 }
