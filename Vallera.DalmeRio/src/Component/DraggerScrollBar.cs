@@ -139,7 +139,6 @@ namespace Vallera.DalmeRio.Component
             if (!doc.HideSelection && ScrollBar.Visible)
             {
                 Brush overlayBrush = new SolidBrush(Color.FromArgb(64, 0, 0, 255));
-                Pen pen = new Pen(Color.FromArgb(255, 255, 255));
                 Graphics g = e.Graphics;
                 if (ScrollBar.ScrollStyle == 0)
                 {
@@ -151,7 +150,6 @@ namespace Vallera.DalmeRio.Component
                     g.FillRectangle(overlayBrush, Location.X, Location.Y + 1, Size.Width, Size.Height - 2);
                 }
                 overlayBrush.Dispose();
-                pen.Dispose();
             }
         }
         public void KeyUp(IDesignSurface doc, KeyEventArgs e)

@@ -19,7 +19,7 @@ namespace Vallera.DalmeRio.Component
 		{
 			// Reads the leading int that SaveToStream writes first, so the fields after it stay in
 			// step with the write order.
-			int version = reader.ReadInt32();
+			reader.ReadInt32();
 			AreaCount = reader.ReadInt32();
 			
 			// Array lengths come from the stream, so a loaded object can hold more or fewer than

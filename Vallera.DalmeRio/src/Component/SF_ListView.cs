@@ -519,13 +519,9 @@ namespace Vallera.DalmeRio.Component
 		{
 			if(image == null)
 				return;
-			int CurrentLang = GetLanguageIndex();
-			StringFormat sfStringFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
-			sfStringFormat.FormatFlags |= StringFormatFlags.NoWrap;
-			
+
 			// Images share the row pitch with text: the pitch is the cell height from GetTextSize,
 			// plus 4.
-			SizeF blanksize = _g.MeasureString("0", m_propfonts.Fonts[CurrentLang], int.MaxValue, sfStringFormat);
 			int stringheight = Convert.ToInt32(GetTextSize().Height);
 			if(stringheight < image.Height)
 				stringheight = image.Height;

@@ -97,7 +97,6 @@ namespace Vallera.DalmeRio.Component.Buttons
             // These are the characters Windows does not allow in file names. The name must be a
             // bare file name, with no folder part.
             char[] CharsetNotAllowedInPath = { '\\', '/', ':', '*', '?', '\"', '<', '>', '|' };
-            IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
             //多國語系
             string LanguagePath = ServiceManager.WorkbenchService.UiLanguage;
             _RM = new ResourceManager("Vallera.DalmeRio.Component.SF_FunctionButton.Resource.Checked_" + LanguagePath, this.GetType().Assembly);
