@@ -60,8 +60,8 @@ namespace Vallera.DalmeRio.Component.Buttons
 			writer.Write(this.ActionFlag);				// 動作旗標設定
 			writer.Write(this.FileName);	//檔案名稱
 			writer.Write(this.OutputType);		//輸出類別
-			writer.Write((int)GroupFormat);
-			writer.Write((uint)GroupConstent);
+			writer.Write(GroupFormat);
+			writer.Write(GroupConstent);
 			writer.Write(GroupTag);
 		}
 		

@@ -51,7 +51,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 			writer.Write(2001);		// version
 			writer.Write(this.ActionFlag);				// 動作旗標設定
 			writer.Write(this.WindowID);
-			writer.Write((int)ShowMode);
+			writer.Write(ShowMode);
 		}
 		
 		/// <summary>
