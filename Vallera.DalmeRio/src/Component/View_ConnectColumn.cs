@@ -816,15 +816,15 @@ namespace Vallera.DalmeRio.Component
             SF_ConnectView _view = _Component as SF_ConnectView;
             // Tag is set only by ColumnActive. The editors are visible only after ColumnActive has
             // run. When a row could not be matched, Tag is null.
-            ConnectColumnStructure _temp = (ConnectColumnStructure)groupControl2.Tag;
-            if (_temp == null) return;
+            ConnectColumnStructure column = (ConnectColumnStructure)groupControl2.Tag;
+            if (column == null) return;
             // Only the caption for the current project language is changed. Captions for the other
             // languages stay as they were.
-            _temp.ColumnName.Text[_LangIndex] = NameTB.Text;
-            // _temp is the same object already held in the list, so this reassignment keeps the
+            column.ColumnName.Text[_LangIndex] = NameTB.Text;
+            // column is the same object already held in the list, so this reassignment keeps the
             // list consistent and does not add a new entry.
-            _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, _temp);
-            _manager.UpdataData(_temp);
+            _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, column);
+            _manager.UpdataData(column);
             _ds.RedrawContent(true);
 
             if (_Component.DesignerHost != null)
@@ -842,11 +842,11 @@ namespace Vallera.DalmeRio.Component
         {
             if (_Component == null) return;
             SF_ConnectView _view = _Component as SF_ConnectView;
-            ConnectColumnStructure _temp = (ConnectColumnStructure)groupControl2.Tag;
-            if (_temp == null) return;
-            _temp.DataIndex = (DataIndex)FormatCB.SelectedIndex;
-            _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, _temp);
-            _manager.UpdataData(_temp);
+            ConnectColumnStructure column = (ConnectColumnStructure)groupControl2.Tag;
+            if (column == null) return;
+            column.DataIndex = (DataIndex)FormatCB.SelectedIndex;
+            _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, column);
+            _manager.UpdataData(column);
             _ds.RedrawContent(true);
 
             if (_Component.DesignerHost != null)
@@ -863,13 +863,13 @@ namespace Vallera.DalmeRio.Component
         {
             if (_Component == null) return;
             SF_ConnectView _view = _Component as SF_ConnectView;
-            ConnectColumnStructure _temp = (ConnectColumnStructure)groupControl2.Tag;
-            if (_temp == null) return;
+            ConnectColumnStructure column = (ConnectColumnStructure)groupControl2.Tag;
+            if (column == null) return;
             // WidthNUD is an integer spinner with a maximum of 9999, so the conversion to int
             // cannot overflow.
-            _temp.ColumnWidth = Convert.ToInt32(WidthNUD.Value);
-            _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, _temp);
-            _manager.UpdataData(_temp);
+            column.ColumnWidth = Convert.ToInt32(WidthNUD.Value);
+            _view.PropConnectView.ColumnStructures = UpDataArrayData(_view.PropConnectView.ColumnStructures, column);
+            _manager.UpdataData(column);
             _ds.RedrawContent(true);
 
             if (_Component.DesignerHost != null)

@@ -459,15 +459,15 @@ namespace Vallera.DalmeRio.Component
             // early on a null _Component, so loading values neither writes them back into the
             // component nor marks the project as unsaved. _Component is restored afterwards, so
             // later edits by the user are stored again.
-            BaseComponent tempComponent = _Component;
+            BaseComponent source = _Component;
             _Component = null;
             try
             {
-                UpdateData(tempComponent);
+                UpdateData(source);
             }
             finally
             {
-                _Component = tempComponent;
+                _Component = source;
             }
         }
         
