@@ -220,8 +220,7 @@ namespace Vallera.DalmeRio.Component
 			}
 			//得到Image
 			if(propPicture.ImageID!=null && DesignerHost!=null){
-				// DesignerHost is checked for null, as in the language lookup
-				// above.
+				// DesignerHost is checked for null, as in the language lookup above.
 				ImageManager im=(ImageManager)DesignerHost.Project.GetManager("ImageManager");
 				ImageItem imageItem=im.GetImageItem(propPicture.ImageID);
 				if(imageItem==null) return;

@@ -675,8 +675,8 @@ namespace Vallera.DalmeRio.Component
                 ConnectColumnStructure column = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i];
                 if (column.Index.ToString() != _Index.ToString()) continue;
                 // Swaps position and serial number with the previous column. Removing column and
-                // inserting it at i-1 pushes the previous column down one place. Both grid rows are then updated
-                // so that the grid, which is sorted ascending by serial, shows the new order.
+                // inserting it at i-1 pushes the previous column down one place. Both grid rows are
+                // then updated so the grid, sorted ascending by serial, shows the new order.
                 ConnectColumnStructure previous = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i-1];
                 _view.PropConnectView.ColumnStructures.Remove(column);
                 int serial = column.SerialNo;
@@ -717,8 +717,8 @@ namespace Vallera.DalmeRio.Component
             {
                 ConnectColumnStructure column = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i];
                 if (column.Index.ToString() != _Index.ToString()) continue;
-                // This mirrors the Up handler. After Remove(column), the former next column sits at index
-                // i, so inserting at i+1 places column just after it.
+                // This mirrors the Up handler. After Remove(column), the former next column sits at
+                // index i, so inserting at i+1 places column just after it.
                 ConnectColumnStructure next = (ConnectColumnStructure)_view.PropConnectView.ColumnStructures[i + 1];
                 _view.PropConnectView.ColumnStructures.Remove(column);
                 int serial = column.SerialNo;

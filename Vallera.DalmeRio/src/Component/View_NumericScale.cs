@@ -259,8 +259,7 @@ namespace Vallera.DalmeRio.Component
             // stays in the editor.
             try
             {
-                // Throws when the new value cannot be converted to a float, so such a value is
-                // refused as well.
+                // Throws when the value cannot be converted to a float, so such a value is refused.
                 float i = Convert.ToSingle(e.NewValue);
             }
             catch

@@ -40,7 +40,7 @@ namespace Vallera.DalmeRio.Component
             if (_Component != source)
             {
                 _Component = source;
-                // Leaves the property unset when source is null.
+                // Clears the property when source is null.
                 _propSize = _Component == null ? null : (Vallera.DalmeRio.Property.Prop_SizeOffset)_Component.GetProperty("PropSizeOffset" , typeof(Vallera.DalmeRio.Property.Prop_SizeOffset));
                 this.UpdateData();
             }
