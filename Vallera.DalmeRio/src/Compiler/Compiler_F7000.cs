@@ -427,21 +427,15 @@ namespace Vallera.DalmeRio.Compiler
 
 			#region 容量計算
 
-			// When over capacity, all streams are closed and the list cleared, so a later call
+			// When over capacity, all streams are closed and both lists cleared, so a later call
 			// does not start with stale entries.
 			if (size > UserDataSize)
 			{
-				foreach (SF_FileItem item in _OutputFileList)
-				{
-					if (item.stream != null)
-						item.stream.Close();
-				}
 				// Worked example: 1536 KB used out of 1024 KB reports 150%.
 				string str_total_size = string.Format("User Data Total Capacity:{0}%。", size * 100 / UserDataSize);
 
 				pad.Message(new ErrorMessage(str_total_size));
 
-				_OutputFileList.Clear();
 				ReleaseFileLists();
 
 				OutputDatabase_debug( project);
@@ -457,17 +451,9 @@ namespace Vallera.DalmeRio.Compiler
 				disk_size = UserDataSize - size;
 				if (fontsize > disk_size)
 				{
-					foreach (SF_FileItem item in _OutputFileList)
-					{
-						if (item.stream != null)
-							item.stream.Close();
-					}
-						
 					pad.Message(new ErrorMessage(string.Format("User Font Total Size:{0}kb / {1}kb。", fontsize, disk_size)));					
 
-					_OutputFileList.Clear();
-					// _FontFileList is cleared here and on the data-overflow path above.
-					_FontFileList.Clear();
+					ReleaseFileLists();
 
 					OutputDatabase_debug( project);
 
