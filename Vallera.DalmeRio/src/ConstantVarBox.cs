@@ -60,9 +60,8 @@ namespace Vallera.DalmeRio
 		public ConstantVarBox()
 		{
 			InitializeComponent();
-			bool isConstant = this.imageComboBoxEdit1.SelectedIndex == 0;
-			this.varComboBox1.Visible = !isConstant;
-			this.sF_SpinEdit1.Visible = isConstant;
+			// Sets the initial visibility; nothing is subscribed to ValueTypeChanged yet.
+			imageComboBoxEdit1_SelectedIndexChanged(this, EventArgs.Empty);
 		}
 
 		/// <summary> 
