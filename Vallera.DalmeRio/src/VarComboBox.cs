@@ -83,7 +83,8 @@ namespace Vallera.DalmeRio
         public IProject Project
         {
             get { return _filter.Project; }
-            // Changing the project refills the list and rebinds the editor through OnRefresh.
+            // Changing the project refills the list and rebinds the editor through OnRefresh;
+            // ValueUpdate then shows the stored choice.
             set { _filter.Project = value; ValueUpdate(); }
         }
 
