@@ -37,6 +37,10 @@ namespace Vallera.DalmeRio.UI
 		/// 图片加载线程
 		/// </summary>
 		private System.Threading.Thread _loadImageThread = null;
+
+		/// <summary>
+		/// Items the loading thread makes thumbnails for
+		/// </summary>
 		private ListViewItem[] _loadItems = null;
 
 		/// <summary>
@@ -296,7 +300,8 @@ namespace Vallera.DalmeRio.UI
 			this.listView1.Items.Clear();
 			this.imageList1.Images.Clear();
 
-			this.listView1.Items.AddRange( (ListViewItem[])itemArray.ToArray(typeof(ListViewItem)));
+			ListViewItem[] items = (ListViewItem[])itemArray.ToArray(typeof(ListViewItem));
+			this.listView1.Items.AddRange(items);
 
 			if(this._fileList.Count == 0)
 				return;
@@ -308,7 +313,7 @@ namespace Vallera.DalmeRio.UI
 			// The flag is reset before the new thread starts, or the stop request from the
 			// previous load would end it after its first image.
 			_exitThread = false;
-			_loadItems = (ListViewItem[])itemArray.ToArray(typeof(ListViewItem));
+			_loadItems = items;
 			_loadImageThread = new Thread(new ThreadStart(ImageLoadingThread));
 			_loadImageThread.Start();
 		}
@@ -373,14 +378,15 @@ namespace Vallera.DalmeRio.UI
 			this.listView1.Items.Clear();
 			this.imageList1.Images.Clear();
 
-			this.listView1.Items.AddRange( (ListViewItem[])itemArray.ToArray(typeof(ListViewItem)));
+			ListViewItem[] items = (ListViewItem[])itemArray.ToArray(typeof(ListViewItem));
+			this.listView1.Items.AddRange(items);
 
 			if(this._fileList.Count == 0)
 				return;
 
 			_exitThread = false;
 			_loadImageThread = new Thread(new ThreadStart(ImageLoadingThread));
-			_loadItems = (ListViewItem[])itemArray.ToArray(typeof(ListViewItem));
+			_loadItems = items;
 			_loadImageThread.Start();
 		}
 
@@ -473,12 +479,11 @@ namespace Vallera.DalmeRio.UI
 
 				// ImageIndex is set as each thumbnail is added, so thumbnails appear one at a time
 				// as the loop runs.
-				ListViewItem target = item;
 				Image thumb = Build_ThumbnailImage(image, ImageSize.Width, ImageSize.Height);
 				MethodInvoker addThumb = delegate
 				{
-					if (!this.IsDisposed && target.ListView == this.listView1)
-						target.ImageIndex = imageList1.Images.Add(thumb, Color.Transparent);
+					if (!this.IsDisposed && item.ListView == this.listView1)
+						item.ImageIndex = imageList1.Images.Add(thumb, Color.Transparent);
 				};
 				if (this.InvokeRequired)
 					this.BeginInvoke(addThumb);
