@@ -160,14 +160,14 @@ namespace Vallera.DalmeRio.Compiler
 
         /// <summary>
         /// Writes a constant limit scaled by the number of decimal places and clamped to the tag's
-        /// data type. Type 133 gets a 0 placeholder; the type codes with bit 128 set are written as
+        /// data type. A Float gets a 0 placeholder; the type codes with bit 128 set are written as
         /// signed values, the others as unsigned. Example: DotSite 2 and 3.5 give 350.
         /// </summary>
         void IntWriter(BinaryWriter writer,Prop_Tag tag,Prop_Numeric source,decimal Value,DataSet resData)
         {
             int typeNo = GetTypeNo(resData,tag.ID);
             Value = GetDotValue(source,Value);
-            if(typeNo==133)
+            if(typeNo==(int)DataTypes.Float)
             {
                 writer.Write(0);
                 return;
