@@ -72,9 +72,8 @@ namespace Vallera.DalmeRio
 		{
 			bw.Write(adr);// write function address
 		
-			int zero = 0;
-			bw.Write(zero); // write deepth of expression
-			bw.Write(zero); // opration value
+			bw.Write(0); // write deepth of expression
+			bw.Write(0); // opration value
 		}
 	}
 }
