@@ -83,8 +83,7 @@ namespace Vallera.DalmeRio
 				// check rejects values.
 				if ((vint < 0) || (vint > 1) || (line[4].Type == TokenType.isFloat)) return false;
 				WriteValue(bw, vint);
-			}                        
-
+			}
 			else
 				return false;
 
