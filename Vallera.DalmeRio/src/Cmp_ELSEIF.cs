@@ -127,13 +127,13 @@ namespace Vallera.DalmeRio
         
 			// Zero means an unknown operator and fails the line; the operator token sits at
 			// line[3].
-			longValue = GetConditionCode(line[3].TokenString);
-			if (longValue == 0L) return false;
+			long conditionCode = GetConditionCode(line[3].TokenString);
+			if (conditionCode == 0L) return false;
                         
 
 			// The condition code is written as an integer constant operand, type 2.
 			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_VALUE); // write type of address
-			WriteValue(bw, longValue);
+			WriteValue(bw, conditionCode);
 
 			//*** Next Address for Stack
 			bw.Write((int)SMLanguage.OPERTYPE.TOKEN_TYPE_INSTRUCT_ADDRESS); // write type of address
