@@ -85,14 +85,16 @@ namespace Vallera.DalmeRio
             // values are not otherwise kept unique.
             _table.PrimaryKey = new DataColumn[] { _table.Columns["Index"] };
             DataRow dr = _table.Rows.Find(source.ID.ToString());
-            if (dr == null) { _table.PrimaryKey = null; return; }
-            dr["Index"] = source.ID.ToString();
-            dr["Name"] = source.Name;
-            dr["Connection"] = GetConnectName(source.ConnectID);
-            dr["DataType"] = GetTypeName(source.Type);
-            dr["Address"] = source.RegisterString;
-            dr["Length"] = source.Length;
-            dr["Comment"] = source.Comment;
+            if (dr != null)
+            {
+                dr["Index"] = source.ID.ToString();
+                dr["Name"] = source.Name;
+                dr["Connection"] = GetConnectName(source.ConnectID);
+                dr["DataType"] = GetTypeName(source.Type);
+                dr["Address"] = source.RegisterString;
+                dr["Length"] = source.Length;
+                dr["Comment"] = source.Comment;
+            }
             _table.PrimaryKey = null;
         }
 
