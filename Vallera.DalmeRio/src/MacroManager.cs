@@ -280,8 +280,6 @@ namespace Vallera.DalmeRio
                 // For symbol or block-keyword tokens, the address and function code are
                 // written with a parameter count of zero and no parameters.
                 case TokenType.isSymbol:
-                    bw.Write( param_count );
-                    break;
                 case TokenType.isBlockKeyWord:
                     bw.Write( param_count );
                     break;
