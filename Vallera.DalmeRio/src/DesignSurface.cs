@@ -1550,13 +1550,12 @@ namespace Vallera.DalmeRio
 
 			int index = 0;
 
-			// group state change
 			foreach(BaseComponent control in _selections)
 			{
 				// The memento is taken before and after each change, so undo and redo can restore
 				// every selected item, including group items that are left unchanged.
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Left = FocusObject.Left;
@@ -1586,7 +1585,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Top = FocusObject.Top;
@@ -1619,7 +1618,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Transform(new Point(control.Left, control.Top), new Size(width, height));
@@ -1650,7 +1649,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Transform(new Point(control.Left, control.Top), new Size(width, control.Height));
@@ -1682,7 +1681,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Transform(new Point(control.Left, control.Top), new Size(control.Width, height));
@@ -1716,7 +1715,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Top = center - control.Height / 2;
@@ -1748,7 +1747,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Left = center - control.Width / 2;
@@ -1778,7 +1777,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					// Bottom is taken as one past the last row, so each control's bottom meets
@@ -1810,7 +1809,7 @@ namespace Vallera.DalmeRio
 			foreach(BaseComponent control in _selections)
 			{
 				oldStates[index] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Left = FocusObject.Right - control.Width;
@@ -1859,7 +1858,7 @@ namespace Vallera.DalmeRio
 			{
 				BaseComponent control = (BaseComponent)list[i];
 				oldStates[i] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Left = span.Left + spacing * i;
@@ -1906,7 +1905,7 @@ namespace Vallera.DalmeRio
 			{
 				BaseComponent control = (BaseComponent)list[i];
 				oldStates[i] = control.CreateMemento();
-				// group change
+				// Groups are skipped; only non-group items change.
 				if(!control.IsGroup)
 				{
 					control.Top = span.Top + spacing * i;
