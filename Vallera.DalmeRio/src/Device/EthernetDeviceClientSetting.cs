@@ -11,18 +11,18 @@ namespace Vallera.DalmeRio.Device
 		{
 		
 		}
-		public EthernetDeviceClientSetting(int Device_ID, IDeviceSetting  a):base(Device_ID, a)
+		public EthernetDeviceClientSetting(int Device_ID, IDeviceSetting  source):base(Device_ID, source)
 		{
 			// Copies the port from either a client or a server setting; any other kind leaves the
 			// port at 0.
-			EthernetDeviceClientSetting i = a as EthernetDeviceClientSetting ;
-			if(i!=null)
+			EthernetDeviceClientSetting client = source as EthernetDeviceClientSetting ;
+			if(client!=null)
 			{
-				this.PortNo = i.PortNo;
+				this.PortNo = client.PortNo;
 				
-			} else if(a is EthernetDeviceServerSetting)
+			} else if(source is EthernetDeviceServerSetting)
 			{
-				PortNo  = (a as EthernetDeviceServerSetting).PortNo;
+				PortNo  = (source as EthernetDeviceServerSetting).PortNo;
 			}
 		}
 		public int PortNo
