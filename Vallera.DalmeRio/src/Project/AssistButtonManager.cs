@@ -135,7 +135,8 @@ namespace Vallera.DalmeRio.Project
 		public void OnHmiChanged()
 		{
 			// Reconciles stored buttons with the device after it changes: keys the device no
-			// longer has are dropped from the global list and every page.
+			// longer has are dropped from the global list and every page, and new keys get a
+			// global button plus a disabled button on every page.
 			HmiDevice hmi = this.Project.HmiDevice;
 				
 			//***只在啟動時,允許使用輔助鍵
@@ -186,13 +187,9 @@ namespace Vallera.DalmeRio.Project
 					}
 				}
 
-				Hashtable existKeyMap = new Hashtable();
-				foreach(AssistButton aBtn in buttons)
-					existKeyMap[aBtn.KeyCode] = aBtn;
-
 				foreach(HmiButton btn in globalList)
 				{
-					if(existKeyMap.ContainsKey(btn.ID))
+					if(GetGlobalButton(btn.ID) != null)
 						continue;
 
 					AssistButton newButton = new AssistButton();
