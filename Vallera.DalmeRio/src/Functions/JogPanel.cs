@@ -328,7 +328,7 @@ namespace Vallera.DalmeRio.Functions
 				toolTip1.SetToolTip(source, text);
 				return;
 			}
-			// Types with no case here, such as Long, get the full decimal range.
+			// Float, String and any type without its own case get the full decimal range.
 			switch(v.Type)
 			{
 				case ((int)DataTypes.Bit):
