@@ -161,7 +161,7 @@ namespace Vallera.DalmeRio.Functions
 			Vallera.DalmeRio.Project.F7000.Variable var;
 
 			// Only type 1 is checked, so any other nonzero type is compiled as a variable but
-			// never validated here. A missing variable and a variable of type 133 are each
+			// never validated here. A missing variable and a Float variable are each
 			// reported, and the check keeps going so that all problems are collected.
 			if(PropRecipeDataSource.TableType ==(int)Prop_RecipeDataSource.DefinedTable.Variable)
 			{
