@@ -79,7 +79,8 @@ namespace Vallera.DalmeRio.Project.F7000
                     _layoutStream = new MemoryStream();
                 }
                 // The stream is rewound before each save and each restore, so the layout is read
-                // from and written to the start of the same buffer.
+                // from and written to the start of the same buffer. Before a save it is also
+                // truncated, so a shorter layout leaves none of the old bytes behind.
                 _layoutStream.Position = 0;
                 _layoutStream.SetLength(0);
                 this.gridView1.SaveLayoutToStream(_layoutStream);
