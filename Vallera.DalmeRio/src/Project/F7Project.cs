@@ -430,7 +430,7 @@ namespace Vallera.DalmeRio.Project
             {
                 int major = br.ReadInt32();
                 int minor = br.ReadInt32();
-                int build = br.ReadInt32();
+                int patch = br.ReadInt32();
                 // Only major and minor are compared, so a newer patch level still opens. For
                 // example, a file from 1.3.0 against a 1.2.9 application gives 10300 > 10200 and
                 // is rejected, while 1.2.9 against 1.2.0 is accepted.
@@ -438,12 +438,12 @@ namespace Vallera.DalmeRio.Project
                 long v_new = version1 * 10000 + version2 * 100;
                 if (v_old > v_new)
                 {
-                    string msg = string.Format("the version of project is new one, please use {0}.{1}.{2} version or more advanced one to open.", major, minor, build);
+                    string msg = string.Format("the version of project is new one, please use {0}.{1}.{2} version or more advanced one to open.", major, minor, patch);
                     throw new System.Exception(msg);
                 }
                 else
                 {
-                    base.SourceVersion = v_old + build;
+                    base.SourceVersion = v_old + patch;
                 }
             }
 
