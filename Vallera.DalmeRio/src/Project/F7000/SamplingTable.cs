@@ -59,7 +59,10 @@ namespace Vallera.DalmeRio.Project.F7000
 			// Reorders InnerList, then rebuilds _name so its positions match InnerList again.
 			InnerList.Sort (new SortCompare());
 			_name.Clear();
-			foreach(SamplingStructure item in InnerList) _name.Add(item.Name);
+			foreach(SamplingStructure item in InnerList)
+			{
+				_name.Add(item.Name);
+			}
 		}
 
 		public Boolean ContainsName(string source)
