@@ -773,6 +773,7 @@ namespace Vallera.AnalyseRPFile
 			DataDisplayForm form = this.ActiveMdiChild as DataDisplayForm;
 			if (form == null)
 			{
+				CloseCommHandle(CommHandle);
 				return;
 			}
 			form.ChangeFocuse();
@@ -787,6 +788,7 @@ namespace Vallera.AnalyseRPFile
 			{
 				message = _message.GetString("ErrorMessage11");
 				DevExpress.XtraEditors.XtraMessageBox.Show(this,message,_message.GetString("SystemMessage"),MessageBoxButtons.OK,MessageBoxIcon.Information);
+				CloseCommHandle(CommHandle);
 				return;
 			}
 
