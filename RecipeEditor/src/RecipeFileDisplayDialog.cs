@@ -445,7 +445,7 @@ namespace Vallera.AnalyseRPFile
 			// The layout is fixed: an int marker, the language ID, the connection mode as an int,
 			// then the port as a length-prefixed string. It must stay in step with SaveToTMFFile,
 			// field for field.
-			int version = reader.ReadInt32();
+			reader.ReadInt32(); //version
 			_langID = reader.ReadInt32();
             _connect.ConnectMode = (ConnectMode)reader.ReadInt32();
             _connect.Port = reader.ReadString();
