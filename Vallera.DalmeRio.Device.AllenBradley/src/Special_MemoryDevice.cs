@@ -57,8 +57,8 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			return this._deviceSymbolCaption;
 		}
 		/// <summary>
-		/// Reads Name and Value up to &lt;/SubElement&gt; and appends one entry, creating the list
-		/// on first use. A missing Name stays "" and a missing Value stays 0.
+		/// Reads Name and Value up to &lt;/SubElement&gt; and appends one entry to the list. A
+		/// missing Name stays "" and a missing Value stays 0.
 		/// </summary>
 		private void CreateSubElement(System.Xml.XmlReader reader)
 		{
@@ -68,10 +68,6 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			{
 				if (reader.Name == "SubElement" && reader.NodeType == XmlNodeType.EndElement)
 				{
-					if(_subElementList == null)
-					{
-						this._subElementList = new ArrayList();
-					}
 					this._subElementList.Add(new RegisterSubElement(name,value));
 					return;
 				}
@@ -101,10 +97,6 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 			{
 				if (reader.Name == "BitElement" && reader.NodeType == XmlNodeType.EndElement)
 				{
-					if(_bitElementList == null)
-					{
-						this._bitElementList = new ArrayList();
-					}
 					this._bitElementList.Add(new RegisterSubElement(name,value));
 					return;
 				}
@@ -228,7 +220,6 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 		{
 			get
 			{
-				if(_subElementList == null)return new RegisterSubElement[0];
 				return (RegisterSubElement[])_subElementList.ToArray(typeof(RegisterSubElement));
 			}
 		}
@@ -236,7 +227,6 @@ namespace Vallera.DalmeRio.Device.AllenBradley
 		{
 			get
 			{
-				if(_bitElementList == null)return new RegisterSubElement[0];
 				return (RegisterSubElement[])_bitElementList.ToArray(typeof(RegisterSubElement));
 			}
 		}
