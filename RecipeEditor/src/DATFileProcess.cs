@@ -327,8 +327,8 @@ namespace Vallera.AnalyseRPFile
 				int j= 0;
 				foreach(ElementStructure element in list.Element)
 				{
-					// Non-float values are read from their text form, so the displayed "12.34" and the raw
-					// 1234 are both saved as 1234.
+					// Non-float values are read from their text form, so the displayed "12.34" and
+					// the raw 1234 are both saved as 1234.
 					decimal value = element.TagIndex == (int)DataTypes.Float ? Convert.ToDecimal(record.Values[j]) : RemoveFractional(record.Values[j].ToString());
 					ContentWriter(writer,element.TagIndex,value);
 					j++;
