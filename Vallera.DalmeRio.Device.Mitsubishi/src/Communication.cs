@@ -243,7 +243,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 								    int s = (curTask.Address+curTask.Count)-task.Address;
 								    task.Count -= s;
 								    task.Address += s;
-								    task.VirtualAddress = (int)curTaskSectStart;
+								    task.VirtualAddress = curTaskSectStart;
 								    if(task.Count <= 0)
 									    continue ;  // 不具效用的task，忽略不處理
 							    }
