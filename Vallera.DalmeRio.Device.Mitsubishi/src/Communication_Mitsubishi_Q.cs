@@ -58,17 +58,17 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
                             // front of sourceTask. If that leaves nothing, the task is dropped.
                             if (virtualAddress < lastBlockEnd)
                             {
-                                length = (lastBlock.Address + lastBlock.Count) - sourceTask.Address;
-                                sourceTask.Count -= length;
-                                sourceTask.Address += length;
-                                sourceTask.VirtualAddress += (length * this.GetBitNumber(sourceTask.RegNo)) / 8;
+                                int overlap = (lastBlock.Address + lastBlock.Count) - sourceTask.Address;
+                                sourceTask.Count -= overlap;
+                                sourceTask.Address += overlap;
+                                sourceTask.VirtualAddress += (overlap * this.GetBitNumber(sourceTask.RegNo)) / 8;
                                 if (sourceTask.Count <= 0)
                                 {
                                     continue;
                                 }
                             }
-                            // The block is widened from its own start to the end of sourceTask, and
-                            // this only holds while the whole span still fits in 32 bytes.
+                            // The block is widened from its own start to the end of sourceTask,
+                            // and this only holds while the whole span still fits in 32 bytes.
                             length = this.GetByteNumber(lastBlock.RegNo, lastBlock.Address, (sourceTask.Address + sourceTask.Count) - 1);
                             if (length <= MAX_BYTE)
                             {
