@@ -36,7 +36,7 @@ namespace Vallera.DalmeRio.Device.Matsushita
             switch (this.GetDeviceType(task.RegNo))
             {
                 case DataType.Bit:
-                    if ((task.RegNo != 4) && (task.RegNo != 5))
+                    if ((task.RegNo != DEVICE_T_FLAG) && (task.RegNo != DEVICE_C_FLAG))
                     {
                         if ((task.DataType & 15) == 1)
                         {
