@@ -201,9 +201,9 @@ namespace Vallera.DalmeRio.Device.ModBus
                 default:
                     return false;
             }
-            remainBit = (remainBit + this.NumberOfBits - 1) / this.NumberOfBits;
-            remainBit--;
-            if (address.Address + remainBit > this.Address_Max)
+            int remainUnits = (remainBit + this.NumberOfBits - 1) / this.NumberOfBits;
+            remainUnits--;
+            if (address.Address + remainUnits > this.Address_Max)
                 return false;
 
             // Check alignment.
