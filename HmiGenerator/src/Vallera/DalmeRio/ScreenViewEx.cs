@@ -1085,9 +1085,9 @@ namespace Vallera.DalmeRio
         
 
         /// <summary>
-        /// Hides the drag image before anything repaints. A drop onto the dragged node itself, or
-        /// onto a node that refuses drops, does nothing. Those early returns still clear dragNode and
-        /// stop the timer.
+        /// Hides the drag image before anything repaints. A drop onto the dragged node itself, onto
+        /// empty space, or onto a node that refuses drops, does nothing. Those early returns still
+        /// clear dragNode and stop the timer.
         /// </summary>
         private void treeView1_DragDrop(object sender, DragEventArgs e)
         {
@@ -1100,8 +1100,7 @@ namespace Vallera.DalmeRio
                 return;
             }
 
-            // A drop on empty space makes targetNode null, so this line throws in that case.
-            if (!(targetNode as CustomTreeNode).CanDrop)
+            if (targetNode == null || !(targetNode as CustomTreeNode).CanDrop)
             {
                 dragNode = null;
                 timer.Enabled = false;
