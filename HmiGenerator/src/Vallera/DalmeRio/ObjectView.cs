@@ -50,16 +50,7 @@ namespace Vallera.DalmeRio
 				return;
 			}
 			ws.ActiveDocumentChanged += ws_ActiveDocumentChanged;
-			if (ws.ActiveDocument is DesignSurfaceForm) {
-				_project = ((DesignSurfaceForm)ws.ActiveDocument).Project;
-				if (_project != null)
-				{
-					_project.DesignerHost.NameChanged += new NameChangedEventHandler(DesignerHost_NameChanged);
-					_project.DesignerHost.Added += new AddEventHandler(DesignerHost_Added);
-					_project.DesignerHost.Removed += new RemoveEventHandler(DesignerHost_Removed);
-					_project.PageCodeChanged += new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(project_PageCodeChanged);
-				}
-			}
+			ws_ActiveDocumentChanged(ws, EventArgs.Empty);
 		}
 		
 		protected override void Dispose(bool disposing)
