@@ -167,7 +167,7 @@ namespace Vallera.DalmeRio.Command {
 					}
 				}//if Device Disk1, etc
 				// Forces the bar to report completion before the form closes.
-				progressBar.Invoke(new MethodInvoker(delegate { progressBar.TotalSize = 100; }));
+				progressBar.TotalSize = 100;
 				CloseProgressBar();
 				RemoteDeviceAccess.RemoteDeviceAccess.CeRapiUninit();
 			}
