@@ -28,6 +28,7 @@ namespace Vallera.DalmeRio.Command
 				}
 				catch (Exception)
 				{
+					// A convert that cannot start sends no reply, so ExecuteConvert returns false.
 				}
 				finally
 				{
