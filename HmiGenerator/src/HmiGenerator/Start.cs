@@ -97,7 +97,6 @@ namespace HmiGenerator
 		{
 			Vallera.DalmeRio.GraphTemplate.GraphTemplateService gts	= (Vallera.DalmeRio.GraphTemplate.GraphTemplateService)ServiceManager.GetService("GraphTemplateService");
 			IResourceService rs			= (IResourceService)ServiceManager.GetService("ResourceService");
-			PropertyService ps   = (PropertyService)ServiceManager.GetService("PropertyService");
 
 			// The UI language is read after InitialAppProperty, so a saved language in Config.dat
 			// applies at start.
@@ -233,7 +232,6 @@ namespace HmiGenerator
 			{
 				WorkbenchService ws			= (WorkbenchService)ServiceManager.GetService("WorkbenchService");
 				IResourceService rs			= (IResourceService)ServiceManager.GetService("ResourceService");
-				PropertyService ps   = (PropertyService)ServiceManager.GetService("PropertyService");
 
 				string langID = ServiceManager.WorkbenchService.UiLanguage;
 
