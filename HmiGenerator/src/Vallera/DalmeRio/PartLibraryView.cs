@@ -769,8 +769,8 @@ namespace Vallera.DalmeRio
 		/// </summary>
 		public void RedrawAllContent()
 		{
-			IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
 			// This local is only used for the font lookup below.
+			IPropertyService propertyService = (IPropertyService)ServiceManager.GetService("PropertyService");
 			string resource = @"HmiGenerator.UI.PartLibraryView.Resource." + ServiceManager.WorkbenchService.UiLanguage;
 			System.Resources.ResourceManager rm = new System.Resources.ResourceManager(resource, this.GetType().Assembly);
 			_resText[0] = rm.GetString("Message");
