@@ -34,8 +34,16 @@ namespace Vallera.Tests.Drivers
 			foreach (int[] r in rows)
 			{
 				DataRow row = vars.NewRow();
-				row["VarID"] = ++n; row["PortID"] = 1; row["ConnectID"] = 1; row["PlcModel"] = id; row["UpdateTimeValue"] = r.Length > 5 ? r[5] : 100;
-				row["RegNo"] = r[0]; row["Address"] = r[1]; row["SubAddress"] = r[2]; row["DataType"] = r[3]; row["ArrayLength"] = r[4];
+				row["VarID"] = ++n;
+				row["PortID"] = 1;
+				row["ConnectID"] = 1;
+				row["PlcModel"] = id;
+				row["UpdateTimeValue"] = r.Length > 5 ? r[5] : 100;
+				row["RegNo"] = r[0];
+				row["Address"] = r[1];
+				row["SubAddress"] = r[2];
+				row["DataType"] = r[3];
+				row["ArrayLength"] = r[4];
 				vars.Rows.Add(row);
 			}
 			ArrayList list = new ArrayList();
