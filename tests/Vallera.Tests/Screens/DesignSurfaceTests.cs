@@ -116,8 +116,10 @@ namespace Vallera.Tests.Screens
 			using (DesignSurface s = Surface(out project))
 			{
 				s.Size = new Size(3000, 3000);
+				Point origin = s.ViewOrigin;
 				typeof(DesignSurface).GetMethod("DesignSurface_MouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
 					.Invoke(s, new object[] { s, new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120) });
+				Assert.Equal(origin, s.ViewOrigin);
 			}
 		}
 
