@@ -91,11 +91,12 @@ namespace Vallera.Tests.Library
 		[Fact]
 		public void TemplatePickerNarrowedBelowOneColumnKeepsRunning()
 		{
-			PictureView view = new PictureView();
-			view.Add(3);
-			view.Width = 60;
-			view.Width = 320;
-			view.Dispose();
+			using (PictureView view = new PictureView())
+			{
+				view.Add(3);
+				view.Width = 60;
+				view.Width = 320;
+			}
 		}
 
 		[Fact]
