@@ -61,8 +61,8 @@ namespace Vallera.DalmeRio.Compiler
                 }
                 cbx.PropRecipeDataSource.RecordVarID = GetTagGuid(reader.ReadInt32(), ds);
             }
-            cbx.PropComboBox.ChoiceText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
             cbx.PropComboBox.ChoiceText.ForeColor = DataConvert.IntToColor(reader.ReadInt32());
+            cbx.PropComboBox.ChoiceText.BackColor = DataConvert.IntToColor(reader.ReadInt32());
             // Version 1200 and earlier store one font for all languages, which is applied to every
             // language slot.
             if (recordStart <= 1200)

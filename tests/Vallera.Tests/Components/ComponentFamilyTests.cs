@@ -140,6 +140,26 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void RecipeComboBoxChoiceColoursComeBackFromItsCompiledRecord()
+		{
+			F7Project project = Designer.NewProject();
+			Variable table = Designer.AddVariable(project, "Table", DataTypes.Word, "LW13");
+			SF_RecipeComboBox box = Build<SF_RecipeComboBox>(project, "F7_RecipeComboBox", "Recipes");
+			box.PropRecipeDataSource.TableVarID = table.ID;
+			box.PropComboBox.ChoiceText.ForeColor = Color.Red;
+			box.PropComboBox.ChoiceText.BackColor = Color.Blue;
+
+			Designer.Compile(project);
+			BinaryReader r = Designer.Output("Screen.dat");
+			r.ReadBytes(12);
+			r.ReadBytes(r.ReadInt32());
+			r.ReadBytes(3 * 4);						// component count, object id, body length
+			SF_RecipeComboBox copy = (SF_RecipeComboBox)new SF_RecipeComboBoxUncompiler().Uncompiler(project, new Vallera.DalmeRio.Project.Uncompiler.UncompilerDataset(), r.BaseStream, 54);
+			Assert.Equal(Color.Red.ToArgb(), copy.PropComboBox.ChoiceText.ForeColor.ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), copy.PropComboBox.ChoiceText.BackColor.ToArgb());
+		}
+
+		[Fact]
 		public void FullCircleDialWithAMaxVariableButNoPointerVariableFailsItsCheck()
 		{
 			F7Project project = Designer.NewProject();
