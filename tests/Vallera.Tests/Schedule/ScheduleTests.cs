@@ -74,5 +74,23 @@ namespace Vallera.Tests.Schedule
 			int from = r.ReadInt32(), to = r.ReadInt32();
 			Assert.True(trigger > 0 && from > 0 && to > 0 && from != to && trigger != from && trigger != to);
 		}
+
+		[Fact]
+		public void ScheduleCommentSurvivesSaveAndLoad()
+		{
+			F7Project project = Designer.NewProject();
+			ScheduleManager manager = (ScheduleManager)project.GetManager("ScheduleManager");
+			IScheduler data = ScheduleUtility.CreateEmptySchedulerData(ScheduleDataType.Timer);
+			data.SchedulerAction = ScheduleUtility.CreateEmptySchedulerAction(data, ScheduleActionType.DataCopy);
+			data.ScheduleDataGuid = Guid.NewGuid();
+			data.Comment = "Copies the counter";
+			Assert.True(manager.AddScheduler(data));
+
+			MemoryStream ms = new MemoryStream();
+			manager.SaveToStream(ms);
+			ms.Position = 0;
+			manager.LoadFromStream(ms);
+			Assert.Equal("Copies the counter", manager.GetScheduler(data.ScheduleDataGuid).Comment);
+		}
 	}
 }

@@ -85,11 +85,12 @@ namespace Vallera.DalmeRio.Project.F7000 {
         }
 
         #region IManager 成員
-        private const int CurSolutionVer = 1000;
+        private const int CurSolutionVer = 1001;
 
         /// <summary>
         /// Block layout is "Scheduler", an int byte length, version, count, then for each scheduler
-        /// its type name and its own data. The length is patched in after the data is written.
+        /// its type name, its own data and (from version 1001) its comment. The length is patched
+        /// in after the data is written.
         /// </summary>
         public override void SaveToStream(Stream s) {         
 
@@ -111,6 +112,7 @@ namespace Vallera.DalmeRio.Project.F7000 {
                 IScheduler ischedule = (IScheduler)Myenumerator.Value;
                 writer.Write(ischedule.ObjectType.ToString());
                 ischedule.SaveToStream(s);
+                writer.Write(ischedule.Comment);
             }
 
             // Length covers only the bytes after the 4-byte length field. For example, with the
@@ -163,6 +165,8 @@ namespace Vallera.DalmeRio.Project.F7000 {
                 }
 
                 insch.LoadFromStream(s);
+                if (version >= 1001)
+                    insch.Comment = reader.ReadString();
                 // The result is not checked, so a second scheduler with a guid already loaded is
                 // dropped.
                 this.AddScheduler(insch);
