@@ -47,7 +47,7 @@ namespace Vallera.DalmeRio.Property
         /// </summary>
         public void LoadFromStream(PersistentReader reader, PersistentArgs args)
         {
-            reader.ReadInt32();
+            int version = reader.ReadInt32();
 
             ButtonState = reader.ReadInt32();
             SurfaceType = reader.ReadInt32();
@@ -62,6 +62,22 @@ namespace Vallera.DalmeRio.Property
             {
                 PropOnPicture.LoadFromStream( reader, args );
                 PropOffPicture.LoadFromStream( reader, args );
+            }
+
+            // From version 2100 on, the off and then the on colours follow, each array after its
+            // length; older data keeps the default colours.
+            if (version >= 2100)
+            {
+                OffColor = new Color[reader.ReadInt32()];
+                for (int i = 0; i < OffColor.Length; i++)
+                {
+                    OffColor[i] = reader.ReadColor();
+                }
+                OnColor = new Color[reader.ReadInt32()];
+                for (int i = 0; i < OnColor.Length; i++)
+                {
+                    OnColor[i] = reader.ReadColor();
+                }
             }
 
         }
