@@ -42,8 +42,7 @@ namespace Vallera.DalmeRio.Property
 		#region IPersistentObject 成員
 
         /// <summary>
-        /// From file version 10 on, the off picture comes before the on picture; older files store
-        /// the on picture first.
+        /// Files of every version store the on picture before the off picture.
         /// </summary>
         public void LoadFromStream(PersistentReader reader, PersistentArgs args)
         {
@@ -55,8 +54,8 @@ namespace Vallera.DalmeRio.Property
             BackColor = reader.ReadColor();
             if (reader.FileVersion >= 10 ) 
             {
-                PropOffPicture.LoadFromStream( reader, args );
                 PropOnPicture.LoadFromStream( reader, args );
+                PropOffPicture.LoadFromStream( reader, args );
             } 
             else
             {
