@@ -332,6 +332,23 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void LastRecordButtonTakesIntegerTableAndRecordVariables()
+		{
+			F7Project project = Designer.NewProject();
+			Variable table = Designer.AddVariable(project, "Table", DataTypes.Int, "LW13");
+			Variable row = Designer.AddVariable(project, "Row", DataTypes.Int, "LW14");
+			SF_FunctionButton button = Build<SF_FunctionButton>(project, "F7_FunctionButton", "Last");
+			Vallera.DalmeRio.Component.Buttons.FunRecipeLastRec last = new Vallera.DalmeRio.Component.Buttons.FunRecipeLastRec(button);
+			last.PropRecipeDataSource.TableType = 1;
+			last.PropRecipeDataSource.TableVarID = table.ID;
+			last.PropRecipeDataSource.RecordVarID = row.ID;
+
+			Designer.Messages.Clear();
+			Assert.True(last.DataChecked(project));
+			Assert.Empty(Designer.Messages);
+		}
+
+		[Fact]
 		public void RecipeTextBoxIsFoundByItsRecordVariable()
 		{
 			F7Project project = Designer.NewProject();

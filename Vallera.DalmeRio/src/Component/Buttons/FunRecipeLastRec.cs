@@ -141,7 +141,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 					_outputPad.Message( new ComponentErrorMessage(msg,project,this.Button.GetScreen(),this.Button) );
 					result = false;
 				}
-				else if(var.Type == (int)DataTypes.Int)
+				else if(var.Type == (int)DataTypes.Array)
 				{
 					string msg = string.Format(_rm.GetString("Msg28"),this.Button.Name,((DataTypes)var.Type).ToString());
 					_outputPad.Message( new ComponentErrorMessage(msg,project,this.Button.GetScreen(),this.Button) );
@@ -160,7 +160,7 @@ namespace Vallera.DalmeRio.Component.Buttons
 				_outputPad.Message( new ComponentErrorMessage(msg,project,this.Button.GetScreen(),this.Button) );
 				result = false;
 			}
-			else if(var.Type == (int)DataTypes.Int)
+			else if(var.Type == (int)DataTypes.Array)
 			{
 				string msg = string.Format(_rm.GetString("Msg30"),this.Button.Name,((DataTypes)var.Type).ToString());
 				_outputPad.Message( new ComponentErrorMessage(msg,project,this.Button.GetScreen(),this.Button) );
