@@ -68,6 +68,7 @@ namespace Vallera.DalmeRio.Component
 				new FunctionItem(Functions.InputNumeric,typeof(Vallera.DalmeRio.Component.Buttons.FunInputNumeric),"List_15"),
 				new FunctionItem(Functions.Recipe_Add,typeof(Vallera.DalmeRio.Component.Buttons.FunRecipeAdd),"List_6"),
 				new FunctionItem(Functions.Recipe_Remove,typeof(Vallera.DalmeRio.Component.Buttons.FunRecipeRemove),"List_7"),
+				new FunctionItem(Functions.Recipe_Modify,typeof(Vallera.DalmeRio.Component.Buttons.FunRecipeModify),"List_8"),
 				new FunctionItem(Functions.Recipe_Upload,typeof(Vallera.DalmeRio.Component.Buttons.FunRecipeUpload),"List_9"),
 				new FunctionItem(Functions.Recipe_Download,typeof(Vallera.DalmeRio.Component.Buttons.FunRecipeDownload),"List_10"),
 				new FunctionItem(Functions.ExportRecipe,typeof(Vallera.DalmeRio.Component.Buttons.FunExportRecipe),"List_22"),

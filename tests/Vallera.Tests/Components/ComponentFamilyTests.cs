@@ -349,6 +349,21 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void FunctionButtonWithTheRecipeSaveActionIsKeptAndNamed()
+		{
+			F7Project project = Designer.NewProject();
+			SF_FunctionButton button = Build<SF_FunctionButton>(project, "F7_FunctionButton", "Save");
+			Vallera.DalmeRio.Property.Prop_ButtonFunction fun = new Vallera.DalmeRio.Property.Prop_ButtonFunction();
+			fun.FunctionCode = Functions.Recipe_Modify;
+			fun.Function = Vallera.DalmeRio.Component.FunctionBuilder.CreateFunction(button, fun.FunctionCode);
+			button.PropFunctions.Add(fun);
+
+			SF_FunctionButton copy = Reload(button);
+			Assert.IsType<Vallera.DalmeRio.Component.Buttons.FunRecipeModify>(((Vallera.DalmeRio.Property.Prop_ButtonFunction)Assert.Single(copy.PropFunctions)).Function);
+			Assert.Equal("Save Recipe Record", Vallera.DalmeRio.Component.FunctionBuilder.GetFunctionName(Functions.Recipe_Modify));
+		}
+
+		[Fact]
 		public void RecipeTextBoxIsFoundByItsRecordVariable()
 		{
 			F7Project project = Designer.NewProject();
