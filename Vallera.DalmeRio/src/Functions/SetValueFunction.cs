@@ -143,7 +143,7 @@ namespace Vallera.DalmeRio.Functions
 				outputMessage.Add(strMsg);
 				checkResult = false;
 			}
-			else if (var.Type == (int)DataTypes.Int)
+			else if (var.Type == (int)DataTypes.REFFERENCE)
 			{
 				string strMsg = "[" + this.Caption + "]" +
 					string.Format(

@@ -100,6 +100,19 @@ namespace Vallera.Tests.Compile
 			Assert.DoesNotContain(input.PropWriteTag.ID, read.ToArray());
 		}
 
+		/// <summary>The data check of a set-value function passes for an integer write variable, a type its write tag takes.</summary>
+		[Fact]
+		public void SetValueFunctionTakesAnIntegerWriteVariable()
+		{
+			F7Project project = Designer.NewProject();
+			Variable speed = Designer.AddVariable(project, "Speed", DataTypes.Int, "LW7");
+			Vallera.DalmeRio.Functions.SetValueFunction set = new Vallera.DalmeRio.Functions.SetValueFunction();
+			set.PropWriteTag.ID = speed.ID;
+			System.Collections.ArrayList messages = new System.Collections.ArrayList();
+			Assert.True(set.DataChecked(project, messages));
+			Assert.Empty(messages);
+		}
+
 		/// <summary>The Download command's LAN download to a WinCE panel, by FTP to the panel stand-in on 127.0.0.1:21.</summary>
 		[Fact]
 		public void DownloadCommandSendsTheOutputFilesToAWinCePanel()
