@@ -213,8 +213,8 @@ namespace Vallera.DalmeRio.Component.Buttons
 		{
 			base.EnumerateTag (type, output);
 
-			// A write-only enumeration returns before the write tag is added, so callers asking
-			// for WriteOnly get only what the base adds.
+			// A read enumeration returns before the write tag is added, so callers asking
+			// for Read get only what the base adds.
 			if (type == EnumerateTagType.Read)
 				return;
 
