@@ -2953,11 +2953,11 @@ namespace HmiGenerator
             {
                 if ((string)value == "SDI")
                 {
-                    xtraTabbedMdiManager1.MdiParent = this;
+                    xtraTabbedMdiManager1.MdiParent = null;
                 }
                 else if ((string)value == "MDI")
                 {
-                    xtraTabbedMdiManager1.MdiParent = null;
+                    xtraTabbedMdiManager1.MdiParent = this;
                 }
             }
             else if (key == "LookAndFeelSkinName")

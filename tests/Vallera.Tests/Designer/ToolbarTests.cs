@@ -1,7 +1,10 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraTabbedMdi;
 using HmiGenerator;
+using Vallera.DalmeRio.Service;
 using Xunit;
 
 namespace Vallera.Tests.DesignerProgram
@@ -40,6 +43,31 @@ namespace Vallera.Tests.DesignerProgram
 			finally
 			{
 				form.ClientSize = size;
+			}
+		}
+
+		/// <summary>
+		/// The workbench style changed in the software settings: MDI shows the document tabs, as SetMDIStyle does at
+		/// the start, and SDI drops them, as SetSDIStyle does.
+		/// </summary>
+		[Fact]
+		public void WorkbenchStyleChangeSwitchesTheDocumentTabs()
+		{
+			NewMainForm form = Designer.MainForm;
+			XtraTabbedMdiManager tabs = (XtraTabbedMdiManager)typeof(NewMainForm).GetField("xtraTabbedMdiManager1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+			PropertyService ps = (PropertyService)ServiceManager.GetService("PropertyService");
+			object style = ps.GetProperty("WorkbenchStyle", "SDI");
+			try
+			{
+				ps.SetProperty("WorkbenchStyle", "MDI");
+				Assert.Same(form, tabs.MdiParent);
+				ps.SetProperty("WorkbenchStyle", "SDI");
+				Assert.Null(tabs.MdiParent);
+			}
+			finally
+			{
+				ps.SetProperty("WorkbenchStyle", style);
+				tabs.MdiParent = form;
 			}
 		}
 	}
