@@ -71,6 +71,25 @@ namespace Vallera.Tests.Project
 		}
 
 		[Fact]
+		public void DeletedScreenComesBackInItsFolderOnUndoAndGoesAgainOnRedo()
+		{
+			F7Project project = TwoScreensAndAFolder();
+			BaseScreen screen2 = project.Screens.GetScreen(2);
+			Cmd_DeleteScreen delete = new Cmd_DeleteScreen(new BaseScreen[] { screen2 }, project);
+			delete.Execute();
+			project.DesignerHost.History.Add(delete);
+
+			project.DesignerHost.History.Undo();
+			FileItem file = project.Folders.FindFile(screen2);
+			Assert.NotNull(file);
+			Assert.Same(project.Folders.Root.Folders[0], file.Parent);
+
+			project.DesignerHost.History.Redo();
+			Assert.Null(project.Screens.GetScreen(2));
+			Assert.Null(project.Folders.FindFile(screen2));
+		}
+
+		[Fact]
 		public void WrongPasswordIsRefused()
 		{
 			F7Project project = Designer.NewProject();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Component;
 using Vallera.DalmeRio.Service;
@@ -9,6 +10,9 @@ namespace Vallera.DalmeRio.Command
 	{
 		private BaseScreen[]			_screens;
 		private IProject				_project;
+		// Each deleted screen's folder file entry and the folder it was in, put back by Unexecuted.
+		private Hashtable				_files   = new Hashtable();
+		private Hashtable				_folders = new Hashtable();
 
 		public Cmd_DeleteScreen(BaseScreen[] screens, IProject project)
 		{
@@ -43,6 +47,8 @@ namespace Vallera.DalmeRio.Command
 			{
 				// Each screen must be in a folder; a null FileItem would throw here.
 				fi = _project.Folders.FindFile(screen);
+				_files[screen]   = fi;
+				_folders[screen] = fi.Parent;
 
 				_project.Screens.Remove(screen);
 				fi.Parent.Files.Remove(fi);
@@ -58,6 +64,7 @@ namespace Vallera.DalmeRio.Command
 					screen.PageCode = GetEffectivePageCode(1);
 
 				_project.Screens.Add(screen);
+				((FolderItem)_folders[screen]).Files.Add((FileItem)_files[screen]);
 			}
 		}
 
