@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using HmiGenerator.ActionCommand;
 using Vallera.DalmeRio.Command;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
@@ -52,6 +53,67 @@ namespace Vallera.Tests.Download
 			}
 			finally
 			{
+				if (!ssh.HasExited)
+					ssh.Kill();
+				ssh.WaitForExit();
+				Directory.Delete(panel, true);
+			}
+		}
+
+		/// <summary>
+		/// A panel that refuses the root login, and one that answers the version query with no number: the command
+		/// says so in a message box, closes its bar and gives the actions back.
+		/// </summary>
+		[Theory]
+		[InlineData("SSH_PASS", "not-the-panel-password")]
+		[InlineData("PANEL_FW_VERSION", "unknown")]
+		public void FailedLinuxDownloadClosesTheBarAndGivesTheActionsBack(string variable, string value)
+		{
+			F7Project project = Designer.NewProject();
+			Designer.Compile(project);
+			project.Settings.DownloadTarget = DownloadTarget.HMI;
+			project.Settings.HmiConnectionType = HmiConnectionType.ETH;
+			project.Settings.HmiDownloadIP = "127.0.0.1";
+			project.Settings.DownloadProjectFolder = true;
+			ActionService actions = Designer.BuildActions();
+			IAction download = actions["ActDownload"];
+
+			string panel = Path.Combine(Path.GetTempPath(), "linux-panel-" + Guid.NewGuid().ToString("N"));
+			string script = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../stubs/ssh-panel/run.sh"));
+			ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "\"" + script + "\"");
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			info.EnvironmentVariables["VALLERA_PANEL_ROOT"] = panel;
+			info.EnvironmentVariables[variable] = value;
+			Process ssh = Process.Start(info);
+			int boxes = 0;
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.Modal)
+					{
+						boxes++;
+						f.Close();
+						break;
+					}
+			};
+			try
+			{
+				Assert.StartsWith("Linux panel stand-in on 127.0.0.1:22", ssh.StandardOutput.ReadLine());
+				timer.Start();
+
+				download.Run(null);
+
+				Assert.Equal(1, boxes);
+				foreach (Form f in Application.OpenForms)
+					Assert.IsNotType<DownloadBar_Linux>(f);
+				Assert.True(download.Enabled && actions["ActCompiler"].Enabled);
+			}
+			finally
+			{
+				timer.Dispose();
 				if (!ssh.HasExited)
 					ssh.Kill();
 				ssh.WaitForExit();

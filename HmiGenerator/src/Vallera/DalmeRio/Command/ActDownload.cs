@@ -282,18 +282,30 @@ namespace Vallera.DalmeRio.Command
 										sshclient.Connect();
 										sftpclient.Connect();
 									}
-									catch(SocketException)
+									catch(Exception)
 									{
+										// A refused connection, a failed login or an SFTP connect that
+										// fails after SSH connected all end here; both clients are let go.
 										MessageBox.Show("Unable to connect device");
+										sshclient.Dispose();
+										sftpclient.Dispose();
 										callBackProc();
 										downloadBar_linux.Close();
 										break;
 									}
 
 									SshCommand command = sshclient.RunCommand("HmiServer -v");
-									// The version output must be a plain integer, or int.Parse
-									// throws.
-									firmwareVersion = int.Parse(command.Result.ToString());
+									// The version output must be a plain integer; any other reply ends
+									// the download as a failed connect does.
+									if (!int.TryParse(command.Result.ToString(), out firmwareVersion))
+									{
+										MessageBox.Show("Unable to read device version");
+										sshclient.Dispose();
+										sftpclient.Dispose();
+										callBackProc();
+										downloadBar_linux.Close();
+										break;
+									}
 
 									Action<ulong> uploadCallback = null;
 
