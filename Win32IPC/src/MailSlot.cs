@@ -120,7 +120,8 @@ namespace Win32.IPC
 
 			bool retVal;
 			int iSize = 0;
-			fPath = fPathHeadA + "." + fPathHeadB + slotname;
+			// A full path such as "\\*\mailslot\foo" is used as given; a bare name is a local slot.
+			fPath = slotname.StartsWith(fPathHeadA) ? slotname : fPathHeadA + "." + fPathHeadB + slotname;
 			fhSlot = (System.IntPtr)CreateFile(fPath,
 				1073741824,	// GENERIC_WRITE
 				1,	// FILE_SHARE_READ

@@ -41,6 +41,25 @@ namespace Vallera.Tests.Win32IPC
 		}
 
 		[Fact]
+		public void ClientTakesAFullSlotPath()
+		{
+			string name = "Vallera" + Guid.NewGuid().ToString("N");
+			MailSlotServer server = new MailSlotServer();
+			server.CreateMailSlotServer(name);
+			try
+			{
+				Assert.True(new MailSlotClient().WriteToSlot("\\\\.\\mailslot\\" + name, "1"));
+				string msg = "";
+				Assert.True(server.ReadFromSlot(ref msg));
+				Assert.Equal("1", msg);
+			}
+			finally
+			{
+				server.CloseSlot();
+			}
+		}
+
+		[Fact]
 		public void WriteToMissingSlotFailsAndServerHasOneSlotOnly()
 		{
 			string name = "Vallera" + Guid.NewGuid().ToString("N");
