@@ -38,7 +38,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
 		
 		private Mitsubishi_FX2N _plc;
 		private int _supportDataType;
-		private ResourceManager RM;
+		private ResourceManager RM = new ResourceManager(ResNameSpace + "ENG", typeof(Mitsubishi_FX2N_Dialog).Assembly);
 
 		public PlcAddress Address 
 		{
