@@ -37,7 +37,7 @@ namespace Vallera.DalmeRio.Device.Fuji
 
         private Fuji_SPH _plc;
         private int _supportDataType;
-        private ResourceManager RM;
+        private ResourceManager RM = new ResourceManager(ResNameSpace + "ENG", typeof(Fuji_SPH_Dialog).Assembly);
 
         public Fuji_SPH_Dialog(Fuji_SPH plc, int supportDataType)
         {
@@ -296,7 +296,7 @@ namespace Vallera.DalmeRio.Device.Fuji
             IPropertyService ps = (IPropertyService)ServiceManager.GetService("PropertyService");
             if (ps == null)
             {
-                // Without the property service the designer texts stay and RM is left unset.
+                // Without the property service the designer texts stay and RM keeps its English set.
                 return;
             }
             // The resource set name is the namespace prefix followed by the current UI language.

@@ -36,7 +36,7 @@ namespace Vallera.DalmeRio.Device.LG
 		private System.ComponentModel.IContainer components;
         private Master_K _plc;
         private int _supportDataType;
-        private ResourceManager RM;
+        private ResourceManager RM = new ResourceManager(ResNameSpace + "ENG", typeof(Master_K_Dialog).Assembly);
 
         #region PlcAddress Property
         public PlcAddress Address

@@ -34,7 +34,7 @@ namespace Vallera.DalmeRio.Device.Mitsubishi
         private PlcAddress _address = PlcAddress.Empty;
         private int _supportDataType;
 
-        private ResourceManager RM;
+        private ResourceManager RM = new ResourceManager(ResNameSpace + "ENG", typeof(Mitsubishi_FX_Dialog).Assembly);
 
         public PlcAddress Address
         {
