@@ -260,14 +260,14 @@ namespace Vallera.DalmeRio.Design
 				rc=Rectangle.Union(rc,obj.Bounds);
 			}
 			// Each paste shifts 8 more pixels; near the owner's edge the offset is set so the
-			// group's edge lands one pixel past the owner's. Example: owner Right 200, group Right
-			// 195, offset 0 gives 195+0+8 >= 200, so offset becomes 6.
+			// group's edge lands on the owner's. Example: owner Right 200, group Right 195,
+			// offset 0 gives 195+0+8 >= 200, so offset becomes 5.
 			if(rc.Right+Offset.X+8>=owner.Right)
-				Offset.X=owner.Right-rc.Right+1;
+				Offset.X=owner.Right-rc.Right;
 			else
 				Offset.X+=8;
 			if(rc.Bottom+Offset.Y+8>=owner.Bottom)
-				Offset.Y=owner.Bottom-rc.Bottom+1;
+				Offset.Y=owner.Bottom-rc.Bottom;
 			else
 				Offset.Y+=8;
 			foreach(BaseComponent obj in objArray)

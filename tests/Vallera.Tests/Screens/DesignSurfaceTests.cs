@@ -190,6 +190,20 @@ namespace Vallera.Tests.Screens
 		}
 
 		[Fact]
+		public void PasteNearTheScreensCornerStaysOnTheScreen()
+		{
+			F7Project project;
+			using (DesignSurface s = Surface(out project))
+			{
+				BaseComponent a = Place(s, "F7_Rectangle", "A", s.Frame.Right - 104, s.Frame.Bottom - 64, 100, 60);
+				Select(s, a, a);
+				s.Command_Copy();
+				s.Command_Paste();
+				Assert.Equal(new Rectangle(s.Frame.Right - 100, s.Frame.Bottom - 60, 100, 60), ((BaseComponent)s.Frame.Components[1]).Bounds);
+			}
+		}
+
+		[Fact]
 		public void SearchFindsAComponentByName()
 		{
 			F7Project project;
