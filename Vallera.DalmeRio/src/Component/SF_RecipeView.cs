@@ -212,7 +212,7 @@ namespace Vallera.DalmeRio.Component
             SizeF size = g.MeasureString("0", this.PropFonts.Fonts[nLanuage], int.MaxValue, format);
             this._proprecipeview.RowHeigth = System.Convert.ToInt32(size.Height) + 4;
 
-            this.PropView.RowCount = this._proprecipeview.RowHeigth;
+            this.PropView.RowCount = this.Height / this._proprecipeview.RowHeigth + 1;
             this.PropView.ObjectBottomColor = Color.FromArgb(204, 204, 204);
             this.PropView.IsDrawLevelLine = true;
             this.PropView.IsDrawVerticalLine = true;

@@ -379,5 +379,16 @@ namespace Vallera.Tests.Components
 			box.EnumerateTag(EnumerateTagType.Read, used);
 			Assert.True(used.Contains(row.ID));
 		}
+
+		[Fact]
+		public void RecipeViewPaintsAsManyRowsAsItsColumnsHold()
+		{
+			F7Project project = Designer.NewProject();
+			SF_RecipeView view = Build<SF_RecipeView>(project, "F7_RecipeView", "Recipe");
+			using (Bitmap bmp = new Bitmap(100, 60))
+			using (Graphics g = Graphics.FromImage(bmp))
+				view.Paint(new DrawingEventArgs(g, new Size(10, 10), false, new Rectangle(0, 0, 100, 60), DrawMode.Design, project));
+			Assert.Equal(view.PropView.ColumnInformation[0].Name.Length, view.PropView.RowCount);
+		}
 	}
 }
