@@ -452,9 +452,9 @@ namespace Vallera.DalmeRio.Component
 
 		private void ListViewRefreash(ArrayList PropField)
 		{
+			listViewEx1.Items.Clear();
             if (PropField.Count == 0) return;
 
-				listViewEx1.Items.Clear();
 			int i = 0;
 			foreach(Prop_Field d in PropField)
 			{

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
@@ -389,6 +390,23 @@ namespace Vallera.Tests.Components
 			using (Graphics g = Graphics.FromImage(bmp))
 				view.Paint(new DrawingEventArgs(g, new Size(10, 10), false, new Rectangle(0, 0, 100, 60), DrawMode.Design, project));
 			Assert.Equal(view.PropView.ColumnInformation[0].Name.Length, view.PropView.RowCount);
+		}
+
+		[Fact]
+		public void AlarmColumnPageShowsNoRowsForAViewWithNoFields()
+		{
+			F7Project project = Designer.NewProject();
+			SF_AlarmView full = Build<SF_AlarmView>(project, "F7_AlarmView", "Alarms");
+			SF_AlarmView empty = Build<SF_AlarmView>(project, "F7_AlarmView", "Empty");
+			empty.PropFields.Clear();
+			using (View_AlarmColumn page = new View_AlarmColumn())
+			{
+				page.DataSource(project, full, null);
+				page.UpdateData();
+				page.DataSource(project, empty, null);
+				page.UpdateData();
+				Assert.Empty(((System.Windows.Forms.ListView)page.Controls.Find("listViewEx1", true).Single()).Items);
+			}
 		}
 	}
 }
