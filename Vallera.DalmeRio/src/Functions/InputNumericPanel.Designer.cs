@@ -51,6 +51,14 @@ namespace Vallera.DalmeRio.Functions
         /// <param name="disposing">如果應該公開 Managed 資源則為 true，否則為 false。</param>
         protected override void Dispose(bool disposing)
         {
+            // The project events are unsubscribed so the project stops calling into a disposed
+            // panel.
+            if (disposing && (Project != null))
+            {
+                Project.InsertScreenEvent  -= Project_InsertScreenEvent;
+                Project.RemoveScreenEvent  -= Project_RemoveScreenEvent;
+                Project.PageCodeChanged    -= Project_PageCodeChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -87,9 +87,12 @@ namespace Vallera.DalmeRio.Functions
             checkBox1.Checked  = data.UseLimit;
             ActionCB.SelectedIndex = (int)data.Keyboard.Action;
             SetScreenPage(Project.Screens, data.Keyboard.ScreenNo);
-            // These handlers are added on every refresh, including the refresh triggered by
-            // choosing a write variable, and none are removed, so each further refresh adds
-            // another copy of each.
+            // Every refresh, including the one triggered by choosing a write variable, comes
+            // here; each handler is removed before it is added so the project holds one copy,
+            // which Dispose removes.
+            Project.InsertScreenEvent  -= Project_InsertScreenEvent;
+            Project.RemoveScreenEvent  -= Project_RemoveScreenEvent;
+            Project.PageCodeChanged    -= Project_PageCodeChanged;
             Project.InsertScreenEvent  += Project_InsertScreenEvent;
             Project.RemoveScreenEvent  += Project_RemoveScreenEvent;
             Project.PageCodeChanged    += Project_PageCodeChanged;

@@ -1,11 +1,16 @@
+using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Control = System.Windows.Forms.Control;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Compiler;
 using Vallera.DalmeRio.Component;
+using Vallera.DalmeRio.Component.Buttons;
 using Vallera.DalmeRio.Component.Part;
+using Vallera.DalmeRio.Functions;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
 using Vallera.DalmeRio.Service;
@@ -406,6 +411,44 @@ namespace Vallera.Tests.Components
 				page.DataSource(project, empty, null);
 				page.UpdateData();
 				Assert.Empty(((System.Windows.Forms.ListView)page.Controls.Find("listViewEx1", true).Single()).Items);
+			}
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>How many of the project's screen-insert handlers belong to the panel.</summary>
+		static int ScreenListeners(F7Project project, Control panel)
+		{
+			Delegate d = (Delegate)typeof(AbstractProject).GetField("InsertScreenEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(project);
+			return d == null ? 0 : d.GetInvocationList().Count(h => h.Target == panel);
+		}
+
+		/// <summary>The numeric input panels of the function list and of the function button.</summary>
+		static Control[] InputNumericPanels(F7Project project, Variable write, decimal min)
+		{
+			InputNumericFunction f = new InputNumericFunction();
+			f.PropWriteTag.ID = write.ID;
+			f.MinValueConstant = min;
+			FunInputNumeric b = new FunInputNumeric(Build<SF_FunctionButton>(project, "F7_FunctionButton", "Enter"));
+			b.PropWriteTag.ID = write.ID;
+			b.MinValueConstant = min;
+			return new[] { f.GetPropertyPanel(project), b.GetPropertyPanel() };
+		}
+
+		[Fact]
+		public void InputNumericPanelListensOnceToTheProjectUntilDisposed()
+		{
+			F7Project project = Designer.NewProject();
+			Variable speed = Designer.AddVariable(project, "Speed", DataTypes.Int, "LW7");
+			foreach (Control panel in InputNumericPanels(project, speed, 0))
+			{
+				panel.GetType().GetMethod("UpdateData").Invoke(panel, null);	// as choosing a write variable refreshes it
+				Assert.Equal(1, ScreenListeners(project, panel));
+				panel.Dispose();
+				Assert.Equal(0, ScreenListeners(project, panel));
 			}
 		}
 	}

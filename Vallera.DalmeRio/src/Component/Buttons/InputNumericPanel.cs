@@ -552,7 +552,11 @@ namespace Vallera.DalmeRio.Component.Buttons
             // must follow the order of ActionCB's items.
             this.ActionCB.SelectedIndex = (int)data.Keyboard.Action;
             SetScreenPage(this.Project.Screens, data.Keyboard.ScreenNo);
-            // These project subscriptions are removed again in Dispose.
+            // These project subscriptions are removed first, so each refresh leaves one copy, and
+            // removed again in Dispose.
+            this.Project.InsertScreenEvent -= new InsertScreenEventHandler(Project_InsertScreenEvent);
+            this.Project.RemoveScreenEvent -= new RemoveScreenEventHandler(Project_RemoveScreenEvent);
+            this.Project.PageCodeChanged -= new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(Project_PageCodeChanged);
             this.Project.InsertScreenEvent += new InsertScreenEventHandler(Project_InsertScreenEvent);
             this.Project.RemoveScreenEvent += new RemoveScreenEventHandler(Project_RemoveScreenEvent);
             this.Project.PageCodeChanged += new Vallera.DalmeRio.Project.PageCodeChangedEventHandler(Project_PageCodeChanged);
