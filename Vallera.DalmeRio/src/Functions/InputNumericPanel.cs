@@ -246,6 +246,11 @@ namespace Vallera.DalmeRio.Functions
                 sF_SpinEdit1.ValueType = SpinEditValueType.Hexadecimal;
                 sF_SpinEdit2.ValueType = SpinEditValueType.Hexadecimal;
             }
+            // The ranges depend on the format too, so they are recomputed for the write
+            // variable's type; a constant outside the new range is clamped and stored.
+            Variable writeTag = ((VariableManager)Project.GetManager("VariableManager")).GetVariable(_propFunction.PropWriteTag.ID);
+            InitialRang(_propFunction, writeTag == null ? 0 : writeTag.Type, sF_SpinEdit1);
+            InitialRang(_propFunction, writeTag == null ? 0 : writeTag.Type, sF_SpinEdit2);
             if (Project != null) Project.ProjectSaved = false;
         }
 

@@ -451,5 +451,21 @@ namespace Vallera.Tests.Components
 				Assert.Equal(0, ScreenListeners(project, panel));
 			}
 		}
+
+		[Fact]
+		public void InputNumericPanelTakesTheHexRangeWhenTheFormatTurnsHex()
+		{
+			F7Project project = Designer.NewProject();
+			Variable speed = Designer.AddVariable(project, "Speed", DataTypes.Int, "LW7");
+			foreach (Control panel in InputNumericPanels(project, speed, -100))
+				using (panel)
+				{
+					Field<DevExpress.XtraEditors.ComboBoxEdit>(panel, "comboBox3").SelectedIndex = 1;	// hex
+					Vallera.DalmeRio.UI.SF_SpinEdit min = Field<Vallera.DalmeRio.UI.SF_SpinEdit>(panel, "sF_SpinEdit2");
+					Assert.Equal(new[] { 0m, 65535m, 0m }, new[] { min.MinValue, min.MaxValue, min.Value });
+					object function = panel.GetType().GetProperty("PropFunction").GetValue(panel, null);
+					Assert.Equal(0m, function.GetType().GetField("MinValueConstant").GetValue(function));	// the stored minimum follows
+				}
+		}
 	}
 }

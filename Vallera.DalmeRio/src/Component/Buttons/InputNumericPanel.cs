@@ -807,8 +807,8 @@ namespace Vallera.DalmeRio.Component.Buttons
                 return;
             }
 			_propFunction.NumericFormat =  comboBox3.SelectedIndex;
-            // Only the value type is switched here. The min/max ranges are recalculated only when
-            // the panel reloads.
+            // The value type is switched here, and the min/max ranges are recalculated for the
+            // write variable's type; a constant outside the new range is clamped and stored.
             if (_propFunction.NumericFormat == 0)
             {
                 this.sF_SpinEdit1.ValueType = SpinEditValueType.Decimal;
@@ -819,6 +819,9 @@ namespace Vallera.DalmeRio.Component.Buttons
                 this.sF_SpinEdit1.ValueType = SpinEditValueType.Decimal;
                 this.sF_SpinEdit2.ValueType = SpinEditValueType.Decimal;
             }
+            Variable var = _vm.GetVariable(_propFunction.PropWriteTag.ID);
+            InitialRang(_propFunction, var == null ? 0 : var.Type, this.sF_SpinEdit1);
+            InitialRang(_propFunction, var == null ? 0 : var.Type, this.sF_SpinEdit2);
 			if(this.Project!=null)
 			{
 				this.Project.ProjectSaved = false;
