@@ -120,7 +120,7 @@ namespace Vallera.DalmeRio.Component
 			// One row more than fits, so a partly visible last row is filled too.
 			int rowCount = this.Height / rowHeight + 1;
 
-			this.PropView.RowCount = rowHeight;
+			this.PropView.RowCount = rowCount;
 			this.PropView.ObjectBottomColor = Color.FromArgb(204, 204, 204);
 			this.PropView.IsDrawLevelLine = true;
 			this.PropView.IsDrawVerticalLine = true;

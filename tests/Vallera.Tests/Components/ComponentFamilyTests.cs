@@ -398,6 +398,17 @@ namespace Vallera.Tests.Components
 		}
 
 		[Fact]
+		public void PasswordViewPaintsAsManyRowsAsItsColumnsHold()
+		{
+			F7Project project = Designer.NewProject();
+			SF_PassWordView view = Build<SF_PassWordView>(project, "F7_PasswordView", "Users");
+			using (Bitmap bmp = new Bitmap(100, 60))
+			using (Graphics g = Graphics.FromImage(bmp))
+				view.Paint(new DrawingEventArgs(g, new Size(10, 10), false, new Rectangle(0, 0, 100, 60), DrawMode.Design, project));
+			Assert.Equal(view.PropView.ColumnInformation[0].Name.Length, view.PropView.RowCount);
+		}
+
+		[Fact]
 		public void AlarmColumnPageShowsNoRowsForAViewWithNoFields()
 		{
 			F7Project project = Designer.NewProject();
