@@ -386,22 +386,14 @@ namespace Vallera.Tests.Components
 			Assert.True(used.Contains(row.ID));
 		}
 
-		[Fact]
-		public void RecipeViewPaintsAsManyRowsAsItsColumnsHold()
+		/// <summary>The recipe and password views' previews draw as many rows as fit their height.</summary>
+		[Theory]
+		[InlineData("F7_RecipeView")]
+		[InlineData("F7_PasswordView")]
+		public void ListViewPreviewPaintsAsManyRowsAsItsColumnsHold(string classId)
 		{
 			F7Project project = Designer.NewProject();
-			SF_RecipeView view = Build<SF_RecipeView>(project, "F7_RecipeView", "Recipe");
-			using (Bitmap bmp = new Bitmap(100, 60))
-			using (Graphics g = Graphics.FromImage(bmp))
-				view.Paint(new DrawingEventArgs(g, new Size(10, 10), false, new Rectangle(0, 0, 100, 60), DrawMode.Design, project));
-			Assert.Equal(view.PropView.ColumnInformation[0].Name.Length, view.PropView.RowCount);
-		}
-
-		[Fact]
-		public void PasswordViewPaintsAsManyRowsAsItsColumnsHold()
-		{
-			F7Project project = Designer.NewProject();
-			SF_PassWordView view = Build<SF_PassWordView>(project, "F7_PasswordView", "Users");
+			SF_ListView view = Build<SF_ListView>(project, classId, "View");
 			using (Bitmap bmp = new Bitmap(100, 60))
 			using (Graphics g = Graphics.FromImage(bmp))
 				view.Paint(new DrawingEventArgs(g, new Size(10, 10), false, new Rectangle(0, 0, 100, 60), DrawMode.Design, project));

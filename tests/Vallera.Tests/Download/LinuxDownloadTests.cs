@@ -17,8 +17,8 @@ namespace Vallera.Tests.Download
 	/// </summary>
 	public class LinuxDownloadTests
 	{
-		[Fact]
-		public void DownloadCommandSendsTheOutputFilesToALinuxPanel()
+		/// <summary>The actions of a compiled project on the default panel, a Linux one, set to download by LAN to 127.0.0.1.</summary>
+		static ActionService LinuxDownloadActions()
 		{
 			F7Project project = Designer.NewProject();	// the default panel is a Linux one
 			Assert.True((bool)project.HmiDevice.GetProperty("IsLinux"));
@@ -27,16 +27,29 @@ namespace Vallera.Tests.Download
 			project.Settings.HmiConnectionType = HmiConnectionType.ETH;
 			project.Settings.HmiDownloadIP = "127.0.0.1";
 			project.Settings.DownloadProjectFolder = true;
-			ActionService actions = Designer.BuildActions();
-			IAction download = actions["ActDownload"];
+			return Designer.BuildActions();
+		}
 
-			string panel = Path.Combine(Path.GetTempPath(), "linux-panel-" + Guid.NewGuid().ToString("N"));
+		/// <summary>Starts the SSH panel stand-in on the folder panel, with one more environment variable when variable is given.</summary>
+		static Process StartPanel(string panel, string variable, string value)
+		{
 			string script = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../stubs/ssh-panel/run.sh"));
 			ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "\"" + script + "\"");
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			info.EnvironmentVariables["VALLERA_PANEL_ROOT"] = panel;
-			Process ssh = Process.Start(info);
+			if (variable != null)
+				info.EnvironmentVariables[variable] = value;
+			return Process.Start(info);
+		}
+
+		[Fact]
+		public void DownloadCommandSendsTheOutputFilesToALinuxPanel()
+		{
+			ActionService actions = LinuxDownloadActions();
+			IAction download = actions["ActDownload"];
+			string panel = Path.Combine(Path.GetTempPath(), "linux-panel-" + Guid.NewGuid().ToString("N"));
+			Process ssh = StartPanel(panel, null, null);
 			try
 			{
 				// the stand-in says when it listens; with no server there, the command would stop on a message box
@@ -69,23 +82,10 @@ namespace Vallera.Tests.Download
 		[InlineData("PANEL_FW_VERSION", "unknown")]
 		public void FailedLinuxDownloadClosesTheBarAndGivesTheActionsBack(string variable, string value)
 		{
-			F7Project project = Designer.NewProject();
-			Designer.Compile(project);
-			project.Settings.DownloadTarget = DownloadTarget.HMI;
-			project.Settings.HmiConnectionType = HmiConnectionType.ETH;
-			project.Settings.HmiDownloadIP = "127.0.0.1";
-			project.Settings.DownloadProjectFolder = true;
-			ActionService actions = Designer.BuildActions();
+			ActionService actions = LinuxDownloadActions();
 			IAction download = actions["ActDownload"];
-
 			string panel = Path.Combine(Path.GetTempPath(), "linux-panel-" + Guid.NewGuid().ToString("N"));
-			string script = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../stubs/ssh-panel/run.sh"));
-			ProcessStartInfo info = new ProcessStartInfo("/bin/sh", "\"" + script + "\"");
-			info.UseShellExecute = false;
-			info.RedirectStandardOutput = true;
-			info.EnvironmentVariables["VALLERA_PANEL_ROOT"] = panel;
-			info.EnvironmentVariables[variable] = value;
-			Process ssh = Process.Start(info);
+			Process ssh = StartPanel(panel, variable, value);
 			int boxes = 0;
 			Timer timer = new Timer();
 			timer.Interval = 200;

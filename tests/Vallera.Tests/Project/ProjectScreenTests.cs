@@ -54,7 +54,7 @@ namespace Vallera.Tests.Project
 		}
 
 		[Fact]
-		public void DeletedScreenComesBackOnUndo()
+		public void DeletedScreenComesBackInItsFolderOnUndoAndGoesAgainOnRedo()
 		{
 			F7Project project = TwoScreensAndAFolder();
 			BaseScreen screen2 = project.Screens.GetScreen(2);
@@ -68,21 +68,7 @@ namespace Vallera.Tests.Project
 			project.DesignerHost.History.Undo();
 			Assert.Same(screen2, project.Screens.GetScreen(2));
 			Assert.Equal(2, project.Screens.Count);
-		}
-
-		[Fact]
-		public void DeletedScreenComesBackInItsFolderOnUndoAndGoesAgainOnRedo()
-		{
-			F7Project project = TwoScreensAndAFolder();
-			BaseScreen screen2 = project.Screens.GetScreen(2);
-			Cmd_DeleteScreen delete = new Cmd_DeleteScreen(new BaseScreen[] { screen2 }, project);
-			delete.Execute();
-			project.DesignerHost.History.Add(delete);
-
-			project.DesignerHost.History.Undo();
-			FileItem file = project.Folders.FindFile(screen2);
-			Assert.NotNull(file);
-			Assert.Same(project.Folders.Root.Folders[0], file.Parent);
+			Assert.Same(project.Folders.Root.Folders[0], project.Folders.FindFile(screen2).Parent);
 
 			project.DesignerHost.History.Redo();
 			Assert.Null(project.Screens.GetScreen(2));
