@@ -437,8 +437,8 @@ namespace Vallera.AnalyseRPFile
 			foreach(ElementStructure element in list.Element)
 			{
 				spin = new RepositoryItemSpinEdit();
-				spin.MaxValue = GetMaxRange(element.TagIndex);
-				spin.MinValue = GetMinRange(element.TagIndex);
+				spin.MaxValue = GetMaxRange(element.TagIndex) / (decimal)Math.Pow(10,element.DotPosition);
+				spin.MinValue = GetMinRange(element.TagIndex) / (decimal)Math.Pow(10,element.DotPosition);
 
 				AddNewGridColumn(element,100,spin);
 			}
@@ -466,8 +466,9 @@ namespace Vallera.AnalyseRPFile
 		}
 
 		/// <summary>
-		/// Limits for the spin editors and for clamping, keyed by the element TagIndex. Float gives
-		/// 0 for both limits. Unknown types get decimal.MaxValue here and -1 from GetMinRange.
+		/// Limits of the stored value, keyed by the element TagIndex; the spin editors and the
+		/// clamping divide them by the element's decimals. Float gives 0 for both limits. Unknown
+		/// types get decimal.MaxValue here and -1 from GetMinRange.
 		/// </summary>
 		private decimal GetMaxRange(int type)
 		{
@@ -560,22 +561,22 @@ namespace Vallera.AnalyseRPFile
 			// Float (0x85) values skip clamping and only have their digits adjusted.
 			if(ElementDataType != (int)DataTypes.Float)	//不為Float
 			{
-				decimal MaxValue = GetMaxRange(ElementDataType);
-				decimal MinValue = GetMinRange(ElementDataType);
+				decimal MaxValue = GetMaxRange(ElementDataType) / (decimal)Math.Pow(10,DotSit);
+				decimal MinValue = GetMinRange(ElementDataType) / (decimal)Math.Pow(10,DotSit);
 				
 				if(System.Convert.ToDecimal(Value) > MaxValue)
 				{
-					return MaxValue;
+					Value = MaxValue;
 				}
 
 				if(System.Convert.ToDecimal(Value) < MinValue)
 				{
-					return MinValue;
+					Value = MinValue;
 				}
 			}
 
-			// The returned value is a string, except when it is returned unchanged or clamped to a
-			// decimal limit.
+			// The returned value is a string, except when DotSit is 0 and the value, clamped or not,
+			// has no point.
 			if(DotSit == 0)
 			{
 				if(Value.ToString().IndexOf(".") == -1)

@@ -155,6 +155,27 @@ namespace Vallera.Tests.RecipeEditor
 			Assert.Equal("-17",list.Record[0].Values[1].ToString());
 		}
 
+		[Theory]
+		[InlineData("500","32767")]
+		[InlineData("-500","-32768")]
+		public void CSVImportClampsToTheLimitOfTheStoredValue(string value,string stored)
+		{
+			// With two decimals an Int holds at most 327.67 (stored 32767).
+			ListStructure csv = CSVFileProcess.LoadFromCSVFile(new MemoryStream(Encoding.ASCII.GetBytes("Name,Offset\r\nFirst,\"" + value + "\"\r\n")));
+			ListStructure list = new ListStructure();
+			AddElement(list,"Offset",DataTypes.Int,2);
+			ListCollection lists = new ListCollection();
+			lists.Add(list);
+
+			using(DataDisplayForm form = new DataDisplayForm("ENG"))
+			{
+				form.RecipeListCollection = lists;
+				typeof(DataDisplayForm).GetMethod("LoadFromCSV",BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form,new object[]{list,csv,"Mixer.csv"});
+			}
+
+			Assert.Equal(stored,list.Record[0].Values[0].ToString());
+		}
+
 		[Fact]
 		public void DownloadRefusesAPanelListWithMoreElements()
 		{
