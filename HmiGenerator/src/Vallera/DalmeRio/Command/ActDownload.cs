@@ -132,8 +132,8 @@ namespace Vallera.DalmeRio.Command
 							}
 							prj.Settings.UsbDownloadFilename = saveFileDialog.FileName;
 
-							// DownloadUSB always returns true, so a packaging failure surfaces as
-							// an exception, not as the fail message.
+							// DownloadUSB returns false when the package cannot be written, which
+							// shows the fail message.
 							if (DownloadUSB(prj))
 								XtraMessageBox.Show(mgrMessage.GetString("Msg_UsbDownloadSuccess"));
 							else
@@ -474,7 +474,14 @@ namespace Vallera.DalmeRio.Command
 			string[] sourceFolders = (string[])folders.ToArray(typeof(string));
 			Drarimex.DalmeRio.DownloadUSBDiskTool tool = new Drarimex.DalmeRio.DownloadUSBDiskTool(prj.Settings.UsbDownloadFilename, sourceFolders);
 
-			tool.Package();
+			try
+			{
+				tool.Package();
+			}
+			catch(Exception)
+			{
+				return false;
+			}
 
 			return true;
 		}
