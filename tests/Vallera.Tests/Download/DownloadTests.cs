@@ -78,6 +78,30 @@ namespace Vallera.Tests.Download
 			return ServiceManager.ResourceService.CreateResourceManager("MessageText").GetString(name);
 		}
 
+		/// <summary>The USB package saved while the working folder is another one (a save dialog may move it) holds the compiled project.</summary>
+		[Fact]
+		public void UsbDownloadPacksTheOutputOfTheProgramFolder()
+		{
+			ActionService actions = DownloadActions(65286, DownloadTarget.USB, HmiConnectionType.ETH);
+			string folder = Path.Combine(Path.GetTempPath(), "usb-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string working = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = folder;
+			try
+			{
+				Assert.Equal(new[] { Message("Msg_UsbDownloadSuccess") }, RunDownload(actions["ActDownload"], Path.Combine(folder, "Download.dat")));
+				// a zip archive keeps its entry names as plain text
+				string package = Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(folder, "Download.dat")));
+				foreach (string file in Directory.GetFiles(Application.StartupPath + "\\Output\\Project"))
+					Assert.Contains("Project/" + Path.GetFileName(file), package);
+			}
+			finally
+			{
+				Environment.CurrentDirectory = working;
+				Directory.Delete(folder, true);
+			}
+		}
+
 		/// <summary>A USB package that cannot be written, in a folder that does not exist: the fail box, and the actions back.</summary>
 		[Fact]
 		public void UsbDownloadThatFailsSaysSoAndGivesTheActionsBack()

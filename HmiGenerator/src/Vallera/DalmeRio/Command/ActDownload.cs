@@ -449,13 +449,13 @@ namespace Vallera.DalmeRio.Command
 
 		/// <summary>
 		/// Collects the selected folders into one package at the chosen file name. The paths are
-		/// relative, so they resolve against the working directory.
+		/// below the program folder, so the working directory does not change them.
 		/// </summary>
 		bool DownloadUSB(F7Project prj)
 		{
-			string project = "Output\\Project";
-			string font = "Output\\Font";
-			string runtimePath = (string)prj.HmiDevice.GetProperty("RuntimePath");
+			string project = Application.StartupPath + "\\Output\\Project";
+			string font = Application.StartupPath + "\\Output\\Font";
+			string runtimePath = Application.StartupPath + "\\" + (string)prj.HmiDevice.GetProperty("RuntimePath");
 
 			ArrayList folders = new ArrayList();
 			if (prj.Settings.DownloadProjectFolder)
