@@ -78,6 +78,19 @@ namespace Vallera.Tests.Download
 			return ServiceManager.ResourceService.CreateResourceManager("MessageText").GetString(name);
 		}
 
+		/// <summary>A Linux panel (the default one) on the USB link, which the command does not serve: the actions are given back.</summary>
+		[Theory]
+		[InlineData(65289, HmiConnectionType.USB, null)]
+		public void DownloadThatCannotStartGivesTheActionsBack(int panel, HmiConnectionType link, string message)
+		{
+			ActionService actions = DownloadActions(panel, DownloadTarget.HMI, link);
+
+			List<string> boxes = RunDownload(actions["ActDownload"], null);
+
+			Assert.Equal(message == null ? new string[0] : new[] { Message(message) }, boxes);
+			Assert.True(actions["ActDownload"].Enabled && actions["ActCompiler"].Enabled);
+		}
+
 		/// <summary>The USB package saved while the working folder is another one (a save dialog may move it) holds the compiled project.</summary>
 		[Fact]
 		public void UsbDownloadPacksTheOutputOfTheProgramFolder()

@@ -248,9 +248,10 @@ namespace Vallera.DalmeRio.Command
 					case DownloadTarget.HMI:
 						switch (prj.Settings.HmiConnectionType)
 						{
-							// On Linux panels the USB link does nothing, and the actions stay
-							// disabled until the project changes.
+							// On Linux panels the USB link does nothing, and the actions are
+							// given back at once.
 							case HmiConnectionType.USB:
+								callBackProc();
 								break;
 
 							case HmiConnectionType.ETH:
