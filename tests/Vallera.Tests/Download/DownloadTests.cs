@@ -78,9 +78,13 @@ namespace Vallera.Tests.Download
 			return ServiceManager.ResourceService.CreateResourceManager("MessageText").GetString(name);
 		}
 
-		/// <summary>A Linux panel (the default one) on the USB link, which the command does not serve: the actions are given back.</summary>
+		/// <summary>
+		/// A Linux panel (the default one) on the USB link, which the command does not serve, and a WinCE panel on the LAN
+		/// with an IP address that is none, which a message box reports: the actions are given back.
+		/// </summary>
 		[Theory]
 		[InlineData(65289, HmiConnectionType.USB, null)]
+		[InlineData(65286, HmiConnectionType.ETH, "Msg_InvalidIP")]
 		public void DownloadThatCannotStartGivesTheActionsBack(int panel, HmiConnectionType link, string message)
 		{
 			ActionService actions = DownloadActions(panel, DownloadTarget.HMI, link);

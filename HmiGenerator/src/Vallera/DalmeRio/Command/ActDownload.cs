@@ -167,6 +167,7 @@ namespace Vallera.DalmeRio.Command
 								else
 								{
 									XtraMessageBox.Show(mgrMessage.GetString("Msg_InvalidIP"));
+									callBackProc();
 								}
 								break;
 
