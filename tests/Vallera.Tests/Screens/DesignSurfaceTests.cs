@@ -257,5 +257,27 @@ namespace Vallera.Tests.Screens
 				main.Hide();
 			}
 		}
+
+		/// <summary>A screen's design window opened in the main window and closed no longer takes the workbench's language changes.</summary>
+		[Fact]
+		public void ClosedDesignWindowLeavesTheWorkbenchLanguageChange()
+		{
+			F7Project project = Designer.NewProject();
+			Form main = Designer.MainForm;
+			DesignSurfaceForm window = new DesignSurfaceForm(project);
+			window.SetFrame(project.Screens[0]);
+			main.Show();
+			try
+			{
+				ServiceManager.WorkbenchService.ShowDocument(window);
+				window.Close();
+			}
+			finally
+			{
+				main.Hide();
+			}
+			System.Delegate handlers = (System.Delegate)typeof(WorkbenchService).GetField("LanguageChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ServiceManager.WorkbenchService);
+			Assert.DoesNotContain(window, handlers == null ? new object[0] : handlers.GetInvocationList().Select(d => d.Target));
+		}
 	}
 }

@@ -185,6 +185,7 @@ namespace Vallera.DalmeRio
                 _project.Closed -= new EventHandler(_project_Closed);
                 _project.HmiChanged -= new EventHandler(_project_HmiChanged);
                 _project.LanguageChanged -= new EventHandler(_project_LanguageChanged);
+                Vallera.DalmeRio.Service.ServiceManager.WorkbenchService.LanguageChanged -= new EventHandler(WorkbenchService_LanguageChanged);
 
                 _project.DesignerHost.NameChanged -= new Vallera.DalmeRio.NameChangedEventHandler(DesignerHost_NameChanged);
 
