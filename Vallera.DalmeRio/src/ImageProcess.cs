@@ -339,11 +339,13 @@ namespace Vallera.DalmeRio
         /// <returns></returns>
         public static bool ImageCompare(Bitmap image1, Bitmap image2)
         {
-            // Only size and pixel format are compared, not pixel contents, so two different
-            // pictures of the same size and format return true.
+            // Size and pixel format are compared first, then every pixel's colour.
             if (image1.Width != image2.Width) return false;
             if (image1.Height != image2.Height) return false;
             if (image1.PixelFormat != image2.PixelFormat) return false;
+            for (int y = 0; y < image1.Height; y++)
+                for (int x = 0; x < image1.Width; x++)
+                    if (image1.GetPixel(x, y).ToArgb() != image2.GetPixel(x, y).ToArgb()) return false;
             return true;
         }
     }

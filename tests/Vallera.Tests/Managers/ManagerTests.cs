@@ -1,8 +1,12 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using Vallera.DalmeRio;
 using Vallera.DalmeRio.Project;
 using Vallera.DalmeRio.Project.F7000;
+using Vallera.DalmeRio.Property;
 using Vallera.DalmeRio.Service;
 using Xunit;
 
@@ -63,6 +67,28 @@ namespace Vallera.Tests.Managers
 			Assert.Equal(1, topic.TopicQoS);
 			Assert.Equal(v.ID, topic.TopicVariableID);
 			Assert.Equal("127.0.0.1", copy.GetMQConnection(topic.ConnectionGuid).BrokerIP);
+		}
+
+		/// <summary>
+		/// Old image settings converted into a project that keeps a picture: the same picture takes its name, another
+		/// of the same size and format is added under a new name.
+		/// </summary>
+		[Fact]
+		public void ConvertedPictureReusesOnlyTheNameOfAnEqualPicture()
+		{
+			F7Project project = Designer.NewProject();
+			MemoryStream blank = new MemoryStream(), dot = new MemoryStream();
+			Bitmap picture = new Bitmap(8, 8);
+			picture.Save(blank, ImageFormat.Png);
+			picture.SetPixel(3, 4, Color.Red);
+			picture.Save(dot, ImageFormat.Png);
+			((ImageManager)project.GetManager("ImageManager")).Add(new ImageItem("Blank.png", Image.FromStream(blank), blank, true));
+			Prop_Image old = new Prop_Image();
+			old.Image[0] = Image.FromStream(new MemoryStream(blank.ToArray()));
+			old.Image[1] = Image.FromStream(new MemoryStream(dot.ToArray()));
+			Prop_Image_2 converted = new Prop_Image_2();
+			converted.ConvertFrom(old, project);
+			Assert.Equal(new[] { "Blank.png", "pic00000" }, converted.ImageID.Take(2));
 		}
 	}
 }
