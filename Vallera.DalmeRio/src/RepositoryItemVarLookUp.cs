@@ -91,12 +91,24 @@ namespace Vallera.DalmeRio
         #endregion
 
         /// <summary>
-        /// Keeps the last created VarComboBox and returns its first child control as the actual
-        /// editor. That first child must be a BaseEdit, or null is returned.
+        /// Keeps the last created VarComboBox, handed the item's type flags and project, and returns
+        /// its first child control as the actual editor. That first child must be a BaseEdit, or
+        /// null is returned.
         /// </summary>
         public override BaseEdit CreateEditor()
         {
             _editor = new VarComboBox();
+            _editor.fArray = _filter.FilterArray;
+            _editor.fBool = _filter.Bool;
+            _editor.fByte = _filter.Byte;
+            _editor.fChar = _filter.Char;
+            _editor.fWord = _filter.Word;
+            _editor.fInt = _filter.Int;
+            _editor.fDWord = _filter.Dword;
+            _editor.fLong = _filter.Long;
+            _editor.fFloat = _filter.Float;
+            // Set last: setting the project filters the variables with the flags above.
+            _editor.Project = _filter.Project;
             return (_editor.Controls[0] as BaseEdit);
         }
 

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Reflection;
 using System.Xml;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -50,6 +52,20 @@ namespace Vallera.Tests.Editors
 			Assert.Equal("main pump", vm.GetVariable(pump.ID).Comment);
 			post.Invoke(grid, new object[] { row, address, "QQ99" });	// no such register: the row is marked invalid
 			Assert.False((bool)grid.GetDataRow(row)["Valid"]);
+		}
+
+		/// <summary>A grid's variable picker set to word variables offers the project's word variable and not its bit.</summary>
+		[Fact]
+		public void VariablePickerOffersOnlyTheTypeItIsSetTo()
+		{
+			F7Project project = Designer.NewProject();
+			Designer.AddVariable(project, "Lamp", DataTypes.Bit, "LW3.1");
+			Designer.AddVariable(project, "Speed", DataTypes.Word, "LW12");
+			RepositoryItemVarLookUp item = new RepositoryItemVarLookUp();
+			item.Project = project;
+			item.Word = true;
+			LookUpEdit editor = (LookUpEdit)item.CreateEditor();
+			Assert.Equal("Speed", ((TagRecord)Assert.Single((IList)editor.Properties.DataSource)).Name);
 		}
 	}
 }
